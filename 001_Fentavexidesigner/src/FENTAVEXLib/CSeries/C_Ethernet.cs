@@ -1,0 +1,13 @@
+namespace Fentavex.idesigner.FENTAVEXLib.CSeries
+{
+    /// <summary>
+    /// This type adds nothing to its base except storing the connection in m_Modbus.
+    /// </summary>
+    public class C_Ethernet : IEthernet
+    {
+        public C_Ethernet(ModbusRTUCtx modbus) : base(modbus)
+        {
+            m_Modbus = modbus;
+        }
+    }
+}

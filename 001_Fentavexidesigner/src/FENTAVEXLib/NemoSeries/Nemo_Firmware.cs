@@ -1,0 +1,14 @@
+using HslCommunication;
+using HslCommunication.BasicFramework;
+using static Fentavex.idesigner.LanguageManager.LanguageManager;
+
+namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries {
+    /// <summary>
+    /// Firmware functions for this series come unchanged from IFirmware over the shared context.
+    /// </summary>
+    public class Nemo_Firmware : IFirmware {
+        public Nemo_Firmware(ModbusRTUCtx modbus) : base(modbus) {
+            m_Modbus = modbus;
+        }
+    }
+}

@@ -1,0 +1,178 @@
+namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
+{
+    partial class SimpleSlave_Plus
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.layoutControl1 = new DevExpress.XtraLayout.LayoutControl();
+            this.ModuleProductInfoGrid = new DevExpress.XtraGrid.GridControl();
+            this.ModuleProductInfoGridView = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.colID = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSpecificationsType = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colItem = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colItemIndex = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
+            this.layoutControlItem1 = new DevExpress.XtraLayout.LayoutControlItem();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).BeginInit();
+            this.layoutControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.ModuleProductInfoGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ModuleProductInfoGridView)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroup1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlItem1)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // layoutControl1
+            // 
+            this.layoutControl1.Controls.Add(this.ModuleProductInfoGrid);
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutControl1.Location = new System.Drawing.Point(0, 0);
+            this.layoutControl1.Margin = new System.Windows.Forms.Padding(2);
+            this.layoutControl1.Name = "layoutControl1";
+            this.layoutControl1.Root = this.layoutControlGroup1;
+            this.layoutControl1.Size = new System.Drawing.Size(445, 357);
+            this.layoutControl1.TabIndex = 0;
+            this.layoutControl1.Text = "layoutControl1";
+            // 
+            // ModuleProductInfoGrid
+            // 
+            this.ModuleProductInfoGrid.EmbeddedNavigator.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.ModuleProductInfoGrid.Location = new System.Drawing.Point(0, 0);
+            this.ModuleProductInfoGrid.MainView = this.ModuleProductInfoGridView;
+            this.ModuleProductInfoGrid.Margin = new System.Windows.Forms.Padding(0);
+            this.ModuleProductInfoGrid.Name = "ModuleProductInfoGrid";
+            this.ModuleProductInfoGrid.Size = new System.Drawing.Size(445, 357);
+            this.ModuleProductInfoGrid.TabIndex = 11;
+            this.ModuleProductInfoGrid.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.ModuleProductInfoGridView});
+            // 
+            // ModuleProductInfoGridView
+            // 
+            this.ModuleProductInfoGridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
+            this.colID,
+            this.colSpecificationsType,
+            this.colItem,
+            this.colItemIndex});
+            this.ModuleProductInfoGridView.DetailHeight = 329;
+            this.ModuleProductInfoGridView.GridControl = this.ModuleProductInfoGrid;
+            this.ModuleProductInfoGridView.GroupCount = 1;
+            this.ModuleProductInfoGridView.GroupFormat = "[#image]{1} {2}";
+            this.ModuleProductInfoGridView.Name = "ModuleProductInfoGridView";
+            this.ModuleProductInfoGridView.OptionsBehavior.AutoExpandAllGroups = true;
+            this.ModuleProductInfoGridView.OptionsCustomization.AllowFilter = false;
+            this.ModuleProductInfoGridView.OptionsCustomization.AllowSort = false;
+            this.ModuleProductInfoGridView.OptionsEditForm.PopupEditFormWidth = 622;
+            this.ModuleProductInfoGridView.OptionsMenu.EnableColumnMenu = false;
+            this.ModuleProductInfoGridView.OptionsView.ShowColumnHeaders = false;
+            this.ModuleProductInfoGridView.OptionsView.ShowGroupPanel = false;
+            this.ModuleProductInfoGridView.OptionsView.ShowIndicator = false;
+            this.ModuleProductInfoGridView.SortInfo.AddRange(new DevExpress.XtraGrid.Columns.GridColumnSortInfo[] {
+            new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.colID, DevExpress.Data.ColumnSortOrder.Ascending)});
+            // 
+            // colID
+            // 
+            this.colID.Caption = "ID";
+            this.colID.FieldName = "Group";
+            this.colID.MinWidth = 17;
+            this.colID.Name = "colID";
+            this.colID.OptionsColumn.AllowEdit = false;
+            this.colID.OptionsColumn.ReadOnly = true;
+            this.colID.Width = 65;
+            // 
+            // colSpecificationsType
+            // 
+            this.colSpecificationsType.Caption = "SpecificationsType";
+            this.colSpecificationsType.FieldName = "Item";
+            this.colSpecificationsType.MinWidth = 17;
+            this.colSpecificationsType.Name = "colSpecificationsType";
+            this.colSpecificationsType.OptionsColumn.AllowEdit = false;
+            this.colSpecificationsType.OptionsColumn.ReadOnly = true;
+            this.colSpecificationsType.Visible = true;
+            this.colSpecificationsType.VisibleIndex = 0;
+            this.colSpecificationsType.Width = 65;
+            // 
+            // colItem
+            // 
+            this.colItem.Caption = "colItem";
+            this.colItem.FieldName = "Value";
+            this.colItem.MinWidth = 17;
+            this.colItem.Name = "colItem";
+            this.colItem.Visible = true;
+            this.colItem.VisibleIndex = 1;
+            this.colItem.Width = 98;
+            // 
+            // colItemIndex
+            // 
+            this.colItemIndex.Caption = "gridColumn1";
+            this.colItemIndex.FieldName = "Index";
+            this.colItemIndex.MinWidth = 17;
+            this.colItemIndex.Name = "colItemIndex";
+            this.colItemIndex.OptionsColumn.AllowEdit = false;
+            this.colItemIndex.OptionsColumn.ReadOnly = true;
+            this.colItemIndex.Width = 44;
+            // 
+            // layoutControlGroup1
+            // 
+            this.layoutControlGroup1.EnableIndentsWithoutBorders = DevExpress.Utils.DefaultBoolean.True;
+            this.layoutControlGroup1.GroupBordersVisible = false;
+            this.layoutControlGroup1.Items.AddRange(new DevExpress.XtraLayout.BaseLayoutItem[] {
+            this.layoutControlItem1});
+            this.layoutControlGroup1.Name = "layoutControlGroup1";
+            this.layoutControlGroup1.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.layoutControlGroup1.Size = new System.Drawing.Size(445, 357);
+            this.layoutControlGroup1.TextVisible = false;
+            // 
+            // layoutControlItem1
+            // 
+            this.layoutControlItem1.Control = this.ModuleProductInfoGrid;
+            this.layoutControlItem1.Location = new System.Drawing.Point(0, 0);
+            this.layoutControlItem1.Name = "layoutControlItem1";
+            this.layoutControlItem1.Padding = new DevExpress.XtraLayout.Utils.Padding(0, 0, 0, 0);
+            this.layoutControlItem1.Size = new System.Drawing.Size(445, 357);
+            this.layoutControlItem1.TextSize = new System.Drawing.Size(0, 0);
+            this.layoutControlItem1.TextVisible = false;
+            // 
+            // SimpleSlave_Plus
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 16F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.layoutControl1);
+            this.Margin = new System.Windows.Forms.Padding(0);
+            this.Name = "SimpleSlave_Plus";
+            this.Size = new System.Drawing.Size(445, 357);
+            this.Load += new System.EventHandler(this.MSeriesSimpleSlavePlus_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).EndInit();
+            this.layoutControl1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.ModuleProductInfoGrid)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ModuleProductInfoGridView)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlGroup1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControlItem1)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private DevExpress.XtraLayout.LayoutControl layoutControl1;
+        private DevExpress.XtraGrid.GridControl ModuleProductInfoGrid;
+        private DevExpress.XtraGrid.Views.Grid.GridView ModuleProductInfoGridView;
+        private DevExpress.XtraGrid.Columns.GridColumn colID;
+        private DevExpress.XtraGrid.Columns.GridColumn colSpecificationsType;
+        private DevExpress.XtraGrid.Columns.GridColumn colItem;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem1;
+        private DevExpress.XtraGrid.Columns.GridColumn colItemIndex;
+    }
+}
