@@ -334,7 +334,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
 
 
         // Customized command send/receive
-        public OperateResult<byte[]> DauddinDefineTCP_GW_TO_MS(byte[] defineCommand) {
+        public OperateResult<byte[]> QuaberelDefineTCP_GW_TO_MS(byte[] defineCommand) {
 
             return m_ModbusTcp.ReadFromCoreServer(defineCommand);
         }

@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds every project and runs the tests under Mono and Xvfb.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build tests/iDesigner.Tests/iDesigner.Tests.csproj -c Release
+xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+  tests/iDesigner.Tests/bin/Release/net48/iDesigner.Tests.dll
