@@ -1,7 +1,4 @@
 using Fentavex.idesigner.Models.Modules;
-using Fentavex.idesigner.SpecialFunction;
-using Fentavex.idesigner.SpecialFunction.Common;
-using Fentavex.idesigner.SpecialFunction.MathExpression;
 using HslCommunication;
 using HslCommunication.BasicFramework;
 using HslCommunication.Core;

@@ -1,6 +1,5 @@
 using HslCommunication;
 using HslCommunication.BasicFramework;
-using static Fentavex.idesigner.LanguageManager.LanguageManager;
 
 namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries {
     /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using static i_Designer.ENUMS;
+using i_Designer.ENUMS;
 
 namespace Fentavex.idesigner.Models.Modules
 {
