@@ -1,0 +1,67 @@
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using Fentavex.idesigner.FENTAVEXLib;
+using Fentavex.idesigner.FENTAVEXLib.CSeries;
+using Fentavex.idesigner.FENTAVEXLib.MSeries;
+using Xunit;
+
+namespace iDesigner.Tests {
+
+    public class LibraryTests {
+
+        static ModbusRTUCtx OpenLine() {
+            var ctx = new ModbusRTUCtx();
+            Assert.True(ctx.GenConnCtxByRTU(SerialPeer.Line, 115200, 8, StopBits.One, Parity.None));
+            return ctx;
+        }
+
+        [Fact]
+        public void C_GetProductInfo_DecodesThe0x92Reply() {
+            // Series(10) Type(2 LE) FW(4) Boot(4) Year Week Serial(2 LE) HW(2)
+            byte[] info = Encoding.ASCII.GetBytes("FTX-C     ").Concat(new byte[] { 0x01, 0x01, 0x41, 3, 2, 1, 0x42, 0, 1, 0, 26, 12, 0x34, 0x12, 0x41, 0x05 }).ToArray();
+            using (new SerialPeer(q => q[1] == 0x03 && q[2] == 0x92 ? q.Take(3).Concat(new byte[] { 26, 0 }).Concat(info).ToArray() : null)) {
+                var ctx = OpenLine();
+                var p = new C_General(ctx).GetProductInfo(0);
+                ctx.GenDisConnCtxByRTU();
+                Assert.NotNull(p);
+                Assert.Equal("FTX-C     ", p.Series);
+                Assert.Equal(0x0101, p.Type);
+                Assert.Equal("1.2.3.A", p.FirmwareVersion);
+                Assert.Equal("0.1.0.B", p.BootVersion);
+                Assert.Equal(0x1234, p.SerialNumber);
+                Assert.Equal("A05", p.HardwareVersion);
+            }
+        }
+
+        [Fact]
+        public void C_GetProductInfo_NoReply_GivesNull() {
+            var ctx = OpenLine();
+            Assert.Null(new C_General(ctx).GetProductInfo(0));
+            ctx.GenDisConnCtxByRTU();
+        }
+
+        [Fact]
+        public void M_GW_GetIPAddress_OverModbusTcp() {
+            var regs = new ushort[0x2010];
+            regs[0x2004] = 0xA8C0; regs[0x2005] = 0x0A01;
+            using (var peer = new TcpPeer(regs)) {
+                var ctx = new ModbusRTUCtx();
+                Assert.True(ctx.GenConnCtxByTCP("127.0.0.1", peer.Port, 0xFA));
+                Assert.Equal("192.168.1.10", new M_GW_General(ctx).GetIPAddress());
+                ctx.GenDisConnCtxByTCP();
+            }
+        }
+
+        [Fact]
+        public void M_GW_GetIPAddress_NoServer_GivesEmpty() {
+            var ctx = new ModbusRTUCtx();
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Assert.False(ctx.GenConnCtxByTCP("127.0.0.1", port, 0xFA));
+            Assert.Equal("", new M_GW_General(ctx).GetIPAddress());
+        }
+    }
+}
