@@ -5,7 +5,7 @@ using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.GXSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.MSeries;
 using i_Designer.ViewModels.OnlineModuleSetting;
-using static i_Designer.ENUMS;
+using i_Designer.ENUMS;
 using System;
 using System.Windows.Forms;
 

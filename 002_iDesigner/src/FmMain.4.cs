@@ -67,7 +67,7 @@ namespace i_Designer
                             {
                                 // The save is logged in the project view of the same series that
                                 // was saved.
-                                m_CSeriesProjectArticle.PrintLog(PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
+                                m_CSeriesProjectArticle.PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
                                 return true;
                             }
                             else
@@ -97,7 +97,7 @@ namespace i_Designer
                         {
                             if (SaveProject(false))
                             {
-                                m_GXSeriesProjectArticle.PrintLog(PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
+                                m_GXSeriesProjectArticle.PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
 
                                 return true;
                             }
@@ -128,7 +128,7 @@ namespace i_Designer
                         {
                             if (SaveProject(false))
                             {
-                                m_NemoSeriesProjectArticle.PrintLog(PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
+                                m_NemoSeriesProjectArticle.PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
                                 return true;
                             }
                             else
@@ -158,7 +158,7 @@ namespace i_Designer
                         {
                             if (SaveProject(false))
                             {
-                                m_MSeriesProjectArticle.PrintLog(PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
+                                m_MSeriesProjectArticle.PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_21);
                                 return true;
                             }
                             else

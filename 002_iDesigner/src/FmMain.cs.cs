@@ -28,40 +28,6 @@ namespace i_Designer
 {
     public partial class FmMain : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        #region UCs
-        UcMSeriesProjectArticle m_MSeriesProjectArticle;
-        UcCSeriesProjectArticle m_CSeriesProjectArticle;
-        UcGXSeriesProjectArticle m_GXSeriesProjectArticle;
-        UcNemoSeriesProjectArticle m_NemoSeriesProjectArticle;
-
-        UcMSeriesOnlineArticle m_MSeriesOnlineArticle;
-        UcCSeriesOnlineArticle m_CSeriesOnlineArticle;
-        UcNemoSeriesOnlineArticle m_NemoSeriesOnlineArticle;
-        UcGXSeriesOnlineArticle m_GXSeriesOnlineArticle;
-        #endregion
-        LocalMessage_Model m_LocalMessage_Model;
-        ProjectMessage_Model m_ProjectMessage_Model;
-
-        bool _hideTrialMsg3 = false;
-
-
-        SaveFileDialog saveFileDialog;
-
-        string CurrentProjectFilePath;
-        string CurrentOfflinePorjectName;
-        string CurrentOnlinePorjectName;
-
-
-        public static List<MSeriesBus> m_MSeriesProjectBus;
-        public static List<CSeriesBus> m_CSeriesProjectBus;
-        public static List<GXSeriesBus> m_GXSeriesProjectBus;
-        public static List<NemoSeriesBus> m_NemoSeriesProjectBus;
-
-        public static bool IsChangeValue;
-        public static bool IsOverByteLimit;
-
-        public static Feature_ENUM CurrentFeature;
-
         private void btn_OnlineAllModuleSettingsImport_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Validate commits pending edits before the action reads settings. Every ribbon
