@@ -11,7 +11,8 @@ namespace Fentavex.idesigner.ENUMS
         Master,
         // MC=2: 一般通訊模式
         Free_Port,
-        None
+        None,
+        Free = Free_Port, FreePort = Free_Port, Null = None
 
     }
 }

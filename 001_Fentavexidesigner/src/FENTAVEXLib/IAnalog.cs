@@ -90,7 +90,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">站號</param>
         /// <returns></returns>
-        public List<short?> GetOffset(byte slotID)
+        public List<short?> GetOffset(byte slotID, int tryTimes = 3)
         {
             //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
             // 1) 指令長度固定 5 bytes
@@ -104,7 +104,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
 
             // Post-decrement gives exactly three passes: 3, 2 and 1 pass the test, then 0 ends the
             // loop.
-            int remain = 3;
+            int remain = Math.Max(tryTimes, 1);
             while (remain-- > 0)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
@@ -213,7 +213,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">站號</param>
         /// <returns></returns>
-        public Analog_Model GetLimit(byte slotID)
+        public Analog_Model GetLimit(byte slotID, int tryTimes = 3)
         {
             //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
             // 1) 指令長度固定 5 bytes
@@ -225,7 +225,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             writeData[i++] = 0x00;      // address high (0)
             writeData[i++] = 0x00;      // address low  (0)
 
-            int remain = 3;
+            int remain = Math.Max(tryTimes, 1);
             while (remain-- > 0)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
@@ -334,7 +334,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">站號</param>
         /// <returns></returns>
-        public List<byte?> GetAnalogVoltageMode(byte slotID)
+        public List<byte?> GetAnalogVoltageMode(byte slotID, int tryTimes = 3)
         {
             //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
             // 1) 指令長度固定 5 bytes
@@ -346,7 +346,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             writeData[i++] = 0x00;      // address high (0)
             writeData[i++] = 0x00;      // address low  (0)
 
-            int remain = 3;
+            int remain = Math.Max(tryTimes, 1);
             while (remain-- > 0)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
@@ -428,7 +428,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">站號</param>
         /// <returns></returns>
-        public byte? GetAnalogCurrentMode(byte slotID)
+        public byte? GetAnalogCurrentMode(byte slotID, int tryTimes = 3)
         {
             //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
             // 1) 指令長度固定 5 bytes
@@ -440,7 +440,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             writeData[i++] = 0x00;      // address high (0)
             writeData[i++] = 0x00;      // address low  (0)
 
-            int remain = 3;
+            int remain = Math.Max(tryTimes, 1);
             while (remain-- > 0)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);

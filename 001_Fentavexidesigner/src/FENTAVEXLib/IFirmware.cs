@@ -18,7 +18,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
     /// </summary>
     /// <param name="TargetID">目标从站ID</param> 
     /// <returns></returns>
-    public bool SetUpdateStep1(byte TargetID)
+    public bool SetUpdateStep1(byte TargetID, int tryTimes = 3)
     {
       Byte[] SendData = new byte[5];
       int nIndex = 0;
@@ -31,7 +31,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
 
       // Up to three tries with 100 ms between them, but only a failed or short reply causes a
       // retry. A complete reply that is not 0x81 returns false at once.
-      for (int i = 0; i < 3; i++)
+      for (int i = 0; i < Math.Max(tryTimes, 1); i++)
       {
         OperateResult<Byte[]> result = m_Modbus.FentavexDefine2(SendData);
         // A reply of at least 7 bytes is needed so that at least one status byte is left after

@@ -4,6 +4,7 @@ using i_Designer.ENUMS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 
 namespace Fentavex.idesigner.FENTAVEXLib
@@ -55,13 +56,13 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="tempMode">配站模式</param>
         /// <returns></returns>
-        public bool Pair(byte tempMode = 1)
+        public bool Pair(byte tempMode = 1, int tryTimes = 3)
         {
             // Command frames share one layout: slot or sub-module id, function code (0x10 write,
             // 0x03 read), register, data byte count, address offset, then data. Here one data byte
             // carries tempMode.
             byte[] fentavexBuf = new byte[] { 0x00, 0x10, 0x60, 0x01, 0x00, tempMode };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
 
             // The shared pattern is up to 3 attempts with a 100 ms pause after each failure. A
             // success returns at once, so the worst case is 300 ms of sleeping plus transport
@@ -94,12 +95,12 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// 讀取光配站狀態
         /// </summary>
         /// <returns></returns>
-        public bool ReadLightPairPlus()
+        public bool ReadLightPairPlus(int tryTimes = 3)
         {
             // Only an acknowledgement byte of 0x81 counts as true. Any other reply, or three
             // failures, gives false.
             byte[] fentavexBuf = new byte[] { 0x00, 0x03, 0x60, 0x00, 0x00 };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -122,11 +123,11 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <para>回傳 = 各 slave 模組資訊</para>
         /// </summary>
         /// <returns></returns>
-        public List<SlaveModuleInfo_Model> ReadPair()
+        public List<SlaveModuleInfo_Model> ReadPair(int tryTimes = 3)
         {
             List<SlaveModuleInfo_Model> result = new List<SlaveModuleInfo_Model>();
             byte[] fentavexBuf = new byte[] { 0x00, 0x03, 0x61, 0x00, 0x00 };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -174,10 +175,10 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return null;
         }
 
-        public bool SetSystemStatus(SystemStatus tempSystemStatus)
+        public bool SetSystemStatus(SystemStatus tempSystemStatus, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] { 0x00, 0x10, 0x63, 0x01, 0x00, (byte)tempSystemStatus };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
 
             for (int i = 0; i < Retry; i++)
             {
@@ -198,10 +199,10 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return false;
         }
 
-        public SystemStatus GetSystemStatus()
+        public SystemStatus GetSystemStatus(int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] { 0x00, 0x03, 0x63, 0x00, 0x00 };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -253,10 +254,10 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return false;
         }
 
-        public int? GetSystemStayTime()
+        public int? GetSystemStayTime(int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] { 0x00, 0x03, 0x64, 0x00, 0x00 };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -287,7 +288,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary> 設定模組的裝置名稱（0x85） </summary>
         /// <param name="DeviceName">要設定的裝置名稱（自訂字串）</param>
         /// <returns>成功回傳 true，否則 false</returns>
-        public bool SetDeviceName(string DeviceName)
+        public bool SetDeviceName(string DeviceName, int tryTimes = 3)
         {
             // 1) 拆出 byte 長度
             var nameBytes = Encoding.ASCII.GetBytes(DeviceName);
@@ -315,7 +316,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             }
 
             // 4) 重試三次，成功回應 [0x81, …]
-            const int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -341,7 +342,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         ///   成功時回傳裝置名稱字串（ASCII）；  
         ///   失敗或回應格式不符時，回傳 null。
         /// </returns>
-        public string GetDeviceName()
+        public string GetDeviceName(int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] {
         0x00,                     // SubModuleID
@@ -350,7 +351,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         0x00,                     // ByteCounts
         0x00                      // AddrOffset
       };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -384,7 +385,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// 成功時回傳 ProductInfo_Model；  
         /// 失敗或回應格式不符時，回傳 null。
         /// </returns>
-        public ProductInfo_Model GetProductInfo(byte slotID)
+        public ProductInfo_Model GetProductInfo(byte slotID = 0, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -393,7 +394,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         0x00,                    // ByteCounts
         0x00                     // AddrOffset
       };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -465,7 +466,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         ///  成功時回傳SystemStatus_Model 物件。  
         ///  失敗或回應格式不符時，回傳 null。
         /// </returns>
-        public SystemStatus_Model GetSystemStatusAndError2(byte slotID)
+        public SystemStatus_Model GetSystemStatusAndError2(byte slotID, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -474,7 +475,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         0x00,                   // ByteCounts
         0x00                    // AddrOffset
       };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -519,7 +520,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <returns>
         /// 成功回傳 0 => cate   1 => 錯誤code
         ///</returns>
-        public byte[] GetSystemStatusAndError1(byte SlotID)
+        public byte[] GetSystemStatusAndError1(byte SlotID, int tryTimes = 1)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -679,7 +680,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">目標模組的 SlotID</param>
         /// <returns>成功時回傳 true，失敗則回傳 false</returns>
-        public bool SetFlashReload(byte slotID)
+        public bool SetFlashReload(byte slotID, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -688,7 +689,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         0x00,                   // ByteCounts = 0
         0x00                    // AddrOffset = 0
       };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -714,7 +715,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// Software Reset 指令
         /// </summary>
         /// <param name="slotID">目標模組的 SlotID</param>
-        public void SoftwareReset(byte slotID)
+        public void SoftwareReset(byte slotID = 0, int tryTimes = 1)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -733,7 +734,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// Factory Reset 指令
         /// </summary>
         /// <param name="slotID">目標模組的 SlotID</param>
-        public void FactoryReset(byte slotID)
+        public void FactoryReset(byte slotID, int tryTimes = 1)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -1556,7 +1557,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return null;
         }
 
-        public PollingInfo_Model GetDigitalPollingRegisterData(byte slotID)
+        public PollingInfo_Model GetDigitalPollingRegisterData(byte slotID, int tryTimes = 3)
         {
             // Register 0x67 is read on module 0, with the target slot passed as a 1-byte data
             // field. The reply's first byte is a polling status, and the register data follows.
@@ -1570,7 +1571,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             slotID               // ModuleSlotID
             };
 
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
 
             for (int i = 0; i < Retry; i++)
             {
@@ -1621,7 +1622,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return null;
         }
 
-        public PollingInfo_Model GetAnalogPollingRegisterData(byte slotID)
+        public PollingInfo_Model GetAnalogPollingRegisterData(byte slotID, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -1632,7 +1633,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             0x00,                // AddrOffset = 0
             slotID               // ModuleSlotID
             };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -1836,7 +1837,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return null;
         }
 
-        public PollingInfo_Model GetHC100PollingRegisterData(byte slotID)
+        public PollingInfo_Model GetHC100PollingRegisterData(byte slotID, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -1847,7 +1848,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             0x00,                // AddrOffset = 0
             slotID               // ModuleSlotID
             };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -1925,7 +1926,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             return null;
         }
 
-        public PollingInfo_Model GetHC110PollingRegisterData(byte slotID)
+        public PollingInfo_Model GetHC110PollingRegisterData(byte slotID, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -1936,7 +1937,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             0x00,                // AddrOffset = 0
             slotID               // ModuleSlotID
             };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -2007,7 +2008,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <para>建議超過一定時間未更新則直接跳出判斷為失敗</para>
         /// </summary>
         /// <returns></returns>
-        public List<byte> GetAllPollingRegisterData(int registerLength)
+        public List<byte> GetAllPollingRegisterData(int registerLength, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -2018,7 +2019,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                 0x00,                // AddrOffset = 0
             };
 
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -2277,10 +2278,10 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <returns>讀取失敗則回傳 FeatureState 的 Error。
         /// <para>輸出ON或是OFF  p0[Off,On,Error]</para>
         ///</returns>
-        public FeatureState GetRecoverEnable()
+        public FeatureState GetRecoverEnable(int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[] { 0x00, 0x03, 0x69, 0x00, 0x00 };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -3399,7 +3400,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <para>建議超過一定時間未更新則直接跳出判斷為失敗</para>
         /// </summary>
         /// <returns></returns>
-        public List<byte> GetAllSubModulePollingRegisterData(byte slotID, int registerLength)
+        public List<byte> GetAllSubModulePollingRegisterData(byte slotID, int registerLength, int tryTimes = 3)
         {
             byte[] fentavexBuf = new byte[]
             {
@@ -3410,7 +3411,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                 0x00,                // AddrOffset = 0
                 slotID               // ModuleSlotID
             };
-            int Retry = 3;
+            int Retry = Math.Max(tryTimes, 1);
             for (int i = 0; i < Retry; i++)
             {
                 var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
@@ -3440,6 +3441,314 @@ namespace Fentavex.idesigner.FENTAVEXLib
                 System.Threading.Thread.Sleep(Timeout);
             }
             return null;
+        }
+
+        /// <summary>
+        /// 設定裝置IP
+        /// </summary>
+        /// <param name="tempIP"></param>
+        /// <returns></returns>
+        public bool SetIP(string tempIP, int tryTimes = 3)
+        {
+            // ModbusTCP的站號寫0
+            byte[] writeData = new byte[9];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x10;    // Function
+            writeData[idx++] = 0x81;    // 129
+            writeData[idx++] = 0x04;    // Length
+            writeData[idx++] = 0x00;    // I/O TE
+            byte[] byteIP = IPAddress.Parse(tempIP).GetAddressBytes();
+            writeData[idx++] = byteIP[0];
+            writeData[idx++] = byteIP[1];
+            writeData[idx++] = byteIP[2];
+            writeData[idx++] = byteIP[3];
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    byte[] resultData = content.Content.RemoveBegin(5).RemoveLast(2);   // 去掉頭尾 5+2 bytes, 取出中間的值
+                    // As with the analog writes, success needs 0x81 as the first byte after the
+                    // 5-byte header.
+                    if (resultData.Length > 0 && resultData[0] == 0x81)
+                    {   //成功回應
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 取得裝置IP
+        /// </summary>
+        /// <returns></returns>
+        public string GetIP(int tryTimes = 3)
+        {
+            //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
+            // 1) 指令長度固定 5 bytes
+            byte[] writeData = new byte[5];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x03;    // Function
+            writeData[idx++] = 0x81;    // 129
+            writeData[idx++] = 0x00;    // address high
+            writeData[idx++] = 0x00;    // address low
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    int offset = 0;
+                    /* 回應格式：
+                     * slot | 0x81 | storage | 00 | 00 | 譯碼 | value | I/Otag */
+                    byte[] data = content.Content.RemoveBegin(5).RemoveLast(2).SelectMiddle(0, 4); // 去掉頭尾 5+2 bytes, 取出中間的值
+                    string result = $"{data[offset++]}.{data[offset++]}.{data[offset++]}.{data[offset++]}";
+                    return result;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 設定裝置子網路遮罩
+        /// </summary>
+        /// <param name="tempMask"></param>
+        /// <returns></returns>
+        public bool SetMask(string tempMask, int tryTimes = 3)
+        {
+            // ModbusTCP的站號寫0
+            byte[] writeData = new byte[9];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x10;    // Function
+            writeData[idx++] = 0x82;    // 130
+            writeData[idx++] = 0x04;    // Length
+            writeData[idx++] = 0x00;    // I/O TE
+            byte[] byteMask = IPAddress.Parse(tempMask).GetAddressBytes();
+            writeData[idx++] = byteMask[0];
+            writeData[idx++] = byteMask[1];
+            writeData[idx++] = byteMask[2];
+            writeData[idx++] = byteMask[3];
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    byte[] resultData = content.Content.RemoveBegin(5).RemoveLast(2);   // 去掉頭尾 5+2 bytes, 取出中間的值
+                    if (resultData.Length > 0 && resultData[0] == 0x81)
+                    {   //成功回應
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 取得裝置子網路遮罩
+        /// </summary>
+        /// <returns></returns>
+        public string GetMask(int tryTimes = 3)
+        {
+            //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
+            // 1) 指令長度固定 5 bytes
+            byte[] writeData = new byte[5];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x03;    // Function
+            writeData[idx++] = 0x82;    // 130
+            writeData[idx++] = 0x00;    // address high
+            writeData[idx++] = 0x00;    // address low
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    int offset = 0;
+                    /* 回應格式：
+                     * slot | 0x81 | storage | 00 | 00 | 譯碼 | value | I/Otag */
+                    byte[] data = content.Content.RemoveBegin(5).RemoveLast(2).SelectMiddle(0, 4); // 去掉頭尾 5+2 bytes, 取出中間的值
+                    string result = $"{data[offset++]}.{data[offset++]}.{data[offset++]}.{data[offset++]}";
+                    return result;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 設定裝置閘道器
+        /// </summary>
+        /// <param name="tempGateway"></param>
+        /// <returns></returns>
+        public bool SetGateway(string tempGateway, int tryTimes = 3)
+        {
+            // ModbusTCP的站號寫0
+            byte[] writeData = new byte[9];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x10;    // Function
+            writeData[idx++] = 0x83;    // 131
+            writeData[idx++] = 0x04;    // Length
+            writeData[idx++] = 0x00;    // I/O TE
+            byte[] byteGateway = IPAddress.Parse(tempGateway).GetAddressBytes();
+            writeData[idx++] = byteGateway[0];
+            writeData[idx++] = byteGateway[1];
+            writeData[idx++] = byteGateway[2];
+            writeData[idx++] = byteGateway[3];
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    byte[] resultData = content.Content.RemoveBegin(5).RemoveLast(2);   // 去掉頭尾 5+2 bytes, 取出中間的值
+                    if (resultData.Length > 0 && resultData[0] == 0x81)
+                    {   //成功回應
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 取得裝置閘道器
+        /// </summary>
+        /// <returns></returns>
+        public string GetGateway(int tryTimes = 3)
+        {
+            //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
+            // 1) 指令長度固定 5 bytes
+            byte[] writeData = new byte[5];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x03;    // Function
+            writeData[idx++] = 0x83;    // 131
+            writeData[idx++] = 0x00;    // address high
+            writeData[idx++] = 0x00;    // address low
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    int offset = 0;
+                    /* 回應格式：
+                     * slot | 0x81 | storage | 00 | 00 | 譯碼 | value | I/Otag */
+                    byte[] data = content.Content.RemoveBegin(5).RemoveLast(2).SelectMiddle(0, 4); // 去掉頭尾 5+2 bytes, 取出中間的值
+                    string result = $"{data[offset++]}.{data[offset++]}.{data[offset++]}.{data[offset++]}";
+                    return result;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 設定裝置MAC位址
+        /// </summary>
+        /// <param name="tempMAC"></param>
+        /// <returns></returns>
+        public bool SetMAC(byte[] tempMAC)
+        {
+            // ModbusTCP的站號寫0
+            byte[] writeData = new byte[11];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x10;    // Function
+            writeData[idx++] = 0x84;    // 132
+            // Six payload bytes follow, so the whole frame is 5 + 6 = 11 bytes.
+            writeData[idx++] = 0x06;    // Length
+            writeData[idx++] = 0x00;    // I/O TE
+            writeData[idx++] = tempMAC[0];
+            writeData[idx++] = tempMAC[1];
+            writeData[idx++] = tempMAC[2];
+            writeData[idx++] = tempMAC[3];
+            writeData[idx++] = tempMAC[4];
+            writeData[idx++] = tempMAC[5];
+
+            // 試3次
+            for (int i = 0; i < 3; i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    byte[] resultData = content.Content.RemoveBegin(5).RemoveLast(2);   // 去掉頭尾 5+2 bytes, 取出中間的值
+                    if (resultData.Length > 0 && resultData[0] == 0x81)
+                    {   //成功回應
+                        return true;
+                    }
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 取得裝置MAC位址
+        /// </summary>
+        /// <returns></returns>
+        public string GetMAC(int tryTimes = 3)
+        {
+            //此函式的 I/O Cards 型號至少需為 V2.0.29.1301.
+            // 1) 指令長度固定 5 bytes
+            byte[] writeData = new byte[5];
+            int idx = 0;
+            writeData[idx++] = 0x00;    // Slot
+            writeData[idx++] = 0x03;    // Function
+            writeData[idx++] = 0x84;    // 132
+            writeData[idx++] = 0x00;    // address high
+            writeData[idx++] = 0x00;    // address low
+
+            // 試3次
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
+                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
+                if (content.IsSuccess && content.Content.Length >= 7)
+                {
+                    int offset = 0;
+                    /* 回應格式：
+                     * slot | 0x81 | storage | 00 | 00 | 譯碼 | value | I/Otag */
+                    byte[] data = content.Content.RemoveBegin(5).RemoveLast(2).SelectMiddle(0, 6); // 去掉頭尾 5+2 bytes, 取出中間的值
+                    string result = string.Empty;
+                    // The loop counts with o, but offset picks the byte. Both advance by one, so
+                    // they stay the same.
+                    for (int o = 0; o < data.Length; o++)
+                    {
+                        result += $"{data[offset++]:X2}:";
+                    }
+                    // This removes the colon left after the last pair.
+                    result = result.TrimEnd(':');
+                    return result;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            return string.Empty;
         }
 
         public string GetSystemLogInfo(byte slotID)

@@ -69,7 +69,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取计数模式
         /// </summary>
-        public byte? GetHC_CountMode(byte slotID, byte channel)
+        public byte? GetHC_CountMode(byte slotID, byte channel, int tryTimes = 3)
         {
             // Header count 0x01 means only the channel byte follows.
             byte[] sendData = new byte[6];
@@ -81,7 +81,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x00;
             sendData[idx++] = channel;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -152,7 +152,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取默认开始计数值
         /// </summary>
-        public int? GetHC_DefaultCount(byte slotID, byte channel)
+        public int? GetHC_DefaultCount(byte slotID, byte channel, int tryTimes = 3)
         {
             byte[] sendData = new byte[6];
             int idx = 0;
@@ -162,7 +162,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x01;
             sendData[idx++] = 0x00;
             sendData[idx++] = channel;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -271,7 +271,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取编码器倍频
         /// </summary>
-        public byte? GetHC_EncoderMul(byte slotID, byte channel)
+        public byte? GetHC_EncoderMul(byte slotID, byte channel, int tryTimes = 3)
         {
             // A successful read returns the raw multiplier byte. Failing to read returns null, and
             // so does a reply with a payload of any length other than 1.
@@ -283,7 +283,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x01;
             sendData[idx++] = 0x00;
             sendData[idx++] = channel;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -401,7 +401,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取编码器属性
         /// </summary>
-        public (ushort? encoderResolution, byte? encoderFilterLevel) GetHC_EncoderProty(byte slotID, byte channel)
+        public (ushort? encoderResolution, byte? encoderFilterLevel) GetHC_EncoderProty(byte slotID, byte channel, int tryTimes = 3)
         {
             byte[] sendData = new byte[6];
             int idx = 0;
@@ -411,7 +411,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x01;
             sendData[idx++] = 0x00;
             sendData[idx++] = channel;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -514,7 +514,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取测量属性
         /// </summary>
-        public HC_MeasureProty_Model GetHC_MeasureProty(byte slotID, byte channel)
+        public HC_MeasureProty_Model GetHC_MeasureProty(byte slotID, byte channel, int tryTimes = 3)
         {
             // The model is created before the loop but returned only after a 12-byte payload has
             // filled it. On failure the result is null, never a partly filled model.
@@ -527,7 +527,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x01;
             sendData[idx++] = 0x00;
             sendData[idx++] = channel;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -620,7 +620,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取信号类型
         /// </summary>
-        public byte? GetHC_InputSignType(byte slotID)
+        public byte? GetHC_InputSignType(byte slotID, int tryTimes = 3)
         {
             // Header count 0x00: the read carries no argument bytes.
             byte[] sendData = new byte[5];
@@ -630,7 +630,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0xD7;
             sendData[idx++] = 0x00;
             sendData[idx++] = 0x00;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -701,7 +701,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取DO模式
         /// </summary>
-        public HC_DOMode_Model GetHC_DO_Mode(byte slotID, byte DOIndex)
+        public HC_DOMode_Model GetHC_DO_Mode(byte slotID, byte DOIndex, int tryTimes = 3)
         {
             byte[] sendData = new byte[6];
             int idx = 0;
@@ -711,7 +711,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x01;
             sendData[idx++] = 0x00;
             sendData[idx++] = DOIndex;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)
@@ -803,7 +803,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 读取DO比较
         /// </summary>
-        public HC_DOCompare_Model GetHC_DO_Compare(byte slotID, byte DOIndex, byte CompareIndex)
+        public HC_DOCompare_Model GetHC_DO_Compare(byte slotID, byte DOIndex, byte CompareIndex, int tryTimes = 3)
         {
 
             // Both the DO index and the compare point are sent, so the count is 0x02.
@@ -816,7 +816,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             sendData[idx++] = 0x00;
             sendData[idx++] = DOIndex;
             sendData[idx++] = CompareIndex;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 var receive = m_Modbus.FentavexDefine2(sendData);
                 if (receive.IsSuccess)

@@ -1,3 +1,4 @@
+using System;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
 using HslCommunication;
@@ -24,7 +25,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubM_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig)
+        public bool SetSubM_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
@@ -60,7 +61,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
 
             // Up to three attempts with a 100 ms pause after each failed one. The whole call can
             // block the calling thread for roughly 300 ms plus the transport time.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(configCmd);
@@ -95,7 +96,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubS_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig)
+        public bool SetSubS_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
@@ -122,7 +123,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(configCmd);
@@ -153,7 +154,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubF_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig)
+        public bool SetSubF_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
@@ -180,7 +181,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(configCmd);
@@ -211,7 +212,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetOther_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig)
+        public bool SetOther_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
@@ -241,7 +242,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)0x00;
 
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(configCmd);
@@ -272,7 +273,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="subSlotID">指定的子模组插槽ID</param>
         /// <returns></returns>
-        public SubModule_Model GetSubModuleConfig(byte slotID, byte subSlotID)
+        public SubModule_Model GetSubModuleConfig(byte slotID, byte subSlotID, int tryTimes = 3)
         {
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -284,7 +285,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             getInfoCmd[index++] = 0x00;
             getInfoCmd[index++] = subSlotID;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);
@@ -343,7 +344,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">插槽号</param>
         /// <returns></returns>
-        public bool ClearSubModuleConfig(byte slotID)
+        public bool ClearSubModuleConfig(byte slotID, int tryTimes = 3)
         {
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[5];
@@ -354,7 +355,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             getInfoCmd[index++] = 0x00;
             getInfoCmd[index++] = 0x00;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);
@@ -386,7 +387,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">插槽ID</param>
         /// <returns></returns>
-        public List<MobusRTU_Model> GetSubModuleNumType(byte slotID)
+        public List<MobusRTU_Model> GetSubModuleNumType(byte slotID, int tryTimes = 3)
         {
             // 获取插槽子模组的类型与功能码指令:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -400,7 +401,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             getInfoCmd[index++] = 0x00;
             getInfoCmd[index++] = slotID;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);
@@ -662,7 +663,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取指定子模组对应轮询寄存器数据
         /// </summary>
-        public PollingInfo_Model GetSubModulePollingRegisterData(byte slotID, byte subModuleSlotID, string subModuleName)
+        public PollingInfo_Model GetSubModulePollingRegisterData(byte slotID, byte subModuleSlotID, string subModuleName, int tryTimes = 3)
         {
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[7];
@@ -681,7 +682,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             // Runs up to three attempts. A failed transport result or a reply of 6 bytes or fewer
             // goes straight to the next attempt without the 100 ms pause. Only the length-mismatch
             // branches below sleep before retrying.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);

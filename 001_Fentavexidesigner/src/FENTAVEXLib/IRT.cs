@@ -1,3 +1,4 @@
+using System;
 using Fentavex.idesigner.Models.Modules;
 using HslCommunication;
 using System.Collections.Generic;
@@ -86,7 +87,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             return false;
         }
 
-        public RT_Model GetRTDConfig(byte slotID) {
+        public RT_Model GetRTDConfig(byte slotID, int tryTimes = 3) {
 
             // Read request for block 0xAB; the reply carries the fields listed below in this
             // order.
@@ -96,7 +97,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             //WORD WiringMode;//0：3-wire 1：4-wire 3：2-wire
             //WORD u8TemperatureUnit;//0:C 1：K 2：F
 
-            for (int i = 0; i < 3; i++) {
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
                     // The length check only ensures the header and CRC exist; a shorter payload
@@ -132,12 +133,12 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             return null;
         }
 
-        public RT_Model GetTCConfig(byte slotID) {
+        public RT_Model GetTCConfig(byte slotID, int tryTimes = 3) {
             byte[] DefineCommand = new byte[] { slotID, 0x03, 0xAB, 0x00, 0x00 };
             // WORD u8SensorType[4];
             // WORD Reserved;
             // WORD u8TemperatureUnit;
-            for (int i = 0; i < 3; i++) {
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
                     if (brResult.Content.Length >= (byte)7) {

@@ -52,7 +52,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
         /// Closing first lets settings change on an already open port; any failure, including a
         /// missing port name, is reported as false.
         /// </summary>
-        public bool GenConnCtxBySerialPort(string PortName, int BaudRate, int DataBits, StopBits StopBits, Parity Parity) {
+        public bool GenConnCtxBySerialPort(string PortName, int BaudRate, int DataBits = 8, StopBits StopBits = StopBits.One, Parity Parity = Parity.None) {
             try {
                 if (m_SerialPort.IsOpen) {
                     m_SerialPort.Close();
@@ -205,7 +205,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
 
         }
 
-        public bool GenConnCtxByRTU(string PortName, int BaudRate, int DataBits, StopBits StopBits, Parity Parity) {
+        public bool GenConnCtxByRTU(string PortName, int baudRate, int dataBits, StopBits stopBits, Parity parity, int timeOut = 200) {
 
             // A new ModbusRtu is built on every connect so previous serial settings never leak
             // into the next session.
@@ -216,16 +216,16 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             // 初始化字符串信息
             m_ModbusRtu.AddressStartWithZero = true;
             m_ModbusRtu.IsStringReverse = false;
-            m_ModbusRtu.ReceiveTimeout = 200;
+            m_ModbusRtu.ReceiveTimeout = timeOut;
 
             bool bConn;
             try {
                 m_ModbusRtu.SerialPortInni(sp => {
                     sp.PortName = PortName;
-                    sp.BaudRate = BaudRate;
-                    sp.DataBits = DataBits;
-                    sp.StopBits = StopBits;
-                    sp.Parity = Parity;
+                    sp.BaudRate = baudRate;
+                    sp.DataBits = dataBits;
+                    sp.StopBits = stopBits;
+                    sp.Parity = parity;
                 });
 
                 // 解决-无法使能485的控制引脚
@@ -250,7 +250,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             return m_ModbusRtu.IsOpen();
         }
 
-        public bool GenConnCtxByTCP(string IpAddress, int Port, byte Station) {
+        public bool GenConnCtxByTCP(string IpAddress, int Port, byte Station, int receiveTimeout = 300, int connectTimeout = 10000) {
             m_ModbusTcp?.ConnectClose();
 
             // The port passed here is replaced on the next line; Port and Station are applied
@@ -260,7 +260,8 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             m_ModbusTcp.Port = Port;
             m_ModbusTcp.Station = Station;
 
-            m_ModbusTcp.ReceiveTimeOut = 300;
+            m_ModbusTcp.ReceiveTimeOut = receiveTimeout;
+            m_ModbusTcp.ConnectTimeOut = connectTimeout;
             m_ModbusTcp.AddressStartWithZero = true;
             m_ModbusTcp.IsStringReverse = false;
 

@@ -1,3 +1,4 @@
+using System;
 using HslCommunication;
 using System.Threading;
 
@@ -69,7 +70,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.CSeries
         /// </summary>
         /// <param name="slotID"></param>
         /// <param name="DIIndex">DI0=0,DI1=1</param>
-        public byte? GetHC_DIFunc(byte slotID, byte DIIndex)
+        public byte? GetHC_DIFunc(byte slotID, byte DIIndex, int tryTimes = 3)
         {
             if (DIIndex > 1)
             {
@@ -88,7 +89,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.CSeries
             sendbuffer[m++] = 0; //0
             sendbuffer[m++] = DIIndex; //index
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendbuffer); //送出指令
                 if (result.IsSuccess && result.Content.Length >= 7)

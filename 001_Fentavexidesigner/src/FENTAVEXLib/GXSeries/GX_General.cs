@@ -171,7 +171,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// </summary>
         /// <param name="slotID">Slot ID</param>
         /// <returns>取得 I/O 資料格式設定</returns>
-        public IModule_Model GetSlaveDataMode(byte slotID)
+        public IModule_Model GetSlaveDataMode(byte slotID, int tryTimes = 3)
         {
             byte[] buffer = new byte[5];
             int index = 0;
@@ -184,7 +184,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             buffer[index++] = 0x00;
             buffer[index++] = 0x00;
 
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)
@@ -266,7 +266,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// </summary>
         /// <param name="slotID">Slot ID</param>
         /// <returns>取得濾波時間</returns>
-        public Digital_Model GetDIFilterStayTime(byte slotID)
+        public Digital_Model GetDIFilterStayTime(byte slotID, int tryTimes = 3)
         {
             byte[] buffer = new byte[5];
             int index = 0;
@@ -279,7 +279,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             buffer[index++] = 0x00;
             buffer[index++] = 0x00;
 
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)
@@ -363,7 +363,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// </summary>
         /// <param name="slotID">Slot ID</param>
         /// <returns>取得 Slave Port Status 設定</returns>
-        public List<byte?> GetDOStayMode(byte slotID)
+        public List<byte?> GetDOStayMode(byte slotID, int tryTimes = 3)
         {
             byte[] buffer = new byte[5];
             int index = 0;
@@ -376,7 +376,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             buffer[index++] = 0x00;
             buffer[index++] = 0x00;
 
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)

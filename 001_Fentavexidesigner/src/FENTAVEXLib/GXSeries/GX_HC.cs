@@ -154,7 +154,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <param name="slotID">Slot ID </param>
         /// <param name="DIIndex">Index (0 - MAX DI COUNT) </param>
         /// <returns>取得 DI 功能目前狀態</returns>
-        public byte? GetHC_DIFunc(byte slotID, byte DIIndex)
+        public byte? GetHC_DIFunc(byte slotID, byte DIIndex, int tryTimes = 3)
         {
             // Command 0xD8 with length 1, carrying the DI index; DIIndex is not range-checked here
             // as it is in the setter.
@@ -170,7 +170,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             buffer[index++] = 0x00;
             buffer[index++] = DIIndex;
 
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)
@@ -241,7 +241,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <param name="slotID">Slot ID </param>
         /// <param name="channel">channel ( 0 -MAX DI COUNT) </param>
         /// <returns>取得 DI Channel 一次捕捉數</returns>
-        public byte? GetHC_DI_CaptureMode(byte slotID, byte channel)
+        public byte? GetHC_DI_CaptureMode(byte slotID, byte channel, int tryTimes = 3)
         {
             byte[] buffer = new byte[6];
             int index = 0;
@@ -257,7 +257,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
 
             // Null is returned after three failed or wrongly sized replies, so callers must check
             // for it.
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)

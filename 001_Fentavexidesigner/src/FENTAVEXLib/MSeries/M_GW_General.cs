@@ -103,7 +103,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Reads the 8-register block at 0x200C and decodes its first two registers like
         /// GetIPAddress.
         /// </summary>
-        public string GetMask()
+        public string GetMask(int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -123,7 +123,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -152,7 +152,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Reads the 8-register block at 0x2014 and decodes its first two registers like
         /// GetIPAddress.
         /// </summary>
-        public string GetGateway()
+        public string GetGateway(int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -172,7 +172,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -3868,7 +3868,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Writes 0x0101 to register 0x8002, the code GetGatewayModuleSN reads from that register.
         /// This frame alone carries transaction id 0x0001.
         /// </summary>
-        public bool SetModuleType_GWRM02N()
+        public bool SetModuleType_GWRM02N(int tryTimes = 3)
         {
             byte[] sendCommand = new byte[15];
             int tIndex = 0;
@@ -3891,7 +3891,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)

@@ -63,7 +63,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// who is it
         /// </summary>
         /// <returns></returns>
-        public MSeriesMasterPlus_Model WhoIsIt()
+        public MSeriesMasterPlus_Model WhoIsIt(int tryTimes = 3)
         {
 
             MSeriesMasterPlus_Model tempModel = new MSeriesMasterPlus_Model();
@@ -78,7 +78,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x74; //t
             tempBytes[j++] = 0x3F; //?
             OperateResult<byte[]> read = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -152,7 +152,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Use USB
         /// </summary>
         /// <returns></returns>
-        public bool UseUsb()
+        public bool UseUsb(int tryTimes = 3)
         {
             byte[] tempBytes = new byte[6];
             int j = 0;
@@ -163,7 +163,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x73; //s
             tempBytes[j++] = 0x62; //b
             OperateResult<byte[]> read = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -193,7 +193,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Use Bus
         /// </summary>
         /// <returns></returns>
-        public bool UseBus()
+        public bool UseBus(int tryTimes = 3)
         {
             byte[] tempBytes = new byte[6];
             int j = 0;
@@ -204,7 +204,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x75; //u
             tempBytes[j++] = 0x73; //s
             OperateResult<byte[]> read = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -1340,7 +1340,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #endregion
 
         #region --- Slave Product Info ---
-        public ProductInfo_Model GetProductInfo(byte modbusID)
+        public ProductInfo_Model GetProductInfo(byte modbusID, int tryTimes = 3)
         {
             ProductInfo_Model productInfo_Model = new ProductInfo_Model();
             byte[] tempBytes = new byte[6];
@@ -1352,7 +1352,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x1C;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -1442,7 +1442,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
 
-        public string GetSeries(Byte ModbusID)
+        public string GetSeries(Byte ModbusID, int tryTimes = 3)
         {
             byte[] sendbytes = new byte[6];
             int j = 0;
@@ -1453,7 +1453,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendbytes[j++] = 0x00;
             sendbytes[j++] = 0x02;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(sendbytes);
                 if (read.IsSuccess)
@@ -1540,7 +1540,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             return string.Empty;
         }
 
-        public string GetFirmwareVer(byte modbusID)
+        public string GetFirmwareVer(byte modbusID, int tryTimes = 3)
         {
             byte[] sendbytes = new byte[6];
             int j = 0;
@@ -1552,7 +1552,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendbytes[j++] = 0x04;
 
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(sendbytes);
                 if (read.IsSuccess)
@@ -1703,7 +1703,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
 
-        public string GetModuleType(Byte masterID)
+        public string GetModuleType(Byte masterID, int tryTimes = 1)
         {
 
             ushort moduletype = 0;
@@ -2260,7 +2260,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// 檢查Boot是否成功
         /// </summary>
         /// <returns></returns>
-        public string CheckIAP()
+        public string CheckIAP(int tryTimes = 3)
         {
 
             byte[] tempBytes = new byte[8];
@@ -2274,7 +2274,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x41;
             tempBytes[j++] = 0x50;
             byte[] read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 // Goes straight to the serial port. The first non-empty reply is decoded as ASCII
                 // and returned as is. Three empty replies, 300 ms apart, give an empty string.
@@ -2297,7 +2297,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// IAP模式
         /// </summary>
-        public void UseIAP()
+        public void UseIAP(int tryTimes = 1)
         {
             byte[] tempBytes = new byte[6];
             int j = 0;
@@ -2360,7 +2360,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// </summary>
         /// <param name="TargetID"></param>
         /// <returns></returns>
-        public Int32 Check_Erase(byte TargetID)
+        public Int32 Check_Erase(byte TargetID, int tryTimes = 3)
         {
             UInt16 ReciveLength = 6;
             byte[] bytes1 = new byte[ReciveLength];
@@ -2374,7 +2374,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             bytes1[j++] = 0x00; ;
             bytes1[j++] = 0x01;
             byte[] response1;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 response1 = m_Modbus.FentavexDefine4SerialPort(bytes1);
                 // The reply must also declare a byte count of 2, meaning one register. 999
