@@ -157,6 +157,17 @@ namespace i_Designer.Service.LanguageSwitchService.Models.General
         /// 添加其他模块
         /// </summary>
         public string OfflineAddOther { get; set; }
+        /// <summary>
+        /// 新增
+        /// </summary>
+        public string OfflineAdd { get; set; }
+        public string OfflineAddPower { get; set; }
+        public string OfflineAddTempeature { get; set; }
+        public string OfflineAddCount { get; set; }
+        public string OfflineAddRelay { get; set; }
+        public string OfflineAddSerial { get; set; }
+        public string OfflineAddHighSpeedCount { get; set; }
+        public string OfflineAddPulse { get; set; }
         #endregion
     }
     /// <summary>
@@ -1305,6 +1316,31 @@ namespace i_Designer.Service.LanguageSwitchService.Models.General
         /// 45. 请联系本公司了解相关注意事项。
         /// </summary>
         public string PrintLogInfo_45 { get; set; }
+    }
+    /// <summary>
+    /// 輸出通道耗電流設定 FmChannelCurrentManager contral
+    /// </summary>
+    class FormChannelCurrentManager_Model : ILanguageSwitch_Model
+    {
+        public string FormText { get; set; }
+        /// <summary>
+        /// 插槽
+        /// </summary>
+        public string ModbusStation { get; set; }
+        public string ModuleName { get; set; }
+        public string FieldCurrent { get; set; }
+        public string Current { get; set; }
+        public string Apply { get; set; }
+    }
+    /// <summary>
+    /// 電源設定 FmPowerCurrentManager contral
+    /// </summary>
+    class FormPowerCurrentManager_Model : ILanguageSwitch_Model
+    {
+        public string FormText { get; set; }
+        public string Label1 { get; set; }
+        public string Current { get; set; }
+        public string Apply { get; set; }
     }
     #endregion
 }

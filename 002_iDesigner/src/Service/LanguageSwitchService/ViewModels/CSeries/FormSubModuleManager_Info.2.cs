@@ -8,7 +8,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.CSeries
     /// Supplies the slot-specific virtual module manager text. The form title is built from two
     /// parts.
     /// </summary>
-    class FormSubModuleManager_Info : ILanguageSwitch_Info
+    partial class FormSubModuleManager_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// FormTitle_1 and FormTitle_2 go on either side of the slot number. For example, slot 3

@@ -12,7 +12,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.CSeries
     /// <summary>
     /// Stateless implementation of ILanguageSwitch_Info.
     /// </summary>
-    class FormSubModuleManager_Info : ILanguageSwitch_Info
+    partial class FormSubModuleManager_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

@@ -9,7 +9,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.GXSeries
     /// Supplies the tag overview form text, including the two-byte and four-byte order labels. It
     /// returns a new model per call, or null for any language not handled.
     /// </summary>
-    class FormTagInfo_Info : ILanguageSwitch_Info
+    partial class FormTagInfo_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// The BA, AB, DCBA, ABCD, CDAB and BADC keys name byte orders. The letter codes stay the

@@ -13,7 +13,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.GXSeries
     /// <summary>
     /// Declares no fields, so the same instance can be asked for any language repeatedly.
     /// </summary>
-    class FormTagInfo_Info : ILanguageSwitch_Info
+    partial class FormTagInfo_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

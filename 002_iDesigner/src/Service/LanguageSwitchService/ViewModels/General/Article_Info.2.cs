@@ -10,7 +10,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the shared main window text: the module list, the log, progress messages and the
     /// offline editing menu.
     /// </summary>
-    class Article_Info : ILanguageSwitch_Info
+    partial class Article_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Each call builds a new Article_Model. Any language other than the three handled returns

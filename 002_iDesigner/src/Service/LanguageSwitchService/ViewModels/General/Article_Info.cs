@@ -16,7 +16,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Declares no fields, so the same instance can be asked for captions at any time and in any
     /// language.
     /// </summary>
-    class Article_Info : ILanguageSwitch_Info
+    partial class Article_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Returns the workspace captions typed as the interface. Every caption is set when the

@@ -5,7 +5,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// <summary>
     /// FormAbout_Info 類別，實作ILanguageSwitch_Info介面
     /// </summary>
-    class FormAbout_Info : ILanguageSwitch_Info
+    partial class FormAbout_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

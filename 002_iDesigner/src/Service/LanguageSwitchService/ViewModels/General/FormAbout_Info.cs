@@ -8,7 +8,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     using i_Designer.Service.LanguageSwitchService.Models.General;
     using i_Designer.Service.LanguageSwitchService.ViewModels;
 
-    class FormAbout_Info : ILanguageSwitch_Info
+    partial class FormAbout_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

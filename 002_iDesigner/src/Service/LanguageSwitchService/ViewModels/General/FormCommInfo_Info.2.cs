@@ -6,7 +6,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the captions for the connection information dialog. This covers the USB, TCP and
     /// EtherCAT group boxes and their inputs.
     /// </summary>
-    class FormCommInfo_Info : ILanguageSwitch_Info
+    partial class FormCommInfo_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

@@ -6,7 +6,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the captions for the configuration-file download dialog, one fresh model per call,
     /// in one of three languages.
     /// </summary>
-    class FormConfiguraionFileSelect_Info : ILanguageSwitch_Info
+    partial class FormConfiguraionFileSelect_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

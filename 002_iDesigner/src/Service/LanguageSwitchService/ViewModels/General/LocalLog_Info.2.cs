@@ -6,7 +6,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the status log lines for connection, system run and stop, addressing, firmware
     /// update and module loading. Each line is looked up by its number.
     /// </summary>
-    class LocalLog_Info : ILanguageSwitch_Info
+    partial class LocalLog_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

@@ -16,7 +16,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Has no fields, and all text is written as literals in DoLanguage, so supporting another
     /// language means adding a case to the switch below.
     /// </summary>
-    internal class LocalLog_Info : ILanguageSwitch_Info
+    internal partial class LocalLog_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// 執行語系表

@@ -6,7 +6,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the text for the main navigation bar. This covers the communication and control
     /// groups, firmware and project commands, and the single or all upload and download actions.
     /// </summary>
-    class Navbar_Info : ILanguageSwitch_Info
+    partial class Navbar_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

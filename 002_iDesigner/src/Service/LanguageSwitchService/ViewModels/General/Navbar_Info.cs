@@ -19,7 +19,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     using i_Designer.Service.LanguageSwitchService.ViewModels;
 
 
-    class Navbar_Info : ILanguageSwitch_Info
+    partial class Navbar_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

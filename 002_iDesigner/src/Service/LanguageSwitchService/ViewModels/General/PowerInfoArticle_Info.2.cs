@@ -5,7 +5,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// <summary>
     /// Supplies the column labels for the power readout of each bus.
     /// </summary>
-    class PowerInfoArticle_Info : ILanguageSwitch_Info
+    partial class PowerInfoArticle_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

@@ -6,7 +6,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     /// Supplies the prompts and result messages for project operations. Messages are addressed by
     /// number rather than by meaning, so the number is the contract with the callers.
     /// </summary>
-    class ProjectMessage_Info : ILanguageSwitch_Info
+    partial class ProjectMessage_Info : ILanguageSwitch_Info
     {
         #region 實作語言切換類別
         /// <summary>

@@ -16,7 +16,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
     using i_Designer.Service.LanguageSwitchService.Models.General;
     using i_Designer.Service.LanguageSwitchService.ViewModels;
 
-    class ProjectMessage_Info : ILanguageSwitch_Info
+    partial class ProjectMessage_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

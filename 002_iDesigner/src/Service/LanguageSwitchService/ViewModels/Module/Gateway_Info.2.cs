@@ -9,7 +9,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Supplies the gateway page text. It follows the same pattern as the other _Info classes: one
     /// new model per call, and null for any language not handled.
     /// </summary>
-    class Gateway_Info : ILanguageSwitch_Info
+    partial class Gateway_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// The result is a GatewayInfo_Model behind the interface. Any language except zh_TW, zh_CN

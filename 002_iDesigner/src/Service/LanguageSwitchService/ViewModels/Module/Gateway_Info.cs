@@ -14,7 +14,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Stateless implementation of ILanguageSwitch_Info; one instance can serve any number of
     /// calls.
     /// </summary>
-    class Gateway_Info : ILanguageSwitch_Info
+    partial class Gateway_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Returns the gateway captions typed as the interface. Only the three handled languages

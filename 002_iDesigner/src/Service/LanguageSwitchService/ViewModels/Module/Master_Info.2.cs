@@ -9,7 +9,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Supplies the controller page text for the two RS485 ports and the local port. It returns a
     /// new MasterInfo_Model per call, or null for any other language.
     /// </summary>
-    class Master_Info : ILanguageSwitch_Info
+    partial class Master_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// StopRunnung is a model property name and appears in all three cases. Renaming it means

@@ -14,7 +14,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// <summary>
     /// Declares no fields, so one instance can be reused for every language request.
     /// </summary>
-    class Master_Info : ILanguageSwitch_Info
+    partial class Master_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Returns the controller captions typed as the interface; unhandled languages give null.

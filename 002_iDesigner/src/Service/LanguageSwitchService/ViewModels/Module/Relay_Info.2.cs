@@ -9,7 +9,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Supplies the relay page text: settings, module information and the unsupported-command
     /// message. It returns null for any other language.
     /// </summary>
-    class Relay_Info : ILanguageSwitch_Info
+    partial class Relay_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Each call builds a new RelayInfo_Model, so a caller can change its copy without

@@ -12,7 +12,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// <summary>
     /// Stateless implementation of ILanguageSwitch_Info.
     /// </summary>
-    class Relay_Info : ILanguageSwitch_Info
+    partial class Relay_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

@@ -9,7 +9,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Supplies the simple slave page text, including the serial line fields. It returns a new
     /// model per call, or null for any other language.
     /// </summary>
-    class SimpleSlave_Info : ILanguageSwitch_Info
+    partial class SimpleSlave_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// The serial labels BaudRate, Parity, DataBits and Stopbits match the gateway set. Keep

@@ -12,7 +12,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// <summary>
     /// Declares no fields, so calls can be made in any order and any number of times.
     /// </summary>
-    class SimpleSlave_Info : ILanguageSwitch_Info
+    partial class SimpleSlave_Info : ILanguageSwitch_Info
     {
         public ILanguageSwitch_Model DoLanguage(Language_ENUM language)
         {

@@ -10,7 +10,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Every call builds a new model, so callers may keep or change the result without affecting
     /// later calls.
     /// </summary>
-    class SubModule_Info : ILanguageSwitch_Info
+    partial class SubModule_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Returns a SubModuleInfo_Model typed as the shared interface, so callers must cast it

@@ -16,7 +16,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.Module
     /// Implements ILanguageSwitch_Info and declares no fields, so one instance can serve any number
     /// of calls in any order.
     /// </summary>
-    class SubModule_Info : ILanguageSwitch_Info
+    partial class SubModule_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Returns the labels for the given language. The result is typed as the interface, so the

@@ -8,7 +8,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.NemoSeries
     /// <summary>
     /// Gives the labels of the Nemo online digital article screen in the chosen language.
     /// </summary>
-    class NemoSeriesOnlineArticleDigital_Info : ILanguageSwitch_Info
+    partial class NemoSeriesOnlineArticleDigital_Info : ILanguageSwitch_Info
     {
         /// <summary>
         /// Traditional Chinese, Simplified Chinese and English are covered. Any other language

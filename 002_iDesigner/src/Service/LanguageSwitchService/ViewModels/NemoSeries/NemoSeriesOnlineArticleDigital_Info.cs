@@ -15,7 +15,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.NemoSeries {
     /// Implements ILanguageSwitch_Info and returns its result typed as ILanguageSwitch_Model, so a
     /// caller needs a cast to NemoSeriesOnlineArticleDigital_Model to read the named labels.
     /// </summary>
-    internal class NemoSeriesOnlineArticleDigital_Info : ILanguageSwitch_Info {
+    internal partial class NemoSeriesOnlineArticleDigital_Info : ILanguageSwitch_Info {
         /// <summary>
         /// Every call builds a new object, so a caller may keep or change the returned model
         /// without affecting the labels handed to other callers or to later calls.
