@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace Fentavex.idesigner.Models
 {
@@ -30,5 +33,39 @@ namespace Fentavex.idesigner.Models
         public string HardwareVersion { get; set; }
 
         public string SerialNumber { get; set; }
+
+        public byte? ModbusID { get; set; }
+
+        public bool isModuleAlive { get; set; }
+
+        public bool IsModuleTypeCorrect { get; set; }
+
+        //Byte order chosen for the monitor (tag) view
+        public byte? MonitorModeSlaveDataMode_16bit { get; set; }
+
+        public byte? MonitorModeSlaveDataMode_32bit { get; set; }
+
+        /// <summary>
+        /// Copy whose lists are new objects, so editing the copy leaves the original alone.
+        /// </summary>
+        public object Clone()
+        {
+            object result = MemberwiseClone();
+            foreach (PropertyInfo property in GetType().GetProperties())
+            {
+                if (property.CanWrite && property.GetValue(this) is IList list && list.GetType().IsGenericType)
+                {
+                    property.SetValue(result, Activator.CreateInstance(list.GetType(), list));
+                }
+            }
+            foreach (FieldInfo field in GetType().GetFields())
+            {
+                if (field.GetValue(this) is IList list && list.GetType().IsGenericType)
+                {
+                    field.SetValue(result, Activator.CreateInstance(list.GetType(), list));
+                }
+            }
+            return result;
+        }
     }
 }

@@ -29,6 +29,100 @@ namespace Fentavex.idesigner.Models
         /// Holds the counter module's polled state; stays null unless it is assigned.
         /// </summary>
         public HCRegisterData_Model HCRegisterData { get; set; }
+
+        public PLRegisterData_Model PLRegisterData { get; set; }
+    }
+
+    /// <summary>
+    /// Polled state of a two-channel pulse output module: status flags as bytes, positions,
+    /// velocities and times as raw register bytes.
+    /// </summary>
+    public class PLRegisterData_Model
+    {
+        //CH1 status
+        public byte CH1PulseOutputDirection { get; set; }
+        public byte CH1PulseStatus1 { get; set; }
+        public byte CH1PulseStatus2 { get; set; }
+        public byte CH1HomingModeRunning { get; set; }
+        public byte CH1PositionModeRunning { get; set; }
+        public byte CH1VelocityModeRunning { get; set; }
+        public byte CH1Homed { get; set; }
+        public byte CH1LocationArrival { get; set; }
+        public byte CH1VelocityArrival { get; set; }
+        public byte CH1RunningDirection { get; set; }
+        public byte CH1HomeSignal { get; set; }
+        public byte CH1BrakeSignal { get; set; }
+        public byte CH1PositiveLimitSignal { get; set; }
+        public byte CH1NegativeLimitSignal { get; set; }
+        public byte CH1IsPositiveLimitTriggered { get; set; }
+        public byte CH1IsNegativeLimitTriggered { get; set; }
+        public byte CH1IsPositionOverflow { get; set; }
+        public byte CH1IsStartSpeedOverflow { get; set; }
+        public byte CH1IsRunSpeedOverflow { get; set; }
+        public byte CH1IsHomeSpeedOverflow { get; set; }
+        public byte CH1IsApproachSpeedOverflow { get; set; }
+        public byte CH1IsStartSpeedExceedsRun { get; set; }
+        public byte CH1IsStartSpeedExceedsHome { get; set; }
+        public byte CH1IsStartSpeedExceedsApproach { get; set; }
+        public byte CH1IsApproachSpeedExceedsHome { get; set; }
+        public byte CH1IsAccelTimeOutOfRange { get; set; }
+        public byte CH1IsDecelTimeOutOfRange { get; set; }
+        //CH1 control
+        public byte CH1Start { get; set; }
+        public byte CH1Brake { get; set; }
+        public byte CH1Home { get; set; }
+        public byte CH1ResetCoordinates { get; set; }
+        public byte CH1PositionVelocityMode { get; set; }
+        public byte CH1AbsoluteRelativePositionMode { get; set; }
+        //CH1 registers
+        public List<byte> CH1CurrentLocation { get; set; }
+        public List<byte> CH1CurrentVelocity { get; set; }
+        public List<byte> CH1RunningPosition { get; set; }
+        public List<byte> CH1RunningVelocity { get; set; }
+        public List<byte> CH1AccelerationTime { get; set; }
+        public List<byte> CH1DecelerationTime { get; set; }
+        //CH2 status
+        public byte CH2PulseOutputDirection { get; set; }
+        public byte CH2PulseStatus1 { get; set; }
+        public byte CH2PulseStatus2 { get; set; }
+        public byte CH2HomingModeRunning { get; set; }
+        public byte CH2PositionModeRunning { get; set; }
+        public byte CH2VelocityModeRunning { get; set; }
+        public byte CH2Homed { get; set; }
+        public byte CH2LocationArrival { get; set; }
+        public byte CH2VelocityArrival { get; set; }
+        public byte CH2RunningDirection { get; set; }
+        public byte CH2HomeSignal { get; set; }
+        public byte CH2BrakeSignal { get; set; }
+        public byte CH2PositiveLimitSignal { get; set; }
+        public byte CH2NegativeLimitSignal { get; set; }
+        public byte CH2IsPositiveLimitTriggered { get; set; }
+        public byte CH2IsNegativeLimitTriggered { get; set; }
+        public byte CH2IsPositionOverflow { get; set; }
+        public byte CH2IsStartSpeedOverflow { get; set; }
+        public byte CH2IsRunSpeedOverflow { get; set; }
+        public byte CH2IsHomeSpeedOverflow { get; set; }
+        public byte CH2IsApproachSpeedOverflow { get; set; }
+        public byte CH2IsStartSpeedExceedsRun { get; set; }
+        public byte CH2IsStartSpeedExceedsHome { get; set; }
+        public byte CH2IsStartSpeedExceedsApproach { get; set; }
+        public byte CH2IsApproachSpeedExceedsHome { get; set; }
+        public byte CH2IsAccelTimeOutOfRange { get; set; }
+        public byte CH2IsDecelTimeOutOfRange { get; set; }
+        //CH2 control
+        public byte CH2Start { get; set; }
+        public byte CH2Brake { get; set; }
+        public byte CH2Home { get; set; }
+        public byte CH2ResetCoordinates { get; set; }
+        public byte CH2PositionVelocityMode { get; set; }
+        public byte CH2AbsoluteRelativePositionMode { get; set; }
+        //CH2 registers
+        public List<byte> CH2CurrentLocation { get; set; }
+        public List<byte> CH2CurrentVelocity { get; set; }
+        public List<byte> CH2RunningPosition { get; set; }
+        public List<byte> CH2RunningVelocity { get; set; }
+        public List<byte> CH2AccelerationTime { get; set; }
+        public List<byte> CH2DecelerationTime { get; set; }
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace Fentavex.idesigner.Models.Modules
 
         public byte? AnalogCurrentMode { get; set; }
 
+        public byte? AI_InhibitFrequency { get; set; }
+
         public List<byte?> AnalogVoltageMode { get; set; }
 
         public List<short?> Offset { get; set; }

@@ -1,4 +1,5 @@
-using static i_Designer.ENUMS;
+using i_Designer.ENUMS;
+using System.Collections.Generic;
 
 namespace Fentavex.idesigner.Models.Modules
 {
@@ -25,5 +26,22 @@ namespace Fentavex.idesigner.Models.Modules
         public string EthernetMask { get; set; }
 
         public string EthernetMAC { get; set; }
+
+        public string AsciiInfo { get; set; }
+
+        public bool IsDeviceNameSuccess { get; set; }
+
+        public List<ushort?> SystemStayTimeList { get; set; }
+
+        //EtherCAT (Nemo series)
+        public ushort? EtherCATAddress { get; set; }
+
+        public ushort? AliasAddress { get; set; }
+
+        public int? VendorID { get; set; }
+
+        public int? ProductCode { get; set; }
+
+        public int? Revision { get; set; }
     }
 }

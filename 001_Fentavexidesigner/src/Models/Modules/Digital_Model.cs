@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using static i_Designer.ENUMS;
+using i_Designer.ENUMS;
 
 namespace Fentavex.idesigner.Models.Modules
 {
@@ -24,5 +24,12 @@ namespace Fentavex.idesigner.Models.Modules
         public List<byte?> DI_FilterStayTime { get; set; }
 
         public List<byte?> DO_StayMode { get; set; }
+
+        public List<ushort?> DO_StayTime { get; set; }
+
+        //Input filter (M series)
+        public FeatureState FilterEnable { get; set; }
+
+        public ushort? FilterTime { get; set; }
     }
 }

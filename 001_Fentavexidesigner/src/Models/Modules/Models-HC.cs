@@ -1,4 +1,4 @@
-using static i_Designer.ENUMS;
+using i_Designer.ENUMS;
 
 using System.Collections.Generic;
 

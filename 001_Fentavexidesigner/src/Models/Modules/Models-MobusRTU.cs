@@ -7,14 +7,14 @@ namespace Fentavex.idesigner.Models.Modules
     /// Modbus RTU module; the lists are created at construction, so they are empty rather than
     /// null.
     /// </summary>
-    public class MobusRTU_Model : IModule_Model
+    public class ModbusRTU_Model : IModule_Model
     {
         /// <summary>
-        /// The list holds its own type, so each submodule can carry its own nested lists.
+        /// Sub-module settings of the card, one entry per configured sub-module.
         /// </summary>
-        public List<MobusRTU_Model> MobusRTUSubModuleList = new List<MobusRTU_Model>();
+        public List<SubModule_Model> ModbusRTUSubModuleList = new List<SubModule_Model>();
 
-        public List<MobusRTUPortConfig_Model> MobusRTUPortConfigList = new List<MobusRTUPortConfig_Model>();
+        public List<ModbusRTUPortConfig_Model> ModbusRTUPortConfigList = new List<ModbusRTUPortConfig_Model>();
 
         /// <summary>
         /// The type and function code lists are filled side by side for the submodules and are not
@@ -23,6 +23,15 @@ namespace Fentavex.idesigner.Models.Modules
         public List<short> SubModuleTypeList = new List<short>();
 
         public List<byte> SubModuleFunctionCodeList = new List<byte>();
+
+        public byte? ModbusRTUModeEnable { get; set; }
+
+        /// <summary>
+        /// Check results of the save: one entry per port, and one for the sub-module settings.
+        /// </summary>
+        public List<bool> IsPortSettingsCorrect { get; set; }
+
+        public bool IsSubFSettingsCorrect { get; set; }
 
         public byte? SubModuleCount { get; set; }
 
@@ -42,7 +51,7 @@ namespace Fentavex.idesigner.Models.Modules
         public short SubModuleFunctionCode { get; set; }
 
         /// <summary>
-        /// Index of the selected entry in MobusRTUPortConfigList; it starts at 0.
+        /// Index of the selected entry in ModbusRTUPortConfigList; it starts at 0.
         /// </summary>
         public int m_CurrentPortIndex { get; set; } = 0;
 
@@ -55,7 +64,7 @@ namespace Fentavex.idesigner.Models.Modules
     /// <summary>
     /// Settings for one serial port; Port is always set, every other setting may be left null.
     /// </summary>
-    public class MobusRTUPortConfig_Model
+    public class ModbusRTUPortConfig_Model
     {
         public byte Port { get; set; }
 

@@ -1,17 +1,20 @@
+using System.Collections.Generic;
+
 namespace Fentavex.idesigner.Models.Modules
 {
     /// <summary>
-    /// Pulse output module; all settings are non-nullable, so unset values read as 0.
+    /// Pulse output module; PulseMode and BrakeTime are null when not read, the CH1/CH2 settings
+    /// are non-nullable, so unset values read as 0.
     /// </summary>
     public class PL_Model : IModule_Model
     {
-        public byte PulseMode { get; set; }
+        public byte? PulseMode { get; set; }
+
+        public int? BrakeTime { get; set; }
 
         /// <summary>
-        /// Unsigned 32-bit times, speeds and scalings; none can be negative.
+        /// Unsigned 32-bit speeds and scalings; none can be negative.
         /// </summary>
-        public uint BrakeTime { get; set; }
-
         public uint CH1StartupSpeed { get; set; }
 
         public uint CH2StartupSpeed { get; set; }
@@ -35,5 +38,10 @@ namespace Fentavex.idesigner.Models.Modules
         public uint CH1Scaling { get; set; }
 
         public uint CH2Scaling { get; set; }
+
+        /// <summary>
+        /// One entry per channel; the list position is the channel number.
+        /// </summary>
+        public List<PL_ChannelSetting_Model> ChannelSetting { get; set; }
     }
 }

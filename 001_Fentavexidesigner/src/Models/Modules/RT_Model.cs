@@ -8,7 +8,12 @@ namespace Fentavex.idesigner.Models.Modules
     /// </summary>
     public class RT_Model : IModule_Model
     {
-        public List<byte?> ResistanceMode { get; set; }
+        public List<byte?> ResistanceModeList { get; set; }
+
+        /// <summary>
+        /// M series: one resistance mode word for the whole module.
+        /// </summary>
+        public short? ResistanceMode { get; set; }
 
         public List<byte?> SensorType { get; set; }
 

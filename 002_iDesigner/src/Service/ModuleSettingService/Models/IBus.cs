@@ -45,7 +45,7 @@ namespace i_Designer.Service.ModuleSettingService.Models {
     /// Abstract, so only series children are ever created; the many Current*Model slots let one
     /// child type describe any kind of module.
     /// </summary>
-    public abstract class IBusChild {
+    public abstract partial class IBusChild {
 
         public string ID {
             get;

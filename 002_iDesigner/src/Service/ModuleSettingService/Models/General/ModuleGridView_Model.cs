@@ -116,7 +116,7 @@ namespace i_Designer.Service.ModuleSettingService.Models.General {
     /// Every figure is a string, including counts and remaining currents, so callers format numbers
     /// before assigning them.
     /// </summary>
-    public class PowerInfo_Model {
+    public partial class PowerInfo_Model {
 
         /// <summary>
         /// 電源模組數量
