@@ -16,6 +16,8 @@ namespace Fentavex.idesigner.Models.Modules
 
         public byte? EDSMode { get; set; }
 
+        public byte? NetID { get; set; }
+
         //Ethernet
         public string DeviceName { get; set; }
 
