@@ -337,6 +337,13 @@ namespace Fentavex.idesigner.FENTAVEXLib
 
             return false;
         }
+        /// <summary> 取得裝置名稱（0x85），成功回傳 true </summary>
+        public bool GetDeviceName(out string DeviceName, int tryTimes = 3)
+        {
+            DeviceName = GetDeviceName(tryTimes);
+            return DeviceName != null;
+        }
+
         /// <summary> 讀取模組的裝置名稱（0x85） </summary>
         /// <returns>
         ///   成功時回傳裝置名稱字串（ASCII）；  
@@ -3749,6 +3756,69 @@ namespace Fentavex.idesigner.FENTAVEXLib
                 System.Threading.Thread.Sleep(100);
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// 讀取一個命令: [slot][0x03][cmd][len][0][selector]，回傳資料區 (去頭尾)；全部失敗回傳 null
+        /// </summary>
+        protected byte[] ReadFrame(byte slotID, byte cmd, byte[] selector, int tryTimes = 3)
+        {
+            byte[] fentavexBuf = new byte[] { slotID, 0x03, cmd, (byte)selector.Length, 0x00 }.Concat(selector).ToArray();
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
+                if (modbusResult.IsSuccess && modbusResult.Content.Length >= 7)
+                    return modbusResult.Content.RemoveBegin(READ_DATA_OFFSET).RemoveLast(READ_CRC_OFFSET);
+                System.Threading.Thread.Sleep(Timeout);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 寫入一個命令: [slot][0x10][cmd][len][0][data]，回應 0x81 為成功
+        /// </summary>
+        protected bool WriteFrame(byte slotID, byte cmd, byte[] data, int tryTimes = 3)
+        {
+            byte[] fentavexBuf = new byte[] { slotID, 0x10, cmd, (byte)data.Length, 0x00 }.Concat(data).ToArray();
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                var modbusResult = this.m_Modbus.FentavexDefine2(fentavexBuf);
+                if (modbusResult.IsSuccess && modbusResult.Content.Length >= 7)
+                {
+                    var respBuff = modbusResult.Content.RemoveBegin(READ_DATA_OFFSET).RemoveLast(READ_CRC_OFFSET);
+                    if (respBuff.Length >= 1 && respBuff[0] == 0x81)
+                        return true;
+                }
+                System.Threading.Thread.Sleep(Timeout);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 讀取 PL (脈波) 模組輪詢資料 (0x67)：狀態 1 B，每通道狀態旗標 4 B，控制 2 B，
+        /// 目前位置/速度 2×4 B，執行位置/速度/加速/減速時間 4×4 B
+        /// </summary>
+        public PollingInfo_Model GetPLPollingRegisterData(byte slotID, int tryTimes = 3)
+        {
+            string[] flags = { "PulseOutputDirection", "PulseStatus1", "PulseStatus2", "HomingModeRunning", "PositionModeRunning", "VelocityModeRunning", "Homed", "LocationArrival", "VelocityArrival", "RunningDirection", "HomeSignal", "BrakeSignal", "PositiveLimitSignal", "NegativeLimitSignal", "IsPositiveLimitTriggered", "IsNegativeLimitTriggered", "IsPositionOverflow", "IsStartSpeedOverflow", "IsRunSpeedOverflow", "IsHomeSpeedOverflow", "IsApproachSpeedOverflow", "IsStartSpeedExceedsRun", "IsStartSpeedExceedsHome", "IsStartSpeedExceedsApproach", "IsApproachSpeedExceedsHome", "IsAccelTimeOutOfRange", "IsDecelTimeOutOfRange" };
+            string[] controls = { "Start", "Brake", "Home", "ResetCoordinates", "PositionVelocityMode", "AbsoluteRelativePositionMode" };
+            string[] values = { "CurrentLocation", "CurrentVelocity", "RunningPosition", "RunningVelocity", "AccelerationTime", "DecelerationTime" };
+            byte[] respBuff = ReadFrame(0x00, 0x67, new byte[] { slotID }, tryTimes);
+            if (respBuff == null || respBuff.Length != 1 + 2 * (4 + 2 + 6 * 4))
+                return null;
+            var pl = new PLRegisterData_Model();
+            for (int ch = 0; ch < 2; ch++)
+            {
+                int idx = 1 + ch * 30;
+                uint flagBits = BitConverter.ToUInt32(respBuff, idx);
+                for (int b = 0; b < flags.Length; b++)
+                    typeof(PLRegisterData_Model).GetProperty($"CH{ch + 1}{flags[b]}").SetValue(pl, (byte)(flagBits >> b & 0x01));
+                for (int b = 0; b < controls.Length; b++)
+                    typeof(PLRegisterData_Model).GetProperty($"CH{ch + 1}{controls[b]}").SetValue(pl, (byte)(respBuff[idx + 4 + b / 8] >> (b % 8) & 0x01));
+                for (int v = 0; v < values.Length; v++)
+                    typeof(PLRegisterData_Model).GetProperty($"CH{ch + 1}{values[v]}").SetValue(pl, respBuff.Skip(idx + 6 + v * 4).Take(4).ToList());
+            }
+            return new PollingInfo_Model() { PollingStatus = respBuff[0], PLRegisterData = pl };
         }
 
         public string GetSystemLogInfo(byte slotID)

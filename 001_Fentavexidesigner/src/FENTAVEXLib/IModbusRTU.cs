@@ -25,36 +25,36 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubM_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
+        public bool SetSubM_ModuleConfig(byte moduleModbusID, SubModule_Model subM_Status_ModuleModel, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
             // The same layout is used by every SetSub*_ModuleConfig method, and GetSubModuleConfig
             // parses it back in this order.
             int index = 0;
-            configCmd[index++] = slotID;            // SlotID
+            configCmd[index++] = moduleModbusID;            // SlotID
             configCmd[index++] = 0x10;              // CMD
             configCmd[index++] = 0xC1;              // F_CMD
             configCmd[index++] = 0x10;              // 长度
             // The sub-slot address is two bytes: a fixed high byte 0x00 and the sub-module index.
             // Indexes above 255 are truncated by the byte cast.
             configCmd[index++] = 0x00;              // 子插槽地址(2byte)
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleIndex;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleIndex;
             // 16-bit fields are sent low byte first. Example: type 0x0203 is sent as 0x03 then
             // 0x02.
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleType & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleType >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleModbusID;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleFunctionCode;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleAddress & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleAddress >> 8) & 0xFF);
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleSize & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleSize >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModulePort;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleByteSwap;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleMode;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleDelayTime & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleDelayTime >> 8) & 0xFF);
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleType & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleType >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleFunctionCode;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleAddress & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleAddress >> 8) & 0xFF);
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleSize & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleSize >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModulePort;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleMode;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleDelayTime & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleDelayTime >> 8) & 0xFF);
             // The two trailing bytes are zero padding that keeps the payload at exactly 16 bytes.
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
@@ -96,30 +96,30 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubS_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
+        public bool SetSubS_ModuleConfig(byte moduleModbusID, SubModule_Model subM_Status_ModuleModel, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
             int index = 0;
-            configCmd[index++] = slotID;            // SlotID
+            configCmd[index++] = moduleModbusID;            // SlotID
             configCmd[index++] = 0x10;              // CMD
             configCmd[index++] = 0xC1;              // F_CMD
             configCmd[index++] = 0x10;              // 长度
             configCmd[index++] = 0x00;              // 子插槽地址(2byte)
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleIndex;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleType & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleType >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleModbusID;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleFunctionCode;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleAddress & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleAddress >> 8) & 0xFF);
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleSize & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleSize >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModulePort;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleModbusID;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleModbusID;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleDelayTime & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleDelayTime >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleIndex;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleType & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleType >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleFunctionCode;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleAddress & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleAddress >> 8) & 0xFF);
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleSize & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleSize >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModulePort;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleDelayTime & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleDelayTime >> 8) & 0xFF);
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
 
@@ -154,28 +154,28 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetSubF_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
+        public bool SetSubF_ModuleConfig(byte moduleModbusID, SubModule_Model subM_Status_ModuleModel, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
             int index = 0;
-            configCmd[index++] = slotID;            // SlotID
+            configCmd[index++] = moduleModbusID;            // SlotID
             configCmd[index++] = 0x10;              // CMD
             configCmd[index++] = 0xC1;              // F_CMD
             configCmd[index++] = 0x10;              // 长度
             configCmd[index++] = 0x00;              // 子插槽地址(2byte)
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleIndex;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleType & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleType >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleModbusID;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleFunctionCode;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleAddress & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleAddress >> 8) & 0xFF);
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleSize & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleSize >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModulePort;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleByteSwap;
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleMode;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleIndex;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleType & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleType >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleFunctionCode;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleAddress & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleAddress >> 8) & 0xFF);
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleSize & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleSize >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModulePort;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleMode;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
@@ -212,19 +212,19 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <param name="slotID">指定的插槽ID</param>
         /// <param name="tempSubModuleConfig">子模组配置参数</param>
         /// <returns>执行是否成功</returns>
-        public bool SetOther_ModuleConfig(byte slotID, SubModule_Model tempSubModuleConfig, int tryTimes = 3)
+        public bool SetOther_ModuleConfig(byte moduleModbusID, SubModule_Model subM_Status_ModuleModel, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[21];
             int index = 0;
-            configCmd[index++] = slotID;            // SlotID
+            configCmd[index++] = moduleModbusID;            // SlotID
             configCmd[index++] = 0x10;              // CMD
             configCmd[index++] = 0xC1;              // F_CMD
             configCmd[index++] = 0x10;              // 长度
             configCmd[index++] = 0x00;              // 子插槽地址(2byte)
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleIndex;
-            configCmd[index++] = (byte)(tempSubModuleConfig.SubModuleType & 0xFF);
-            configCmd[index++] = (byte)((tempSubModuleConfig.SubModuleType >> 8) & 0xFF);
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleIndex;
+            configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleType & 0xFF);
+            configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleType >> 8) & 0xFF);
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
@@ -234,7 +234,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)0x00;
             // The byte-swap flag keeps the same position as in the other writers, at payload
             // offset 10.
-            configCmd[index++] = (byte)tempSubModuleConfig.SubModuleByteSwap;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
@@ -387,7 +387,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">插槽ID</param>
         /// <returns></returns>
-        public List<MobusRTU_Model> GetSubModuleNumType(byte slotID, int tryTimes = 3)
+        public List<ModbusRTU_Model> GetSubModuleNumType(byte slotID, int tryTimes = 3)
         {
             // 获取插槽子模组的类型与功能码指令:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -413,7 +413,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                         // Unlike the other reads, this one skips 6 leading bytes and keeps the
                         // trailing 2. The loop below stops before those last 2 bytes.
                         var buffer = resultRefrash.Content.RemoveBegin(6);
-                        List<MobusRTU_Model> temp = new List<MobusRTU_Model>();
+                        List<ModbusRTU_Model> temp = new List<ModbusRTU_Model>();
                         // Each entry is 3 bytes: the type as low byte then high byte, followed by
                         // the function code. Parsing continues only while index1 is below length
                         // minus 2. Example: a 9-byte buffer yields entries at offsets 0 and 3. At
@@ -427,7 +427,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                                 ushort moduleType = buffer[index1++];
                                 moduleType |= (ushort)(buffer[index1++] << 8);
                                 byte moduleFunction = buffer[index1++];
-                                temp.Add(new MobusRTU_Model()
+                                temp.Add(new ModbusRTU_Model()
                                 {
                                     SubModuleType = moduleType,
                                     SubModuleFunctionCode = moduleFunction
@@ -452,7 +452,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取指定子模组内外端输入输出数据大小
         /// </summary>
-        public MobusRTU_Model GetMobusRTUSubModuleSize(byte slotID)
+        public ModbusRTU_Model GetModbusRTUSubModuleSize(byte slotID, int tryTimes = 3)
         {
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -464,7 +464,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             getInfoCmd[index++] = 0x00;
             getInfoCmd[index++] = slotID;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);
@@ -483,7 +483,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                             continue;
                         }
 
-                        var tempMudule = new MobusRTU_Model()
+                        var tempMudule = new ModbusRTU_Model()
                         {
                             SubModuleInputCount = buffer[index1++],
                             SubModuleOutputCount = buffer[index1++],
@@ -509,7 +509,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// 设置Modbus RTU端口配置信息
         /// </summary>
         /// <returns></returns>
-        public bool SetMobusRTUPortConfig(byte slotID, MobusRTUPortConfig_Model tempMobusRTUPortConfig)
+        public bool SetModbusRTUPortConfig(byte slotID, ModbusRTUPortConfig_Model tempModbusRTUPortConfig, int tryTimes = 3)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[29];
@@ -521,36 +521,36 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = 0x00;              // 地址
             // The port number is stored unchanged as a byte. The following enum-like fields are
             // each cast to one byte.
-            configCmd[index++] = tempMobusRTUPortConfig.Port;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.Mode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.SerialMode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.Format;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.BaudRate;
+            configCmd[index++] = tempModbusRTUPortConfig.Port;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.Mode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.SerialMode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.Format;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.BaudRate;
             // Three zero bytes are reserved after the baud rate. The reader skips the same three
             // positions.
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
             configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.DataInputHandleMode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.DataOutputMode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.CharPitch;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.DataInputHandleMode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.DataOutputMode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.CharPitch;
             // Each 16-bit timing value is split low byte first. Example: 500 is sent as 0xF4 then
             // 0x01.
-            configCmd[index++] = (byte)(tempMobusRTUPortConfig.CMDDelayTime & 0xFF);
-            configCmd[index++] = (byte)((tempMobusRTUPortConfig.CMDDelayTime >> 8) & 0xFF);
-            configCmd[index++] = (byte)(tempMobusRTUPortConfig.OutputModuleReturnTime & 0xFF);
-            configCmd[index++] = (byte)((tempMobusRTUPortConfig.OutputModuleReturnTime >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.OutputModuleControlEnable;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.OutputModuleControlMode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.PowerOnOutputModuleControlMode;
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.SlaveID;
-            configCmd[index++] = (byte)(tempMobusRTUPortConfig.ResponseTime & 0xFF);
-            configCmd[index++] = (byte)((tempMobusRTUPortConfig.ResponseTime >> 8) & 0xFF);
-            configCmd[index++] = (byte)(tempMobusRTUPortConfig.CMDResponseTimeout & 0xFF);
-            configCmd[index++] = (byte)((tempMobusRTUPortConfig.CMDResponseTimeout >> 8) & 0xFF);
-            configCmd[index++] = (byte)tempMobusRTUPortConfig.CommunicationReturnMode;
+            configCmd[index++] = (byte)(tempModbusRTUPortConfig.CMDDelayTime & 0xFF);
+            configCmd[index++] = (byte)((tempModbusRTUPortConfig.CMDDelayTime >> 8) & 0xFF);
+            configCmd[index++] = (byte)(tempModbusRTUPortConfig.OutputModuleReturnTime & 0xFF);
+            configCmd[index++] = (byte)((tempModbusRTUPortConfig.OutputModuleReturnTime >> 8) & 0xFF);
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.OutputModuleControlEnable;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.OutputModuleControlMode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.PowerOnOutputModuleControlMode;
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.SlaveID;
+            configCmd[index++] = (byte)(tempModbusRTUPortConfig.ResponseTime & 0xFF);
+            configCmd[index++] = (byte)((tempModbusRTUPortConfig.ResponseTime >> 8) & 0xFF);
+            configCmd[index++] = (byte)(tempModbusRTUPortConfig.CMDResponseTimeout & 0xFF);
+            configCmd[index++] = (byte)((tempModbusRTUPortConfig.CMDResponseTimeout >> 8) & 0xFF);
+            configCmd[index++] = (byte)tempModbusRTUPortConfig.CommunicationReturnMode;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(configCmd);
@@ -580,11 +580,11 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="PortIndex"></param>
         /// <returns></returns>
-        public MobusRTUPortConfig_Model GetMobusRTUPortConfig(byte slotID, byte PortIndex)
+        public ModbusRTUPortConfig_Model GetModbusRTUPortConfig(byte slotID, byte PortIndex, int tryTimes = 3)
         {
             // The model is created once outside the retry loop. A retried attempt overwrites the
             // fields again from the start.
-            MobusRTUPortConfig_Model MobusRTUPortConfig = new MobusRTUPortConfig_Model();
+            ModbusRTUPortConfig_Model ModbusRTUPortConfig = new ModbusRTUPortConfig_Model();
 
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -596,7 +596,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
             getInfoCmd[index++] = 0x00;
             getInfoCmd[index++] = PortIndex;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 //发送数据
                 OperateResult<byte[]> resultRefrash = m_Modbus.FentavexDefine2(getInfoCmd);
@@ -616,41 +616,41 @@ namespace Fentavex.idesigner.FENTAVEXLib
                             continue;
                         }
 
-                        MobusRTUPortConfig.Port = buffer[index1++];
-                        MobusRTUPortConfig.Mode = (byte)buffer[index1++];
-                        MobusRTUPortConfig.SerialMode = (byte)buffer[index1++];
-                        MobusRTUPortConfig.Format = buffer[index1++];
-                        MobusRTUPortConfig.BaudRate = buffer[index1++];
+                        ModbusRTUPortConfig.Port = buffer[index1++];
+                        ModbusRTUPortConfig.Mode = (byte)buffer[index1++];
+                        ModbusRTUPortConfig.SerialMode = (byte)buffer[index1++];
+                        ModbusRTUPortConfig.Format = buffer[index1++];
+                        ModbusRTUPortConfig.BaudRate = buffer[index1++];
                         // These three skipped bytes are the reserved zeros written after the baud
                         // rate.
                         index1++;
                         index1++;
                         index1++;
 
-                        MobusRTUPortConfig.DataInputHandleMode = buffer[index1++];
-                        MobusRTUPortConfig.DataOutputMode = buffer[index1++];
+                        ModbusRTUPortConfig.DataInputHandleMode = buffer[index1++];
+                        ModbusRTUPortConfig.DataOutputMode = buffer[index1++];
 
-                        MobusRTUPortConfig.CharPitch = buffer[index1++];
+                        ModbusRTUPortConfig.CharPitch = buffer[index1++];
 
-                        MobusRTUPortConfig.CMDDelayTime = buffer[index1++];
-                        MobusRTUPortConfig.CMDDelayTime |= (ushort)(buffer[index1++] << 8);
-                        MobusRTUPortConfig.OutputModuleReturnTime = buffer[index1++];
-                        MobusRTUPortConfig.OutputModuleReturnTime |= (ushort)(buffer[index1++] << 8);
+                        ModbusRTUPortConfig.CMDDelayTime = buffer[index1++];
+                        ModbusRTUPortConfig.CMDDelayTime |= (ushort)(buffer[index1++] << 8);
+                        ModbusRTUPortConfig.OutputModuleReturnTime = buffer[index1++];
+                        ModbusRTUPortConfig.OutputModuleReturnTime |= (ushort)(buffer[index1++] << 8);
 
-                        MobusRTUPortConfig.OutputModuleControlEnable= buffer[index1++];
-                        MobusRTUPortConfig.OutputModuleControlMode = buffer[index1++];
-                        MobusRTUPortConfig.PowerOnOutputModuleControlMode = buffer[index1++];
+                        ModbusRTUPortConfig.OutputModuleControlEnable= buffer[index1++];
+                        ModbusRTUPortConfig.OutputModuleControlMode = buffer[index1++];
+                        ModbusRTUPortConfig.PowerOnOutputModuleControlMode = buffer[index1++];
 
-                        MobusRTUPortConfig.SlaveID = buffer[index1++];
-                        MobusRTUPortConfig.ResponseTime = buffer[index1++];
-                        MobusRTUPortConfig.ResponseTime |= (ushort)(buffer[index1++] << 8);
-                        MobusRTUPortConfig.CMDResponseTimeout = buffer[index1++];
-                        MobusRTUPortConfig.CMDResponseTimeout |= (ushort)(buffer[index1++] << 8);
+                        ModbusRTUPortConfig.SlaveID = buffer[index1++];
+                        ModbusRTUPortConfig.ResponseTime = buffer[index1++];
+                        ModbusRTUPortConfig.ResponseTime |= (ushort)(buffer[index1++] << 8);
+                        ModbusRTUPortConfig.CMDResponseTimeout = buffer[index1++];
+                        ModbusRTUPortConfig.CMDResponseTimeout |= (ushort)(buffer[index1++] << 8);
 
 
-                        MobusRTUPortConfig.CommunicationReturnMode = buffer[index1++];
+                        ModbusRTUPortConfig.CommunicationReturnMode = buffer[index1++];
 
-                        return MobusRTUPortConfig;
+                        return ModbusRTUPortConfig;
                     }
                 }
 

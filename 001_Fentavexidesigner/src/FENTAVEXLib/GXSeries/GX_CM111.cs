@@ -19,5 +19,11 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             m_Modbus = modbus;
         }
         #endregion
+
+        /// <summary>
+        /// 設定/取得 Modbus RTU 模式致能 (0xC9, 1 B)
+        /// </summary>
+        public bool SetModeEnable(byte slotID, byte? modeEnable, int tryTimes = 3) => WriteFrame(slotID, 0xC9, new byte[] { modeEnable.Value }, tryTimes);
+        public byte? GetModeEnable(byte slotID, int tryTimes = 3) { byte[] data = ReadFrame(slotID, 0xC9, new byte[0], tryTimes); return data?.Length == 1 ? data[0] : (byte?)null; }
     }
 }

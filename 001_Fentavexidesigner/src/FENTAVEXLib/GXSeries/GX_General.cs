@@ -34,7 +34,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <param name="slotID">Slot ID</param>
         /// <param name="tempSlaveAlarmLedEnable">致能狀態</param>
         /// <returns>成功與否</returns>
-        public bool SetSlaveAlarmLedEnable(byte slotID, byte tempSlaveAlarmLedEnable)
+        public bool SetSlaveChannelEnable(byte slotID, byte tempSlaveAlarmLedEnable)
         {
             // Frame: slot, 0x10, command 0xA5, length 1, 0x00, then one enable byte.
             byte[] buffer = new byte[6];
@@ -77,7 +77,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// </summary>
         /// <param name="slotID">Slot ID</param>
         /// <returns>取得 Slave Port Status 設定</returns>
-        public List<byte?> GetSlaveAlarmLedEnable(byte slotID)
+        public List<byte?> GetSlaveChannelEnable(byte slotID, int tryTimes = 3)
         {
             // Read frame for command 0xA5 with length 0; the reply must carry exactly one byte.
             byte[] buffer = new byte[5];
@@ -91,7 +91,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             buffer[index++] = 0x00;
             buffer[index++] = 0x00;
 
-            for (int retryCount = 0; retryCount < 3; retryCount++)
+            for (int retryCount = 0; retryCount < Math.Max(tryTimes, 1); retryCount++)
             {
                 OperateResult<byte[]> opResult = m_Modbus.FentavexDefine2(buffer);
                 if (opResult.IsSuccess && opResult.Content.Length >= 7)
@@ -404,5 +404,11 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         }
 
         #endregion
+
+        /// <summary>
+        /// 設定/取得單一 DO 通道的保持時間 (0xAE): 寫 [ch][lo][hi]，讀 [ch] 回 2 B (little-endian)
+        /// </summary>
+        public bool SetDOStayTime(byte slotID, byte channel, ushort? stayTime, int tryTimes = 3) => WriteFrame(slotID, 0xAE, new byte[] { channel, (byte)(stayTime & 0xFF), (byte)(stayTime >> 8 & 0xFF) }, tryTimes);
+        public ushort? GetDOStayTime(byte slotID, byte channel, int tryTimes = 3) { byte[] data = ReadFrame(slotID, 0xAE, new byte[] { channel }, tryTimes); return data?.Length == 2 ? (ushort)(data[0] | data[1] << 8) : (ushort?)null; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Fentavex.idesigner.Models.Modules;
 using HslCommunication;
 using System.Threading;
@@ -62,7 +63,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得輸出脈波模式
         /// </summary>
-        public PL_Model Get_xsPL_PulseMode(byte slaveID)
+        public PL_Model Get_xsPL_PulseMode(byte slaveID, int tryTimes = 3)
         {
             // A read frame is slave ID, 0x03, the register byte and two zero bytes. The reply
             // length decides how many payload bytes are decoded.
@@ -74,7 +75,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE0; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length >= 7)
@@ -172,7 +173,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得Brake Time
         /// </summary>
-        public PL_Model Get_xsPL_BrakeTime(byte slaveID)
+        public PL_Model Get_xsPL_BrakeTime(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -182,7 +183,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE1; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 // A reply longer than 8 bytes leaves at least 4 payload bytes for the 32-bit
@@ -192,7 +193,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // The payload is decoded little-endian, matching the write order. For example,
                     // 04 03 02 01 decodes to 0x01020304.
-                    plModel.BrakeTime = (uint)(result_iResult[0] | result_iResult[1] << 8 | result_iResult[2] << 16 | result_iResult[3] << 24);
+                    plModel.BrakeTime = (int)(result_iResult[0] | result_iResult[1] << 8 | result_iResult[2] << 16 | result_iResult[3] << 24);
                     return plModel;
                 }
                 else
@@ -284,7 +285,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得StartupSpeed
         /// </summary>
-        public PL_Model Get_xsPL_StartupSpeed(byte slaveID)
+        public PL_Model Get_xsPL_StartupSpeed(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -294,7 +295,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE2; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 // A reply longer than 12 bytes leaves at least 8 payload bytes, 4 for each
@@ -350,7 +351,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取HomingMode
         /// </summary>
-        public PL_Model Get_xsPL_HomingMode(byte slaveID)
+        public PL_Model Get_xsPL_HomingMode(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -360,7 +361,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE3; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length > 6)
@@ -462,7 +463,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得HomingSpeed
         /// </summary>
-        public PL_Model Get_xsPL_HomingSpeed(byte slaveID)
+        public PL_Model Get_xsPL_HomingSpeed(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -472,7 +473,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE4; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length > 12)
@@ -573,7 +574,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得HomingApprochSpeed
         /// </summary>
-        public PL_Model Get_xsPL_HomingApprochSpeed(byte slaveID)
+        public PL_Model Get_xsPL_HomingApprochSpeed(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -583,7 +584,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE5; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length > 12)
@@ -637,7 +638,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得輸入邏輯
         /// </summary>
-        public PL_Model Get_xsPL_InputLogic(byte slaveID)
+        public PL_Model Get_xsPL_InputLogic(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -647,7 +648,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE6; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length > 6)
@@ -745,7 +746,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
         /// <summary>
         /// 取得Scaling
         /// </summary>
-        public PL_Model Get_xsPL_Scaling(byte slaveID)
+        public PL_Model Get_xsPL_Scaling(byte slaveID, int tryTimes = 3)
         {
             PL_Model plModel = new PL_Model();
             byte[] sendBuffer = new byte[5];
@@ -755,7 +756,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             sendBuffer[m++] = 0xE7; //HighByte
             sendBuffer[m++] = 0; //LowByte
             sendBuffer[m++] = 0;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
                 if (result.IsSuccess && result.Content.Length > 12)
@@ -795,5 +796,24 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
 
             return value_bytes;
         }
+
+        #region 以欄位回傳的讀寫 (讀取失敗 = null)
+        public bool SetPL_PulseMode(byte slaveID, byte? mode) => Set_xsPL_PulseMode(slaveID, mode.Value);
+        public byte? GetPL_PulseMode(byte slaveID, int tryTimes = 3) => Get_xsPL_PulseMode(slaveID, tryTimes)?.PulseMode;
+        public bool SetPL_BrakeTime(byte slaveID, int? brakeTime) => Set_xsPL_BrakeTime(slaveID, (uint)brakeTime.Value);
+        public int? GetPL_BrakeTime(byte slaveID, int tryTimes = 3) => Get_xsPL_BrakeTime(slaveID, tryTimes)?.BrakeTime;
+        public bool SetPL_StartupSpeed(byte slaveID, int? ch1, int? ch2) => Set_xsPL_StartupSpeed(slaveID, (uint)ch1.Value, (uint)ch2.Value);
+        public (int? CH0, int? CH1) GetPL_StartupSpeed(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_StartupSpeed(slaveID, tryTimes); return m == null ? (null, null) : ((int)m.CH1StartupSpeed, (int)m.CH2StartupSpeed); }
+        public bool SetPL_HomingMode(byte slaveID, byte? ch1, byte? ch2) => Set_xsPL_HomingMode(slaveID, ch1.Value, ch2.Value);
+        public (byte? CH0, byte? CH1) GetPL_HomingMode(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_HomingMode(slaveID, tryTimes); return m == null ? (null, null) : (m.CH1HomingMode, m.CH2HomingMode); }
+        public bool SetPL_HomingSpeed(byte slaveID, int? ch1, int? ch2) => Set_xsPL_HomingSpeed(slaveID, (uint)ch1.Value, (uint)ch2.Value);
+        public (int? CH0, int? CH1) GetPL_HomingSpeed(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_HomingSpeed(slaveID, tryTimes); return m == null ? (null, null) : ((int)m.CH1HomingSpeed, (int)m.CH2HomingSpeed); }
+        public bool SetPL_HomingApprochSpeed(byte slaveID, int? ch1, int? ch2) => Set_xsPL_HomingApprochSpeed(slaveID, (uint)ch1.Value, (uint)ch2.Value);
+        public (int? CH0, int? CH1) GetPL_HomingApprochSpeed(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_HomingApprochSpeed(slaveID, tryTimes); return m == null ? (null, null) : ((int)m.CH1HomingApprochSpeed, (int)m.CH2HomingApprochSpeed); }
+        public bool SetPL_InputLogic(byte slaveID, byte? ch1, byte? ch2) => Set_xsPL_InputLogic(slaveID, ch1.Value, ch2.Value);
+        public (byte? CH0, byte? CH1) GetPL_InputLogic(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_InputLogic(slaveID, tryTimes); return m == null ? (null, null) : (m.CH1InputLogic, m.CH2InputLogic); }
+        public bool SetPL_Scaling(byte slaveID, int? ch1, int? ch2) => Set_xsPL_Scaling(slaveID, (uint)ch1.Value, (uint)ch2.Value);
+        public (int? CH0, int? CH1) GetPL_Scaling(byte slaveID, int tryTimes = 3) { var m = Get_xsPL_Scaling(slaveID, tryTimes); return m == null ? (null, null) : ((int)m.CH1Scaling, (int)m.CH2Scaling); }
+        #endregion
     }
 }

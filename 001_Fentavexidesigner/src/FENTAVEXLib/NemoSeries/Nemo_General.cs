@@ -1,3 +1,4 @@
+using System;
 using Fentavex.idesigner.Models.NemoSeries;
 using HslCommunication;
 using HslCommunication.Profinet.Siemens;
@@ -24,7 +25,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
         /// </summary>
         /// <param name="channel"></param>
         /// <param name="data"></param>
-        public bool SetTimeLock(byte channel, ushort data)
+        public bool SetSystemStayTime(byte channel, ushort? data, int tryTimes = 3)
         {
             byte[] btCMD = new byte[8];
             uint i = 0;
@@ -50,7 +51,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             // There are up to three tries, 100 ms apart. Both a transport failure and a reply
             // whose first payload byte is not 0x81 count as a failed try, so the worst-case wait
             // is about 300 ms plus the transport time.
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < Math.Max(tryTimes, 1); j++)
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
                 if (tempResult.IsSuccess &&
@@ -86,7 +87,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
         /// 讀取指定通道的時間鎖
         /// </summary>
         /// <param name="channel"></param>
-        public string GetTimeLock(byte channel)
+        public ushort? GetSystemStayTime(byte channel, int tryTimes = 3)
         {
             // This is a read frame with a length of 1 and the channel in byte [05]. It has no data
             // bytes.
@@ -105,7 +106,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             btCMD[i++] = channel;
             OperateResult<byte[]> tempResult;
 
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < Math.Max(tryTimes, 1); j++)
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
                 // Content must be at least 7 bytes, so after stripping the 5-byte head and the
@@ -124,16 +125,14 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
                     // The payload is read little-endian. For example, bytes 0x34,0x12 give 4660.
                     tempValue = (ushort)(tempValue | (tempBytes[tempIndex++] << 8));
 
-                    // The time lock comes back as decimal text.
-                    return tempValue.ToString();
+                    return tempValue;
                 }
 
                 System.Threading.Thread.Sleep(100);
             }
 
-            // An empty string means all three tries failed. Callers must check for it before
-            // parsing.
-            return string.Empty;
+            // null: all tries failed.
+            return null;
         }
 
         /// <summary>
