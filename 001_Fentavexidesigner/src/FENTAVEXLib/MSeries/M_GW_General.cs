@@ -1,5 +1,6 @@
 using HslCommunication;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -8,7 +9,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 {
     /// <summary>
     /// Each method builds a complete Modbus TCP frame for unit 0xFA and sends it through
-    /// m_Modbus.QuaberelDefineTCP_GW_TO_MS. SetFlash1 and SetNetwork1 go through TcpWrite instead.
+    /// m_Modbus.QuaberelDefineTCP_GW_TO_MS. SetFlash_TCP and SetNetwork_TCP go through TcpWrite instead.
     /// The register map used here is as follows. The network block has MAC at 0x2000, IP at 0x2004,
     /// mask at 0x200C and gateway at 0x2014. Per-channel serial settings sit at 0x2038 + 4 ×
     /// (channel − 1) for baud rate, with data bits, parity and stop bits at +1, +2 and +3. Channel
@@ -18,7 +19,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
     /// false rather than an exception; the address setters are the exception, since they throw on
     /// unparsable text. Retries block the calling thread with Thread.Sleep.
     /// </summary>
-    public class M_GW_General
+    public class M_GW_General : IMGeneral
     {
         /// <summary>
         /// The delay in milliseconds between retry attempts. GatewayUpdateStep4 and
@@ -40,7 +41,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Reads the 8-register block at 0x2004 and decodes only its first two registers as the
         /// four IPv4 octets.
         /// </summary>
-        public string GetIPAddress()
+        public string GetIPAddress(int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -68,7 +69,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             // Makes up to three attempts. The Sleep in the iterator runs after every failed
             // attempt, including the last, so a total failure costs three requests plus 300 ms
             // before the empty string comes back.
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -201,7 +202,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Reads four registers from 0x2000 and decodes only the first three, which hold the six
         /// MAC bytes.
         /// </summary>
-        public string GetMacAddress()
+        public string GetMAC(int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -221,7 +222,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -1922,7 +1923,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Writes the gateway's own IPv4 address into the block at 0x2004, the block GetIPAddress
         /// reads.
         /// </summary>
-        public bool SetIpAddress(string IpAddress)
+        public bool SetIP(string IpAddress)
         {
             byte[] sendCommand = new byte[21];
             int tIndex = 0;
@@ -1979,9 +1980,9 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
         /// <summary>
         /// Writes the subnet mask into the block at 0x200C, with the same frame and octet order as
-        /// SetIpAddress.
+        /// SetIP.
         /// </summary>
-        public bool SetMaskAddress(string maskAddress)
+        public bool SetMask(string maskAddress)
         {
             byte[] sendCommand = new byte[21];
             int tIndex = 0;
@@ -2030,9 +2031,9 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
         /// <summary>
         /// Writes the default gateway into the block at 0x2014, with the same frame and octet order
-        /// as SetIpAddress.
+        /// as SetIP.
         /// </summary>
-        public bool SetGatewayAddress(string gatewayAddress)
+        public bool SetGateway(string gatewayAddress)
         {
             byte[] sendCommand = new byte[21];
             int tIndex = 0;
@@ -3337,7 +3338,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x02;
             // Byte count 4 covers the two registers written at 0x2204. The octets that follow are
-            // pair-swapped as in SetIpAddress.
+            // pair-swapped as in SetIP.
             sendCommand[tIndex++] = 0x04;
             sendCommand[tIndex++] = bytes[1];
             sendCommand[tIndex++] = bytes[0];
@@ -3661,7 +3662,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// Reads two registers from 0x8000 as four ASCII characters.
         /// </summary>
-        public string GetGatewaySeries()
+        public string GetSeries(byte modbusID = 0xFA, int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -3672,7 +3673,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x06;
-            sendCommand[tIndex++] = 0xFA;
+            sendCommand[tIndex++] = modbusID;
             sendCommand[tIndex++] = 0x03;
             sendCommand[tIndex++] = 0x80;
             sendCommand[tIndex++] = 0x00;
@@ -3680,7 +3681,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0x02;
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -3909,7 +3910,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// Reads two registers from 0x8005 as four version characters.
         /// </summary>
-        public string GetGatewayFirmware()
+        public string GetFirmwareVer(byte modbusID = 0xFA, int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -3920,7 +3921,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x06;
-            sendCommand[tIndex++] = 0xFA;
+            sendCommand[tIndex++] = modbusID;
             sendCommand[tIndex++] = 0x03;
             sendCommand[tIndex++] = 0x80;
             sendCommand[tIndex++] = 0x05;
@@ -3929,7 +3930,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -3959,7 +3960,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Reads one register at 0x8007, whose two bytes become the major and minor hardware
         /// characters.
         /// </summary>
-        public string GetGatewayHardware()
+        public string GetHardwareVer(byte modbusID = 0xFA, int tryTimes = 3)
         {
             byte[] sendCommand = new byte[12];
             int tIndex = 0;
@@ -3970,7 +3971,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x06;
-            sendCommand[tIndex++] = 0xFA;
+            sendCommand[tIndex++] = modbusID;
             sendCommand[tIndex++] = 0x03;
             sendCommand[tIndex++] = 0x80;
             sendCommand[tIndex++] = 0x07;
@@ -3979,7 +3980,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
-            for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
             {
                 tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
                 if (tempResult.IsSuccess)
@@ -4008,7 +4009,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// A single attempt, with no retry; the result reflects only IsSuccess of the TcpWrite
         /// call.
         /// </summary>
-        public bool SetFlash1()
+        public bool SetFlash_TCP(int tryTimes = 1)
         {
             // Parsing "FA5A" as hex gives 64090, and the address is passed on as the decimal text
             // "64090". This is the same register and value (0x33CC) that GatewayUpdateStep2 writes
@@ -4025,7 +4026,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// A single attempt, with no retry; the result reflects only IsSuccess of the TcpWrite
         /// call.
         /// </summary>
-        public bool SetNetwork1()
+        public bool SetNetwork_TCP(int tryTimes = 1)
         {
             // Parsing "FA5B" as hex gives 64091, passed as "64091" with value 0xAA55, the same
             // pair GatewayUpdateStep3 writes as a raw frame.
@@ -4100,7 +4101,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
         /// <summary>
-        /// Writes 0x33CC to register 0xFA5A in a single attempt, the same pair SetFlash1 sends
+        /// Writes 0x33CC to register 0xFA5A in a single attempt, the same pair SetFlash_TCP sends
         /// through TcpWrite.
         /// </summary>
         public bool GatewayUpdateStep2()
@@ -4142,7 +4143,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
         /// <summary>
-        /// Writes 0xAA55 to register 0xFA5B in a single attempt, the same pair SetNetwork1 sends
+        /// Writes 0xAA55 to register 0xFA5B in a single attempt, the same pair SetNetwork_TCP sends
         /// through TcpWrite.
         /// </summary>
         public bool GatewayUpdateStep3()
@@ -4334,5 +4335,103 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             }
             return retval;
         }
+
+        #region 依 unit (0xFA = Gateway 本身，其他 = 經 Gateway 的 Master/Slave) 讀寫暫存器
+        protected override byte[] ReadRegisters(byte modbusID, ushort address, ushort count, int tryTimes)
+        {
+            byte[] sendCommand = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x06, modbusID, 0x03, (byte)(address >> 8), (byte)address, (byte)(count >> 8), (byte)count };
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
+            {
+                OperateResult<byte[]> tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
+                if (tempResult.IsSuccess && tempResult.Content.Length > 9 && tempResult.Content[7] == 0x03)
+                    return tempResult.Content.RemoveBegin(9);
+            }
+            return null;
+        }
+
+        protected override bool WriteRegisters(byte modbusID, ushort address, ushort[] values, int tryTimes)
+        {
+            int length = 7 + values.Length * 2;
+            byte[] sendCommand = new byte[] { 0x00, 0x00, 0x00, 0x00, (byte)(length >> 8), (byte)length, modbusID, 0x10, (byte)(address >> 8), (byte)address, 0x00, (byte)values.Length, (byte)(values.Length * 2) }
+                .Concat(values.SelectMany(v => new[] { (byte)(v >> 8), (byte)v })).ToArray();
+            for (int i = 0; i < Math.Max(tryTimes, 1); System.Threading.Thread.Sleep(Timeout), i++)
+            {
+                OperateResult<byte[]> tempResult = m_Modbus.QuaberelDefineTCP_GW_TO_MS(sendCommand);
+                if (tempResult.IsSuccess && tempResult.Content.Length > 9 && tempResult.Content[7] == 0x10)
+                    return true;
+            }
+            return false;
+        }
+        #endregion
+
+        public string GetIP(int tryTimes = 3) => GetIPAddress(tryTimes);
+
+        /// <summary> 寫入 Flash (0xFA5A = 0x33CC) / 套用網路設定 (0xFA5B = 0xAA55) </summary>
+        public bool SetFlash(int tryTimes = 3) => WriteRegisters(0xFA, 0xFA5A, new ushort[] { 0x33CC }, tryTimes);
+
+        public bool SetNetwork(int tryTimes = 3) => WriteRegisters(0xFA, 0xFA5B, new ushort[] { 0xAA55 }, tryTimes);
+
+        /// <summary> 模組 (經 Gateway) 的鮑率與模式 (0x6001、0x6002) </summary>
+        public bool SetBuadRateAndMode(byte modbusID, ushort? baudRate, ushort? mode, int tryTimes = 3) => WriteRegisters(modbusID, 0x6001, new ushort[] { baudRate.Value, mode.Value }, tryTimes);
+
+        #region RS485 通道 (channel 0~3)
+        /// <summary> 模式 (0x4000 Master / 0xC000 Slave) 與逾時 (低 12 bit BCD) </summary>
+        public (ushort? mode, ushort? timeout) GetRS485ModeAndTimeout(byte channel, int tryTimes = 3)
+        {
+            ushort? value = ReadWord(0xFA, (ushort)(0x2211 + channel), tryTimes);
+            return value == null ? (null, null) : ((ushort)(value & 0xF000), (ushort)BCDToInt((uint)(value & 0x0FFF)));
+        }
+
+        public bool SetRS485ModeAndTimeout(byte channel, ushort? mode, ushort? timeout, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x2211 + channel), new ushort[] { (ushort)(mode.Value | IntToBCD(timeout.Value)) }, tryTimes);
+
+        /// <summary> 鮑率代碼 / 資料位元 / 同位元 / 停止位元 (0x2038 + 4×channel 起) </summary>
+        public ushort? GetRS485BaudRate(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x2038 + 4 * channel), tryTimes);
+
+        public ushort? GetRS485DataBits(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x2039 + 4 * channel), tryTimes);
+
+        public ushort? GetRS485Parity(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x203A + 4 * channel), tryTimes);
+
+        public ushort? GetRS485StopBits(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x203B + 4 * channel), tryTimes);
+
+        public bool SetRS485BaudRate(byte channel, ushort? baudRate, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x2038 + 4 * channel), new ushort[] { baudRate.Value }, tryTimes);
+
+        public bool SetRS485Parity(byte channel, ushort? parity, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x203A + 4 * channel), new ushort[] { parity.Value }, tryTimes);
+
+        public bool SetRS485StopBits(byte channel, ushort? stopBits, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x203B + 4 * channel), new ushort[] { stopBits.Value }, tryTimes);
+
+        /// <summary> 通道目標 IP (0x2204 + 2×channel，每個暫存器內兩個位元組對調) </summary>
+        public string GetRS485IP(byte channel, int tryTimes = 3)
+        {
+            byte[] data = ReadRegisters(0xFA, (ushort)(0x2204 + 2 * channel), 2, tryTimes);
+            return data == null || data.Length < 4 ? string.Empty : $"{data[1]}.{data[0]}.{data[3]}.{data[2]}";
+        }
+
+        public bool SetRS485IP(byte channel, string ip, int tryTimes = 3)
+        {
+            byte[] ipBytes = IPAddress.Parse(ip).GetAddressBytes();
+            return WriteRegisters(0xFA, (ushort)(0x2204 + 2 * channel), new ushort[] { (ushort)(ipBytes[1] << 8 | ipBytes[0]), (ushort)(ipBytes[3] << 8 | ipBytes[2]) }, tryTimes);
+        }
+
+        /// <summary> ID 對應範圍 (0x220D + channel：高位元組 = 結束 ID，低位元組 = 起始 ID) </summary>
+        public (byte? startID, byte? endID) GetRS485IDRange(byte channel, int tryTimes = 3)
+        {
+            ushort? value = ReadWord(0xFA, (ushort)(0x220D + channel), tryTimes);
+            return value == null ? (null, null) : ((byte)value, (byte)(value >> 8));
+        }
+
+        public bool SetRS485IDRange(byte channel, byte? startID, byte? endID, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x220D + channel), new ushort[] { (ushort)(endID.Value << 8 | startID.Value) }, tryTimes);
+        #endregion
+
+        #region 韌體更新 (IAP) 暫存器
+        /// <summary> IAP 狀態 (0xFA63)：0x1 更新模式、0x8000 BootLoader ... </summary>
+        public ushort? GetIAPStatus_TCP(int tryTimes = 3) => ReadWord(0xFA, 0xFA63, tryTimes);
+
+        public bool SetIAPStatus_TCP(ushort status, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA63, new ushort[] { status }, tryTimes);
+
+        /// <summary> 韌體檔頭 (6 個暫存器) 與資料區塊都寫入 0xFA64 </summary>
+        public bool SetUpdateInfo_TCP(ushort[] updateInfo, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA64, updateInfo, tryTimes);
+
+        public bool SetUpdateData_TCP(ushort[] updateData, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA64, updateData, tryTimes);
+        #endregion
     }
 }

@@ -2,9 +2,11 @@ using HslCommunication;
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 using System.Threading;
 using Fentavex.idesigner;
 using Fentavex.idesigner.Models;
+using Fentavex.idesigner.Models.Modules;
 using i_Designer.ENUMS;
 using Fentavex.idesigner.Models.MSeries;
 
@@ -16,7 +18,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
     /// count high and low, and for writes the byte count followed by big-endian data. Most methods
     /// try three times with a Timeout pause. The update fields make an instance stateful.
     /// </summary>
-    public class M_MS_General
+    public class M_MS_General : IMGeneral
     {
 
 
@@ -1703,7 +1705,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
 
-        public string GetModuleType(Byte masterID, int tryTimes = 1)
+        public string GetModuleTypeName(Byte masterID)
         {
 
             ushort moduletype = 0;
@@ -2321,7 +2323,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <param name="TargetID"></param>
         /// <param name="Address"></param>
         /// <returns></returns>
-        public byte[] Read_Master_Source_Code(byte TargetID, Int32 Address)
+        public byte[] Read_Master_Source_Code(byte TargetID, Int32 Address, int tryTimes = 3)
         {
             UInt16 ReciveLength = 6;
             byte[] bytes1 = new byte[ReciveLength];
@@ -2336,7 +2338,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             bytes1[j++] = 0x00;
             bytes1[j++] = 0x08;
             byte[] response1;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 response1 = m_Modbus.FentavexDefine4SerialPort(bytes1);
                 // Requiring function code 3 in byte 1 rejects replies whose function code differs,
@@ -2400,7 +2402,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <param name="ReadBinData"></param>
         /// <param name="TargetID"></param>
         /// <returns></returns>
-        public bool Master_Firmware_Update(int CurrentIndex, int[] ReadBinData, byte TargetID)
+        public bool Master_Firmware_Update(byte TargetID, int CurrentIndex, int[] ReadBinData, int tryTimes = 3)
         {
             // ReadBinData may hold at most 8 values. The frame has room for the 8 registers and 16
             // data bytes declared in the header, and a ninth value throws
@@ -2430,7 +2432,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 SendByte[index++] = (b2[1]);
                 SendByte[index++] = (b2[0]);
             }
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 bool OK = m_Modbus.FentavexDefine7SerialPort(SendByte);
                 if (OK)
@@ -2483,7 +2485,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// Check Flash CS OK
         /// </summary>
         /// <param name="TargetID"></param>
-        public void Check_Master_CheckSum(byte TargetID)
+        public void Check_Master_CheckSum(byte TargetID = 1)
         {
             UInt16 ReciveLength = 9;
             byte[] SendByte = new byte[ReciveLength];
@@ -3008,5 +3010,82 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
         #endregion
+
+        #region 暫存器讀寫 (Modbus RTU)
+        protected override byte[] ReadRegisters(byte modbusID, ushort address, ushort count, int tryTimes)
+        {
+            byte[] tempBytes = { modbusID, 0x03, (byte)(address >> 8), (byte)address, (byte)(count >> 8), (byte)count };
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> read = m_Modbus.FentavexDefine2(tempBytes);
+                // 回應 [id][03][byte 數][資料][CRC]
+                if (read.IsSuccess && read.Content.Length >= 5 + count * 2 && read.Content[1] == 0x03)
+                    return read.Content.RemoveBegin(3).RemoveLast(2);
+                Thread.Sleep(Timeout);
+            }
+            return null;
+        }
+
+        protected override bool WriteRegisters(byte modbusID, ushort address, ushort[] values, int tryTimes)
+        {
+            byte[] tempBytes = new byte[] { modbusID, 0x10, (byte)(address >> 8), (byte)address, 0x00, (byte)values.Length, (byte)(values.Length * 2) }
+                .Concat(values.SelectMany(v => new[] { (byte)(v >> 8), (byte)v })).ToArray();
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                OperateResult<byte[]> read = m_Modbus.FentavexDefine2(tempBytes);
+                if (read.IsSuccess && read.Content.Length >= 6 && read.Content[1] == 0x10)
+                    return true;
+                Thread.Sleep(Timeout);
+            }
+            return false;
+        }
+        #endregion
+
+        /// <summary> 系統狀態 (0x5002：0 = 停止，其他 = 運行) </summary>
+        public SystemStatus GetSystemStatus(int tryTimes = 3)
+        {
+            ushort? value = ReadWord(0x00, 0x5002, tryTimes);
+            return value == null ? SystemStatus.NONE : (value == 0 ? SystemStatus.STOP : SystemStatus.START);
+        }
+
+        public bool SetSystemStatus(SystemStatus systemStatus, int tryTimes = 3) => WriteRegisters(0x00, 0x5002, new ushort[] { (byte)systemStatus }, tryTimes);
+
+        /// <summary> Master 設定生效 (0x5000 = 1) </summary>
+        public bool SetMasterDataEffective(int tryTimes = 3) => WriteRegisters(0x00, 0x5000, new ushort[] { 1 }, tryTimes);
+
+        /// <summary> Master 的 Slave 表：數量 (0x7000)，第 i 筆 ID 與型號 (0x7000 + (i+1)×2) </summary>
+        public bool SetSlaveCount(byte slaveCount, int tryTimes = 3) => WriteRegisters(0x00, 0x7000, new ushort[] { slaveCount, 0 }, tryTimes);
+
+        public bool SetSlaveModbusIDAndType(int index, SlaveModuleInfo_Model slaveInfo, int tryTimes = 3) => WriteRegisters(0x00, (ushort)(0x7000 + (index + 1) * 2), new ushort[] { slaveInfo.SlaveID, slaveInfo.Type }, tryTimes);
+
+        public SlaveModuleInfo_Model GetSlaveInfo(int index, byte? slaveCount, int tryTimes = 3)
+        {
+            byte[] data = index < slaveCount ? ReadRegisters(0x00, (ushort)(0x7000 + (index + 1) * 2), 2, tryTimes) : null;
+            return data == null ? null : new SlaveModuleInfo_Model() { SlaveID = data[1], Type = (ushort)(data[2] << 8 | data[3]) };
+        }
+
+        /// <summary> Master 全部設定 (0x6000 起 16 個暫存器，順序同 WriteMasterAllInfo) </summary>
+        public bool SetMasterInfo(Master_Model masterInfo, int tryTimes = 3)
+        {
+            var values = new List<ushort> { masterInfo.ModbusID.Value, masterInfo.Port1BaudRate, masterInfo.Port1CommunicationMode, (ushort)(masterInfo.LocalPortTimeOut & 0xFF), masterInfo.LocalPortReSendCount.Value,
+                masterInfo.LocalPortBaudRate, masterInfo.LocalPortCommunicationMode, masterInfo.LocalPortErrorProcess, masterInfo.Port2BaudRate, masterInfo.Port2CommunicationMode,
+                (ushort)(masterInfo.Port1TimeOut & 0xFF), (ushort)(masterInfo.Port2TimeOut & 0xFF), (ushort)(masterInfo.LocalPortTimeOut >> 8), (ushort)(masterInfo.Port1TimeOut >> 8), (ushort)(masterInfo.Port2TimeOut >> 8) };
+            // GFMS-RM01N fw 1.4.0 以上才有錯誤回饋欄位
+            if (masterInfo.FirmVerUpto140r)
+                values.Add(masterInfo.LocalPortErrorFeedback);
+            return WriteRegisters(0x00, 0x6000, values.ToArray(), tryTimes);
+        }
+
+        /// <summary> Slave 的本地鮑率與模式 (0x6001、0x6002) 取自 Master 設定 </summary>
+        public bool SetBuadRateAndMode(byte slaveID, Master_Model masterInfo, int tryTimes = 3) => WriteRegisters(slaveID, 0x6001, new ushort[] { masterInfo.LocalPortBaudRate, masterInfo.LocalPortCommunicationMode }, tryTimes);
+
+        /// <summary> 單一 Slave (USB 直連) 的 ModbusID、鮑率、模式 (0x6000 起 3 個暫存器) </summary>
+        public SimpleSlave_Model GetSimpleSlaveInfo(byte modbusID, int tryTimes = 3)
+        {
+            byte[] data = ReadRegisters(modbusID, 0x6000, 3, tryTimes);
+            return data == null ? null : new SimpleSlave_Model() { ModbusID = data[1], BaudRate = data[3], CommunicationMode = data[5] };
+        }
+
+        public bool SetSimpleSlaveInfo(SimpleSlave_Model slaveInfo, int tryTimes = 3) => WriteRegisters(0x01, 0x6000, new ushort[] { slaveInfo.ModbusID.Value, slaveInfo.BaudRate, slaveInfo.CommunicationMode }, tryTimes);
     }
 }
