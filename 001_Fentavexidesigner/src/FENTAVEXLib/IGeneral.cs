@@ -741,7 +741,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// Factory Reset 指令
         /// </summary>
         /// <param name="slotID">目標模組的 SlotID</param>
-        public void FactoryReset(byte slotID, int tryTimes = 1)
+        public bool FactoryReset(byte slotID, int tryTimes = 1)
         {
             byte[] fentavexBuf = new byte[] {
         slotID,
@@ -752,8 +752,14 @@ namespace Fentavex.idesigner.FENTAVEXLib
       };
 
 
-            // The reply is not examined and there is no retry.
-            this.m_Modbus.FentavexDefine2(fentavexBuf);
+            // Any reply counts as accepted; its content is not examined.
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
+            {
+                if (this.m_Modbus.FentavexDefine2(fentavexBuf).IsSuccess)
+                    return true;
+                System.Threading.Thread.Sleep(Timeout);
+            }
+            return false;
         }
 
         /// <summary>

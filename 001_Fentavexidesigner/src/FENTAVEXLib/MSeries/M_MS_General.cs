@@ -1342,7 +1342,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #endregion
 
         #region --- Slave Product Info ---
-        public ProductInfo_Model GetProductInfo(byte modbusID, int tryTimes = 3)
+        public ProductInfo_Model GetProductInfo(byte modbusID = 0, int tryTimes = 3)
         {
             ProductInfo_Model productInfo_Model = new ProductInfo_Model();
             byte[] tempBytes = new byte[6];

@@ -15,7 +15,7 @@ namespace i_Designer.ENUMS
         // 0x63 讀回 0: 停止 / 設定中 (程式再寫入運行狀態)
         Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP, Sleep = STOP, Proto = STOP, Maintain = STOP, Edit = STOP,
         CONFIG = STOP, Config = STOP, CONFIG_MODE = STOP, Config_Mode = STOP, Configuration = STOP, MODE_CONFIG = STOP,
-        Booting = STOP, BOOT_LOADER = STOP, Boot = STOP, BOOTUP = STOP,
+        Booting = STOP, BOOT_LOADER = STOP, Boot = STOP, BOOTUP = STOP, Preparation = STOP,
         // 0x63 讀回 1: 運行
         RUN = START, Run = START, RUNNING = START, Running = START, RUN_MODE = START, Run_Mode = START, OPERATE_MODE = START,
         Normal = START, NORMAL = START, MODE_NORMAL = START, APPLICATION_RUNNING = START, Initialing = START, Init = START,
@@ -31,7 +31,7 @@ namespace i_Designer.ENUMS
         NONE = 255,
         // 讀取失敗 / 未讀
         None = NONE, NULL = NONE, N_A = NONE, MODE_NULL = NONE, NOT_DEFINED = NONE, UNKNOW = NONE, Unknown = NONE, Uninitialized = NONE,
-        Digital_None = NONE, Status_ENUM_RTU = NONE, NoConnect = NONE, CommunicationError = NONE, Communication_Error = NONE, COM_MB_ERROR = NONE
+        Digital_None = NONE, Status_ENUM_RTU = NONE, DEFAULT = NONE, NoConnect = NONE, CommunicationError = NONE, Communication_Error = NONE, COM_MB_ERROR = NONE
     }
 
     /// <summary>
