@@ -1,37 +1,17 @@
 using System;
 using System.Collections.Generic;
 using Fentavex.idesigner.Models.Modules;
-using Fentavex.idesigner.Models.Modules.Slaves;
 using DevExpress.XtraDialogs;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.FENTAVEXLib;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraDiagram;
 using System.Windows.Forms;
-using i_Designer.Annotations;
-using i_Designer.Command.CHANNELService;
-using i_Designer.Command.FoldGroupBountBoxService;
-using i_Designer.Service.LogoutLogin.ViewModels;
 using i_Designer.Service.ModuleSettingService.ViewModels;
-using i_Designer.Service.NemoSeries.Models.Slave;
-using i_Designer.Command;
-using i_Designer.ControlClass;
 using i_Designer.Service;
-using i_Designer.Service.ConstantsService;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
-using i_Designer.Service.ModuleSettingService.View.Nemo;
-using i_Designer.Service.ModuleSettingService.ViewModels.Nemo.BusType;
-using i_Designer.Service.NemoSeries.Models.FactoryWrapper;
-using i_Designer.Service.NemoSeries.Models.ModuleSelect;
-using i_Designer.Service.NemoSeries.Services;
-using i_Designer.Service.NemoSeries.Services.RelatedProcessing;
-using i_Designer.Service.NemoSeries.ViewModels;
-using i_Designer.Service.NemoSeries.Views.BusInformation;
-using i_Designer.Services.Enums.Coupler;
-using i_Designer.Services.Modules.Coupler;
-using i_Designer.Services.Utils.Byte;
 using System.Linq;
 using System.Net.Http;
 using System.Runtime.InteropServices;
@@ -39,22 +19,13 @@ using DevExpress.Diagram.Core.Routing;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraDiagram.Commands;
-using i_Designer.Service.Excel_A.ViewModels.Nemo;
-using i_Designer.Service.ModuleSettingService.View;
-using i_Designer.Service.ModuleSettingService.ViewModels.Nemo;
-using i_Designer.Service.NemoSeries.Models.General;
-using i_Designer.Service.NemoSeries.ViewModels.Nemo;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.UdpSearch.Services;
 using i_Designer.ViewModels;
-using i_Designer.Services.Reports;
 using HslCommunication.Profinet.Omron;
-using i_Designer.Language_ENUM.DiagnosticMessage.FCS.Service_A;
 using System.Management;
 
 using Newtonsoft.Json;
 
-using ENUM_Modules_Slave = i_Designer.ENUMS.Modules.Slave;
 
 namespace i_Designer.ViewModels.OnlineModuleSetting {
     public partial class UcNemoSeriesOnlineArticle : DevExpress.XtraEditors.XtraUserControl {

@@ -5,17 +5,10 @@ using HslCommunication.ModBus;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
 using i_Designer.Service;
-using i_Designer.Service.ConfigurationFileService.Methods;
-using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ModuleSettingService.Methods;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
-using i_Designer.Service.ModuleSettingService.Models.RTU;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.PrintLog.Method;
 using i_Designer.Service.TagInfoService.Models;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.ViewModels.CustomControls;
-using i_Designer.ViewModels.OnlineDebugger;
 using i_Designer.ViewModels.SearchDevice;
 using Newtonsoft.Json;
 using System;
@@ -30,9 +23,6 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using static i_Designer.ViewModels.FmMain;
-using static i_Designer.ViewModels.FmMain_Process;
-using static i_Designer.ViewModels.i_Designer_SerialDrive;
 
 namespace i_Designer.ViewModels.OnlineModuleSetting
 {

@@ -16,8 +16,6 @@ using i_Designer.Service.ModuleSettingService.Models.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
 using Newtonsoft.Json;
-using i_Designer.Service.ConfigurationFileService.ViewModels;
-using i_Designer.Service.ConfigurationFileService.Models;
 using System.Threading;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

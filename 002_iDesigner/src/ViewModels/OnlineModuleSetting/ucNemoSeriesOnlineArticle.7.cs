@@ -19,7 +19,6 @@ using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.FENTAVEXLib.NemoSeries;
 using Fentavex.idesigner.Models;
 using i_Designer.ENUMS;
-using i_Designer.Service.CommonService.ViewModels.Log;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.General;
@@ -27,8 +26,6 @@ using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.Service.TreeListService.Models;
-using i_Designer.Service.TreeListService.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -701,7 +698,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         // 開啟視窗 : 通訊參數
         public void ConnectCommInfo()
         {
-            fmOnlineCommInfo form = new fmOnlineCommInfo();
+            FmOnlineCommInfo form = new FmOnlineCommInfo();
             form.IniLanguage(m_CurrentLanguage);
             // The dialog is modal, so this call blocks until the window closes.
             form.ShowDialog();

@@ -9,11 +9,7 @@
  * _MSeriesBusChildList. Failed IDs come back as one message string.
  */
 using Fentavex.idesigner;
-using Fentavex.idesigner.ConfigurationManager;
-using Fentavex.idesigner.FENTAVEXLib.Communicate;
-using Fentavex.idesigner.FENTAVEXLib.Converter;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
-using Fentavex.idesigner.FENTAVEXLib.MSeries_V2;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
 using DevExpress.XtraBars.Alerter;

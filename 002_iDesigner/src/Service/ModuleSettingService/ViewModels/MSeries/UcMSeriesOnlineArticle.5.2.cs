@@ -8,7 +8,6 @@ using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using i_Designer.ENUMS;
 using Fentavex.idesigner.Models.MSeries;
 using Fentavex.idesigner.Models.Modules;
-using i_Designer.Service.ModuleSettingService.ViewModels.MSeries.CustomControl;
 using DevExpress.XtraDialogs;
 using System.Windows.Forms;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
@@ -16,10 +15,7 @@ using System.ComponentModel;
 using DevExpress.XtraBars;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using Newtonsoft.Json;
-using Fentavex.idesigner.Enums.MSeries.GateWay;
-using Fentavex.idesigner.Enums.MSeries.Modules;
 using Fentavex.idesigner.Models;
-using i_Designer.Service.ModuleSettingService.ViewModels.MSeries.CustomEditor;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 {

@@ -15,7 +15,6 @@ using DevExpress.XtraTreeList.Nodes;
 using Fentavex.idesigner.ENUMS;
 using Fentavex.idesigner;
 using Fentavex.idesigner.Models;
-using Fentavex.idesigner.Models.GenericModules;
 using Fentavex.idesigner.Models.Modules;
 using DevExpress.XtraEditors;
 using i_Designer.Service.ModuleSettingService.Models.MSeries;
