@@ -38,7 +38,7 @@ static class Program
                 }
         }
         else handle = new FxDevice(json).Handle;
-        Console.WriteLine("FentavexDevice " + series + " ready" + (serial != null ? " on " + serial : "") + (tcp != null ? " tcp " + tcp + ":2502/502" : ""));
+        Console.WriteLine("FentavexDevice " + series + (tcp != null ? " on tcp " + tcp + ":2502/502" : "") + (serial == null ? ", ready" : ""));
         if (serial != null) SerialLoop(serial, handle);
         else Thread.Sleep(Timeout.Infinite);
         return 0;
@@ -55,6 +55,7 @@ static class Program
                 {
                     sp.Open();
                     sp.ReadTimeout = 20;
+                    Console.WriteLine("ready on " + name);
                     var buf = new byte[4096];
                     var req = new List<byte>();
                     for (;;)
