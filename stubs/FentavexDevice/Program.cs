@@ -233,7 +233,7 @@ class MDevice
             var u = new Unit { J = j, Id = (byte)j["id"], Role = (string)j["role"] };
             // product info block 0x8000..0x801B, alive register 0x4000
             var pi = Program.Ascii((string)j["series"], 4, 0x20).Concat(BE(Convert.ToUInt16((string)j["type"], 16))).Concat(new[] { (byte)j["year"], (byte)j["week"] })
-                .Concat(BE((ushort)j["serial"])).Concat(Program.Ascii((string)j["fw"], 4, 0x30)).Concat(new[] { (byte)((string)j["hw"])[2], byte.Parse(((string)j["hw"]).Substring(0, 1)) })
+                .Concat(BE((ushort)j["serial"])).Concat(Program.Ascii((string)j["fw"], 4, 0x30)).Concat(Program.Hex((string)j["hw"]))
                 .Concat(Program.Ascii((string)j["company"], 6, 0x20)).Concat(new byte[14]).Concat(Program.Ascii((string)j["name"], 10, 0xFF)).Concat(new byte[10]).ToArray();
             for (int i = 0; i < 28; i++) u.R[0x8000 + i] = (ushort)(pi[2 * i] << 8 | pi[2 * i + 1]);
             u.R[0x4000] = u.Id;
@@ -266,7 +266,7 @@ class MDevice
         var ms = Master;
         switch (text)
         {
-            case "UseUsb": case "UseBus": return Program.WithCrc(Encoding.ASCII.GetBytes(text + "OK"));
+            case "UseUsb": case "UseBus": return Encoding.ASCII.GetBytes(text + "OK");
             case "CheckIAP": return Encoding.ASCII.GetBytes(m_Iap ? "IAPBlock" : "APPBlock");
             case "WhoIsIt?":
                 var r = ms.R;
@@ -274,7 +274,7 @@ class MDevice
                     .Concat(new[] { 0x4000, 0x5002, 0x7000, 0x4001, 0x4002, 0x4003, 0x4004, 0x4005, 0x4006, 0x4007, 0x4008, 0x4009, 0x400A, 0x400B }.Select(a => (byte)Reg(ms, a)))
                     .Concat(new[] { 0x4003, 0x400A, 0x400B }.Select(a => (byte)(Reg(ms, a) >> 8))).Concat(new[] { (byte)Reg(ms, 0x4070) })
                     .Concat(Program.Ascii((string)ms.J["fw"], 3, 0x30));
-                return Program.WithCrc(who.ToArray());
+                return who.ToArray(); // 42 bytes, read by position (no CRC)
         }
         if (f.All(b => b == 0)) { m_Iap = true; m_IapSum = 0; return null; } // UseIAP
         if (f[1] == 0x46) return Program.WithCrc(new byte[] { f[0], 0x46, f.Length > 2 ? f[2] : (byte)0, 0 }); // slave firmware block: status 0 = OK
@@ -305,7 +305,7 @@ class MDevice
                     s.Write(a, 0, a.Length);
                 }
             }
-            catch (IOException) { }
+            catch (Exception) { } // connection closed or request malformed: drop the connection
         }
     }
 
@@ -330,7 +330,8 @@ class MDevice
                 return new byte[] { 0x03, (byte)(qty * 2) }.Concat(Enumerable.Range(addr, qty).SelectMany(a => BE(Reg(u, a)))).ToArray();
             case 0x06: Store(u, addr, new[] { (ushort)qty }); return p.Take(5).ToArray();
             case 0x10:
-                Store(u, addr, Enumerable.Range(0, qty).Select(i => (ushort)(p[6 + 2 * i] << 8 | p[7 + 2 * i])).ToArray());
+                // the data actually sent is stored (GW SetIpAddress declares 8 registers and sends 4)
+                Store(u, addr, Enumerable.Range(0, Math.Min(qty, (p.Length - 6) / 2)).Select(i => (ushort)(p[6 + 2 * i] << 8 | p[7 + 2 * i])).ToArray());
                 return p.Take(5).ToArray();
             default: return new byte[] { (byte)(p[0] | 0x80), 0x01 };
         }
