@@ -35,7 +35,7 @@ namespace Fentavex.idesigner.Models
 
     /// <summary>
     /// Polled state of a two-channel pulse output module: status flags as bytes, positions,
-    /// velocities and times as raw register bytes.
+    /// velocities and times as raw register values, before byte order conversion.
     /// </summary>
     public class PLRegisterData_Model
     {
@@ -75,12 +75,12 @@ namespace Fentavex.idesigner.Models
         public byte CH1PositionVelocityMode { get; set; }
         public byte CH1AbsoluteRelativePositionMode { get; set; }
         //CH1 registers
-        public List<byte> CH1CurrentLocation { get; set; }
-        public List<byte> CH1CurrentVelocity { get; set; }
-        public List<byte> CH1RunningPosition { get; set; }
-        public List<byte> CH1RunningVelocity { get; set; }
-        public List<byte> CH1AccelerationTime { get; set; }
-        public List<byte> CH1DecelerationTime { get; set; }
+        public int CH1CurrentLocation { get; set; }
+        public int CH1CurrentVelocity { get; set; }
+        public int CH1RunningPosition { get; set; }
+        public uint CH1RunningVelocity { get; set; }
+        public ushort CH1AccelerationTime { get; set; }
+        public ushort CH1DecelerationTime { get; set; }
         //CH2 status
         public byte CH2PulseOutputDirection { get; set; }
         public byte CH2PulseStatus1 { get; set; }
@@ -117,12 +117,12 @@ namespace Fentavex.idesigner.Models
         public byte CH2PositionVelocityMode { get; set; }
         public byte CH2AbsoluteRelativePositionMode { get; set; }
         //CH2 registers
-        public List<byte> CH2CurrentLocation { get; set; }
-        public List<byte> CH2CurrentVelocity { get; set; }
-        public List<byte> CH2RunningPosition { get; set; }
-        public List<byte> CH2RunningVelocity { get; set; }
-        public List<byte> CH2AccelerationTime { get; set; }
-        public List<byte> CH2DecelerationTime { get; set; }
+        public int CH2CurrentLocation { get; set; }
+        public int CH2CurrentVelocity { get; set; }
+        public int CH2RunningPosition { get; set; }
+        public uint CH2RunningVelocity { get; set; }
+        public ushort CH2AccelerationTime { get; set; }
+        public ushort CH2DecelerationTime { get; set; }
     }
 
     /// <summary>
