@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using i_Designer.ENUMS;
 using i_Designer.Service;
 using HslCommunication;
-using DevExpress.DataProcessing;
 using System.Net.NetworkInformation;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
 using i_Designer.Service.ModuleSettingService.Models;

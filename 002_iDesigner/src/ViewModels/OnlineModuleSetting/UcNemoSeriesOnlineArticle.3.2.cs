@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Fentavex.idesigner.Models.Modules;
-using DevExpress.XtraDialogs;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.FENTAVEXLib;
 using DevExpress.XtraEditors.Controls;
@@ -15,10 +14,7 @@ using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
 using System.Linq;
 using System.Net.Http;
 using System.Runtime.InteropServices;
-using DevExpress.Diagram.Core.Routing;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraDiagram.Commands;
 using i_Designer.Service.TagInfoService.ViewModels;
 using i_Designer.ViewModels;
 using HslCommunication.Profinet.Omron;

@@ -12,7 +12,6 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using Fentavex.idesigner;
 using Fentavex.idesigner.FENTAVEXLib;

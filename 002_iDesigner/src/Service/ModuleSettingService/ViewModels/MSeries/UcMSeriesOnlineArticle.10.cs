@@ -12,7 +12,6 @@ using Fentavex.idesigner;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
-using DevExpress.XtraBars.Alerter;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
 using i_Designer.Service.LanguageSwitchService.Models.General;

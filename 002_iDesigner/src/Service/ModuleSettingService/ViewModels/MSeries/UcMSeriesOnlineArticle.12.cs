@@ -16,11 +16,9 @@ using System.Threading;
 // Devexpress
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Grid; // Used For Grid Data Rows
 using DevExpress.XtraDiagram;
 using DevExpress.Diagram.Core;
-using DevExpress.XtraDiagram.Diagnostics;
 using DevExpress.XtraBars; // Used For Bar
 using DevExpress.XtraLayout;
 

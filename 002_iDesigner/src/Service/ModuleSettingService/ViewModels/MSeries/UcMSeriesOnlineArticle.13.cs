@@ -13,7 +13,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraBars.Docking;
 using i_Designer.ViewModels.SearchDevice;
 using i_Designer.ENUMS;
 using Fentavex.idesigner.FENTAVEXLib;

@@ -8,7 +8,6 @@ using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using i_Designer.ENUMS;
 using Fentavex.idesigner.Models.MSeries;
 using Fentavex.idesigner.Models.Modules;
-using DevExpress.XtraDialogs;
 using System.Windows.Forms;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
 using System.ComponentModel;

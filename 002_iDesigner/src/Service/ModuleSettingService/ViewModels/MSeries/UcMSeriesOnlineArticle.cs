@@ -12,7 +12,6 @@
 using DevExpress.Diagram.Core;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraDialogs;
 using DevExpress.XtraDiagram;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -31,7 +30,6 @@ using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.MSeries;
 using i_Designer.Service.TagInfoService.Models;
-using i_Designer.Service.TagInfoService.Models.MSeries;
 using i_Designer.Service.TagInfoService.ViewModels;
 using Newtonsoft.Json;
 using System;
