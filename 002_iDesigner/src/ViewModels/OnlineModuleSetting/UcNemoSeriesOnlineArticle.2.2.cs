@@ -128,11 +128,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 if (FmMain.currentOnlineMode == OnlineMode.COUPLER_RTU_MODE)
                 {           //for RTU
                     bool isPromptResult = true;
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_26);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_26);
                     if (RTU_Mode() == false)
                     {//modbus connect failed
                         FmMain.currentOnlineMode = OnlineMode.NONE;
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23);
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23);
                         m_ModbusCtx.GenDisConnCtxByRTU();
                         CloseSplashScreen();
                         return;
@@ -157,13 +157,13 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             if (!m_General.SetSystemStatus(SystemStatus.Normal, tryTimes))
                             {
                                 FmMain.currentOnlineMode = OnlineMode.NONE;
-                                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
+                                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                                 DeviceDisConnect(false);
                                 CloseSplashScreen();
                                 return;
                             }
                             CurSystemStatus = SystemStatus.Normal;
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
                         }
                         else
                         {
@@ -172,7 +172,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             loadSettingsResult = RTU_ModuleSettingsLoad(false);
 
                             _NemoSeriesBus.TagInfo = i_Designer.Service.TagInfoService.ViewModels.Tag_Info.TagInfoGet(_NemoSeriesBusChildList, m_CurrentLanguage);
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
                             ModuleSettingsRefresh();
                             CloseSplashScreen();
                             return;
@@ -181,7 +181,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     else if (CurSystemStatus == (SystemStatus)255)        //Exception Mode
                     {
                         FmMain.currentOnlineMode = OnlineMode.NONE;
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                         DeviceDisConnect(false);
                         CloseSplashScreen();
                         return;
@@ -191,11 +191,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     loadSettingsResult = RTU_ModuleSettingsLoad();
                     if (!string.IsNullOrEmpty(loadSettingsResult))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, loadSettingsResult);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, loadSettingsResult);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
                     }
 
                     ModuleSettingsRefresh();
@@ -205,7 +205,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         // switch or the unit was already in Normal.
                         FirmwareVerDetect();
                     }
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
                     CloseSplashScreen();
                     EnableAllControl();
                 }
@@ -214,7 +214,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     if (EtherCAT_Mode() == false)
                     {//Ethercat connect failed
                         FmMain.currentOnlineMode = OnlineMode.NONE;
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23);
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23);
                         // The SOEM handle is released here because DeviceDisConnect is not called
                         // on this path.
                         SOEM.soem_destroy(EtherCAThandle);
@@ -230,22 +230,22 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     moduleTreeList.ExpandAll();
                     if (!string.IsNullOrEmpty(loadSettingsResult))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, loadSettingsResult);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, loadSettingsResult);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
                     }
 
                     ModuleSettingsRefresh();
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_22);
                     CloseSplashScreen();
                     EnableAllControl();
                 }
                 else
                 {
                     CloseSplashScreen();
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_1);
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_1);
                 }
 
             }
@@ -255,7 +255,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 // connected.
                 FmMain.currentOnlineMode = OnlineMode.NONE;
                 CloseSplashScreen();
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23 + " ,Exception: " + ex.ToString());
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23 + " ,Exception: " + ex.ToString());
             }
         }
         private bool RTU_Mode()
@@ -403,13 +403,13 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
 
             if (isShowLog)
             {
-                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_8);
+                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_8);
             }
             else
             {
                 // When isShowLog is false, the same disconnect message is logged at ERROR level
                 // instead of INFO.
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_8);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_8);
             }
             DeleteModuleList();
         }
@@ -538,11 +538,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             // warning.
             if (!string.IsNullOrEmpty(result))
             {
-                PrintLog(PrintLog.LogLevel.WARNING, result);
+                PrintLog(ENUMS.PrintLog.LogLevel.WARNING, result);
             }
             else
             {
-                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
             }
             CloseSplashScreen();
             ModuleSettingsRefresh();
@@ -682,7 +682,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 NemoSeriesBusChild couplerModule = _NemoSeriesBusChildList[0];
                 Coupler_Model module = new Coupler_Model() { SlotID = "0", ModuleName = FmMain.CurrentOnlineCouplerName };
 
-                var productInfo = m_General.GetProductInfo((byte)module.SlotID.ParseToInt(), tryTimes);
+                var productInfo = m_General.GetProductInfo((byte)int.Parse(module.SlotID), tryTimes);
                 // Without product info the versions and the serial number are stored as null and
                 // the load is marked as failed, but the rest still runs.
                 if (productInfo == null)

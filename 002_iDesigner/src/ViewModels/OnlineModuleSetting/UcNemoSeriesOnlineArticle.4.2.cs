@@ -17,6 +17,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
     public partial class UcNemoSeriesOnlineArticle: DevExpress.XtraEditors.XtraUserControl
     {
         /// <summary>
+        /// Status bytes of the serial firmware-update steps (0 = no reply).
+        /// </summary>
+        private enum recvStatus : byte { CHKRESPONSE = 0, MODE_FIRMUPDATE_CHK = 128, MODE_FIRMUPDATE_OVER = 129, MODE_FIRMUPDATE_ERR = 131, MODE_FIRMUPDATE_NOT_FIND = 132 }
+        /// <summary>
         /// Writes the stay times and Ethernet settings to each child over Modbus RTU, reloads
         /// flash, resets the device and then brings it back to normal mode. The first failing step
         /// jumps to Label with its error code, so later children are skipped.

@@ -80,7 +80,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                                 m_CurrentProcessTag = "Reset";
                                 // Declining the locked version still reboots the device through
                                 // the Reset stage rather than leaving it in update mode.
-                                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                                 ShowSplashScreen(tempLangModel.Rebooting);
                                 m_BackgroundWorker.RunWorkerAsync();
                             }
@@ -89,10 +89,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         // stay in the update state.
                         case 131:  //檔案驗證失敗。
                             ShowMessageBox(m_LocalMessage_Model.MessageInfo_33, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_10);
+                            PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_10);
                             //Reset
                             m_CurrentProcessTag = "Reset";
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                             ShowSplashScreen(tempLangModel.Rebooting);
                             m_BackgroundWorker.RunWorkerAsync();
                             break;
@@ -104,10 +104,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     ShowMessageBox(m_LocalMessage_Model.MessageInfo_108 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2"), m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // The dialog shows FirmwareUpdateErrorCode while the log shows
                     // result.ErrorCode, so the two can show different values.
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
                     //Reset
                     m_CurrentProcessTag = "Reset";
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                     ShowSplashScreen(tempLangModel.Rebooting);
                     m_BackgroundWorker.RunWorkerAsync();
                 }
@@ -132,26 +132,26 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     string errotMessage = RTU_ModuleSettingsLoad(true);
                     if (!string.IsNullOrEmpty(errotMessage))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                     }
                     CloseSplashScreen();
                     ModuleSettingsRefresh();
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
                     ShowMessageBox(m_LocalLog_Model.PrintLogInfo_12, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
                     //更新失敗。
                     ShowMessageBox(m_LocalMessage_Model.MessageInfo_108 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2"), m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
 
                     //Reset
                     m_CurrentProcessTag = "Reset";
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                     ShowSplashScreen(tempLangModel.Rebooting);
                     m_BackgroundWorker.RunWorkerAsync();
                 }
@@ -171,25 +171,25 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         string errotMessage = RTU_ModuleSettingsLoad(true);
                         if (!string.IsNullOrEmpty(errotMessage))
                         {
-                            PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                            PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                         }
                         else
                         {
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
                         m_BarProgress.EditValue = 0;
                         m_BarStatus.Visibility = BarItemVisibility.Always;
                         m_BarProgress.Visibility = BarItemVisibility.Always;
                         ModuleSettingsRefresh();
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
                     }
                     else
                     {
                         m_BarStatus.Visibility = BarItemVisibility.Always;
                         m_BarProgress.Visibility = BarItemVisibility.Always;
                         ModuleSettingsRefresh();
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
                     }
                 }
                 else if (currentOnlineMode == OnlineMode.ETHERCAT_MODE)
@@ -207,15 +207,15 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             string errotMessage = EtherCAT_ModuleSettingsLoad(ENUM_RelodType.All);
                             if (!string.IsNullOrEmpty(errotMessage))
                             {
-                                PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                                PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                             }
                             else
                             {
-                                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                             }
                             CloseSplashScreen();
                             ModuleSettingsRefresh();
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
                         }
                         else
                         {
@@ -240,14 +240,14 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         string errotMessage = EtherCAT_ModuleSettingsLoad(ENUM_RelodType.All);
                         if (!string.IsNullOrEmpty(errotMessage))
                         {
-                            PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                            PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                         }
                         else
                         {
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
                         ModuleSettingsRefresh();
                     }
                 }
@@ -263,15 +263,15 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     string errotMessage = RTU_ModuleSettingsLoad(true);
                     if (!string.IsNullOrEmpty(errotMessage))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                     }
                     CloseSplashScreen();
                     ModuleSettingsRefresh();
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_36);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_36);
                     ShowMessageBox(m_LocalLog_Model.PrintLogInfo_36, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -287,7 +287,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
                     // A failed reset always ends the connection.
                     DeviceDisConnect(true);
                 }
@@ -349,7 +349,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 // On failure nothing is reloaded, so the page keeps its earlier values.
                 if (!((IGeneral)m_General).FactoryReset(CurrentModbusID, tryTimes))
                 {
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_39);
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_39);
                     return;
                 }
                 ShowSplashScreen(tempLangModel.Reloading);
@@ -357,11 +357,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 string errotMessage = RTU_ModuleSettingsLoad(true);
                 if (!string.IsNullOrEmpty(errotMessage))
                 {
-                    PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                    PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                 }
                 else
                 {
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                 }
                 CloseSplashScreen();
                 ModuleSettingsRefresh();

@@ -75,8 +75,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         private bool _isInternalSelection;
 
         //Language
-        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage = ENUMS.LanguageSwitch.Language_ENUM.TraditionalChinese;
-        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage_Original = ENUMS.LanguageSwitch.Language_ENUM.TraditionalChinese;
+        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage = ENUMS.LanguageSwitch.Language_ENUM.zh_TW;
+        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage_Original = ENUMS.LanguageSwitch.Language_ENUM.zh_TW;
         private Article_Model tempLangModel;
         private ProjectMessage_Model m_ProjectMessage_Model;
         private LocalMessage_Model m_LocalMessage_Model;
@@ -346,7 +346,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             };
 
             _ModuleList.Appearance.BorderColor = Color.Transparent;
-            _ModuleList.Padding = new Padding(10);
+            _ModuleList.Padding = new System.Windows.Forms.Padding(10);
             _ModuleList.CanCopy = false;
             _ModuleList.CanDelete = false;
             _ModuleList.CanEdit = false;

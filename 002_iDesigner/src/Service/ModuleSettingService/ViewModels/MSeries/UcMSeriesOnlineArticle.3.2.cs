@@ -45,7 +45,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 this.moduleTreeList.ExpandAll();
 
                 //Disconnection 처리
-                if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERNET_MODE ||
+                if (FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM01N_MODE ||
                     FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM02N_MODE)
                 {
                     // Ethernet and GWRM02N both run over TCP, so only the TCP context is closed.
@@ -247,7 +247,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         return;
                     }
                 }
-                else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERNET_MODE ||
+                else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM01N_MODE ||
                         FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM02N_MODE)
                 {
                     //若尚未讀回耦合器和模組設定則不進行畫面更新
@@ -336,7 +336,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     tempstr = RTU_ModuleSettingsLoad(ENUMS.ENUM_RelodType.Single);
                 }
             }
-            else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERNET_MODE ||
+            else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM01N_MODE ||
                     FmMain.currentOnlineMode == ENUMS.OnlineMode.GWRM02N_MODE)
             {
                 if (FmMain.CurrentOnlineModuleName.Contains("GFGW"))

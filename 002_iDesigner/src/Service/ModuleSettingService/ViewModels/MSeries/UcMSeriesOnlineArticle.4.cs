@@ -101,8 +101,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         else
         {
           // Because && binds tighter than ||, Single reloads the coupler only in MS_MODE, while
-          // All and Default always do.
-          if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.Default || _RelodType == ENUM_RelodType.Single && FmMain.currentOnlineMode == OnlineMode.MS_MODE)
+          // All and Coupler always do.
+          if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.Coupler || _RelodType == ENUM_RelodType.Single && FmMain.currentOnlineMode == OnlineMode.MS_MODE)
           {
             this.IsReadCouplerSettings = true;
             bool readOk = true;

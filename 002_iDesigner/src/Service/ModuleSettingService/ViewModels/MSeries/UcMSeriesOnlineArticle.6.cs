@@ -218,7 +218,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // With no connection, search, online I/O and tag info stay off, while upload, reload,
             // firmware update and single-module import/export are allowed. The all-module
             // import/export buttons are not set here.
-            if (FmMain.currentOnlineMode == OnlineMode.NOT)
+            if (FmMain.currentOnlineMode == OnlineMode.NONE)
             {
                 m_BtnCommMode.Enabled = false;
                 m_BtnCommInfo.Enabled = false;
@@ -468,12 +468,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // in either logs the same error and leaves CurSystemStatus unchanged.
             if (!m_MSeriesMSGeneral.UseUsb(3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
             }
             if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Run, 3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
             }
             // The status must be updated before EnableAllControl, because its bus-mode block picks
@@ -481,7 +481,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             CurSystemStatus = SystemStatus.Run;
 
             EnableAllControl();
-            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_6);
+            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_6);
         }
 
         /// <summary>
@@ -493,12 +493,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // straight to the USB selection and the Stop command.
             if (!m_MSeriesMSGeneral.UseUsb(3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;
             }
             if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Stop, 3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;
             }
             // The Stop status is recorded only after the module accepts the command, and before
@@ -529,11 +529,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 // Otherwise a success message is logged.
                 if (!string.IsNullOrEmpty(_ErroePrintLog))
                 {
-                    PrintLog(PrintLog.LogLevel.WARNING, _ErroePrintLog);
+                    PrintLog(ENUMS.PrintLog.LogLevel.WARNING, _ErroePrintLog);
                 }
                 else
                 {
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
                 }
 
                 CloseSplashScreen();
@@ -542,7 +542,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // The settings view is refreshed on every successful stop, even when no reload was
             // needed.
             ModuleSettingsRefresh();
-            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
+            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
         }
 
         /// <summary>
@@ -562,7 +562,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // untouched.
             if (!ValidateData(_BusChild, true))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
                 return;
             }
 

@@ -185,12 +185,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         #endregion
 
         #region Language
-        private Language_ENUM m_CurrentLanguage = Language_ENUM.EN_US;
+        private Language_ENUM m_CurrentLanguage = Language_ENUM.en_US;
         /// <summary>
         /// LogLangSwitch treats this as the language the existing log texts were written in.
         /// IniArticleLanguage sets it to the new language as one of its last steps.
         /// </summary>
-        private Language_ENUM m_CurrentLanguage_Original = Language_ENUM.EN_US;
+        private Language_ENUM m_CurrentLanguage_Original = Language_ENUM.en_US;
         /// <summary>
         /// Null until IniArticleLanguage runs. Menu captions, log messages and dialog texts all
         /// read these three models.
