@@ -1,0 +1,74 @@
+// Stand-in for DevExpress XtraGrid columns written for this project on Windows Forms.
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.Data;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid.Columns
+{
+    /// <summary>One column of a GridView: the field it shows, its caption, place and editor.</summary>
+    public class GridColumn : Component
+    {
+        int m_GroupIndex = -1;
+        public GridView View { get; internal set; }
+        internal DataGridViewColumn GridCol;
+        public string Name { get; set; }
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public bool Visible { get; set; }
+        public int VisibleIndex { get; set; } = -1;
+        public int Width { get; set; }
+        public int MinWidth { get; set; }
+        public int MaxWidth { get; set; }
+        public RepositoryItem ColumnEdit { get; set; }
+        public UnboundColumnType UnboundType { get; set; }
+        public UnboundColumnType UnboundDataType { get => UnboundType; set => UnboundType = value; }
+        public string UnboundExpression { get; set; }
+        public object Tag { get; set; }
+        public string ToolTip { get; set; }
+        public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.RefreshData(); } }
+        public ColumnSortOrder SortOrder { get; set; }
+        public ColumnSortMode SortMode { get; set; }
+        public int Id { get; set; }
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public ColumnFilterInfo FilterInfo { get; set; } = new ColumnFilterInfo();
+        /// <summary>Groups the rows by this column (the column stays shown first).</summary>
+        public void Group() { if (m_GroupIndex < 0) GroupIndex = 0; }
+        public void UnGroup() => GroupIndex = -1;
+        public void BestFit() => GridCol?.DataGridView?.AutoResizeColumn(GridCol.Index);
+    }
+
+    public class OptionsColumn
+    {
+        public bool AllowEdit { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool AllowFocus { get; set; } = true;
+        public bool AllowMove { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public DefaultBoolean AllowSortDefault { get; set; }
+        public bool AllowSize { get; set; } = true;
+        public bool AllowShowHide { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+        public bool FixedWidth { get; set; }
+        public bool ShowCaption { get; set; } = true;
+        public bool ShowInCustomizationForm { get; set; } = true;
+    }
+    public class OptionsColumnFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    public class GridColumnSortInfo
+    {
+        public GridColumnSortInfo(GridColumn column, ColumnSortOrder sortOrder) { Column = column; SortOrder = sortOrder; }
+        public GridColumn Column { get; }
+        public ColumnSortOrder SortOrder { get; }
+    }
+}

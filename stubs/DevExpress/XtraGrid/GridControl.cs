@@ -1,0 +1,116 @@
+// Stand-in for DevExpress XtraGrid (GridControl, views, columns) written for this project on Windows Forms.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    /// <summary>A DataGridView that shows the rows of its DataSource as its MainView (a GridView) lays them out.</summary>
+    public class GridControl : DataGridView, ISupportInitialize
+    {
+        BaseView m_MainView;
+        object m_DataSource;
+        public GridControl()
+        {
+            AllowUserToAddRows = false; AllowUserToDeleteRows = false; ReadOnly = true;
+            AutoGenerateColumns = false; RowHeadersVisible = false; MultiSelect = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect; BackgroundColor = SystemColors.Window;
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+        }
+        public BaseView MainView { get => m_MainView; set { m_MainView = value; if (value != null) value.GridControl = this; } }
+        public List<BaseView> ViewCollection { get; } = new List<BaseView>();
+        public new object DataSource { get => m_DataSource; set { m_DataSource = value; (m_MainView as GridView)?.Bind(); } }
+        public Control EmbeddedNavigator => this;
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+        public void BeginInit() { }
+        public void EndInit() { (m_MainView as GridView)?.Bind(); }
+        public void RefreshDataSource() => (m_MainView as GridView)?.RefreshData();
+        internal void SetGridSource(object source) => base.DataSource = source;
+        internal object GridSource => base.DataSource;
+    }
+
+    public class GridCell
+    {
+        public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+    }
+
+    public class ColumnFilterInfo
+    {
+        public ColumnFilterInfo() { }
+        public ColumnFilterInfo(string filterString) { FilterString = filterString; }
+        public string FilterString { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public abstract class BaseView : Component, ISupportInitialize
+    {
+        public GridControl GridControl { get; set; }
+        public string Name { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+    }
+
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public GridColumn Column { get; set; }
+        public object Value { get; set; }
+        public string DisplayText { get; set; }
+        public int ListSourceRowIndex { get; set; }
+        public bool IsForGroupRow { get; set; }
+    }
+
+    public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+    public class CustomColumnSortEventArgs : EventArgs
+    {
+        public GridColumn Column { get; set; }
+        public object Value1 { get; set; }
+        public object Value2 { get; set; }
+        public int ListSourceRowIndex1 { get; set; }
+        public int ListSourceRowIndex2 { get; set; }
+        public int Result { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
+    public class CustomColumnDataEventArgs : EventArgs
+    {
+        public GridColumn Column { get; set; }
+        public int ListSourceRowIndex { get; set; }
+        public bool IsGetData { get; set; }
+        public bool IsSetData => !IsGetData;
+        public object Value { get; set; }
+        public object Row { get; set; }
+    }
+}
