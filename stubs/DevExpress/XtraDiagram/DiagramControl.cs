@@ -395,3 +395,15 @@ namespace DevExpress.XtraToolbox
 {
     public class ToolboxItemDoubleClickEventArgs : EventArgs { }
 }
+
+namespace DevExpress.XtraDiagram.Commands
+{
+    /// <summary>A command a person gives the diagram (nothing in the program runs one).</summary>
+    public class DiagramCommand { public string Name { get; set; } }
+}
+
+namespace DevExpress.XtraDiagram.Ribbon
+{
+    /// <summary>Puts the diagram's commands on a ribbon (the program shows none).</summary>
+    public class DiagramRibbonController { public DevExpress.XtraDiagram.DiagramControl Control { get; set; } }
+}

@@ -24,8 +24,8 @@ namespace DevExpress.XtraGrid.Columns
         public int MaxWidth { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public UnboundColumnType UnboundType { get; set; }
-        public UnboundColumnType UnboundDataType { get => UnboundType; set => UnboundType = value; }
-        public string UnboundExpression { get; set; }
+        public System.Type UnboundDataType { get; set; }
+        internal bool IsUnbound => UnboundType != UnboundColumnType.Bound || UnboundDataType != null;
         public object Tag { get; set; }
         public string ToolTip { get; set; }
         public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.RefreshData(); } }

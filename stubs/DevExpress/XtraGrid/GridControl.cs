@@ -35,15 +35,9 @@ namespace DevExpress.XtraGrid
         public void BeginInit() { }
         public void EndInit() { (m_MainView as GridView)?.Bind(); }
         public void RefreshDataSource() => (m_MainView as GridView)?.RefreshData();
+        public void ExportToXlsx(string filePath) => (m_MainView as GridView)?.ExportToXlsx(filePath);
         internal void SetGridSource(object source) => base.DataSource = source;
         internal object GridSource => base.DataSource;
-    }
-
-    public class GridCell
-    {
-        public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
     }
 
     public class ColumnFilterInfo
@@ -56,6 +50,13 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+    public class GridCell
+    {
+        public GridCell(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+    }
+
     public abstract class BaseView : Component, ISupportInitialize
     {
         public GridControl GridControl { get; set; }

@@ -91,7 +91,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         public int RowCount => Source?.Count ?? 0;
         public int DataRowCount => RowCount;
-        public int GroupCount => Columns.Count(c => c.GroupIndex >= 0);
+        public int GroupCount { get => Columns.Count(c => c.GroupIndex >= 0); set { } }
+        public bool ActiveFilterEnabled { get; set; } = true;
+        public object Images { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public bool IsEditing => m_Editor != null;
         public Control ActiveEditor => m_Editor;
         public GridColumn FocusedColumn
@@ -203,7 +206,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var row = Row(rowHandle);
             if (row == null) return null;
             var col = Columns[fieldName];
-            if (col != null && col.UnboundType != DevExpress.Data.UnboundColumnType.Bound && CustomUnboundColumnData != null)
+            if (col != null && col.IsUnbound && CustomUnboundColumnData != null)
             {
                 var e = new CustomColumnDataEventArgs { Column = col, ListSourceRowIndex = rowHandle, IsGetData = true, Row = row };
                 CustomUnboundColumnData(this, e);
@@ -216,6 +219,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
         public string GetRowCellDisplayText(int rowHandle, string fieldName) => DisplayText(Columns[fieldName], rowHandle, GetRowCellValue(rowHandle, fieldName));
         public int GetDataSourceRowIndex(int rowHandle) => rowHandle;
+        public int GetFocusedDataSourceRowIndex() => FocusedRowHandle;
         public int GetRowHandle(int dataSourceIndex) => dataSourceIndex;
         public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
 
@@ -264,7 +268,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (col == null) return;
             if (!(col.GridCol is DataGridViewCheckBoxColumn))
             {
-                object value = col.UnboundType != DevExpress.Data.UnboundColumnType.Bound ? GetRowCellValue(e.RowIndex, col) : e.Value;
+                object value = col.IsUnbound ? GetRowCellValue(e.RowIndex, col) : e.Value;
                 e.Value = DisplayText(col, e.RowIndex, value);
                 e.FormattingApplied = true;
             }
@@ -502,19 +506,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool UseOfficePageNavigation { get; set; } = true;
     }
     public class GridOptionsEditForm { public int PopupEditFormWidth { get; set; } }
-    public class GridOptionsClipboard { public DefaultBoolean CopyColumnHeaders { get; set; } }
+    public class GridOptionsClipboard { public DefaultBoolean CopyColumnHeaders { get; set; } public DefaultBoolean AllowCopy { get; set; } }
     public class GridOptionsFind { public bool AlwaysVisible { get; set; } }
     public class GridOptionsPrint { public bool AutoWidth { get; set; } }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
+    /// <summary>Where a point of the grid falls (row and column).</summary>
     public class GridHitInfo
     {
         public int RowHandle { get; set; } = GridView.InvalidRowHandle;
         public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
-        public bool InRow => RowHandle >= 0;
-        public bool InRowCell => InRow && Column != null;
     }
 }
 

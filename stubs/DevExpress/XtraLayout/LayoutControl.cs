@@ -14,13 +14,14 @@ namespace DevExpress.XtraLayout
     /// A panel that places each item's control at the item's place, scaled from the designed size of the
     /// Root group to the panel's size; captions and group frames are painted, items added at run time stack.
     /// </summary>
-    public class LayoutControl : Panel, ISupportInitialize
+    public class LayoutControl : Panel, ISupportInitialize, DevExpress.XtraEditors.IStyleController
     {
         LayoutControlGroup m_Root;
         int m_Update;
         public LayoutControl() { DoubleBuffered = true; Root = new LayoutControlGroup { Name = "Root", GroupBordersVisible = false, TextVisible = false }; }
         public LayoutControlGroup Root { get => m_Root; set { m_Root = value; if (value != null) value.m_Owner = this; Arrange(); } }
         public bool AllowCustomization { get; set; }
+        public List<BaseLayoutItem> HiddenItems { get; } = new List<BaseLayoutItem>();
         public OptionsCustomizationForm OptionsCustomizationForm { get; } = new OptionsCustomizationForm();
         public OptionsView OptionsView { get; } = new OptionsView();
         public OptionsFocus OptionsFocus { get; } = new OptionsFocus();
@@ -78,6 +79,7 @@ namespace DevExpress.XtraLayout
         public Utils.Padding Spacing { get; set; }
         public Locations TextLocation { get; set; }
         public bool AllowHotTrack { get; set; }
+        public bool ShowInCustomizationForm { get; set; } = true;
         public bool StartNewLine { get; set; }
         public object Tag { get; set; }
         public AppearanceObject AppearanceItemCaption { get; } = new AppearanceObject();
@@ -158,6 +160,9 @@ namespace DevExpress.XtraLayout
         public OptionsItemText OptionsItemText { get; } = new OptionsItemText();
         public ImageOptions CaptionImageOptions { get; } = new ImageOptions();
         public int ItemCount => Items.Count;
+        bool m_Enabled = true;
+        /// <summary>Enables or disables the controls of every item in the group.</summary>
+        public bool Enabled { get => m_Enabled; set { m_Enabled = value; foreach (var i in AllItems().OfType<LayoutControlItem>()) if (i.Control != null) i.Control.Enabled = value; } }
         internal override LayoutControl Owner => m_Owner ?? Parent?.Owner;
         internal IEnumerable<BaseLayoutItem> AllItems() { foreach (var i in Items) { yield return i; if (i is LayoutGroup g) foreach (var x in g.AllItems()) yield return x; } }
 

@@ -319,6 +319,7 @@ namespace DevExpress.XtraTreeList.Columns
         public int AbsoluteIndex { get; internal set; }
         public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
+        public TreeListOptionsColumnFilter OptionsFilter { get; } = new TreeListOptionsColumnFilter();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
     }
@@ -331,6 +332,11 @@ namespace DevExpress.XtraTreeList.Columns
         public bool AllowSize { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool FixedWidth { get; set; }
+    }
+    public class TreeListOptionsColumnFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
     }
     public class TreeListColumnCollection : List<TreeListColumn>
     {
