@@ -37,7 +37,6 @@ namespace DevExpress.XtraDiagram
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public DevExpress.XtraEditors.IStyleController StyleController { get; set; }
         public DiagramItem PrimarySelection => m_Selection.FirstOrDefault();
-        public IList<DiagramItem> SelectedItems => m_Selection.ToList();
         public event EventHandler<DiagramSelectionChangedEventArgs> SelectionChanged;
         public event EventHandler<DiagramZoomFactorChangedEventArgs> ZoomFactorChanged;
 
@@ -60,7 +59,6 @@ namespace DevExpress.XtraDiagram
             if (item != null && mode == ModifySelectionMode.ReplaceSelection) BringIntoView(item);
             SelectionDone();
         }
-        public void SelectItems(IEnumerable<DiagramItem> items) { m_Selection.Clear(); m_Selection.AddRange(items); SelectionDone(); }
         public void ClearSelection() { if (m_Selection.Count == 0) return; m_Selection.Clear(); SelectionDone(); }
         void SelectionDone() { Invalidate(); SelectionChanged?.Invoke(this, new DiagramSelectionChangedEventArgs()); }
 
@@ -80,10 +78,10 @@ namespace DevExpress.XtraDiagram
             if (!ClientRectangle.Contains(r)) ScrollToPoint(new PointFloat(item.X, item.Y), HorzAlignment.Near, VertAlignment.Top);
         }
 
-        internal void ZoomChanged(float old)
+        internal void ZoomChanged()
         {
             Changed();
-            ZoomFactorChanged?.Invoke(this, new DiagramZoomFactorChangedEventArgs(old, OptionsView.ZoomFactor));
+            ZoomFactorChanged?.Invoke(this, new DiagramZoomFactorChangedEventArgs());
         }
         internal void Changed()
         {
@@ -148,7 +146,7 @@ namespace DevExpress.XtraDiagram
     {
         float m_X, m_Y, m_Width = 100, m_Height = 75;
         internal DiagramControl Diagram;
-        public DiagramContainer ParentItem { get; internal set; }
+        internal DiagramContainer ParentItem;
         public float X { get => m_X; set { m_X = value; Changed(); } }
         public float Y { get => m_Y; set { m_Y = value; Changed(); } }
         public float Width { get => m_Width; set { m_Width = value; Changed(); } }
@@ -156,8 +154,6 @@ namespace DevExpress.XtraDiagram
         public PointFloat Position { get => new PointFloat(m_X, m_Y); set { m_X = value.X; m_Y = value.Y; Changed(); } }
         public SizeF Size { get => new SizeF(m_Width, m_Height); set { m_Width = value.Width; m_Height = value.Height; Changed(); } }
         public object Tag { get; set; }
-        public string Name { get; set; }
-        public float Angle { get; set; }
         public Padding Padding { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool CanCopy { get; set; } = true;
@@ -167,8 +163,6 @@ namespace DevExpress.XtraDiagram
         public bool CanResize { get; set; } = true;
         public bool CanRotate { get; set; } = true;
         public bool CanSelect { get; set; } = true;
-        public bool CanSnapToThisItem { get; set; } = true;
-        public bool CanSnapToOtherItems { get; set; } = true;
         internal virtual void Changed() { ParentItem?.Arrange(); (Diagram ?? ParentItem?.Diagram)?.Changed(); }
         internal virtual void Draw(Graphics g, Rectangle r, Font font, bool enabled)
         {
@@ -187,25 +181,16 @@ namespace DevExpress.XtraDiagram
     public class DiagramShape : DiagramItem
     {
         public DiagramShape() { }
-        public DiagramShape(ShapeDescription shape) { Shape = shape; }
-        public DiagramShape(ShapeDescription shape, float x, float y, float width, float height) : this(shape) { Position = new PointFloat(x, y); Size = new SizeF(width, height); }
         public ShapeDescription Shape { get; set; }
         public string Content { get; set; }
-        public Image Image { get; set; }
         internal override void Draw(Graphics g, Rectangle r, Font font, bool enabled)
         {
-            var img = Image ?? Shape?.Image;
+            var img = Shape?.Image;
             if (img != null) { g.DrawImage(img, r); return; }
             base.Draw(g, r, font, enabled);
             var fore = Appearance.ForeColor.IsEmpty ? (Appearance.BackColor.IsEmpty || Appearance.BackColor.GetBrightness() > 0.5f ? Color.Black : Color.White) : Appearance.ForeColor;
             DrawText(g, Content ?? Shape?.Caption, r, font, enabled ? fore : Color.Gray);
         }
-    }
-
-    public class DiagramImage : DiagramShape
-    {
-        public DiagramImage() { }
-        public DiagramImage(Image image) { Image = image; }
     }
 
     /// <summary>A container whose items are drawn inside it.</summary>
@@ -214,8 +199,6 @@ namespace DevExpress.XtraDiagram
         public DiagramContainer() { Items = new DiagramItemCollection(null, this); }
         public DiagramItemCollection Items { get; }
         public ShapeDescription Shape { get; set; }
-        public string Header { get; set; }
-        public bool ShowHeader { get; set; }
         internal virtual void Arrange() { }
         internal override void Changed() { Arrange(); base.Changed(); }
     }
@@ -249,11 +232,9 @@ namespace DevExpress.XtraDiagram
         public int Count => m_List.Count;
         public DiagramItem this[int index] => m_List[index];
         public void Add(DiagramItem item) { if (item == null) return; item.Diagram = m_Diagram; item.ParentItem = m_Container; m_List.Add(item); Changed(); }
-        public void AddRange(params DiagramItem[] items) { foreach (var i in items) Add(i); }
         public bool Remove(DiagramItem item) { bool r = m_List.Remove(item); Changed(); return r; }
         public void Clear() { m_List.Clear(); Changed(); }
         public bool Contains(DiagramItem item) => m_List.Contains(item);
-        public int IndexOf(DiagramItem item) => m_List.IndexOf(item);
         public DiagramItem[] ToArray() => m_List.ToArray();
         void Changed() { m_Container?.Arrange(); (m_Diagram ?? m_Container?.Diagram)?.Changed(); }
         public IEnumerator<DiagramItem> GetEnumerator() => m_List.GetEnumerator();
@@ -261,13 +242,7 @@ namespace DevExpress.XtraDiagram
     }
 
     public class DiagramSelectionChangedEventArgs : EventArgs { }
-    public class DiagramZoomFactorChangedEventArgs : EventArgs
-    {
-        public DiagramZoomFactorChangedEventArgs() { }
-        public DiagramZoomFactorChangedEventArgs(float oldValue, float newValue) { OldValue = oldValue; NewValue = newValue; }
-        public float OldValue { get; }
-        public float NewValue { get; }
-    }
+    public class DiagramZoomFactorChangedEventArgs : EventArgs { }
 
     public class DiagramOptionsView
     {
@@ -278,7 +253,7 @@ namespace DevExpress.XtraDiagram
         public float ZoomFactor
         {
             get => m_Zoom;
-            set { float v = Math.Max(MinZoomFactor, Math.Min(MaxZoomFactor, value)); if (v <= 0 || v == m_Zoom) return; float old = m_Zoom; m_Zoom = v; m_Diagram.ZoomChanged(old); }
+            set { float v = Math.Max(MinZoomFactor, Math.Min(MaxZoomFactor, value)); if (v <= 0 || v == m_Zoom) return; m_Zoom = v; m_Diagram.ZoomChanged(); }
         }
         public float MinZoomFactor { get; set; } = 0.1f;
         public float MaxZoomFactor { get; set; } = 10f;
@@ -322,7 +297,7 @@ namespace DevExpress.XtraDiagram
         public DiagramDefaultAppearances(DevExpress.LookAndFeel.UserLookAndFeel lookAndFeel) { LookAndFeel = lookAndFeel; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; }
         public virtual Color GetInsertTargetBorderColor() => Color.RoyalBlue;
-        public virtual Color GetSelectionBorderColor() => Color.RoyalBlue;
+        internal Color GetSelectionBorderColor() => Color.RoyalBlue;
     }
 }
 
@@ -331,8 +306,7 @@ namespace DevExpress.XtraDiagram.ViewInfo
     public class DiagramControlViewInfo
     {
         DevExpress.XtraDiagram.DiagramDefaultAppearances m_Appearances;
-        public DiagramControlViewInfo(DevExpress.XtraDiagram.DiagramControl owner) { Owner = owner; }
-        public DevExpress.XtraDiagram.DiagramControl Owner { get; }
+        public DiagramControlViewInfo(DevExpress.XtraDiagram.DiagramControl owner) { }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
         public DevExpress.XtraDiagram.DiagramDefaultAppearances DefaultAppearances => m_Appearances ?? (m_Appearances = CreateDefaultAppearances());
         protected virtual DevExpress.XtraDiagram.DiagramDefaultAppearances CreateDefaultAppearances() => new DevExpress.XtraDiagram.DiagramDefaultAppearances(LookAndFeel);
@@ -366,8 +340,7 @@ namespace DevExpress.XtraDiagram.Adorners
     /// <summary>The frame around a selected item.</summary>
     public class DiagramSelectionAdorner : IAdorner<ISelectionAdorner>, ISelectionAdorner
     {
-        public DiagramSelectionAdorner(DefaultSelectionLayerHandler layerHandler, double? margins, bool isMultiSelection, IAdornerController controller) { IsMultiSelection = isMultiSelection; }
-        public bool IsMultiSelection { get; }
+        public DiagramSelectionAdorner(DefaultSelectionLayerHandler layerHandler, double? margins, bool isMultiSelection, IAdornerController controller) { }
         public Rectangle Bounds { get; internal set; }
         public virtual void Draw(GraphicsCache cache, DevExpress.XtraDiagram.ViewInfo.DiagramControlViewInfo viewInfo)
         {
@@ -399,7 +372,6 @@ namespace DevExpress.XtraToolbox
 namespace DevExpress.XtraDiagram.Commands
 {
     /// <summary>A command a person gives the diagram (nothing in the program runs one).</summary>
-    public class DiagramCommand { public string Name { get; set; } }
 }
 
 namespace DevExpress.XtraDiagram.Ribbon

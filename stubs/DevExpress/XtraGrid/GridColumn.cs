@@ -21,27 +21,19 @@ namespace DevExpress.XtraGrid.Columns
         public int VisibleIndex { get; set; } = -1;
         public int Width { get; set; }
         public int MinWidth { get; set; }
-        public int MaxWidth { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
-        public UnboundColumnType UnboundType { get; set; }
         public System.Type UnboundDataType { get; set; }
-        internal bool IsUnbound => UnboundType != UnboundColumnType.Bound || UnboundDataType != null;
+        internal bool IsUnbound => UnboundDataType != null;
         public object Tag { get; set; }
-        public string ToolTip { get; set; }
         public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.RefreshData(); } }
-        public ColumnSortOrder SortOrder { get; set; }
-        public ColumnSortMode SortMode { get; set; }
         public int Id { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public ColumnFilterInfo FilterInfo { get; set; } = new ColumnFilterInfo();
         /// <summary>Groups the rows by this column (the column stays shown first).</summary>
         public void Group() { if (m_GroupIndex < 0) GroupIndex = 0; }
-        public void UnGroup() => GroupIndex = -1;
-        public void BestFit() => GridCol?.DataGridView?.AutoResizeColumn(GridCol.Index);
     }
 
     public class OptionsColumn
@@ -51,10 +43,8 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowFocus { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public DefaultBoolean AllowSortDefault { get; set; }
         public bool AllowSize { get; set; } = true;
         public bool AllowShowHide { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
         public bool FixedWidth { get; set; }
         public bool ShowCaption { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
@@ -67,8 +57,7 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnSortInfo
     {
-        public GridColumnSortInfo(GridColumn column, ColumnSortOrder sortOrder) { Column = column; SortOrder = sortOrder; }
+        public GridColumnSortInfo(GridColumn column, ColumnSortOrder sortOrder) { Column = column; }
         public GridColumn Column { get; }
-        public ColumnSortOrder SortOrder { get; }
     }
 }

@@ -42,9 +42,6 @@ namespace DevExpress.XtraGrid
 
     public class ColumnFilterInfo
     {
-        public ColumnFilterInfo() { }
-        public ColumnFilterInfo(string filterString) { FilterString = filterString; }
-        public string FilterString { get; set; }
     }
 }
 
@@ -68,8 +65,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
-        public int PrevFocusedRowHandle { get; }
+        public FocusedRowChangedEventArgs(int prev, int focused) { FocusedRowHandle = focused; }
         public int FocusedRowHandle { get; }
     }
 
@@ -96,12 +92,6 @@ namespace DevExpress.XtraGrid.Views.Base
     public class CustomColumnSortEventArgs : EventArgs
     {
         public GridColumn Column { get; set; }
-        public object Value1 { get; set; }
-        public object Value2 { get; set; }
-        public int ListSourceRowIndex1 { get; set; }
-        public int ListSourceRowIndex2 { get; set; }
-        public int Result { get; set; }
-        public bool Handled { get; set; }
     }
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
@@ -110,7 +100,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn Column { get; set; }
         public int ListSourceRowIndex { get; set; }
         public bool IsGetData { get; set; }
-        public bool IsSetData => !IsGetData;
         public object Value { get; set; }
         public object Row { get; set; }
     }

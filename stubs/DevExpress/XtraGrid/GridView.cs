@@ -21,7 +21,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     /// </summary>
     public class GridView : BaseView
     {
-        public const int InvalidRowHandle = -2147483648;
+        internal const int InvalidRowHandle = -2147483648;
         GridControl m_Grid;
         int m_Update, m_Focused = InvalidRowHandle;
         Control m_Editor;
@@ -40,8 +40,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsNavigation OptionsNavigation { get; } = new GridOptionsNavigation();
         public GridOptionsEditForm OptionsEditForm { get; } = new GridOptionsEditForm();
         public GridOptionsClipboard OptionsClipboard { get; } = new GridOptionsClipboard();
-        public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
-        public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public string GroupFormat { get; set; }
@@ -54,29 +52,19 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int FooterPanelHeight { get; set; }
         public int ColumnPanelRowHeight { get; set; }
         public int ViewCaptionHeight { get; set; }
-        public string ViewCaption { get; set; }
 
         public event CellValueChangedEventHandler CellValueChanged;
-        public event CellValueChangedEventHandler CellValueChanging;
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event RowCellStyleEventHandler RowCellStyle;
         public event RowStyleEventHandler RowStyle;
-        public event CustomRowCellEditEventHandler CustomRowCellEdit;
         public event CustomRowCellEditEventHandler CustomRowCellEditForEditing;
         public event CancelEventHandler ShowingEditor;
-        public event EventHandler ShownEditor;
-        public event EventHandler HiddenEditor;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event CustomColumnSortEventHandler CustomColumnGroup;
-        public event CustomColumnSortEventHandler CustomColumnSort;
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event RowAllowEventHandler GroupRowCollapsing;
         public event EventHandler TopRowChanged;
         public event EventHandler DoubleClick;
-        public event EventHandler Click;
-        public event KeyEventHandler KeyDown;
-        public event MouseEventHandler MouseDown;
-        public event MouseEventHandler MouseUp;
 
         IList Source
         {
@@ -90,12 +78,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
         public int RowCount => Source?.Count ?? 0;
-        public int DataRowCount => RowCount;
         public int GroupCount { get => Columns.Count(c => c.GroupIndex >= 0); set { } }
         public bool ActiveFilterEnabled { get; set; } = true;
         public object Images { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
-        public bool IsEditing => m_Editor != null;
         public Control ActiveEditor => m_Editor;
         public GridColumn FocusedColumn
         {
@@ -126,16 +112,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_Grid.CellFormatting += OnCellFormatting;
             m_Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0) ShowEditor(); };
             m_Grid.CellDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
-            m_Grid.Click += (s, e) => Click?.Invoke(this, e);
-            m_Grid.KeyDown += (s, e) => { KeyDown?.Invoke(this, e); if (!e.Handled && e.KeyCode == Keys.F2) ShowEditor(); };
-            m_Grid.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
-            m_Grid.MouseUp += (s, e) => MouseUp?.Invoke(this, e);
+            m_Grid.KeyDown += (s, e) => { if (e.KeyCode == Keys.F2) ShowEditor(); };
             m_Grid.Scroll += (s, e) => { CloseEditor(); if (e.ScrollOrientation == ScrollOrientation.VerticalScroll) TopRowChanged?.Invoke(this, EventArgs.Empty); };
-            m_Grid.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             m_Grid.MultiSelect = OptionsSelection.MultiSelect;
             Bind();
         }
-        public event EventHandler SelectionChanged;
 
         void SetFocused(int handle)
         {
@@ -155,6 +136,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 CloseEditor();
                 m_Grid.MultiSelect = OptionsSelection.MultiSelect;
+                if (OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect) m_Grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
                 m_Grid.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
                 m_Grid.RowHeadersVisible = OptionsView.ShowIndicator;
                 m_Grid.SetGridSource(null);
@@ -199,8 +181,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         PropertyDescriptor Prop(string fieldName) => Source == null || fieldName == null ? null : ListBindingHelper.GetListItemProperties(Source).Find(fieldName, false);
 
-        public object GetRow(int rowHandle) => Row(rowHandle) is DataRowView v ? v.Row : Row(rowHandle);
-        public object GetFocusedRow() => GetRow(FocusedRowHandle);
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
             var row = Row(rowHandle);
@@ -215,13 +195,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             return Prop(fieldName)?.GetValue(row);
         }
         public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
-        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName) => GetRowCellValue(listSourceRowIndex, fieldName);
-        public object GetFocusedRowCellValue(string fieldName) => GetRowCellValue(FocusedRowHandle, fieldName);
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) => DisplayText(Columns[fieldName], rowHandle, GetRowCellValue(rowHandle, fieldName));
-        public int GetDataSourceRowIndex(int rowHandle) => rowHandle;
-        public int GetFocusedDataSourceRowIndex() => FocusedRowHandle;
         public int GetRowHandle(int dataSourceIndex) => dataSourceIndex;
-        public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
+        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName) => GetRowCellValue(listSourceRowIndex, fieldName);
+        public int GetFocusedDataSourceRowIndex() => FocusedRowHandle;
 
         /// <summary>Writes the value into the row (converted to the field's type) and raises CellValueChanged.</summary>
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
@@ -240,14 +216,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             catch (Exception) { return; }
             if (Equals(p.GetValue(row), v)) return;
             var col = Columns[fieldName];
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, v));
             p.SetValue(row, v);
             if (row is DataRowView drv) drv.EndEdit();
             m_Grid?.InvalidateRow(rowHandle);
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, v));
         }
         public void SetRowCellValue(int rowHandle, GridColumn column, object value) => SetRowCellValue(rowHandle, column?.FieldName, value);
-        public void SetFocusedRowCellValue(string fieldName, object value) => SetRowCellValue(FocusedRowHandle, fieldName, value);
 
         string DisplayText(GridColumn col, int rowHandle, object value)
         {
@@ -274,22 +248,21 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             var ap = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, ap));
-            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, ap, GetRowCellValue(e.RowIndex, col)));
+            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, ap));
             if (!ap.ForeColor.IsEmpty) { e.CellStyle.ForeColor = ap.ForeColor; e.CellStyle.SelectionForeColor = ap.ForeColor; }
             if (!ap.BackColor.IsEmpty) e.CellStyle.BackColor = ap.BackColor;
             if (ap.Font != null) e.CellStyle.Font = ap.Font;
         }
 
-        public RepositoryItem GetCellEdit(int rowHandle, GridColumn column, bool forEditing)
+        RepositoryItem GetCellEdit(int rowHandle, GridColumn column)
         {
             var e = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
-            CustomRowCellEdit?.Invoke(this, e);
-            if (forEditing) CustomRowCellEditForEditing?.Invoke(this, e);
+            CustomRowCellEditForEditing?.Invoke(this, e);
             return e.RepositoryItem;
         }
 
         /// <summary>Opens the cell's editor over the focused cell, unless the column or ShowingEditor forbids it.</summary>
-        public void ShowEditor()
+        void ShowEditor()
         {
             var col = FocusedColumn;
             int row = FocusedRowHandle;
@@ -298,7 +271,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var ce = new CancelEventArgs();
             ShowingEditor?.Invoke(this, ce);
             if (ce.Cancel) return;
-            var item = GetCellEdit(row, col, true);
+            var item = GetCellEdit(row, col);
             if (item is RepositoryItemCheckEdit)
             {
                 object cur = GetRowCellValue(row, col);
@@ -319,7 +292,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             ed.Leave += (s, e) => { if (m_Editor == ed) CloseEditor(); };
             ed.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !(item is RepositoryItemMemoEdit)) CloseEditor(); else if (e.KeyCode == Keys.Escape) HideEditor(); };
             if (ed is ComboBox cb) { cb.SelectionChangeCommitted += (s, e) => { if (m_Editor == ed) PostEditor(); }; cb.DroppedDown = true; }
-            ShownEditor?.Invoke(this, EventArgs.Empty);
         }
         /// <summary>Writes the open editor's value into its cell.</summary>
         public bool PostEditor()
@@ -328,7 +300,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             SetRowCellValue(m_EditCell.RowHandle, m_EditCell.Column, m_Editor.GetType().GetProperty("EditValue")?.GetValue(m_Editor));
             return true;
         }
-        public void CloseEditor() { if (m_Editor == null) return; PostEditor(); HideEditor(); }
+        void CloseEditor() { if (m_Editor == null) return; PostEditor(); HideEditor(); }
         public void HideEditor()
         {
             var ed = m_Editor;
@@ -336,7 +308,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_Editor = null; m_EditCell = null;
             m_Grid?.Controls.Remove(ed);
             ed.Dispose();
-            HiddenEditor?.Invoke(this, EventArgs.Empty);
         }
         public bool UpdateCurrentRow() { m_Grid?.InvalidateRow(Math.Max(0, FocusedRowHandle)); return true; }
 
@@ -344,8 +315,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void EndUpdate() { if (m_Update > 0) m_Update--; m_Grid?.ResumeLayout(); if (m_Update == 0) RefreshData(); }
         public void BeginDataUpdate() => BeginUpdate();
         public void EndDataUpdate() => EndUpdate();
-        public void BeginSort() => BeginUpdate();
-        public void EndSort() => EndUpdate();
         /// <summary>Rebinds when the list's length changed, else repaints the values.</summary>
         public void RefreshData()
         {
@@ -353,20 +322,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!ReferenceEquals(m_Grid.GridSource, Source) || m_Grid.Rows.Count != RowCount || m_Grid.Columns.Count == 0) { int f = m_Focused; Bind(); if (f >= 0) FocusedRowHandle = Math.Min(f, RowCount - 1); }
             else m_Grid.Invalidate();
         }
-        public void RefreshRow(int rowHandle) => m_Grid?.InvalidateRow(rowHandle);
-        public void LayoutChanged() => RefreshData();
-        public void PopulateColumnsIfEmpty() { }
         public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
         public void BestFitColumns() => m_Grid?.AutoResizeColumns();
-        public void ClearSorting() => SortInfo.Clear();
-        public void MoveFirst() => FocusedRowHandle = 0;
-        public void MoveLast() => FocusedRowHandle = RowCount - 1;
-        public void SelectRow(int rowHandle) { if (m_Grid != null && rowHandle >= 0 && rowHandle < m_Grid.Rows.Count) m_Grid.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { if (m_Grid != null && rowHandle >= 0 && rowHandle < m_Grid.Rows.Count) m_Grid.Rows[rowHandle].Selected = false; }
-        public void ClearSelection() => m_Grid?.ClearSelection();
         public bool IsRowSelected(int rowHandle) => m_Grid != null && rowHandle >= 0 && rowHandle < m_Grid.Rows.Count && m_Grid.Rows[rowHandle].Selected;
-        public int[] GetSelectedRows() => m_Grid == null ? new int[0] : m_Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
         public GridCell[] GetSelectedCells() => m_Grid == null ? new GridCell[0] : m_Grid.SelectedCells.Cast<DataGridViewCell>().Select(c => new GridCell(c.RowIndex, Columns.FirstOrDefault(x => x.GridCol == c.OwningColumn))).Where(c => c.Column != null).OrderBy(c => c.RowHandle).ToArray();
 
         /// <summary>Writes the shown rows and columns, as displayed, to an .xlsx file.</summary>
@@ -382,7 +340,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             MiniExcelLibs.MiniExcel.SaveAs(filePath, rows, overwriteFile: true);
         }
-        public void ExportToXlsx(string filePath, object options) => ExportToXlsx(filePath);
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -391,10 +348,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridColumnCollection(GridView view) { m_View = view; }
         public GridColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName) ?? this.FirstOrDefault(c => c.Name == fieldName);
         public new void Add(GridColumn column) { column.View = m_View; base.Add(column); }
-        public GridColumn AddField(string fieldName) { var c = new GridColumn { FieldName = fieldName }; Add(c); return c; }
-        public GridColumn AddVisible(string fieldName, string caption = null) { var c = new GridColumn { FieldName = fieldName, Caption = caption ?? fieldName, Visible = true, VisibleIndex = Count }; Add(c); return c; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
-        public GridColumn ColumnByFieldName(string fieldName) => this[fieldName];
     }
 
     public class GridColumnSortInfoCollection : List<GridColumnSortInfo>
@@ -408,11 +362,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance, object cellValue) { RowHandle = rowHandle; Column = column; Appearance = appearance; CellValue = cellValue; }
+        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance) { RowHandle = rowHandle; Column = column; Appearance = appearance; }
         public int RowHandle { get; }
         public GridColumn Column { get; }
         public AppearanceObject Appearance { get; }
-        public object CellValue { get; }
     }
     public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
     public class RowStyleEventArgs : EventArgs
@@ -420,7 +373,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public RowStyleEventArgs(int rowHandle, AppearanceObject appearance) { RowHandle = rowHandle; Appearance = appearance; }
         public int RowHandle { get; }
         public AppearanceObject Appearance { get; }
-        public bool HighPriority { get; set; }
     }
     public delegate void CustomRowCellEditEventHandler(object sender, CustomRowCellEditEventArgs e);
     public class CustomRowCellEditEventArgs : EventArgs
@@ -440,15 +392,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridViewAppearances
     {
-        public AppearanceObject Row { get; } = new AppearanceObject();
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
-        public AppearanceObject GroupRow { get; } = new AppearanceObject();
-        public AppearanceObject Empty { get; } = new AppearanceObject();
-        public AppearanceObject EvenRow { get; } = new AppearanceObject();
-        public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
     }
     public class GridOptionsView
@@ -458,13 +403,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ColumnAutoWidth { get; set; } = true;
         public bool RowAutoHeight { get; set; }
-        public bool ShowHorizontalLines { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-        public bool ShowFooter { get; set; }
-        public bool ShowViewCaption { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
     }
     public class GridOptionsBehavior
@@ -472,8 +410,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AutoExpandAllGroups { get; set; }
-        public bool AllowAddRows { get; set; }
-        public bool AllowDeleteRows { get; set; }
     }
     public class GridOptionsSelection
     {
@@ -488,16 +424,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableColumnMenu { get; set; } = true;
         public bool EnableFooterMenu { get; set; } = true;
         public bool EnableGroupPanelMenu { get; set; } = true;
-        public bool EnableGroupRowMenu { get; set; }
     }
     public class GridOptionsCustomization
     {
         public bool AllowSort { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
-        public bool AllowGroup { get; set; } = true;
-        public bool AllowColumnMoving { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
-        public bool AllowQuickHideColumns { get; set; } = true;
     }
     public class GridOptionsNavigation
     {
@@ -507,8 +438,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     }
     public class GridOptionsEditForm { public int PopupEditFormWidth { get; set; } }
     public class GridOptionsClipboard { public DefaultBoolean CopyColumnHeaders { get; set; } public DefaultBoolean AllowCopy { get; set; } }
-    public class GridOptionsFind { public bool AlwaysVisible { get; set; } }
-    public class GridOptionsPrint { public bool AutoWidth { get; set; } }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo

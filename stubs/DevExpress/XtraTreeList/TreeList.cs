@@ -31,7 +31,6 @@ namespace DevExpress.XtraTreeList
         public TreeListColumnCollection Columns { get; }
         public string KeyFieldName { get; set; } = "ID";
         public string ParentFieldName { get; set; } = "ParentID";
-        public object RootValue { get; set; }
         public object DataSource { get => m_DataSource; set { m_DataSource = value; RefreshDataSource(); } }
         public TreeListAppearanceCollection Appearance { get; } = new TreeListAppearanceCollection();
         public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
@@ -43,7 +42,6 @@ namespace DevExpress.XtraTreeList
         public int HorzScrollStep { get; set; }
         public int MinWidth { get; set; }
         public int TreeLevelWidth { get => Indent; set => Indent = Math.Max(value, 5); }
-        public List<object> FormatRules { get; } = new List<object>();
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
         public event EventHandler SelectionChanged;
@@ -62,7 +60,6 @@ namespace DevExpress.XtraTreeList
                 FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, value));
             }
         }
-        public TreeListNode Selection => GetNodeList().FirstOrDefault(n => n.IsSelected);
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
@@ -129,7 +126,6 @@ namespace DevExpress.XtraTreeList
             return n;
         }
         public TreeListNode AppendNode(object nodeData, int parentNodeId) => AppendNode(nodeData, (object)null);
-        public void ClearNodes() => Nodes.ClearNodes();
 
         public List<TreeListNode> GetNodeList()
         {
@@ -141,14 +137,10 @@ namespace DevExpress.XtraTreeList
         public object GetDataRecordByNode(TreeListNode node) => node?.DataRecord;
         public TreeListNode FindNodeByFieldValue(string fieldName, object value) => GetNodeList().FirstOrDefault(n => Equals(n.GetValue(fieldName)?.ToString(), value?.ToString()));
         public TreeListNode FindNodeByKeyID(object keyID) => FindNodeByFieldValue(KeyFieldName, keyID);
-        public TreeListNode FindNodeByID(int nodeID) => GetNodeList().FirstOrDefault(n => n.Id == nodeID);
         public new void ExpandAll() => base.ExpandAll();
-        public new void CollapseAll() => base.CollapseAll();
         public void SelectNode(TreeListNode node) { node?.SetSelected(true); SelectionChanged?.Invoke(this, EventArgs.Empty); }
-        public void UnselectNode(TreeListNode node) { node?.SetSelected(false); SelectionChanged?.Invoke(this, EventArgs.Empty); }
         public void ClearSelection() { foreach (var n in GetNodeList()) n.SetSelected(false); SelectionChanged?.Invoke(this, EventArgs.Empty); }
         public void MakeNodeVisible(TreeListNode node) => node?.View?.EnsureVisible();
-        public void SetFocusedNode(TreeListNode node) => FocusedNode = node;
 
         internal string NodeText(TreeListNode n)
         {
@@ -194,10 +186,6 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsView
     {
         public DrawFocusRectStyle FocusRectStyle { get; set; }
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowIndicator { get; set; } = true;
-        public bool ShowHorzLines { get; set; } = true;
-        public bool ShowVertLines { get; set; } = true;
     }
     public class TreeListOptionsSelection
     {
@@ -239,15 +227,10 @@ namespace DevExpress.XtraTreeList.Nodes
         public object Tag { get; set; }
         public TreeListNodes Nodes { get; }
         public TreeListNode ParentNode { get; internal set; }
-        public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
-        public bool HasChildren => Nodes.Count > 0;
         public bool Expanded { get => View.IsExpanded; set { if (value) View.Expand(); else View.Collapse(); } }
         public bool Selected { get => m_Selected; set => SetSelected(value); }
         public bool IsSelected => m_Selected;
         public bool Focused => TreeList?.FocusedNode == this;
-        public bool Visible { get; set; } = true;
-        public TreeListNode PrevNode => ParentNode == null ? null : ParentNode.Nodes.ElementAtOrDefault(ParentNode.Nodes.IndexOf(this) - 1);
-        public TreeListNode NextNode => (ParentNode?.Nodes ?? TreeList.Nodes).ElementAtOrDefault((ParentNode?.Nodes ?? TreeList.Nodes).IndexOf(this) + 1);
 
         internal void SetSelected(bool on)
         {
@@ -264,17 +247,6 @@ namespace DevExpress.XtraTreeList.Nodes
             return ListBindingHelper.GetListItemProperties(DataRecord.GetType()).Find(fieldName, false)?.GetValue(DataRecord);
         }
         public object GetValue(TreeListColumn column) => column == null ? null : DataRecord == null ? GetValue(column.FieldName ?? column.Name) : GetValue(column.FieldName);
-        public object GetValue(int columnIndex) => GetValue(TreeList.Columns.ElementAtOrDefault(columnIndex));
-        public string GetDisplayText(TreeListColumn column) => GetValue(column)?.ToString() ?? "";
-        public string GetDisplayText(string fieldName) => GetValue(fieldName)?.ToString() ?? "";
-        public void SetValue(TreeListColumn column, object value)
-        {
-            if (DataRecord == null) { if (Values != null && column.AbsoluteIndex < Values.Length) Values[column.AbsoluteIndex] = value; }
-            else ListBindingHelper.GetListItemProperties(DataRecord.GetType()).Find(column.FieldName, false)?.SetValue(DataRecord, value);
-            UpdateText();
-        }
-        public object this[object column] => column is TreeListColumn c ? GetValue(c) : GetValue(column?.ToString());
-        public void ExpandAll() => View.ExpandAll();
     }
 
     public class TreeListNodes : IEnumerable<TreeListNode>
@@ -285,8 +257,6 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNodes(DevExpress.XtraTreeList.TreeList tree, TreeListNode owner) { m_Tree = tree; m_Owner = owner; }
         public int Count => m_List.Count;
         public TreeListNode this[int index] => m_List[index];
-        public TreeListNode FirstNode => m_List.FirstOrDefault();
-        public TreeListNode LastNode => m_List.LastOrDefault();
         public int IndexOf(TreeListNode node) => m_List.IndexOf(node);
         internal void AddNode(TreeListNode n)
         {
@@ -295,8 +265,6 @@ namespace DevExpress.XtraTreeList.Nodes
             n.UpdateText();
             if (m_Owner == null) ((TreeView)m_Tree).Nodes.Add(n.View); else m_Owner.View.Nodes.Add(n.View);
         }
-        public TreeListNode Add(object[] nodeData) => m_Tree.AppendNode(nodeData, m_Owner);
-        public void Remove(TreeListNode n) { m_List.Remove(n); n.View.Remove(); }
         internal void ClearNodes() { m_List.Clear(); if (m_Owner == null) ((TreeView)m_Tree).Nodes.Clear(); else m_Owner.View.Nodes.Clear(); }
         public void Clear() => ClearNodes();
         public IEnumerator<TreeListNode> GetEnumerator() => m_List.GetEnumerator();
@@ -316,7 +284,7 @@ namespace DevExpress.XtraTreeList.Columns
         public int VisibleIndex { get; set; } = -1;
         public int Width { get; set; }
         public int MinWidth { get; set; }
-        public int AbsoluteIndex { get; internal set; }
+        internal int AbsoluteIndex;
         public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
         public TreeListOptionsColumnFilter OptionsFilter { get; } = new TreeListOptionsColumnFilter();
@@ -350,5 +318,6 @@ namespace DevExpress.XtraTreeList.Columns
 
 namespace DevExpress.XtraTreeList.StyleFormatConditions
 {
-    public class TreeListFormatRule { public DevExpress.XtraTreeList.Columns.TreeListColumn Column { get; set; } }
+    /// <summary>A rule that colours tree nodes (the program adds none).</summary>
+    public class TreeListFormatRule { }
 }
