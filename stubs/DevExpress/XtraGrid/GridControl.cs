@@ -56,7 +56,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public abstract class BaseView : Component, ISupportInitialize
     {
-        public GridControl GridControl { get; set; }
+        public virtual GridControl GridControl { get; set; }
         public string Name { get; set; }
         public void BeginInit() { }
         public void EndInit() { }

@@ -29,7 +29,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView() { Columns = new GridColumnCollection(this); }
         public GridView(IContainer container) : this() { }
 
-        public new GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; base.GridControl = value; Hook(); } }
+        public override GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; Hook(); } }
         public GridColumnCollection Columns { get; }
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();

@@ -64,6 +64,7 @@ namespace DevExpress.XtraTreeList
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
+            foreach (var x in GetNodeList()) x.Paint();
             if (m_Update == 0 && e.Node?.Tag is TreeListNode n) FocusedNode = n;
         }
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
@@ -235,16 +236,22 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void SetSelected(bool on)
         {
             m_Selected = on;
-            View.BackColor = on ? SystemColors.Highlight : Color.Empty;
-            View.ForeColor = on ? SystemColors.HighlightText : TreeList.NodeColor(this);
+            Paint();
         }
-        internal void UpdateText() { View.Text = TreeList.NodeText(this); if (!m_Selected) View.ForeColor = TreeList.NodeColor(this); }
+        /// <summary>Selected nodes other than the tree's own current node are marked with the highlight colours.</summary>
+        internal void Paint()
+        {
+            bool mark = m_Selected && ((TreeView)TreeList).SelectedNode != View;
+            View.BackColor = mark ? SystemColors.Highlight : Color.Empty;
+            View.ForeColor = mark ? SystemColors.HighlightText : TreeList.NodeColor(this);
+        }
+        internal void UpdateText() { View.Text = TreeList.NodeText(this); Paint(); }
 
         public object GetValue(string fieldName)
         {
             var col = TreeList.Columns[fieldName];
             if (DataRecord == null) return col == null || Values == null || col.AbsoluteIndex >= Values.Length ? null : Values[col.AbsoluteIndex];
-            return ListBindingHelper.GetListItemProperties(DataRecord.GetType()).Find(fieldName, false)?.GetValue(DataRecord);
+            return TypeDescriptor.GetProperties(DataRecord).Find(fieldName, false)?.GetValue(DataRecord);
         }
         public object GetValue(TreeListColumn column) => column == null ? null : DataRecord == null ? GetValue(column.FieldName ?? column.Name) : GetValue(column.FieldName);
     }
