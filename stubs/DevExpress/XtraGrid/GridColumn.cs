@@ -11,21 +11,23 @@ namespace DevExpress.XtraGrid.Columns
     /// <summary>One column of a GridView: the field it shows, its caption, place and editor.</summary>
     public class GridColumn : Component
     {
-        int m_GroupIndex = -1;
+        int m_GroupIndex = -1, m_VisibleIndex = -1;
+        string m_Caption;
         public GridView View { get; internal set; }
         internal DataGridViewColumn GridCol;
         public string Name { get; set; }
         public string FieldName { get; set; }
-        public string Caption { get; set; }
-        public bool Visible { get; set; }
-        public int VisibleIndex { get; set; } = -1;
+        public string Caption { get => m_Caption; set { m_Caption = value; if (GridCol != null) GridCol.HeaderText = value; } }
+        /// <summary>A column is shown while its VisibleIndex is not negative.</summary>
+        public bool Visible { get => m_VisibleIndex >= 0; set { if (value != Visible) VisibleIndex = value ? 1000 : -1; } }
+        public int VisibleIndex { get => m_VisibleIndex; set { m_VisibleIndex = value; View?.Relayout(); } }
         public int Width { get; set; }
         public int MinWidth { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public System.Type UnboundDataType { get; set; }
         internal bool IsUnbound => UnboundDataType != null;
         public object Tag { get; set; }
-        public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.RefreshData(); } }
+        public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.Relayout(); } }
         public int Id { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();

@@ -24,6 +24,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal const int InvalidRowHandle = -2147483648;
         GridControl m_Grid;
         int m_Update, m_Focused = InvalidRowHandle;
+        bool m_Dirty;
         Control m_Editor;
         GridCell m_EditCell;
         public GridView() { Columns = new GridColumnCollection(this); }
@@ -132,6 +133,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (m_Grid == null) return;
             m_Update++;
+            m_Dirty = false;
             try
             {
                 CloseEditor();
@@ -315,13 +317,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void EndUpdate() { if (m_Update > 0) m_Update--; m_Grid?.ResumeLayout(); if (m_Update == 0) RefreshData(); }
         public void BeginDataUpdate() => BeginUpdate();
         public void EndDataUpdate() => EndUpdate();
-        /// <summary>Rebinds when the list's length changed, else repaints the values.</summary>
+        /// <summary>Rebinds when the list's length or the columns changed, else repaints the values.</summary>
         public void RefreshData()
         {
             if (m_Grid == null || m_Update > 0) return;
-            if (!ReferenceEquals(m_Grid.GridSource, Source) || m_Grid.Rows.Count != RowCount || m_Grid.Columns.Count == 0) { int f = m_Focused; Bind(); if (f >= 0) FocusedRowHandle = Math.Min(f, RowCount - 1); }
+            if (m_Dirty || !ReferenceEquals(m_Grid.GridSource, Source) || m_Grid.Rows.Count != RowCount || m_Grid.Columns.Count == 0) { int f = m_Focused; Bind(); if (f >= 0) FocusedRowHandle = Math.Min(f, RowCount - 1); }
             else m_Grid.Invalidate();
         }
+        internal void Relayout() { m_Dirty = true; if (m_Grid?.Columns.Count > 0) RefreshData(); }
         public void ExpandAllGroups() { }
         public void BestFitColumns() => m_Grid?.AutoResizeColumns();
         public bool IsRowSelected(int rowHandle) => m_Grid != null && rowHandle >= 0 && rowHandle < m_Grid.Rows.Count && m_Grid.Rows[rowHandle].Selected;

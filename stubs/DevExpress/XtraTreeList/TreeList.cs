@@ -287,7 +287,7 @@ namespace DevExpress.XtraTreeList.Columns
         public string Name { get; set; }
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public bool Visible { get; set; }
+        public bool Visible { get => VisibleIndex >= 0; set { if (value != Visible) VisibleIndex = value ? 1000 : -1; } }
         public int VisibleIndex { get; set; } = -1;
         public int Width { get; set; }
         public int MinWidth { get; set; }
