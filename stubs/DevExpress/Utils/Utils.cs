@@ -1,0 +1,120 @@
+// Stand-in for DevExpress.Utils written for this project on Windows Forms.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { Default, True, False }
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum ToolTipAnchor { Default, BottomCenter, Cursor, Object }
+    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
+    public enum WordWrap { Default, Wrap, NoWrap }
+    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum SvgImageColorizationMode { Default, None, CommonPalette, Full }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+        public Trimming Trimming { get; set; }
+        public WordWrap WordWrap { get; set; }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseFont { get; set; }
+        public bool UseTextOptions { get; set; }
+        public bool UseBorderColor { get; set; }
+        public bool UseImage { get; set; }
+    }
+
+    /// <summary>Look only: colours and font kept for the control that shows them.</summary>
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color ForeColor { get; set; }
+        public Color ForeColor2 { get; set; }
+        public Color BorderColor { get; set; }
+        public Font Font { get; set; }
+        public TextOptions TextOptions { get; } = new TextOptions();
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+    }
+
+    public class SerializableAppearanceObject : AppearanceObject { }
+
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+    }
+
+    public class KeyShortcut
+    {
+        public KeyShortcut(Keys key) { Key = key; }
+        public Keys Key { get; }
+    }
+
+    public struct PointFloat
+    {
+        public PointFloat(float x, float y) { X = x; Y = y; }
+        public float X { get; set; }
+        public float Y { get; set; }
+    }
+
+    public class ToolTipController : Component
+    {
+        public ToolTipController() { }
+        public ToolTipController(IContainer container) { container?.Add(this); }
+    }
+
+    /// <summary>Named SVG images of a form.</summary>
+    public class SvgImageCollection : Component
+    {
+        readonly Dictionary<string, Svg.SvgImage> m_Images = new Dictionary<string, Svg.SvgImage>();
+        public SvgImageCollection() { }
+        public SvgImageCollection(IContainer container) { container?.Add(this); }
+        public void Add(string name, Svg.SvgImage image) { m_Images[name] = image; }
+        public Svg.SvgImage this[string name] => m_Images.TryGetValue(name, out var v) ? v : null;
+        public int Count => m_Images.Count;
+    }
+
+    public class FlyoutPanel : Panel, ISupportInitialize
+    {
+        public Control OwnerControl { get; set; }
+        public void ShowBeakForm() { Visible = true; BringToFront(); }
+        public void ShowPopup() { Visible = true; BringToFront(); }
+        public void HidePopup() { Visible = false; }
+        public void HideBeakForm() { Visible = false; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class FlyoutPanelControl : Panel, ISupportInitialize
+    {
+        public FlyoutPanel FlyoutPanel { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>An SVG image: its bytes, read from a stream (a .resx entry makes it so).</summary>
+    public class SvgImage
+    {
+        public SvgImage(Stream stream)
+        {
+            using (var ms = new MemoryStream()) { stream.CopyTo(ms); Bytes = ms.ToArray(); }
+        }
+        public byte[] Bytes { get; }
+        public static SvgImage FromFile(string path) { using (var fs = File.OpenRead(path)) return new SvgImage(fs); }
+    }
+}

@@ -1,0 +1,240 @@
+// Stand-in for DevExpress.XtraBars.Ribbon written for this project on Windows Forms.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraBars.Ribbon
+{
+    public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
+    public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
+    public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, Office2019, MacOffice, TabletOffice, OfficeUniversal }
+    [Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = 7 }
+
+    public delegate void RibbonPageChangingEventHandler(object sender, RibbonPageChangingEventArgs e);
+
+    public class RibbonPageChangingEventArgs : CancelEventArgs
+    {
+        public RibbonPageChangingEventArgs(RibbonPage page, RibbonPage prevPage) { Page = page; PrevPage = prevPage; }
+        public RibbonPage Page { get; }
+        public RibbonPage PrevPage { get; }
+    }
+
+    public class RibbonForm : DevExpress.XtraEditors.XtraForm
+    {
+        public RibbonControl Ribbon { get; set; }
+        public Control StatusBar { get; set; }
+        public bool AllowFormGlass { get; set; }
+    }
+
+    public class RibbonPageGroup : Component
+    {
+        string m_Text = "";
+        bool m_Visible = true;
+        public RibbonPageGroup() { ItemLinks.Changed += () => Page?.Ribbon?.RefreshRibbon(); }
+        public RibbonPageGroup(string text) : this() { m_Text = text; }
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+        public string Name { get; set; }
+        public bool AllowTextClipping { get; set; }
+        public bool ShowCaptionButton { get; set; }
+        public object Tag { get; set; }
+        public string Text { get => m_Text; set { m_Text = value; Page?.Ribbon?.RefreshRibbon(); } }
+        public bool Visible { get => m_Visible; set { m_Visible = value; Page?.Ribbon?.RefreshRibbon(); } }
+        internal RibbonPage Page;
+    }
+
+    public class RibbonPageGroupCollection : Collection<RibbonPageGroup>
+    {
+        readonly RibbonPage m_Page;
+        internal RibbonPageGroupCollection(RibbonPage page) { m_Page = page; }
+        public void AddRange(RibbonPageGroup[] groups) { foreach (var g in groups) Add(g); }
+        protected override void InsertItem(int index, RibbonPageGroup item) { item.Page = m_Page; base.InsertItem(index, item); m_Page.Ribbon?.RefreshRibbon(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); m_Page.Ribbon?.RefreshRibbon(); }
+        protected override void ClearItems() { base.ClearItems(); m_Page.Ribbon?.RefreshRibbon(); }
+    }
+
+    public class RibbonPage : Component
+    {
+        string m_Text = "";
+        bool m_Visible = true;
+        public RibbonPage() { Groups = new RibbonPageGroupCollection(this); }
+        public RibbonPage(string text) : this() { m_Text = text; }
+        public RibbonPageGroupCollection Groups { get; }
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public string Text { get => m_Text; set { m_Text = value; Ribbon?.RefreshRibbon(); } }
+        public bool Visible { get => m_Visible; set { m_Visible = value; Ribbon?.RefreshRibbon(); } }
+        public RibbonControl Ribbon { get; internal set; }
+    }
+
+    public class RibbonPageCollection : Collection<RibbonPage>
+    {
+        readonly RibbonControl m_Ribbon;
+        internal RibbonPageCollection(RibbonControl ribbon) { m_Ribbon = ribbon; }
+        public void AddRange(RibbonPage[] pages) { foreach (var p in pages) Add(p); }
+        protected override void InsertItem(int index, RibbonPage item) { item.Ribbon = m_Ribbon; base.InsertItem(index, item); m_Ribbon.RefreshRibbon(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); m_Ribbon.RefreshRibbon(); }
+        protected override void ClearItems() { base.ClearItems(); m_Ribbon.RefreshRibbon(); }
+    }
+
+    public class RibbonEmptyAreaImageOptions { public Padding ImagePadding { get; set; } }
+
+    public class RibbonQuickAccessToolbar
+    {
+        public bool ShowCustomizeItem { get; set; }
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
+    }
+
+    public class RibbonExpandCollapseItem : BarButtonItem { }
+
+    public class RibbonViewInfo
+    {
+        internal RibbonViewInfo(RibbonControl r) { m_Ribbon = r; }
+        readonly RibbonControl m_Ribbon;
+        public RibbonApplicationButtonInfo ApplicationButton => new RibbonApplicationButtonInfo(m_Ribbon.AppButtonBounds);
+    }
+
+    public class RibbonApplicationButtonInfo
+    {
+        internal RibbonApplicationButtonInfo(Rectangle bounds) { Bounds = bounds; }
+        public Rectangle Bounds { get; }
+    }
+
+    /// <summary>
+    /// The ribbon: a header strip (application button, one tab per visible page, caption and header items)
+    /// over a strip with the item links of the selected page's groups.
+    /// </summary>
+    public class RibbonControl : Control, ISupportInitialize
+    {
+        readonly ToolStrip m_Header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+        readonly ToolStrip m_Body = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32) };
+        readonly ToolStripDropDownButton m_AppButton = new ToolStripDropDownButton("\u2261") { ShowDropDownArrow = false };
+        RibbonPage m_SelectedPage;
+        bool m_Init;
+
+        public RibbonControl()
+        {
+            Pages = new RibbonPageCollection(this);
+            Dock = DockStyle.Top;
+            Controls.Add(m_Body);
+            Controls.Add(m_Header);
+            m_AppButton.DropDownItems.Add(new ToolStripSeparator());
+            m_AppButton.DropDownOpening += (s, e) => ApplicationButtonDropDownControl?.Fill(m_AppButton.DropDownItems);
+            CaptionBarItemLinks.Changed += RefreshRibbon;
+            PageHeaderItemLinks.Changed += RefreshRibbon;
+            Items.Add(ExpandCollapseItem);
+            ViewInfo = new RibbonViewInfo(this);
+            Height = 110;
+        }
+
+        public event RibbonPageChangingEventHandler SelectedPageChanging;
+        public event EventHandler SelectedPageChanged;
+        public RibbonPageCollection Pages { get; }
+        public BarItems Items { get; } = new BarItems();
+        public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+        public BarItemLinkCollection CaptionBarItemLinks { get; } = new BarItemLinkCollection();
+        public BarItemLinkCollection PageHeaderItemLinks { get; } = new BarItemLinkCollection();
+        public RibbonExpandCollapseItem ExpandCollapseItem { get; } = new RibbonExpandCollapseItem();
+        public RibbonEmptyAreaImageOptions EmptyAreaImageOptions { get; } = new RibbonEmptyAreaImageOptions();
+        public RibbonQuickAccessToolbar Toolbar { get; } = new RibbonQuickAccessToolbar();
+        public RibbonViewInfo ViewInfo { get; }
+        public PopupMenu ApplicationButtonDropDownControl { get; set; }
+        public BarManager Manager { get; set; }
+        public int MaxItemId { get; set; }
+        public int OptionsMenuMinWidth { get; set; }
+        public bool AllowMinimizeRibbon { get; set; }
+        public bool ShowToolbarCustomizeItem { get; set; }
+        public bool ShowMoreCommandsButton { get; set; }
+        public bool ShowCustomizeItem { get; set; }
+        public bool ShowQatLocationSelector { get; set; }
+        public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
+        public DefaultBoolean ShowExpandCollapseButton { get; set; }
+        public DefaultBoolean ShowPageHeadersInFormCaption { get; set; }
+        public DefaultBoolean ShowSearchItem { get; set; }
+        public bool ShowFocusRectangle { get; set; }
+        public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
+        public RibbonControlStyle RibbonStyle { get; set; }
+        public Control StatusBar { get; set; }
+        public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
+        public DefaultBoolean ShowApplicationButton { get => m_ShowAppButton; set { m_ShowAppButton = value; RefreshRibbon(); } }
+        DefaultBoolean m_ShowAppButton;
+        internal Rectangle AppButtonBounds => m_AppButton.Bounds;
+
+        public RibbonPage SelectedPage
+        {
+            get => m_SelectedPage;
+            set
+            {
+                if (m_SelectedPage == value) return;
+                var e = new RibbonPageChangingEventArgs(value, m_SelectedPage);
+                SelectedPageChanging?.Invoke(this, e);
+                if (e.Cancel) return;
+                m_SelectedPage = value;
+                RefreshRibbon();
+                SelectedPageChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void BeginInit() { m_Init = true; }
+        public void EndInit() { m_Init = false; RefreshRibbon(); }
+
+        /// <summary>Rebuilds both strips from the pages, groups and links.</summary>
+        internal void RefreshRibbon()
+        {
+            if (m_Init) return;
+            if (m_SelectedPage == null || !Pages.Contains(m_SelectedPage) || !m_SelectedPage.Visible)
+            {
+                foreach (var p in Pages) if (p.Visible) { SelectedPage = p; return; }
+            }
+            foreach (ToolStripItem old in m_Header.Items) (old.Tag as BarItem)?.Unlink(old);
+            m_Header.Items.Clear();
+            m_AppButton.Available = ShowApplicationButton != DefaultBoolean.False && ApplicationButtonDropDownControl != null;
+            m_Header.Items.Add(m_AppButton);
+            if (ShowPageHeadersMode != ShowPageHeadersMode.Hide)
+                foreach (var p in Pages)
+                {
+                    if (!p.Visible) continue;
+                    var page = p;
+                    var tab = new ToolStripButton(p.Text) { Checked = p == m_SelectedPage };
+                    tab.Click += (s, e) => SelectedPage = page;
+                    m_Header.Items.Add(tab);
+                }
+            var right = new List<ToolStripItem>();
+            foreach (var l in PageHeaderItemLinks) right.Add(l.Item.CreateLink(false));
+            foreach (var l in CaptionBarItemLinks) right.Add(l.Item.CreateLink(false));
+            right.Reverse();
+            foreach (var t in right) { t.Alignment = ToolStripItemAlignment.Right; m_Header.Items.Add(t); }
+
+            var body = new BarItemLinkCollection();
+            if (m_SelectedPage != null)
+                foreach (var g in m_SelectedPage.Groups)
+                {
+                    if (!g.Visible) continue;
+                    bool first = true;
+                    foreach (var l in g.ItemLinks) { body.Add(l.Item, first || l.BeginGroup); first = false; }
+                }
+            body.Fill(m_Body.Items, false);
+            foreach (ToolStripItem t in m_Body.Items)
+                if (t.Tag is BarItem) { t.TextImageRelation = TextImageRelation.ImageAboveText; t.AutoSize = true; }
+            Height = m_Header.PreferredSize.Height + Math.Max(m_Body.PreferredSize.Height, 48);
+        }
+
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            // the height follows the strips, not the designer
+            base.SetBoundsCore(x, y, width, m_Header.PreferredSize.Height + Math.Max(m_Body.PreferredSize.Height, 48), specified);
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.Ribbon.Internal
+{
+    public class RepositoryItemRibbonSearchEdit : RepositoryItemButtonEdit
+    {
+        public bool AllowFocused { get; set; }
+    }
+}
