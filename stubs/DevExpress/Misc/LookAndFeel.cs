@@ -15,4 +15,12 @@ namespace DevExpress.LookAndFeel
         public Color SkinMaskColor2 { get; set; }
         public void SetSkinStyle(string skinName) { SkinName = skinName; }
     }
+
+    public static class DXSkinColors
+    {
+        public static class FillColors
+        {
+            public static Color Success => Color.FromArgb(76, 175, 80);
+        }
+    }
 }

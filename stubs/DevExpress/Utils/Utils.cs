@@ -76,14 +76,21 @@ namespace DevExpress.Utils
     }
 
     /// <summary>Named SVG images of a form.</summary>
-    public class SvgImageCollection : Component
+    /// <summary>Named SVG images of a form, in the order added (an image index is the position).</summary>
+    public class SvgImageCollection : Component, ISupportInitialize
     {
-        readonly Dictionary<string, Svg.SvgImage> m_Images = new Dictionary<string, Svg.SvgImage>();
+        readonly List<string> m_Names = new List<string>();
+        readonly List<Svg.SvgImage> m_Images = new List<Svg.SvgImage>();
         public SvgImageCollection() { }
         public SvgImageCollection(IContainer container) { container?.Add(this); }
-        public void Add(string name, Svg.SvgImage image) { m_Images[name] = image; }
-        public Svg.SvgImage this[string name] => m_Images.TryGetValue(name, out var v) ? v : null;
+        public void Add(string name, Svg.SvgImage image) { m_Names.Add(name); m_Images.Add(image); }
+        /// <summary>An image of the built-in library, named by its uri: kept by name only.</summary>
+        public void Add(string name, string uri) { Add(name, (Svg.SvgImage)null); }
+        public Svg.SvgImage this[int index] => m_Images[index];
+        public Svg.SvgImage this[string name] => m_Names.IndexOf(name) is int i && i >= 0 ? m_Images[i] : null;
         public int Count => m_Images.Count;
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class FlyoutPanel : Panel, ISupportInitialize

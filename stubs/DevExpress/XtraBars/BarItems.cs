@@ -53,6 +53,7 @@ namespace DevExpress.XtraBars
         public AppearanceObject ItemAppearance { get; } = new AppearanceObject();
         public BarItemPaintStyle PaintStyle { get; set; }
         public int Width { get; set; }
+        public bool AllowRightClickInMenu { get; set; } = true;
         public string Caption { get => m_Caption; set { m_Caption = value ?? ""; Refresh(); } }
         public bool Enabled { get => m_Enabled; set { m_Enabled = value; Refresh(); } }
         public BarItemVisibility Visibility { get => m_Visibility; set { m_Visibility = value; Refresh(); } }
@@ -180,7 +181,6 @@ namespace DevExpress.XtraBars
         public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
         public bool AutoSize { get; set; }
         public StringAlignment TextAlignment { get; set; }
-        public bool AllowRightClickInMenu { get; set; }
         protected override ToolStripItem NewLink(bool inMenu) => new ToolStripLabel();
     }
 
@@ -195,6 +195,7 @@ namespace DevExpress.XtraBars
         public int EditWidth { get; set; } = 100;
         public int EditHeight { get; set; }
         public bool AutoFillWidth { get; set; }
+        public DefaultBoolean AutoFillWidthInMenu { get; set; }
         public object EditValue
         {
             get => m_EditValue;

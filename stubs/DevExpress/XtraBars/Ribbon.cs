@@ -148,7 +148,7 @@ namespace DevExpress.XtraBars.Ribbon
         public int OptionsMenuMinWidth { get; set; }
         public bool AllowMinimizeRibbon { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
-        public bool ShowMoreCommandsButton { get; set; }
+        public DefaultBoolean ShowMoreCommandsButton { get; set; }
         public bool ShowCustomizeItem { get; set; }
         public bool ShowQatLocationSelector { get; set; }
         public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }

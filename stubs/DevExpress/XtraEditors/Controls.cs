@@ -106,26 +106,6 @@ namespace DevExpress.XtraEditors.Controls
             return null;
         }
     }
-
-    /// <summary>Shows one image of a list at a time; the arrows step through them.</summary>
-    public class ImageSlider : PictureBox, ISupportInitialize
-    {
-        int m_Index;
-        public ImageSlider() { SizeMode = PictureBoxSizeMode.Zoom; Click += (s, e) => SlideNext(); }
-        public List<Image> Images { get; } = new List<Image>();
-        public int CurrentImageIndex { get => m_Index; set { m_Index = value; Image = value >= 0 && value < Images.Count ? Images[value] : null; } }
-        public Image CurrentImage => Image;
-        public void SlideNext() { if (Images.Count > 0) CurrentImageIndex = (m_Index + 1) % Images.Count; }
-        public void SlidePrev() { if (Images.Count > 0) CurrentImageIndex = (m_Index + Images.Count - 1) % Images.Count; }
-        public void BeginInit() { }
-        public void EndInit() { if (Image == null) CurrentImageIndex = 0; }
-    }
-
-    public class ImageSliderViewInfo
-    {
-        public ImageSliderViewInfo(ImageSlider slider) { Owner = slider; }
-        public ImageSlider Owner { get; }
-    }
 }
 
 namespace DevExpress.XtraEditors.Mask

@@ -70,6 +70,7 @@ namespace DevExpress.XtraEditors
         internal virtual ComboBoxItemCollection SourceItems => m_Properties.Items;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public IStyleController StyleController { get; set; }
+        public bool IsPopupOpen => DroppedDown;
         public virtual object EditValue
         {
             get => SelectedIndex >= 0 ? SelectedItem : DropDownStyle == ComboBoxStyle.DropDown ? Text : null;
@@ -216,6 +217,7 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemToggleSwitch Properties => (RepositoryItemToggleSwitch)base.Properties;
         public event EventHandler Toggled;
         public bool IsOn { get => Checked; set => Checked = value; }
+        public bool AutoSizeInLayoutControl { get; set; }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Text = IsOn ? Properties.OnText : Properties.OffText; }
 
@@ -257,6 +259,7 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public IStyleController StyleController { get; set; }
         public bool AllowFocus { get; set; } = true;
+        public DefaultBoolean ShowFocusRectangle { get; set; }
     }
 
     public class PanelControl : Panel, ISupportInitialize
