@@ -93,13 +93,19 @@ namespace DevExpress.Utils
         public void EndInit() { }
     }
 
+    /// <summary>A hint panel, hidden until shown at a screen point; a click on it hides it.</summary>
     public class FlyoutPanel : Panel, ISupportInitialize
     {
+        public FlyoutPanel() { Visible = false; BorderStyle = BorderStyle.FixedSingle; ControlAdded += (s, e) => e.Control.Click += (s2, e2) => HidePopup(); }
         public Control OwnerControl { get; set; }
-        public void ShowBeakForm() { Visible = true; BringToFront(); }
+        public void ShowBeakForm(Point screenPoint, bool immediate, Control owner, Point offset)
+        {
+            if (Parent != null) Location = Parent.PointToClient(new Point(Math.Max(0, screenPoint.X + offset.X - Width / 2), screenPoint.Y + offset.Y));
+            ShowPopup();
+        }
         public void ShowPopup() { Visible = true; BringToFront(); }
         public void HidePopup() { Visible = false; }
-        public void HideBeakForm() { Visible = false; }
+        protected override void OnClick(EventArgs e) { base.OnClick(e); HidePopup(); }
         public void BeginInit() { }
         public void EndInit() { }
     }

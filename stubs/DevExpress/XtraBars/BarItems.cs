@@ -95,7 +95,7 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         public BarButtonItem() { }
-        public BarButtonItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
+        public BarButtonItem(BarManager manager, string caption) { manager?.Items.Add(this); Manager = manager; Caption = caption; }
         public BarButtonStyle ButtonStyle { get; set; }
         public PopupMenu DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
@@ -121,7 +121,7 @@ namespace DevExpress.XtraBars
     {
         bool m_Checked;
         public BarCheckItem() { }
-        public BarCheckItem(BarManager manager, bool check) { Manager = manager; m_Checked = check; }
+        public BarCheckItem(BarManager manager, bool check) { manager?.Items.Add(this); Manager = manager; m_Checked = check; }
         public event ItemClickEventHandler CheckedChanged;
         public int GroupIndex { get; set; }
         public bool AllowAllUp { get; set; }
@@ -160,7 +160,7 @@ namespace DevExpress.XtraBars
     public class BarSubItem : BarItem
     {
         public BarSubItem() { ItemLinks = new BarItemLinkCollection(); LinksPersistInfo = new LinksInfo(ItemLinks); }
-        public BarSubItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; }
+        public BarSubItem(BarManager manager, string caption) : this() { manager?.Items.Add(this); Manager = manager; Caption = caption; }
         public BarItemLinkCollection ItemLinks { get; }
         public LinksInfo LinksPersistInfo { get; }
         public void AddItem(BarItem item) { ItemLinks.Add(item); }

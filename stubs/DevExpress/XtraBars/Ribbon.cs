@@ -188,7 +188,9 @@ namespace DevExpress.XtraBars.Ribbon
             if (m_Init) return;
             if (m_SelectedPage == null || !Pages.Contains(m_SelectedPage) || !m_SelectedPage.Visible)
             {
-                foreach (var p in Pages) if (p.Visible) { SelectedPage = p; return; }
+                // the first visible page is taken silently when none was chosen yet
+                foreach (var p in Pages)
+                    if (p.Visible) { if (m_SelectedPage == null) m_SelectedPage = p; else { SelectedPage = p; return; } break; }
             }
             foreach (ToolStripItem old in m_Header.Items) (old.Tag as BarItem)?.Unlink(old);
             m_Header.Items.Clear();
