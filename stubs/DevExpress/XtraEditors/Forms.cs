@@ -137,7 +137,7 @@ namespace DevExpress.XtraEditors
             var load = new XtraMessageBoxLoadArgs(args);
             args.OnLoad(load);
             if (!load.Visible) return load.DialogResult;
-            using (var form = new XtraForm { Text = args.Caption ?? "", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(12) })
+            using (var form = new XtraForm { Text = args.Caption ?? "", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, StartPosition = args.Owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(12) })
             {
                 var layout = new TableLayoutPanel { AutoSize = true, ColumnCount = 1, Dock = DockStyle.Fill };
                 var text = new Label { Text = args.Text ?? "", AutoSize = true, MaximumSize = new Size(520, 0), Margin = new Padding(3, 3, 3, 12) };
@@ -145,7 +145,7 @@ namespace DevExpress.XtraEditors
                 layout.Controls.Add(text);
                 var check = new CheckBox { Text = args.DoNotShowAgainCheckBoxText, AutoSize = true, Visible = args.DoNotShowAgainCheckBoxVisible };
                 layout.Controls.Add(check);
-                var buttons = new FlowLayoutPanel { AutoSize = true, Anchor = args.ButtonAlignment == HorzAlignment.Near ? AnchorStyles.Left : args.ButtonAlignment == HorzAlignment.Far ? AnchorStyles.Right : AnchorStyles.None };
+                var buttons = new FlowLayoutPanel { AutoSize = true, WrapContents = false, Anchor = args.ButtonAlignment == HorzAlignment.Near ? AnchorStyles.Left : args.ButtonAlignment == HorzAlignment.Far ? AnchorStyles.Right : AnchorStyles.None };
                 for (int i = 0; i < args.Buttons.Length; i++)
                 {
                     var b = new SimpleButton { Text = args.Buttons[i].ToString(), DialogResult = args.Buttons[i] };
