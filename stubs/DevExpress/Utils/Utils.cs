@@ -131,3 +131,14 @@ namespace DevExpress.Utils.Svg
         public static SvgImage FromFile(string path) { using (var fs = File.OpenRead(path)) return new SvgImage(fs); }
     }
 }
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>A graphics surface with pens made on demand.</summary>
+    public class GraphicsCache
+    {
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+        public Graphics Graphics { get; }
+        public Pen GetPen(Color color, int width) => new Pen(color, width);
+    }
+}

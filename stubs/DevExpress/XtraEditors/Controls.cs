@@ -97,6 +97,44 @@ namespace DevExpress.XtraEditors.Controls
         public override string ToString() => Description;
     }
 
+    /// <summary>Shows one image of a list at a time; a click on the left or right arrow steps through them.</summary>
+    public class ImageSlider : PictureBox, ISupportInitialize
+    {
+        int m_Index;
+        ViewInfo.BaseStyleControlViewInfo m_ViewInfo;
+        public ImageSlider() { SizeMode = PictureBoxSizeMode.Zoom; }
+        public List<Image> Images { get; } = new List<Image>();
+        public int CurrentImageIndex { get => m_Index; set { m_Index = value; Image = value >= 0 && value < Images.Count ? Images[value] : null; } }
+        public void SlideNext() { if (Images.Count > 0) CurrentImageIndex = (m_Index + 1) % Images.Count; }
+        public void SlidePrev() { if (Images.Count > 0) CurrentImageIndex = (m_Index + Images.Count - 1) % Images.Count; }
+        public void BeginInit() { }
+        public void EndInit() { CurrentImageIndex = m_Index; }
+        protected virtual ViewInfo.BaseStyleControlViewInfo CreateViewInfo() => new ImageSliderViewInfo(this);
+
+        protected override void OnClick(EventArgs e) { base.OnClick(e); if (PointToClient(MousePosition).X < Width / 2) SlidePrev(); else SlideNext(); }
+
+        protected override void OnPaint(PaintEventArgs pe)
+        {
+            base.OnPaint(pe);
+            m_ViewInfo = m_ViewInfo ?? CreateViewInfo();
+            float opacity = (m_ViewInfo as ImageSliderViewInfo)?.ArrowOpacity ?? 1f;
+            using (var b = new SolidBrush(Color.FromArgb((int)(255 * opacity), Color.Gray)))
+            {
+                int y = Height / 2;
+                pe.Graphics.FillPolygon(b, new[] { new Point(4, y), new Point(16, y - 10), new Point(16, y + 10) });
+                pe.Graphics.FillPolygon(b, new[] { new Point(Width - 4, y), new Point(Width - 16, y - 10), new Point(Width - 16, y + 10) });
+            }
+        }
+    }
+
+    public class ImageSliderViewInfo : ViewInfo.BaseStyleControlViewInfo
+    {
+        public ImageSliderViewInfo(ImageSlider slider) { Owner = slider; }
+        public ImageSlider Owner { get; }
+        internal float ArrowOpacity => CalcArrowOpacity();
+        protected virtual float CalcArrowOpacity() => Owner.ClientRectangle.Contains(Owner.PointToClient(Control.MousePosition)) ? 1f : 0.2f;
+    }
+
     public class ImageComboBoxItemCollection : ComboBoxItemCollection
     {
         public void AddRange(ImageComboBoxItem[] items) { foreach (var i in items) Add(i); }
@@ -106,6 +144,11 @@ namespace DevExpress.XtraEditors.Controls
             return null;
         }
     }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class BaseStyleControlViewInfo { }
 }
 
 namespace DevExpress.XtraEditors.Mask
