@@ -20,7 +20,6 @@ namespace DevExpress.Utils
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
         public Trimming Trimming { get; set; }
         public WordWrap WordWrap { get; set; }
     }
@@ -29,17 +28,14 @@ namespace DevExpress.Utils
     {
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
-        public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
-        public bool UseImage { get; set; }
     }
 
     /// <summary>Look only: colours and font kept for the control that shows them.</summary>
     public class AppearanceObject
     {
         public Color BackColor { get; set; }
-        public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }
         public Color ForeColor2 { get; set; }
         public Color BorderColor { get; set; }
@@ -128,7 +124,6 @@ namespace DevExpress.Utils.Svg
             using (var ms = new MemoryStream()) { stream.CopyTo(ms); Bytes = ms.ToArray(); }
         }
         public byte[] Bytes { get; }
-        public static SvgImage FromFile(string path) { using (var fs = File.OpenRead(path)) return new SvgImage(fs); }
     }
 }
 

@@ -15,7 +15,6 @@ namespace DevExpress.XtraBars
     public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
     [Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
     public enum BarButtonStyle { Default, DropDown, Check, CheckDropDown }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionGlyph, CaptionInMenu }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -30,9 +29,7 @@ namespace DevExpress.XtraBars
     {
         public SvgImage SvgImage { get; set; }
         public Image Image { get; set; }
-        public Image LargeImage { get; set; }
         public int ImageIndex { get; set; } = -1;
-        public Size SvgImageSize { get; set; }
     }
 
     /// <summary>A command; each place that links it shows it as a tool strip item that raises ItemClick.</summary>
@@ -46,12 +43,9 @@ namespace DevExpress.XtraBars
         public event ItemClickEventHandler ItemClick;
         public int Id { get; set; }
         public string Name { get; set; }
-        public string Hint { get; set; }
         public object Tag { get; set; }
         public BarManager Manager { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
-        public AppearanceObject ItemAppearance { get; } = new AppearanceObject();
-        public BarItemPaintStyle PaintStyle { get; set; }
         public int Width { get; set; }
         public bool AllowRightClickInMenu { get; set; } = true;
         public string Caption { get => m_Caption; set { m_Caption = value ?? ""; Refresh(); } }
@@ -80,7 +74,6 @@ namespace DevExpress.XtraBars
         protected virtual void Sync(ToolStripItem t)
         {
             t.Text = Caption;
-            t.ToolTipText = Hint;
             t.Enabled = Enabled;
             t.Available = Visibility != BarItemVisibility.Never && Visibility != BarItemVisibility.OnlyInCustomizing;
         }
@@ -89,7 +82,7 @@ namespace DevExpress.XtraBars
 
         protected internal virtual void OnClick() { PerformClick(); }
 
-        public void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
+        internal void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
     }
 
     public class BarButtonItem : BarItem
@@ -99,10 +92,8 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public PopupMenu DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool AllowDrawArrow { get; set; }
         public bool Down { get; set; }
         public int GroupIndex { get; set; }
-        public Ribbon.RibbonItemStyles RibbonStyle { get; set; }
 
         protected override ToolStripItem NewLink(bool inMenu)
         {
@@ -124,8 +115,6 @@ namespace DevExpress.XtraBars
         public BarCheckItem(BarManager manager, bool check) { manager?.Items.Add(this); Manager = manager; m_Checked = check; }
         public event ItemClickEventHandler CheckedChanged;
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
-        public DevExpress.XtraEditors.Controls.CheckBoxVisibility CheckBoxVisibility { get; set; }
         public bool BindableChecked { get => Checked; set => Checked = value; }
         public bool Checked
         {
@@ -152,7 +141,7 @@ namespace DevExpress.XtraBars
 
         protected internal override void OnClick()
         {
-            if (!(Checked && GroupIndex != 0 && !AllowAllUp)) Checked = !Checked;
+            if (!(Checked && GroupIndex != 0)) Checked = !Checked;
             base.OnClick();
         }
     }
@@ -165,7 +154,6 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; }
         public void AddItem(BarItem item) { ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
-        public void ClearLinks() { ItemLinks.Clear(); }
 
         protected override ToolStripItem NewLink(bool inMenu)
         {
@@ -180,7 +168,6 @@ namespace DevExpress.XtraBars
     {
         public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
         public bool AutoSize { get; set; }
-        public StringAlignment TextAlignment { get; set; }
         protected override ToolStripItem NewLink(bool inMenu) => new ToolStripLabel();
     }
 
@@ -193,7 +180,6 @@ namespace DevExpress.XtraBars
         public event EventHandler EditValueChanged;
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; } = 100;
-        public int EditHeight { get; set; }
         public bool AutoFillWidth { get; set; }
         public DefaultBoolean AutoFillWidthInMenu { get; set; }
         public object EditValue
@@ -205,8 +191,8 @@ namespace DevExpress.XtraBars
         protected override ToolStripItem NewLink(bool inMenu)
         {
             ToolStripItem t;
-            if (Edit is RepositoryItemProgressBar p)
-                t = new ToolStripProgressBar { Minimum = p.Minimum, Maximum = p.Maximum };
+            if (Edit is RepositoryItemProgressBar)
+                t = new ToolStripProgressBar();
             else if (Edit is RepositoryItemComboBox c)
             {
                 var cb = new ToolStripComboBox();
@@ -300,6 +286,5 @@ namespace DevExpress.XtraBars
         internal BarItems() { }
         public new void Add(BarItem item) { item.Owner = this; base.Add(item); }
         public new void AddRange(IEnumerable<BarItem> items) { foreach (var i in items) Add(i); }
-        public BarItem FindById(int id) => Find(i => i.Id == id);
     }
 }

@@ -15,7 +15,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; }
         public bool DrawSizeGrip { get; set; }
         public bool UseWholeRow { get; set; }
-        public bool MultiLine { get; set; }
     }
 
     /// <summary>A tool bar: a tool strip (a status strip for the status bar) put on the dock control of its side.</summary>
@@ -82,7 +81,6 @@ namespace DevExpress.XtraBars
         public bool AllowCustomization { get; set; }
         public bool AllowQuickCustomization { get; set; }
         public bool AllowShowToolbarsPopup { get; set; }
-        public bool ShowFullMenus { get; set; }
         public Control Form { get => m_Form; set { m_Form = value; if (!m_Init) Build(); } }
         bool m_Init;
         public void BeginInit() { m_Init = true; }
@@ -108,20 +106,16 @@ namespace DevExpress.XtraBars
     public class PopupMenu : Component, ISupportInitialize
     {
         readonly ContextMenuStrip m_Menu = new ContextMenuStrip();
-        public PopupMenu() { m_Menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty); }
+        public PopupMenu() { }
         public PopupMenu(IContainer container) : this() { container?.Add(this); }
         public PopupMenu(BarManager manager) : this() { Manager = manager; }
-        public event EventHandler CloseUp;
-        public event CancelEventHandler BeforePopup;
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public BarManager Manager { get; set; }
         public Ribbon.RibbonControl Ribbon { get; set; }
         public string Name { get; set; }
-        public int MenuMinWidth { get; set; }
         public bool Visible => m_Menu.Visible;
         public void AddItem(BarItem item) { ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
-        public void ClearLinks() { ItemLinks.Clear(); }
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -129,9 +123,6 @@ namespace DevExpress.XtraBars
 
         public void ShowPopup(Point screenPoint)
         {
-            var e = new CancelEventArgs();
-            BeforePopup?.Invoke(this, e);
-            if (e.Cancel) return;
             Fill(m_Menu.Items);
             m_Menu.Show(screenPoint);
         }

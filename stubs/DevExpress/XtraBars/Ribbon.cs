@@ -12,23 +12,19 @@ namespace DevExpress.XtraBars.Ribbon
 {
     public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
     public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
-    public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, Office2019, MacOffice, TabletOffice, OfficeUniversal }
-    [Flags] public enum RibbonItemStyles { Default = 0, Large = 1, SmallWithText = 2, SmallWithoutText = 4, All = 7 }
 
     public delegate void RibbonPageChangingEventHandler(object sender, RibbonPageChangingEventArgs e);
 
     public class RibbonPageChangingEventArgs : CancelEventArgs
     {
-        public RibbonPageChangingEventArgs(RibbonPage page, RibbonPage prevPage) { Page = page; PrevPage = prevPage; }
+        public RibbonPageChangingEventArgs(RibbonPage page) { Page = page; }
         public RibbonPage Page { get; }
-        public RibbonPage PrevPage { get; }
     }
 
     public class RibbonForm : DevExpress.XtraEditors.XtraForm
     {
         public RibbonControl Ribbon { get; set; }
         public Control StatusBar { get; set; }
-        public bool AllowFormGlass { get; set; }
     }
 
     public class RibbonPageGroup : Component
@@ -39,8 +35,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPageGroup(string text) : this() { m_Text = text; }
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public string Name { get; set; }
-        public bool AllowTextClipping { get; set; }
-        public bool ShowCaptionButton { get; set; }
         public object Tag { get; set; }
         public string Text { get => m_Text; set { m_Text = value; Page?.Ribbon?.RefreshRibbon(); } }
         public bool Visible { get => m_Visible; set { m_Visible = value; Page?.Ribbon?.RefreshRibbon(); } }
@@ -154,10 +148,8 @@ namespace DevExpress.XtraBars.Ribbon
         public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
         public DefaultBoolean ShowExpandCollapseButton { get; set; }
         public DefaultBoolean ShowPageHeadersInFormCaption { get; set; }
-        public DefaultBoolean ShowSearchItem { get; set; }
         public bool ShowFocusRectangle { get; set; }
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
-        public RibbonControlStyle RibbonStyle { get; set; }
         public Control StatusBar { get; set; }
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public DefaultBoolean ShowApplicationButton { get => m_ShowAppButton; set { m_ShowAppButton = value; RefreshRibbon(); } }
@@ -170,7 +162,7 @@ namespace DevExpress.XtraBars.Ribbon
             set
             {
                 if (m_SelectedPage == value) return;
-                var e = new RibbonPageChangingEventArgs(value, m_SelectedPage);
+                var e = new RibbonPageChangingEventArgs(value);
                 SelectedPageChanging?.Invoke(this, e);
                 if (e.Cancel) return;
                 m_SelectedPage = value;

@@ -13,7 +13,6 @@ namespace DevExpress.XtraEditors.Controls
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinRight, SpinLeft, SpinUp, SpinDown, Minus, Plus, Redo, Undo, Delete, OK, DropDown, Search, Clear, Separator }
-    public enum CheckBoxVisibility { None, BeforeText, AfterText }
     public enum StyleIndeterminate { Unchecked, Checked, Grayed, Inactive, InactiveChecked }
     public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgToggle1, SvgStar1, SvgStar2, SvgHeart1, SvgThumb1, SvgFlag1, SvgFlag2, SvgLock1, SvgRadio1, SvgRadio2 }
 
@@ -54,29 +53,12 @@ namespace DevExpress.XtraEditors.Controls
         public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Add(b); }
     }
 
-    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
-    public class ButtonPressedEventArgs : EventArgs
-    {
-        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
-        public EditorButton Button { get; }
-    }
-
-    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
-    public class ChangingEventArgs : CancelEventArgs
-    {
-        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-        public object OldValue { get; }
-        public object NewValue { get; set; }
-    }
-
     /// <summary>Items of a combo box; tells its editor when they change.</summary>
     public class ComboBoxItemCollection : Collection<object>
     {
         internal event Action Changed;
         public void AddRange(IEnumerable<object> items) { foreach (var i in items) Add(i); }
         public void AddRange(object[] items) { foreach (var i in items) Add(i); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
         protected override void InsertItem(int index, object item) { base.InsertItem(index, item); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
         protected override void SetItem(int index, object item) { base.SetItem(index, item); Changed?.Invoke(); }
@@ -85,12 +67,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItem
     {
-        public ImageComboBoxItem() { }
-        public ImageComboBoxItem(object value) { Value = value; Description = Convert.ToString(value); }
-        public ImageComboBoxItem(string description, object value) : this(description, value, -1) { }
-        public ImageComboBoxItem(object value, int imageIndex) : this(Convert.ToString(value), value, imageIndex) { }
         public ImageComboBoxItem(string description, object value, int imageIndex) { Description = description; Value = value; ImageIndex = imageIndex; }
-        public ImageComboBoxItem(string description, int imageIndex) : this(description, description, imageIndex) { }
         public string Description { get; set; }
         public object Value { get; set; }
         public int ImageIndex { get; set; } = -1;
@@ -137,7 +114,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ImageComboBoxItemCollection : ComboBoxItemCollection
     {
-        public void AddRange(ImageComboBoxItem[] items) { foreach (var i in items) Add(i); }
         public ImageComboBoxItem GetItem(object value)
         {
             foreach (ImageComboBoxItem i in this) if (Equals(i.Value, value)) return i;
@@ -153,39 +129,19 @@ namespace DevExpress.XtraEditors.ViewInfo
 
 namespace DevExpress.XtraEditors.Mask
 {
-    public enum MaskType { None, DateTime, DateTimeAdvancingCaret, Numeric, RegEx, Regular, Simple, Custom }
-
-    public class MaskProperties
-    {
-        public MaskType MaskType { get; set; }
-        public string EditMask { get; set; }
-        public bool UseMaskAsDisplayFormat { get; set; }
-    }
-
     public class MaskSettings
     {
         readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-        public string MaskExpression { get; set; }
         public void Set(string name, object value) { m_Values[name] = value; }
-        public object Get(string name) => m_Values.TryGetValue(name, out var v) ? v : null;
     }
 }
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
-    public enum ErrorType { None, Default, Information, Warning, Critical, User1, User2 }
-
     /// <summary>Marks controls with an error text, on the Windows Forms error provider.</summary>
-    public class DXErrorProvider : Component
+    public class DXErrorProvider : ErrorProvider
     {
-        readonly ErrorProvider m_Provider = new ErrorProvider();
         public DXErrorProvider() { }
-        public DXErrorProvider(IContainer container) { container?.Add(this); }
-        public ContainerControl ContainerControl { get => m_Provider.ContainerControl; set => m_Provider.ContainerControl = value; }
-        public bool HasErrors { get; private set; }
-        public void SetError(Control control, string text) { SetError(control, text, ErrorType.Default); }
-        public void SetError(Control control, string text, ErrorType type) { m_Provider.SetError(control, text ?? ""); HasErrors |= !string.IsNullOrEmpty(text); }
-        public string GetError(Control control) => m_Provider.GetError(control);
-        public void ClearErrors() { m_Provider.Clear(); HasErrors = false; }
+        public DXErrorProvider(IContainer container) : base(container) { }
     }
 }

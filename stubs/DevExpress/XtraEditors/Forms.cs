@@ -14,11 +14,9 @@ namespace DevExpress.XtraEditors
     public class FormIconOptions
     {
         readonly Form m_Form;
+        Image m_Image;
         internal FormIconOptions(Form form) { m_Form = form; }
         public Image Image { get => m_Image; set { m_Image = value; if (value is Bitmap b) m_Form.Icon = Icon.FromHandle(b.GetHicon()); } }
-        Image m_Image;
-        public SvgImage SvgImage { get; set; }
-        public Icon Icon { get => m_Form.Icon; set => m_Form.Icon = value; }
         public bool ShowIcon { get => m_Form.ShowIcon; set => m_Form.ShowIcon = value; }
     }
 
@@ -38,24 +36,17 @@ namespace DevExpress.XtraEditors
 
     public class XtraMessageBoxArgs
     {
-        public XtraMessageBoxArgs() { }
-        public XtraMessageBoxArgs(IWin32Window owner, string text, string caption, DialogResult[] buttons, Icon icon, int defaultButtonIndex)
-        { Owner = owner; Text = text; Caption = caption; Buttons = buttons; Icon = icon; DefaultButtonIndex = defaultButtonIndex; }
         public event EventHandler<XtraMessageBoxLoadArgs> Load;
         public event EventHandler<XtraMessageBoxEventArgs> Showing;
         public event EventHandler<XtraMessageBoxClosedArgs> Closed;
-        public IWin32Window Owner { get; set; }
         public string Text { get; set; }
         public string Caption { get; set; }
         public DialogResult[] Buttons { get; set; } = { DialogResult.OK };
         public Icon Icon { get; set; }
-        public Image ImageOptions { get; set; }
-        public int DefaultButtonIndex { get; set; }
         public HorzAlignment ButtonAlignment { get; set; }
         public bool DoNotShowAgainCheckBoxVisible { get; set; }
         public string DoNotShowAgainCheckBoxText { get; set; } = "Do not show this message again";
         public string RegistryKey { get; set; }
-        public int AutoCloseTimeout { get; set; }
         internal void OnLoad(XtraMessageBoxLoadArgs e) { Load?.Invoke(this, e); }
         internal void OnShowing(XtraMessageBoxEventArgs e) { Showing?.Invoke(this, e); }
         internal void OnClosed(XtraMessageBoxClosedArgs e) { Closed?.Invoke(this, e); }
@@ -97,7 +88,6 @@ namespace DevExpress.XtraEditors
     public class XtraMessageBoxLoadArgs : XtraMessageBoxRegistryArgs
     {
         internal XtraMessageBoxLoadArgs(XtraMessageBoxArgs args) : base(args) { }
-        public void ShowMessage(bool visible) { Visible = visible; }
     }
 
     public class XtraMessageBoxClosedArgs : XtraMessageBoxRegistryArgs
@@ -109,35 +99,22 @@ namespace DevExpress.XtraEditors
     {
         internal XtraMessageBoxEventArgs(Form form) { MessageBoxForm = form; }
         public Form MessageBoxForm { get; }
-        public XtraMessageBoxArgs MessageBoxArgs { get; internal set; }
     }
 
     /// <summary>A message box with the given buttons, returning the clicked one.</summary>
     public static class XtraMessageBox
     {
         public static string RegistryPath { get; set; }
-        public static bool AllowHtmlText { get; set; }
 
-        public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(IWin32Window owner, string text) => Show(owner, text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(IWin32Window owner, string text, string caption) => Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => Show(null, text, caption, buttons, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
-            => Show(null, text, caption, buttons, icon, defaultButton);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) => Show(owner, text, caption, buttons, MessageBoxIcon.None);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-            => Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
-            => MessageBox.Show(owner, text ?? "", caption ?? "", buttons, icon, defaultButton);
+        public static DialogResult Show(string text) => Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => MessageBox.Show(text ?? "", caption ?? "", buttons, icon);
 
         public static DialogResult Show(XtraMessageBoxArgs args)
         {
             var load = new XtraMessageBoxLoadArgs(args);
             args.OnLoad(load);
             if (!load.Visible) return load.DialogResult;
-            using (var form = new XtraForm { Text = args.Caption ?? "", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, StartPosition = args.Owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(12) })
+            using (var form = new XtraForm { Text = args.Caption ?? "", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterScreen, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(12) })
             {
                 var layout = new TableLayoutPanel { AutoSize = true, ColumnCount = 1, Dock = DockStyle.Fill };
                 var text = new Label { Text = args.Text ?? "", AutoSize = true, MaximumSize = new Size(520, 0), Margin = new Padding(3, 3, 3, 12) };
@@ -150,13 +127,13 @@ namespace DevExpress.XtraEditors
                 {
                     var b = new SimpleButton { Text = args.Buttons[i].ToString(), DialogResult = args.Buttons[i] };
                     buttons.Controls.Add(b);
-                    if (i == args.DefaultButtonIndex) form.AcceptButton = b;
+                    if (i == 0) form.AcceptButton = b;
                     if (args.Buttons[i] == DialogResult.Cancel || args.Buttons.Length == 1) form.CancelButton = b;
                 }
                 layout.Controls.Add(buttons);
                 form.Controls.Add(layout);
-                args.OnShowing(new XtraMessageBoxEventArgs(form) { MessageBoxArgs = args });
-                var result = args.Owner != null ? form.ShowDialog(args.Owner) : form.ShowDialog();
+                args.OnShowing(new XtraMessageBoxEventArgs(form));
+                var result = form.ShowDialog();
                 var closed = new XtraMessageBoxClosedArgs(args) { Visible = !check.Checked, DialogResult = result };
                 args.OnClosed(closed);
                 return result;
@@ -164,56 +141,14 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>The Windows Forms open-file dialog.</summary>
-    public class XtraOpenFileDialog : Component
-    {
-        readonly OpenFileDialog m_Dialog = new OpenFileDialog();
-        public XtraOpenFileDialog() { }
-        public XtraOpenFileDialog(IContainer container) { container?.Add(this); }
-        public string FileName { get => m_Dialog.FileName; set => m_Dialog.FileName = value; }
-        public string[] FileNames => m_Dialog.FileNames;
-        public string Filter { get => m_Dialog.Filter; set => m_Dialog.Filter = value; }
-        public int FilterIndex { get => m_Dialog.FilterIndex; set => m_Dialog.FilterIndex = value; }
-        public string Title { get => m_Dialog.Title; set => m_Dialog.Title = value; }
-        public string InitialDirectory { get => m_Dialog.InitialDirectory; set => m_Dialog.InitialDirectory = value; }
-        public string DefaultExt { get => m_Dialog.DefaultExt; set => m_Dialog.DefaultExt = value; }
-        public bool Multiselect { get => m_Dialog.Multiselect; set => m_Dialog.Multiselect = value; }
-        public bool RestoreDirectory { get => m_Dialog.RestoreDirectory; set => m_Dialog.RestoreDirectory = value; }
-        public bool CheckFileExists { get => m_Dialog.CheckFileExists; set => m_Dialog.CheckFileExists = value; }
-        public DialogResult ShowDialog() => m_Dialog.ShowDialog();
-        public DialogResult ShowDialog(IWin32Window owner) => m_Dialog.ShowDialog(owner);
-    }
-
     /// <summary>The Windows Forms save-file dialog.</summary>
     public class XtraSaveFileDialog : Component
     {
         readonly SaveFileDialog m_Dialog = new SaveFileDialog();
-        public XtraSaveFileDialog() { }
         public XtraSaveFileDialog(IContainer container) { container?.Add(this); }
         public string FileName { get => m_Dialog.FileName; set => m_Dialog.FileName = value; }
         public string Filter { get => m_Dialog.Filter; set => m_Dialog.Filter = value; }
-        public int FilterIndex { get => m_Dialog.FilterIndex; set => m_Dialog.FilterIndex = value; }
         public string Title { get => m_Dialog.Title; set => m_Dialog.Title = value; }
-        public string InitialDirectory { get => m_Dialog.InitialDirectory; set => m_Dialog.InitialDirectory = value; }
-        public string DefaultExt { get => m_Dialog.DefaultExt; set => m_Dialog.DefaultExt = value; }
-        public bool AddExtension { get => m_Dialog.AddExtension; set => m_Dialog.AddExtension = value; }
-        public bool OverwritePrompt { get => m_Dialog.OverwritePrompt; set => m_Dialog.OverwritePrompt = value; }
-        public bool RestoreDirectory { get => m_Dialog.RestoreDirectory; set => m_Dialog.RestoreDirectory = value; }
         public DialogResult ShowDialog() => m_Dialog.ShowDialog();
-        public DialogResult ShowDialog(IWin32Window owner) => m_Dialog.ShowDialog(owner);
-    }
-
-    /// <summary>The Windows Forms folder dialog.</summary>
-    public class XtraFolderBrowserDialog : Component
-    {
-        readonly FolderBrowserDialog m_Dialog = new FolderBrowserDialog();
-        public XtraFolderBrowserDialog() { }
-        public XtraFolderBrowserDialog(IContainer container) { container?.Add(this); }
-        public string SelectedPath { get => m_Dialog.SelectedPath; set => m_Dialog.SelectedPath = value; }
-        public string Description { get => m_Dialog.Description; set => m_Dialog.Description = value; }
-        public string Title { get => m_Dialog.Description; set => m_Dialog.Description = value; }
-        public bool ShowNewFolderButton { get => m_Dialog.ShowNewFolderButton; set => m_Dialog.ShowNewFolderButton = value; }
-        public DialogResult ShowDialog() => m_Dialog.ShowDialog();
-        public DialogResult ShowDialog(IWin32Window owner) => m_Dialog.ShowDialog(owner);
     }
 }
