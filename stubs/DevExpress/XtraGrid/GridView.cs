@@ -24,7 +24,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal const int InvalidRowHandle = -2147483648;
         GridControl m_Grid;
         int m_Update, m_Focused = InvalidRowHandle;
-        bool m_Dirty;
+        bool m_Dirty, m_Modified;
         Control m_Editor;
         GridCell m_EditCell;
         public GridView() { Columns = new GridColumnCollection(this); }
@@ -283,8 +283,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             Control ed = (item ?? new RepositoryItemTextEdit()).CreateEditor();
             var ev = ed.GetType().GetProperty("EditValue");
             if (ev == null) { ed.Dispose(); return; }
-            ev.SetValue(ed, GetRowCellValue(row, col));
+            try { ev.SetValue(ed, GetRowCellValue(row, col)); } catch (Exception) { }
             m_EditCell = new GridCell(row, col);
+            m_Modified = false;
+            ed.TextChanged += (s, e) => m_Modified = true;
             var r = m_Grid.GetCellDisplayRectangle(col.GridCol.Index, row, false);
             if (item is RepositoryItemMemoEdit) r.Height = Math.Max(r.Height, 80);
             ed.Bounds = r;
@@ -293,12 +295,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             ed.Focus();
             ed.Leave += (s, e) => { if (m_Editor == ed) CloseEditor(); };
             ed.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !(item is RepositoryItemMemoEdit)) CloseEditor(); else if (e.KeyCode == Keys.Escape) HideEditor(); };
-            if (ed is ComboBox cb) { cb.SelectionChangeCommitted += (s, e) => { if (m_Editor == ed) PostEditor(); }; cb.DroppedDown = true; }
+            if (ed is ComboBox cb) { cb.SelectionChangeCommitted += (s, e) => { if (m_Editor == ed) { m_Modified = true; PostEditor(); } }; cb.DroppedDown = true; }
         }
-        /// <summary>Writes the open editor's value into its cell.</summary>
+        /// <summary>Writes the open editor's value into its cell once a person has changed it.</summary>
         public bool PostEditor()
         {
-            if (m_Editor == null || m_EditCell == null) return true;
+            if (m_Editor == null || m_EditCell == null || !m_Modified) return true;
             SetRowCellValue(m_EditCell.RowHandle, m_EditCell.Column, m_Editor.GetType().GetProperty("EditValue")?.GetValue(m_Editor));
             return true;
         }
