@@ -386,7 +386,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">插槽ID</param>
         /// <returns></returns>
-        public List<MobusRTU_Model> GetSubModuleNumType(byte slotID)
+        public List<ModbusRTU_Model> GetSubModuleNumType(byte slotID)
         {
             // 获取插槽子模组的类型与功能码指令:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -412,7 +412,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                         // Unlike the other reads, this one skips 6 leading bytes and keeps the
                         // trailing 2. The loop below stops before those last 2 bytes.
                         var buffer = resultRefrash.Content.RemoveBegin(6);
-                        List<MobusRTU_Model> temp = new List<MobusRTU_Model>();
+                        List<ModbusRTU_Model> temp = new List<ModbusRTU_Model>();
                         // Each entry is 3 bytes: the type as low byte then high byte, followed by
                         // the function code. Parsing continues only while index1 is below length
                         // minus 2. Example: a 9-byte buffer yields entries at offsets 0 and 3. At
@@ -426,7 +426,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                                 ushort moduleType = buffer[index1++];
                                 moduleType |= (ushort)(buffer[index1++] << 8);
                                 byte moduleFunction = buffer[index1++];
-                                temp.Add(new MobusRTU_Model()
+                                temp.Add(new ModbusRTU_Model()
                                 {
                                     SubModuleType = moduleType,
                                     SubModuleFunctionCode = moduleFunction
@@ -451,7 +451,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// <summary>
         /// 获取指定子模组内外端输入输出数据大小
         /// </summary>
-        public MobusRTU_Model GetMobusRTUSubModuleSize(byte slotID)
+        public ModbusRTU_Model GetMobusRTUSubModuleSize(byte slotID)
         {
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -482,7 +482,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                             continue;
                         }
 
-                        var tempMudule = new MobusRTU_Model()
+                        var tempMudule = new ModbusRTU_Model()
                         {
                             SubModuleInputCount = buffer[index1++],
                             SubModuleOutputCount = buffer[index1++],
@@ -508,7 +508,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// 设置Modbus RTU端口配置信息
         /// </summary>
         /// <returns></returns>
-        public bool SetMobusRTUPortConfig(byte slotID, MobusRTUPortConfig_Model tempMobusRTUPortConfig)
+        public bool SetMobusRTUPortConfig(byte slotID, ModbusRTUPortConfig_Model tempMobusRTUPortConfig)
         {
             //下发配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] configCmd = new byte[29];
@@ -579,11 +579,11 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="PortIndex"></param>
         /// <returns></returns>
-        public MobusRTUPortConfig_Model GetMobusRTUPortConfig(byte slotID, byte PortIndex)
+        public ModbusRTUPortConfig_Model GetMobusRTUPortConfig(byte slotID, byte PortIndex)
         {
             // The model is created once outside the retry loop. A retried attempt overwrites the
             // fields again from the start.
-            MobusRTUPortConfig_Model MobusRTUPortConfig = new MobusRTUPortConfig_Model();
+            ModbusRTUPortConfig_Model MobusRTUPortConfig = new ModbusRTUPortConfig_Model();
 
             // 获取插槽子模组配置信息:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];

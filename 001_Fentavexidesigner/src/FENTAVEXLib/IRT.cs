@@ -19,10 +19,10 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             // unit and two zero bytes; the channel lists must hold at least four entries or
             // indexing throws.
             byte[] DefineCommand = new byte[] { slotID, 0x10, 0xAB, 0x08, 0x00 ,
-                RTDInfo.ResistanceMode[0].Value,
-                RTDInfo.ResistanceMode[1].Value,
-                RTDInfo.ResistanceMode[2].Value,
-                RTDInfo.ResistanceMode[3].Value,
+                RTDInfo.ResistanceModeList[0].Value,
+                RTDInfo.ResistanceModeList[1].Value,
+                RTDInfo.ResistanceModeList[2].Value,
+                RTDInfo.ResistanceModeList[3].Value,
                 RTDInfo.WiringMode.Value,
                 RTDInfo.TemperatureUnit.Value,
                 0x00,//sampling_filter_time
@@ -117,7 +117,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
                         byte? TemperatureUnit = resq[startIndex++];
 
                         RT_Model rtdModel = new RT_Model() {
-                            ResistanceMode = ResistanceMode,
+                            ResistanceModeList = ResistanceMode,
                             WiringMode = WiringMode,
                             TemperatureUnit = TemperatureUnit
                         };

@@ -192,7 +192,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // The payload is decoded little-endian, matching the write order. For example,
                     // 04 03 02 01 decodes to 0x01020304.
-                    plModel.BrakeTime = (uint)(result_iResult[0] | result_iResult[1] << 8 | result_iResult[2] << 16 | result_iResult[3] << 24);
+                    plModel.BrakeTime = (int)(result_iResult[0] | result_iResult[1] << 8 | result_iResult[2] << 16 | result_iResult[3] << 24);
                     return plModel;
                 }
                 else
