@@ -44,7 +44,7 @@ namespace DevExpress.XtraGrid.Columns
         public bool ReadOnly { get; set; }
         public bool AllowFocus { get; set; } = true;
         public bool AllowMove { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; }
         public bool AllowSize { get; set; } = true;
         public bool AllowShowHide { get; set; } = true;
         public bool FixedWidth { get; set; }

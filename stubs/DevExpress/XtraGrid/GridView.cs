@@ -148,7 +148,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 foreach (var c in Columns) c.GridCol = null;
                 foreach (var c in cols)
                 {
-                    DataGridViewColumn gc = c.ColumnEdit is RepositoryItemCheckEdit ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn gc = IsCheck(c) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     gc.HeaderText = c.Caption ?? c.FieldName;
                     gc.Name = c.Name ?? c.FieldName;
                     gc.DataPropertyName = c.FieldName;
@@ -179,6 +179,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             return cols;
         }
 
+        bool IsCheck(GridColumn c) => c.ColumnEdit is RepositoryItemCheckEdit || c.UnboundDataType == typeof(bool) || (!c.IsUnbound && Prop(c.FieldName)?.PropertyType == typeof(bool));
+
         object Row(int rowHandle) { var l = Source; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
 
         PropertyDescriptor Prop(string fieldName) => Source == null || fieldName == null ? null : ListBindingHelper.GetListItemProperties(Source).Find(fieldName, false);
@@ -205,6 +207,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
         {
             var row = Row(rowHandle);
+            var col = Columns[fieldName];
+            if (row != null && col != null && col.IsUnbound)
+            {
+                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs { Column = col, ListSourceRowIndex = rowHandle, IsGetData = false, Value = value, Row = row });
+                m_Grid?.InvalidateRow(rowHandle);
+                CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, value));
+                return;
+            }
             var p = Prop(fieldName);
             if (row == null || p == null || p.IsReadOnly) return;
             object v = value;
@@ -217,7 +227,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             catch (Exception) { return; }
             if (Equals(p.GetValue(row), v)) return;
-            var col = Columns[fieldName];
             p.SetValue(row, v);
             if (row is DataRowView drv) drv.EndEdit();
             m_Grid?.InvalidateRow(rowHandle);
@@ -242,12 +251,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.RowIndex < 0) return;
             var col = Columns.FirstOrDefault(c => c.GridCol == m_Grid.Columns[e.ColumnIndex]);
             if (col == null) return;
-            if (!(col.GridCol is DataGridViewCheckBoxColumn))
-            {
-                object value = col.IsUnbound ? GetRowCellValue(e.RowIndex, col) : e.Value;
-                e.Value = DisplayText(col, e.RowIndex, value);
-                e.FormattingApplied = true;
-            }
+            object value = col.IsUnbound ? GetRowCellValue(e.RowIndex, col) : e.Value;
+            e.Value = col.GridCol is DataGridViewCheckBoxColumn ? (object)(value is bool b && b) : DisplayText(col, e.RowIndex, value);
+            e.FormattingApplied = true;
             var ap = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, ap));
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, ap));
@@ -274,7 +280,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             ShowingEditor?.Invoke(this, ce);
             if (ce.Cancel) return;
             var item = GetCellEdit(row, col);
-            if (item is RepositoryItemCheckEdit)
+            if (item is RepositoryItemCheckEdit || (item == null && IsCheck(col)))
             {
                 object cur = GetRowCellValue(row, col);
                 SetRowCellValue(row, col, !(cur is bool b && b));
