@@ -37,6 +37,9 @@ namespace DevExpress.XtraGrid
         public void RefreshDataSource() => (m_MainView as GridView)?.RefreshData();
         public void ExportToXlsx(string filePath) => (m_MainView as GridView)?.ExportToXlsx(filePath);
         internal void SetGridSource(object source) => base.DataSource = source;
+        /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog.</summary>
+        protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && Rows.Count != v.RowCount) v.RefreshData(); base.OnPaint(e); }
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e) => e.ThrowException = false;
         internal object GridSource => base.DataSource;
     }
 

@@ -30,7 +30,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView() { Columns = new GridColumnCollection(this); }
         public GridView(IContainer container) : this() { }
 
-        public override GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; Hook(); } }
+        public override GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; if (value != null && value.MainView == null) value.MainView = this; Hook(); } }
         public GridColumnCollection Columns { get; }
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();

@@ -64,8 +64,12 @@ namespace DevExpress.XtraTreeList
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
+            if (m_Update == 0 && e.Node?.Tag is TreeListNode n)
+            {
+                if (e.Action != TreeViewAction.Unknown && (ModifierKeys & Keys.Control) == 0) foreach (var x in GetNodeList()) x.SetSelected(x == n);
+                FocusedNode = n;
+            }
             foreach (var x in GetNodeList()) x.Paint();
-            if (m_Update == 0 && e.Node?.Tag is TreeListNode n) FocusedNode = n;
         }
         protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
         {
