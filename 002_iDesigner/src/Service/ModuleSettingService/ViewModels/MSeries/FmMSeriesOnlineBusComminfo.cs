@@ -43,12 +43,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
             tempLangModel = new FormCommInfo_Info().DoLanguage(ENUMlanguage) as FormCommInfo_Model;
 
-            Text = tempLangModel.Title_BusSlave;
-            lci_ComPort.Text = tempLangModel.Cbx_BusSlave_ComPort;
-            lci_BaudRate.Text = tempLangModel.Cbx_BusSlave_BaudRate;
-            lci_StopBits.Text = tempLangModel.Cbx_BusSlave_StopBits;
-            lci_Parity.Text = tempLangModel.Cbx_BusSlave_Parity;
-            btn_Connect.Text = tempLangModel.Btn_Connect;
+            // A caption the language table leaves out keeps the designer text.
+            Text = tempLangModel.Title_BusSlave ?? Text;
+            lci_ComPort.Text = tempLangModel.Cbx_BusSlave_ComPort ?? lci_ComPort.Text;
+            lci_BaudRate.Text = tempLangModel.Cbx_BusSlave_BaudRate ?? lci_BaudRate.Text;
+            lci_StopBits.Text = tempLangModel.Cbx_BusSlave_StopBits ?? lci_StopBits.Text;
+            lci_Parity.Text = tempLangModel.Cbx_BusSlave_Parity ?? lci_Parity.Text;
+            btn_Connect.Text = tempLangModel.Btn_Connect ?? btn_Connect.Text;
         }
 
         #endregion 切換語系

@@ -55,6 +55,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             this.cbx_CommMode.Name = "cbx_CommMode";
             this.cbx_CommMode.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
+            this.cbx_CommMode.Properties.Items.AddRange(new object[] {
+            "通訊模組",
+            "控制器模組",
+            "SimpleSlave",
+            "總線埠"});
             this.cbx_CommMode.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cbx_CommMode.StyleController = this.layoutControl1;
             this.cbx_CommMode.TabIndex = 1;

@@ -41,13 +41,17 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             m_CurrentLanguage = ENUMlanguage;
             tempLangModel = new FormCommInfo_Info().DoLanguage(ENUMlanguage) as FormCommInfo_Model;
 
-            Text = tempLangModel.FormText;
-            cbx_CommMode.Properties.Items.Clear();
-            cbx_CommMode.Properties.Items.AddRange(new object[] { tempLangModel.Title_CommunicationModule, tempLangModel.Title_ControllerModule, tempLangModel.Title_SimpleSlave, tempLangModel.Title_BusSlave });
-            lci_DeviceIPAddress.Text = tempLangModel.Txt_Communication_IPaddress;
-            lci_MSComName.Text = tempLangModel.Txt_Controller_ComPort;
-            lci_SimpleSlaveComName.Text = tempLangModel.Txt_SimpleSlave_ComPort;
-            btn_SaveSettings.Text = tempLangModel.Btn_SaveSettings;
+            // A caption the language table leaves out keeps the designer text.
+            Text = tempLangModel.FormText ?? Text;
+            var items = cbx_CommMode.Properties.Items;
+            items[0] = tempLangModel.Title_CommunicationModule ?? items[0];
+            items[1] = tempLangModel.Title_ControllerModule ?? items[1];
+            items[2] = tempLangModel.Title_SimpleSlave ?? items[2];
+            items[3] = tempLangModel.Title_BusSlave ?? items[3];
+            lci_DeviceIPAddress.Text = tempLangModel.Txt_Communication_IPaddress ?? lci_DeviceIPAddress.Text;
+            lci_MSComName.Text = tempLangModel.Txt_Controller_ComPort ?? lci_MSComName.Text;
+            lci_SimpleSlaveComName.Text = tempLangModel.Txt_SimpleSlave_ComPort ?? lci_SimpleSlaveComName.Text;
+            btn_SaveSettings.Text = tempLangModel.Btn_SaveSettings ?? btn_SaveSettings.Text;
         }
 
         #endregion 切換語系
