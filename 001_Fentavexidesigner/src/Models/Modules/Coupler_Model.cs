@@ -1,4 +1,5 @@
 using i_Designer.ENUMS;
+using System.Collections.Generic;
 
 namespace Fentavex.idesigner.Models.Modules
 {
@@ -15,6 +16,8 @@ namespace Fentavex.idesigner.Models.Modules
 
         public byte? EDSMode { get; set; }
 
+        public byte? NetID { get; set; }
+
         //Ethernet
         public string DeviceName { get; set; }
 
@@ -25,5 +28,22 @@ namespace Fentavex.idesigner.Models.Modules
         public string EthernetMask { get; set; }
 
         public string EthernetMAC { get; set; }
+
+        public string AsciiInfo { get; set; }
+
+        public bool IsDeviceNameSuccess { get; set; }
+
+        public List<ushort?> SystemStayTimeList { get; set; }
+
+        //EtherCAT (Nemo series)
+        public ushort? EtherCATAddress { get; set; }
+
+        public ushort? AliasAddress { get; set; }
+
+        public int? VendorID { get; set; }
+
+        public int? ProductCode { get; set; }
+
+        public int? Revision { get; set; }
     }
 }
