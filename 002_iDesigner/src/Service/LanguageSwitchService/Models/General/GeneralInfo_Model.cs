@@ -808,6 +808,58 @@ namespace i_Designer.Service.LanguageSwitchService.Models.General
         /// 功率
         /// </summary>
         public string PowerInfoPower { get; set; }
+        /// <summary>
+        /// 电源模组数量
+        /// </summary>
+        public string PowerCount { get; set; }
+        /// <summary>
+        /// 系统(5V)状态
+        /// </summary>
+        public string SystemCurrentStatus { get; set; }
+        /// <summary>
+        /// 现场(24V)状态
+        /// </summary>
+        public string FieldCurrentStatus { get; set; }
+        /// <summary>
+        /// 不足
+        /// </summary>
+        public string InsufficientCurrent { get; set; }
+        /// <summary>
+        /// 自插槽
+        /// </summary>
+        public string slotStart { get; set; }
+        /// <summary>
+        /// 起，电流不足
+        /// </summary>
+        public string InsufficientCurrentStart { get; set; }
+        /// <summary>
+        /// 插槽
+        /// </summary>
+        public string slot { get; set; }
+        /// <summary>
+        /// 前供电不足
+        /// </summary>
+        public string InsufficientPowerSupply { get; set; }
+        /// <summary>
+        /// 系统(5V)可用电流
+        /// </summary>
+        public string SystemCurrentRemainingConsumption { get; set; }
+        /// <summary>
+        /// 现场(24V)可用电流
+        /// </summary>
+        public string FieldCurrentRemainingConsumption { get; set; }
+        /// <summary>
+        /// I/O模组数量
+        /// </summary>
+        public string ModuleCount { get; set; }
+        /// <summary>
+        /// 系统(5V)耗电流
+        /// </summary>
+        public string SystemCurrentConsumption { get; set; }
+        /// <summary>
+        /// 现场(24V)耗电流
+        /// </summary>
+        public string FieldCurrentConsumption { get; set; }
     }
     /// <summary>
     /// MessageInfo UserControl contral

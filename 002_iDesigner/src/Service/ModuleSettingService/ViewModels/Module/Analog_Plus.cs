@@ -1,6 +1,5 @@
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
@@ -18,8 +17,6 @@ using i_Designer.ENUMS.Module;
 using static DevExpress.XtraGrid.ColumnFilterInfo;
 using i_Designer.Service.TagInfoService.Models;
 using System.ComponentModel;
-using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
-using i_Designer.Service.ModuleSettingService.Models.Module;
 using Fentavex.idesigner.Models;
 using HslCommunication.Profinet.Panasonic;
 using i_Designer.Service.ModuleFeatureManagerService;
@@ -190,7 +187,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 
                 // Defaults the byte order to BA, so the C and M series, which get no data-mode
                 // row, always show registers unswapped.
-                m_Analog_Model.MonitorModeSlaveDataMode_16bit = m_LanguageModel.BA;
+                m_Analog_Model.MonitorModeSlaveDataMode_16bit = 0;
                 if (!IsCSeries && IsGXSeries)
                 {
                     if (!m_Analog_Model.DataMode_16bits.HasValue)
@@ -199,8 +196,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                         // combo always starts on a valid choice.
                         m_Analog_Model.DataMode_16bits = 0;
                     }
-                    m_Analog_Model.MonitorModeSlaveDataMode_16bit = SlaveDataModeConvert(m_Analog_Model.DataMode_16bits);
-                    m_OnlineGridData.Add(new ModuleGridView_Model<AnalogIndex>() { Group = groupOrder.ToString() + "-" + m_LanguageModel.GroupDataModeSettings, Index = AnalogIndex.MonitorModeSlaveDataMode, Item = m_LanguageModel.SlaveDataShowMode, Value = m_Analog_Model.MonitorModeSlaveDataMode_16bit });
+                    m_Analog_Model.MonitorModeSlaveDataMode_16bit = m_Analog_Model.DataMode_16bits;
+                    m_OnlineGridData.Add(new ModuleGridView_Model<AnalogIndex>() { Group = groupOrder.ToString() + "-" + m_LanguageModel.GroupDataModeSettings, Index = AnalogIndex.MonitorModeSlaveDataMode, Item = m_LanguageModel.SlaveDataShowMode, Value = SlaveDataModeConvert(m_Analog_Model.MonitorModeSlaveDataMode_16bit) });
                     groupOrder++;
                 }
 
@@ -308,7 +305,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                     // Each raw register is byte-swapped according to the byte order chosen in the
                     // monitor-mode combo, so changing that combo changes how the next refresh is
                     // shown, without touching the module.
-                    List<short> tempModel = pollingInfo_Model.AnalogRegisterData.Select(d => ResponseFormatConvert_16bit(d, m_Analog_Model.MonitorModeSlaveDataMode_16bit)).ToList();
+                    List<short> tempModel = pollingInfo_Model.AnalogRegisterData.Select(d => ResponseFormatConvert_16bit(d, SlaveDataModeConvert(m_Analog_Model.MonitorModeSlaveDataMode_16bit))).ToList();
 
                     for (int i = 0; i < registerSettingModel.Count && i < tempModel.Count; i++)
                     {
@@ -810,7 +807,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 
             // Changing the monitor-mode combo only updates the byte order used to display
             // registers. It does not change the module's stored data mode.
-            m_Analog_Model.MonitorModeSlaveDataMode_16bit = selectedValue;
+            m_Analog_Model.MonitorModeSlaveDataMode_16bit = SlaveDataModeReverse(selectedValue);
         }
         private void ModuleProductInfoGridView_CellValueChanged(object? sender, CellValueChangedEventArgs e)
         {

@@ -21,7 +21,6 @@ using DevExpress.XtraEditors.Repository;
 using Fentavex.idesigner.Models.Modules;
 using System.Drawing.Printing;
 using Fentavex.idesigner.Models;
-using DevExpress.Utils.Helpers;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 {

@@ -9,7 +9,6 @@
  * the rows were added.
  */
 using DevExpress.Data;
-using DevExpress.Diagram.Core.__Extensions.System;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -31,10 +30,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using DevExpress.XtraGrid.Views.Grid.EditForm.Helpers;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using DevExpress.XtraLayout.Customization.Controls;
 using DevExpress.XtraGrid;
 using i_Designer.Service.TagInfoService.Models;
 
@@ -806,6 +803,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 // balanced and the grid repaints once.
                 ModuleProductInfoGridView.EndDataUpdate();
             }
+        }
+
+        /// <summary>
+        /// The polled register as its four bytes in wire order, the first the highest.
+        /// </summary>
+        public int ResponseFormatConvert_32bit(List<byte> value, byte? orderType)
+        {
+            return ResponseFormatConvert_32bit(value[0] << 24 | value[1] << 16 | value[2] << 8 | value[3], orderType);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
+using i_Designer.ENUMS.Module;
 using i_Designer.Service.LanguageSwitchService.Models.Module;
 using i_Designer.Service.LanguageSwitchService.ViewModels.Module;
 using i_Designer.Service.ModuleFeatureManagerService.Models;
@@ -208,7 +209,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 // name contains this model string.
                 bool isModbusTCP = FmMain.CurrentOnlineCouplerName.Contains("GX-CL140");
 
-                m_PL_Model.MonitorModeSlaveDataMode_16bit = m_LanguageModel.BA;
+                m_PL_Model.MonitorModeSlaveDataMode_16bit = 0;
                 // A missing byte order is stored as 0 before conversion, so the monitor rows and
                 // the converters in LoadPollingStatusInfo get a mode text from the enum rather
                 // than from an empty value.
@@ -219,27 +220,27 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 // This text is passed to the byte-swap converters on every poll. If it matches
                 // none of the known order names, IntConvert_32bit throws, and the rest of that
                 // poll's rows are left unchanged.
-                m_PL_Model.MonitorModeSlaveDataMode_16bit = SlaveDataMode_16bitsConvert(m_PL_Model.DataMode_16bits);
+                m_PL_Model.MonitorModeSlaveDataMode_16bit = m_PL_Model.DataMode_16bits;
                 m_OnlineGridData.Add(new ModuleGridView_Model<ENUMS.Module.PLIndex>()
                 {
                     Group = groupIndex + "-" + m_LanguageModel.GroupDataModeSettings,
                     Index = ENUMS.Module.PLIndex.MonitorModeSlaveDataMode_16bits,
                     Item = m_LanguageModel.SlaveDataShowMode,
-                    Value = m_PL_Model.MonitorModeSlaveDataMode_16bit,
+                    Value = SlaveDataMode_16bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_16bit),
                 });
 
-                m_PL_Model.MonitorModeSlaveDataMode_32bit = m_LanguageModel.DCBA;
+                m_PL_Model.MonitorModeSlaveDataMode_32bit = 0;
                 if (m_PL_Model.DataMode_32bits == null)
                 {
                     m_PL_Model.DataMode_32bits = 0;
                 }
-                m_PL_Model.MonitorModeSlaveDataMode_32bit = SlaveDataMode_32bitsConvert(m_PL_Model.DataMode_32bits);
+                m_PL_Model.MonitorModeSlaveDataMode_32bit = m_PL_Model.DataMode_32bits;
                 m_OnlineGridData.Add(new ModuleGridView_Model<ENUMS.Module.PLIndex>()
                 {
                     Group = groupIndex + "-" + m_LanguageModel.GroupDataModeSettings,
                     Index = ENUMS.Module.PLIndex.MonitorModeSlaveDataMode_32bits,
                     Item = m_LanguageModel.SlaveDataShowMode,
-                    Value = m_PL_Model.MonitorModeSlaveDataMode_32bit,
+                    Value = SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit),
                 });
 
                 // The system and polling status rows sit at list positions 2 and 3.
@@ -457,9 +458,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 
                 // Each 32-bit value is reordered by the byte order chosen in the monitor row and
                 // shown as decimal plus eight hex digits. Example: -1 shows as "-1(0xFFFFFFFF)".
-                int IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1CurrentLocation, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                int IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1CurrentLocation, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
-                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1CurrentVelocity, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1CurrentVelocity, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
 
 
@@ -491,9 +492,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 m_OnlineGridData[index++].Value = pollingInfo_Model.PLRegisterData.CH2IsPositiveLimitTriggered.ToString();
                 m_OnlineGridData[index++].Value = pollingInfo_Model.PLRegisterData.CH2IsNegativeLimitTriggered.ToString();
 
-                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2CurrentLocation, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2CurrentLocation, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
-                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2CurrentVelocity, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2CurrentVelocity, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
 
 
@@ -510,16 +511,16 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 
                 // Acceleration and deceleration times are 16-bit and use the 16-bit byte order.
                 // Velocity and position use the 32-bit order.
-                ushort UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH1AccelerationTime, m_PL_Model.MonitorModeSlaveDataMode_16bit);
+                ushort UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH1AccelerationTime, SlaveDataMode_16bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_16bit));
                 m_OnlineGridData[index++].Value = UShortTemp + "(0x" + UShortTemp.ToString("X4") + ")";
-                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH1DecelerationTime, m_PL_Model.MonitorModeSlaveDataMode_16bit);
+                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH1DecelerationTime, SlaveDataMode_16bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_16bit));
                 m_OnlineGridData[index++].Value = UShortTemp + "(0x" + UShortTemp.ToString("X4") + ")";
                 // Running velocity is decoded unsigned while running position is signed, so a
                 // large velocity never shows as negative.
-                uint UIntTemp = UIntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1RunningVelocity, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                uint UIntTemp = UIntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1RunningVelocity, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = UIntTemp + "(0x" + UIntTemp.ToString("X8") + ")";
 
-                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1RunningPosition, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH1RunningPosition, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
 
 
@@ -531,14 +532,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 m_OnlineGridData[index++].Value = pollingInfo_Model.PLRegisterData.CH2Brake.ToString();
                 m_OnlineGridData[index++].Value = pollingInfo_Model.PLRegisterData.CH2Home.ToString();
 
-                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH2AccelerationTime, m_PL_Model.MonitorModeSlaveDataMode_16bit);
+                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH2AccelerationTime, SlaveDataMode_16bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_16bit));
                 m_OnlineGridData[index++].Value = UShortTemp + "(0x" + UShortTemp.ToString("X4") + ")";
-                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH2DecelerationTime, m_PL_Model.MonitorModeSlaveDataMode_16bit);
+                UShortTemp = UShortConvert_16bit(pollingInfo_Model.PLRegisterData.CH2DecelerationTime, SlaveDataMode_16bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_16bit));
                 m_OnlineGridData[index++].Value = UShortTemp + "(0x" + UShortTemp.ToString("X4") + ")";
-                UIntTemp = UIntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2RunningVelocity, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                UIntTemp = UIntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2RunningVelocity, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = UIntTemp + "(0x" + UIntTemp.ToString("X8") + ")";
 
-                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2RunningPosition, m_PL_Model.MonitorModeSlaveDataMode_32bit);
+                IntTemp = IntConvert_32bit(pollingInfo_Model.PLRegisterData.CH2RunningPosition, SlaveDataMode_32bitsConvert(m_PL_Model.MonitorModeSlaveDataMode_32bit));
                 m_OnlineGridData[index++].Value = IntTemp + "(0x" + IntTemp.ToString("X8") + ")";
             }
             catch (Exception)
@@ -1319,7 +1320,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
             // for the combos built in UpdateRepositoryItemsText.
             string tempMonitorModeSlaveDataMode16Bits = (string)(sender as DevExpress.XtraEditors.ComboBoxEdit).SelectedItem;
 
-            m_PL_Model.MonitorModeSlaveDataMode_16bit = tempMonitorModeSlaveDataMode16Bits;
+            m_PL_Model.MonitorModeSlaveDataMode_16bit = SlaveDataMode_16bitReverse(tempMonitorModeSlaveDataMode16Bits);
             m_PL_Model.DataMode_16bits = (byte?)SlaveDataMode_16bitReverse(tempMonitorModeSlaveDataMode16Bits);
         }
 
@@ -1327,7 +1328,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
         {
             string tempMonitorModeSlaveDataMode32Bits = (string)(sender as DevExpress.XtraEditors.ComboBoxEdit).SelectedItem;
 
-            m_PL_Model.MonitorModeSlaveDataMode_32bit = tempMonitorModeSlaveDataMode32Bits;
+            m_PL_Model.MonitorModeSlaveDataMode_32bit = SlaveDataMode_32bitReverse(tempMonitorModeSlaveDataMode32Bits);
             m_PL_Model.DataMode_32bits = (byte?)SlaveDataMode_32bitReverse(tempMonitorModeSlaveDataMode32Bits);
         }
 

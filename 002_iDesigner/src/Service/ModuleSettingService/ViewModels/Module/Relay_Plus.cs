@@ -25,7 +25,7 @@ using System.Windows.Forms;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 {
-    internal class Relay_Plus : XtraUserControl, Interface.IModuleCompareControl
+    internal class Relay_Plus : XtraUserControl, IModuleCompareControl
     {
         private List<ModuleGridView_Model<RelayIndex>> m_OnlineGridData = new List<ModuleGridView_Model<RelayIndex>>();
         private List<TagInfo_Model> m_TagInfo = new List<TagInfo_Model>();
@@ -210,7 +210,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
             return value ?? m_LanguageModel.ResponseError;
         }
 
-        GridView Interface.IModuleCompareControl.ModuleProductInfoGridView => ModuleProductInfoGridView;
+        GridView IModuleCompareControl.ModuleProductInfoGridView => ModuleProductInfoGridView;
 
         private void InitRepositoryItems()
         {

@@ -21,7 +21,6 @@ using i_Designer.Service.ModuleSettingService.Models;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.ModuleSettingService.Models.General;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
-using i_Designer.Service.PublicService.ViewModels;
 using i_Designer.Service.SubModuleManagerSerivce.Models;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.TagInfoService.Models;
@@ -366,11 +365,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 {
                     if (m_SubModule_Model.SubModuleByteSwap != null)
                     {
-                        m_SubModule_Model.MonitorModeSlaveDataMode_16bit = SlaveDataModeConvert(m_SubModule_Model.SubModuleByteSwap);
+                        m_SubModule_Model.MonitorModeSlaveDataMode_16bit = m_SubModule_Model.SubModuleByteSwap;
                     }
                     else
                     {
-                        m_SubModule_Model.MonitorModeSlaveDataMode_16bit = m_LanguageModel.BA;
+                        m_SubModule_Model.MonitorModeSlaveDataMode_16bit = 0;
                     }
 
                     m_OnlineGridData.Add(
@@ -379,7 +378,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                             Group = index.ToString() + "-" + m_LanguageModel.GroupDataModeSettings,
                             Index = SubModuleIndex.MonitorModeSlaveDataMode,
                             Item = m_LanguageModel.SlaveDataShowMode,
-                            Value = m_SubModule_Model.MonitorModeSlaveDataMode_16bit
+                            Value = SlaveDataModeConvert(m_SubModule_Model.MonitorModeSlaveDataMode_16bit)
                         }
                     );
                     index++;
@@ -1060,7 +1059,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                     if (m_SubModule_Model.ModuleName.Contains("Word") || m_SubModule_Model.ModuleName.Contains("SubF_Control_Status") || m_SubModule_Model.ModuleName.Contains("ErrorInfo") || m_SubModule_Model.ModuleName.Contains("SubM_Polling_Time"))
                     {
                         var wordList = ByteToWord(pollingInfo_Model.ModbusRTURegisterData)
-                            .Select(d => ResponseFormatConvert_16bit(d, m_SubModule_Model.MonitorModeSlaveDataMode_16bit)).ToList();
+                            .Select(d => ResponseFormatConvert_16bit(d, SlaveDataModeConvert(m_SubModule_Model.MonitorModeSlaveDataMode_16bit))).ToList();
                         for (int i = 0; i < registerDataRows.Count && i < wordList.Count; i++)
                         {
                             registerDataRows[i].Value = wordList[i].ToString() + "(0x" + wordList[i].ToString("X4") + ")";
@@ -1758,7 +1757,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
         {
             string tempModbusMode = (string)(sender as ComboBoxEdit).SelectedItem;
 
-            m_SubModule_Model.MonitorModeSlaveDataMode_16bit = tempModbusMode;
+            m_SubModule_Model.MonitorModeSlaveDataMode_16bit = tempModbusMode == m_LanguageModel.AB ? (byte)1 : (byte)0;
         }
         /// <summary>
         /// Stores the chosen port, then checks it against every bus child. If more than one
