@@ -20,7 +20,6 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Windows.Forms;
-using i_Designer.Service.LanguageSwitchService.Service;
 
 namespace i_Designer
 {

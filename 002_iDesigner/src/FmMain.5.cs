@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using i_Designer.DialogForm;
 using i_Designer.Service.LanguageSwitchService;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.ModuleSettingService;
@@ -18,12 +17,8 @@ using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using System.Reflection;
 using Fentavex.idesigner.Models.Modules;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
-using i_Designer.Service.MessageOutputService.ENUMS;
-using i_Designer.Service.MessageOutputService;
 using System.ComponentModel.Design.Serialization;
 using DevExpress.Utils.CommonDialogs;
-using i_Designer.Service.I_testService;
-using i_Designer.Service.I_testService.Models;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 
 namespace i_Designer

@@ -5,9 +5,7 @@ using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.GXSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.MSeries;
 using i_Designer.Service.LanguageSwitchService.ViewModels;
-using i_Designer.Service.LocalizationService.ViewModels;
 using i_Designer.ViewModels.OnlineModuleSetting;
-using i_Designer.View;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,7 +14,6 @@ using System.IO;
 using System.Windows.Forms;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
-using i_Designer.Service.ProcessService.ViewModels.CSeries;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 
 namespace i_Designer 
