@@ -82,7 +82,7 @@ namespace DevExpress.XtraBars
 
         protected internal virtual void OnClick() { PerformClick(); }
 
-        internal void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
+        public void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
     }
 
     public class BarButtonItem : BarItem
