@@ -105,10 +105,11 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonControl : Control, ISupportInitialize
     {
         readonly ToolStrip m_Header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
-        readonly ToolStrip m_Body = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32) };
+        readonly ToolStrip m_Body = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
         readonly ToolStripDropDownButton m_AppButton = new ToolStripDropDownButton("\u2261") { ShowDropDownArrow = false };
         RibbonPage m_SelectedPage;
         bool m_Init;
+        int m_Height = 80;
 
         public RibbonControl()
         {
@@ -194,7 +195,7 @@ namespace DevExpress.XtraBars.Ribbon
                     if (!p.Visible) continue;
                     var page = p;
                     var tab = new ToolStripButton(p.Text) { Checked = p == m_SelectedPage };
-                    tab.Click += (s, e) => SelectedPage = page;
+                    tab.Click += (s, e) => BeginInvoke((Action)(() => SelectedPage = page)); // not inside the strip's own click
                     m_Header.Items.Add(tab);
                 }
             var right = new List<ToolStripItem>();
@@ -212,15 +213,39 @@ namespace DevExpress.XtraBars.Ribbon
                     foreach (var l in g.ItemLinks) { body.Add(l.Item, first || l.BeginGroup); first = false; }
                 }
             body.Fill(m_Body.Items, false);
-            foreach (ToolStripItem t in m_Body.Items)
-                if (t.Tag is BarItem) { t.TextImageRelation = TextImageRelation.ImageAboveText; t.AutoSize = true; }
-            Height = m_Header.PreferredSize.Height + Math.Max(m_Body.PreferredSize.Height, 48);
+            foreach (ToolStripItem t in m_Body.Items) t.Padding = new Padding(4, 8, 4, 8);
+            FitHeight();
         }
+
+        /// <summary>The height follows the strips (the body wraps its items into rows), not the designer.</summary>
+        void FitHeight()
+        {
+            if (m_Init) return;
+            m_Header.Height = StripHeight(m_Header, int.MaxValue);
+            m_Height = m_Header.Height + StripHeight(m_Body, Math.Max(Width, 100));
+            if (Height != m_Height) { base.SetBoundsCore(Left, Top, Width, m_Height, BoundsSpecified.Height); Parent?.PerformLayout(); }
+            m_Body.PerformLayout();
+        }
+
+        static int StripHeight(ToolStrip strip, int width)
+        {
+            int x = 0, row = 0, height = 0;
+            foreach (ToolStripItem t in strip.Items)
+            {
+                if (!t.Available) continue;
+                var size = t.GetPreferredSize(Size.Empty) + t.Margin.Size;
+                if (x + size.Width > width && x > 0) { height += row; x = 0; row = 0; }
+                x += size.Width;
+                row = Math.Max(row, size.Height);
+            }
+            return height + Math.Max(row, 20) + strip.Padding.Vertical + 2;
+        }
+
+        protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); FitHeight(); }
 
         protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
         {
-            // the height follows the strips, not the designer
-            base.SetBoundsCore(x, y, width, m_Header.PreferredSize.Height + Math.Max(m_Body.PreferredSize.Height, 48), specified);
+            base.SetBoundsCore(x, y, width, m_Height, specified);
         }
     }
 }
