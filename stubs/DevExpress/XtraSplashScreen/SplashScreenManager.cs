@@ -21,9 +21,17 @@ namespace DevExpress.XtraSplashScreen
         public int ClosingDelay { get; set; }
         public bool IsSplashFormVisible => m_Form != null && !m_Form.IsDisposed && m_Form.Visible;
 
+        /// <summary>Runs on the thread of the parent control (callers may be workers).</summary>
+        bool OnParentThread(Action action)
+        {
+            if (m_Parent == null || !m_Parent.IsHandleCreated || !m_Parent.InvokeRequired) return false;
+            m_Parent.Invoke(action);
+            return true;
+        }
+
         public void ShowWaitForm()
         {
-            if (IsSplashFormVisible) return;
+            if (OnParentThread(ShowWaitForm) || IsSplashFormVisible) return;
             m_Form = m_FormType != null && typeof(Form).IsAssignableFrom(m_FormType) ? (Form)Activator.CreateInstance(m_FormType) : null;
             if (m_Form == null || m_Form.Controls.Count == 0)
             {
@@ -42,12 +50,12 @@ namespace DevExpress.XtraSplashScreen
             var area = owner != null && owner.Visible ? owner.Bounds : Screen.PrimaryScreen.WorkingArea;
             m_Form.Location = new Point(area.Left + (area.Width - m_Form.Width) / 2, area.Top + (area.Height - m_Form.Height) / 2);
             m_Form.Show();
-            m_Form.Refresh();
+            Application.DoEvents(); // the form is shown before the work it waits for starts
         }
 
         public void CloseWaitForm()
         {
-            if (m_Form == null) return;
+            if (OnParentThread(CloseWaitForm) || m_Form == null) return;
             m_Form.Close();
             m_Form.Dispose();
             m_Form = null;
@@ -58,12 +66,12 @@ namespace DevExpress.XtraSplashScreen
 
         void Call(string method, string text, Label label)
         {
-            if (m_Form == null) return;
+            if (OnParentThread(() => Call(method, text, label)) || m_Form == null) return;
             // a wait form of the program shows the text itself (its SetCaption/SetDescription)
             var m = m_Form.GetType().GetMethod(method, new[] { typeof(string) });
             if (m != null) m.Invoke(m_Form, new object[] { text });
             else if (label != null) label.Text = text;
-            m_Form.Refresh();
+            Application.DoEvents();
         }
 
         /// <summary>The start-up splash: logo, title, product, copyright and status text.</summary>
@@ -79,7 +87,7 @@ namespace DevExpress.XtraSplashScreen
             form.Controls.Add(table);
             s_Splash = form;
             form.Show();
-            form.Refresh();
+            Application.DoEvents(); // no message loop runs yet: let the splash map and paint
         }
 
         public static void CloseForm()
