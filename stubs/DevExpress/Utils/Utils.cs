@@ -11,17 +11,15 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { Default, True, False }
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum ToolTipAnchor { Default, BottomCenter, Cursor, Object }
-    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
-    public enum WordWrap { Default, Wrap, NoWrap }
-    public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum SvgImageColorizationMode { Default, None, CommonPalette, Full }
+    public enum ToolTipAnchor { Default }
+    public enum Trimming { Default, None }
+    public enum FormatType { None, Numeric }
+    public enum SvgImageColorizationMode { Default, None, Full }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
         public Trimming Trimming { get; set; }
-        public WordWrap WordWrap { get; set; }
     }
 
     public class AppearanceOptions

@@ -11,10 +11,10 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing }
     public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-    [Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
-    public enum BarButtonStyle { Default, DropDown, Check, CheckDropDown }
+    public enum BarCanDockStyle { None, Bottom }
+    public enum BarButtonStyle { Default, DropDown }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 

@@ -10,8 +10,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonQuickAccessToolbarLocation { Default, Above, Below, Hidden }
-    public enum ShowPageHeadersMode { Default, Show, Hide, ShowOnMultiplePages }
+    public enum RibbonQuickAccessToolbarLocation { Default, Hidden }
+    public enum ShowPageHeadersMode { Default, Hide }
 
     public delegate void RibbonPageChangingEventHandler(object sender, RibbonPageChangingEventArgs e);
 

@@ -10,11 +10,11 @@ using DevExpress.Utils.Svg;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-    public enum ButtonPredefines { Glyph, Close, Right, Left, Up, Down, Ellipsis, Combo, SpinRight, SpinLeft, SpinUp, SpinDown, Minus, Plus, Redo, Undo, Delete, OK, DropDown, Search, Clear, Separator }
-    public enum StyleIndeterminate { Unchecked, Checked, Grayed, Inactive, InactiveChecked }
-    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgToggle1, SvgStar1, SvgStar2, SvgHeart1, SvgThumb1, SvgFlag1, SvgFlag2, SvgLock1, SvgRadio1, SvgRadio2 }
+    public enum ButtonPredefines { Glyph, Combo, Search, Clear }
+    public enum StyleIndeterminate { Unchecked }
+    public enum CheckBoxStyle { Default, SvgCheckBox1 }
 
     public class CheckBoxOptions { public CheckBoxStyle Style { get; set; } }
 

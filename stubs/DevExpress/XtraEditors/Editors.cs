@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors
     /// <summary>Given by a layout control that styles the editors it holds.</summary>
     public interface IStyleController { }
 
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum LabelAutoSizeMode { Default, None, Vertical }
 
     public class TextEdit : TextBox, ISupportInitialize
     {
@@ -211,7 +211,7 @@ namespace DevExpress.XtraEditors
     {
         LabelAutoSizeMode m_Mode;
         public LabelControl() { AutoSize = true; }
-        public LabelAutoSizeMode AutoSizeMode { get => m_Mode; set { m_Mode = value; AutoSize = value != LabelAutoSizeMode.None && value != LabelAutoSizeMode.Vertical; } }
+        public LabelAutoSizeMode AutoSizeMode { get => m_Mode; set { m_Mode = value; AutoSize = value == LabelAutoSizeMode.Default; } }
         public IStyleController StyleController { get; set; }
     }
 
