@@ -4,9 +4,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Diagram.Core;
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
-using DevExpress.UserSkins;
-using DevExpress.Utils.Paint;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using i_Designer.ENUMS;
@@ -24,7 +21,6 @@ using Fentavex.idesigner;
 using System.Management;
 using DevExpress.XtraSplashScreen;
 
-using DevExpress.Utils.Extensions;
 using System.IO.Compression;
 using i_Designer.Properties;
 

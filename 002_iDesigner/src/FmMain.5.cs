@@ -1,8 +1,6 @@
 using DevExpress.XtraBars;
-using DevExpress.XtraDialogs;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraTab;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -18,7 +16,6 @@ using System.Reflection;
 using Fentavex.idesigner.Models.Modules;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
 using System.ComponentModel.Design.Serialization;
-using DevExpress.Utils.CommonDialogs;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 
 namespace i_Designer

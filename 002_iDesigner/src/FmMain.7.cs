@@ -1,5 +1,4 @@
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraDiagram.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using i_Designer.ENUMS;
