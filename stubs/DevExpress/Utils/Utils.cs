@@ -122,6 +122,7 @@ namespace DevExpress.Utils.Svg
             using (var ms = new MemoryStream()) { stream.CopyTo(ms); Bytes = ms.ToArray(); }
         }
         public byte[] Bytes { get; }
+        public static implicit operator SvgImage(byte[] data) => data == null ? null : new SvgImage(new MemoryStream(data));
     }
 }
 

@@ -75,11 +75,11 @@ namespace DevExpress.XtraSplashScreen
         }
 
         /// <summary>The start-up splash: logo, title, product, copyright and status text.</summary>
-        public static void ShowSkinSplashScreen(Image logo, Size logoSize, string title, string subtitle, string footer, string loading)
+        public static void ShowSkinSplashScreen(DevExpress.Utils.Svg.SvgImage logo, Size logoSize, string title, string subtitle, string footer, string loading)
         {
             var form = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.CenterScreen, Size = new Size(420, 220), ShowInTaskbar = false, BackColor = Color.White };
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, Padding = new Padding(16) };
-            if (logo != null) table.Controls.Add(new PictureBox { Image = logo, Size = logoSize, SizeMode = PictureBoxSizeMode.Zoom });
+            // the logo is an SVG image, which is not drawn here
             table.Controls.Add(new Label { Text = title, AutoSize = true, Font = new Font(Control.DefaultFont.FontFamily, 14, FontStyle.Bold) });
             table.Controls.Add(new Label { Text = subtitle, AutoSize = true });
             table.Controls.Add(new Label { Text = loading, AutoSize = true });
