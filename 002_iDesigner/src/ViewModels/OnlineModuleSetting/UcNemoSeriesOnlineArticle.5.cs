@@ -5,17 +5,10 @@ using HslCommunication.ModBus;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
 using i_Designer.Service;
-using i_Designer.Service.ConfigurationFileService.Methods;
-using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ModuleSettingService.Methods;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
-using i_Designer.Service.ModuleSettingService.Models.RTU;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.PrintLog.Method;
 using i_Designer.Service.TagInfoService.Models;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.ViewModels.CustomControls;
-using i_Designer.ViewModels.OnlineDebugger;
 using i_Designer.ViewModels.SearchDevice;
 using Newtonsoft.Json;
 using System;
@@ -30,9 +23,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using static i_Designer.ViewModels.FmMain;
-using static i_Designer.ViewModels.FmMain_Process;
-using static i_Designer.ViewModels.i_Designer_SerialDrive;
+using static i_Designer.FmMain;
 
 namespace i_Designer.ViewModels.OnlineModuleSetting
 {
@@ -90,7 +81,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                                 m_CurrentProcessTag = "Reset";
                                 // Declining the locked version still reboots the device through
                                 // the Reset stage rather than leaving it in update mode.
-                                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                                 ShowSplashScreen(tempLangModel.Rebooting);
                                 m_BackgroundWorker.RunWorkerAsync();
                             }
@@ -99,10 +90,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         // stay in the update state.
                         case 131:  //檔案驗證失敗。
                             ShowMessageBox(m_LocalMessage_Model.MessageInfo_33, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_10);
+                            PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_10);
                             //Reset
                             m_CurrentProcessTag = "Reset";
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                             ShowSplashScreen(tempLangModel.Rebooting);
                             m_BackgroundWorker.RunWorkerAsync();
                             break;
@@ -114,10 +105,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     ShowMessageBox(m_LocalMessage_Model.MessageInfo_108 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2"), m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     // The dialog shows FirmwareUpdateErrorCode while the log shows
                     // result.ErrorCode, so the two can show different values.
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
                     //Reset
                     m_CurrentProcessTag = "Reset";
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                     ShowSplashScreen(tempLangModel.Rebooting);
                     m_BackgroundWorker.RunWorkerAsync();
                 }
@@ -142,26 +133,26 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     string errotMessage = RTU_ModuleSettingsLoad(true);
                     if (!string.IsNullOrEmpty(errotMessage))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                     }
                     CloseSplashScreen();
                     ModuleSettingsRefresh();
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
                     ShowMessageBox(m_LocalLog_Model.PrintLogInfo_12, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
                     //更新失敗。
                     ShowMessageBox(m_LocalMessage_Model.MessageInfo_108 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2"), m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
 
                     //Reset
                     m_CurrentProcessTag = "Reset";
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
                     ShowSplashScreen(tempLangModel.Rebooting);
                     m_BackgroundWorker.RunWorkerAsync();
                 }
@@ -181,25 +172,25 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         string errotMessage = RTU_ModuleSettingsLoad(true);
                         if (!string.IsNullOrEmpty(errotMessage))
                         {
-                            PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                            PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                         }
                         else
                         {
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
                         m_BarProgress.EditValue = 0;
                         m_BarStatus.Visibility = BarItemVisibility.Always;
                         m_BarProgress.Visibility = BarItemVisibility.Always;
                         ModuleSettingsRefresh();
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
                     }
                     else
                     {
                         m_BarStatus.Visibility = BarItemVisibility.Always;
                         m_BarProgress.Visibility = BarItemVisibility.Always;
                         ModuleSettingsRefresh();
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
                     }
                 }
                 else if (currentOnlineMode == OnlineMode.ETHERCAT_MODE)
@@ -217,15 +208,15 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             string errotMessage = EtherCAT_ModuleSettingsLoad(ENUM_RelodType.All);
                             if (!string.IsNullOrEmpty(errotMessage))
                             {
-                                PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                                PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                             }
                             else
                             {
-                                PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                                PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                             }
                             CloseSplashScreen();
                             ModuleSettingsRefresh();
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_13);
                         }
                         else
                         {
@@ -250,14 +241,14 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         string errotMessage = EtherCAT_ModuleSettingsLoad(ENUM_RelodType.All);
                         if (!string.IsNullOrEmpty(errotMessage))
                         {
-                            PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                            PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                         }
                         else
                         {
-                            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
-                        PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
                         ModuleSettingsRefresh();
                     }
                 }
@@ -273,15 +264,15 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     string errotMessage = RTU_ModuleSettingsLoad(true);
                     if (!string.IsNullOrEmpty(errotMessage))
                     {
-                        PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                     }
                     else
                     {
-                        PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                        PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                     }
                     CloseSplashScreen();
                     ModuleSettingsRefresh();
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_36);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_36);
                     ShowMessageBox(m_LocalLog_Model.PrintLogInfo_36, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -297,7 +288,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
                     // A failed reset always ends the connection.
                     DeviceDisConnect(true);
                 }
@@ -359,7 +350,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 // On failure nothing is reloaded, so the page keeps its earlier values.
                 if (!((IGeneral)m_General).FactoryReset(CurrentModbusID, tryTimes))
                 {
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_39);
+                    PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_39);
                     return;
                 }
                 ShowSplashScreen(tempLangModel.Reloading);
@@ -367,11 +358,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 string errotMessage = RTU_ModuleSettingsLoad(true);
                 if (!string.IsNullOrEmpty(errotMessage))
                 {
-                    PrintLog(PrintLog.LogLevel.WARNING, errotMessage);
+                    PrintLog(ENUMS.PrintLog.LogLevel.WARNING, errotMessage);
                 }
                 else
                 {
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                 }
                 CloseSplashScreen();
                 ModuleSettingsRefresh();

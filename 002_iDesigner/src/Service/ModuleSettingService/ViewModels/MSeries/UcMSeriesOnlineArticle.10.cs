@@ -9,14 +9,9 @@
  * _MSeriesBusChildList. Failed IDs come back as one message string.
  */
 using Fentavex.idesigner;
-using Fentavex.idesigner.ConfigurationManager;
-using Fentavex.idesigner.FENTAVEXLib.Communicate;
-using Fentavex.idesigner.FENTAVEXLib.Converter;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
-using Fentavex.idesigner.FENTAVEXLib.MSeries_V2;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
-using DevExpress.XtraBars.Alerter;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
 using i_Designer.Service.LanguageSwitchService.Models.General;
