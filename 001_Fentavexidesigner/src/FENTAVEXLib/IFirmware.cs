@@ -223,7 +223,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       // The 32 data bytes overwrite the 0xFF filler from offset 7 to 38. Only the header bytes
       // before offset 7 keep their set values.
@@ -293,7 +292,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         // after them.
         SendData[nIndex++] = (byte)((ReadBinLength / 32 + 1) & 0xFF);
         SendData[nIndex++] = (byte)((((ReadBinLength / 32 + 1)) & 0xFF00) >> 8);
-        SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
@@ -594,7 +592,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -666,7 +663,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -697,7 +693,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0x00;
       SendData[nIndex++] = (byte)(CurrentIndex & 0xFF);
       SendData[nIndex++] = (byte)((CurrentIndex & 0xFF00) >> 8);
-      SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
@@ -808,7 +803,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
-        SendData[nIndex++] = 0xFF;
 
         Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -857,7 +851,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         SendData[nIndex++] = 0x00;
         SendData[nIndex++] = (byte)((ReadBinLength / 32 + 1) & 0xFF);
         SendData[nIndex++] = (byte)((((ReadBinLength / 32 + 1)) & 0xFF00) >> 8);
-        SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
