@@ -54,6 +54,16 @@ namespace i_Designer.ENUMS
         /// <summary>
         /// GX系列專案設定
         /// </summary>
-        GXSeriesProjectSetting
+        GXSeriesProjectSetting,
+
+        /// <summary>
+        /// 節點 (類型碼加0x3000)
+        /// </summary>
+        Node,
+
+        /// <summary>
+        /// 子節點 (類型碼加0x3000)
+        /// </summary>
+        NodeSub
     }
 }

@@ -10,6 +10,7 @@ namespace i_Designer.Service.FirmwareUpdateService.Models
         public string ST_NewestFirmVer { get; set; }
         public string GD_NewestFirmVer { get; set; }
         public string SPI_NewestFirmVer { get; set; }
+        public string Four_NewestFirmVer { get; set; }
 
     }
 
@@ -46,6 +47,7 @@ namespace i_Designer.Service.FirmwareUpdateService.Models
         public bool onlineUpdateModuleUpdateCompleted { get; set; }
         public string onlineUpdateNewestFirmwareUrl { get; set; }
         public bool onlineUpdateSelected { get; set; }
+        public bool onlineUpdateNeedFactoryReset { get; set; }
 
     }
 }

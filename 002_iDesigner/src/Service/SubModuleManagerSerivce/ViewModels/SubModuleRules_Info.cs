@@ -9,7 +9,6 @@
  */
 using System;
 using i_Designer.ENUMS;
-using i_Designer.ENUMS.DEVICE;
 using i_Designer.ENUMS.Rules;
 using i_Designer.Service.SubModuleManagerSerivce.Models;
 

@@ -1,19 +1,15 @@
-using DevExpress.Utils.DragDrop;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
 using i_Designer.Properties;
 using i_Designer.Service.LanguageSwitchService.Models.General;
-using i_Designer.Service.ModuleSettingService.Interfaces;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
-using i_Designer.Service.ModuleSettingService.Repositories;
 using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.GXSeries;
 using i_Designer.Service.TagInfoService.Models;
@@ -26,7 +22,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Fentavex.idesigner.FENTAVEXLib;
 using System.Threading.Tasks;
-using Fentavex.idesigner.FENTAVEXLib.Common;
 using Fentavex.idesigner.FENTAVEXLib.CSeries;
 using i_Designer.Service.LanguageSwitchService.ViewModels.GXSeries;
 
