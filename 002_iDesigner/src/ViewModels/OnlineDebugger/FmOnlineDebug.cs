@@ -8,6 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.FENTAVEXLib.CSeries;
+using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
 using Fentavex.idesigner.FENTAVEXLib.NemoSeries;
 using i_Designer.ENUMS;
@@ -92,7 +93,7 @@ namespace i_Designer.ViewModels.OnlineDebugger
         {
             m_TagInfo = ucArticle._GXSeriesBus.TagInfo;
             m_ModbusCtx = ucArticle.m_ModbusCtx;
-            m_General = new C_General(m_ModbusCtx);
+            m_General = new GX_General(m_ModbusCtx);
         }
 
         #endregion 帶入資訊
