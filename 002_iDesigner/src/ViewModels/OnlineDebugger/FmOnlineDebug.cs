@@ -253,6 +253,7 @@ namespace i_Designer.ViewModels.OnlineDebugger
             {
                 XtraMessageBox.Show(tempLangModel.msgPleaseEnterBit, tempLangModel.msgWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 tag.Value = "0";
+                gridTagsView.RefreshData();
                 return;
             }
             if (tag.DataType == TagDataType.Short && ParseWord(tag.Value) == null)
@@ -260,6 +261,7 @@ namespace i_Designer.ViewModels.OnlineDebugger
                 XtraMessageBox.Show(tempLangModel.msgPleaseEnterWord1 + "Short" + tempLangModel.msgPleaseEnterWord2 + "-32768~32767" + tempLangModel.msgPleaseEnterWord3 + "0x0000~0xFFFF",
                     tempLangModel.msgWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 tag.Value = "0";
+                gridTagsView.RefreshData();
                 return;
             }
 
