@@ -11,35 +11,29 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { Default, True, False }
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum ToolTipAnchor { Default, BottomCenter, Cursor, Object }
-    public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
-    public enum WordWrap { Default, Wrap, NoWrap }
-    public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum SvgImageColorizationMode { Default, None, CommonPalette, Full }
+    public enum ToolTipAnchor { Default }
+    public enum Trimming { Default, None }
+    public enum FormatType { None, Numeric }
+    public enum SvgImageColorizationMode { Default, None, Full }
 
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
         public Trimming Trimming { get; set; }
-        public WordWrap WordWrap { get; set; }
     }
 
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
-        public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
-        public bool UseImage { get; set; }
     }
 
     /// <summary>Look only: colours and font kept for the control that shows them.</summary>
     public class AppearanceObject
     {
         public Color BackColor { get; set; }
-        public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }
         public Color ForeColor2 { get; set; }
         public Color BorderColor { get; set; }
@@ -128,6 +122,17 @@ namespace DevExpress.Utils.Svg
             using (var ms = new MemoryStream()) { stream.CopyTo(ms); Bytes = ms.ToArray(); }
         }
         public byte[] Bytes { get; }
-        public static SvgImage FromFile(string path) { using (var fs = File.OpenRead(path)) return new SvgImage(fs); }
+        public static implicit operator SvgImage(byte[] data) => data == null ? null : new SvgImage(new MemoryStream(data));
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>A graphics surface with pens made on demand.</summary>
+    public class GraphicsCache
+    {
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+        public Graphics Graphics { get; }
+        public Pen GetPen(Color color, int width) => new Pen(color, width);
     }
 }

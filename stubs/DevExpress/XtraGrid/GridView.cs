@@ -24,12 +24,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal const int InvalidRowHandle = -2147483648;
         GridControl m_Grid;
         int m_Update, m_Focused = InvalidRowHandle;
+        bool m_Dirty, m_Modified;
         Control m_Editor;
         GridCell m_EditCell;
         public GridView() { Columns = new GridColumnCollection(this); }
         public GridView(IContainer container) : this() { }
 
-        public new GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; base.GridControl = value; Hook(); } }
+        public override GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; if (value != null && value.MainView == null) value.MainView = this; Hook(); } }
         public GridColumnCollection Columns { get; }
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -132,6 +133,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (m_Grid == null) return;
             m_Update++;
+            m_Dirty = false;
             try
             {
                 CloseEditor();
@@ -146,7 +148,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 foreach (var c in Columns) c.GridCol = null;
                 foreach (var c in cols)
                 {
-                    DataGridViewColumn gc = c.ColumnEdit is RepositoryItemCheckEdit ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn gc = IsCheck(c) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                     gc.HeaderText = c.Caption ?? c.FieldName;
                     gc.Name = c.Name ?? c.FieldName;
                     gc.DataPropertyName = c.FieldName;
@@ -177,6 +179,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             return cols;
         }
 
+        bool IsCheck(GridColumn c) => c.ColumnEdit is RepositoryItemCheckEdit || c.UnboundDataType == typeof(bool) || (!c.IsUnbound && Prop(c.FieldName)?.PropertyType == typeof(bool));
+
         object Row(int rowHandle) { var l = Source; return l != null && rowHandle >= 0 && rowHandle < l.Count ? l[rowHandle] : null; }
 
         PropertyDescriptor Prop(string fieldName) => Source == null || fieldName == null ? null : ListBindingHelper.GetListItemProperties(Source).Find(fieldName, false);
@@ -203,6 +207,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void SetRowCellValue(int rowHandle, string fieldName, object value)
         {
             var row = Row(rowHandle);
+            var col = Columns[fieldName];
+            if (row != null && col != null && col.IsUnbound)
+            {
+                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs { Column = col, ListSourceRowIndex = rowHandle, IsGetData = false, Value = value, Row = row });
+                m_Grid?.InvalidateRow(rowHandle);
+                CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, col, value));
+                return;
+            }
             var p = Prop(fieldName);
             if (row == null || p == null || p.IsReadOnly) return;
             object v = value;
@@ -215,7 +227,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             catch (Exception) { return; }
             if (Equals(p.GetValue(row), v)) return;
-            var col = Columns[fieldName];
             p.SetValue(row, v);
             if (row is DataRowView drv) drv.EndEdit();
             m_Grid?.InvalidateRow(rowHandle);
@@ -240,12 +251,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.RowIndex < 0) return;
             var col = Columns.FirstOrDefault(c => c.GridCol == m_Grid.Columns[e.ColumnIndex]);
             if (col == null) return;
-            if (!(col.GridCol is DataGridViewCheckBoxColumn))
-            {
-                object value = col.IsUnbound ? GetRowCellValue(e.RowIndex, col) : e.Value;
-                e.Value = DisplayText(col, e.RowIndex, value);
-                e.FormattingApplied = true;
-            }
+            object value = col.IsUnbound ? GetRowCellValue(e.RowIndex, col) : e.Value;
+            e.Value = col.GridCol is DataGridViewCheckBoxColumn ? (object)(value is bool b && b) : DisplayText(col, e.RowIndex, value);
+            e.FormattingApplied = true;
             var ap = new AppearanceObject();
             RowStyle?.Invoke(this, new RowStyleEventArgs(e.RowIndex, ap));
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, ap));
@@ -272,7 +280,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             ShowingEditor?.Invoke(this, ce);
             if (ce.Cancel) return;
             var item = GetCellEdit(row, col);
-            if (item is RepositoryItemCheckEdit)
+            if (item is RepositoryItemCheckEdit || (item == null && IsCheck(col)))
             {
                 object cur = GetRowCellValue(row, col);
                 SetRowCellValue(row, col, !(cur is bool b && b));
@@ -281,8 +289,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             Control ed = (item ?? new RepositoryItemTextEdit()).CreateEditor();
             var ev = ed.GetType().GetProperty("EditValue");
             if (ev == null) { ed.Dispose(); return; }
-            ev.SetValue(ed, GetRowCellValue(row, col));
+            try { ev.SetValue(ed, GetRowCellValue(row, col)); } catch (Exception) { }
             m_EditCell = new GridCell(row, col);
+            m_Modified = false;
+            ed.TextChanged += (s, e) => m_Modified = true;
             var r = m_Grid.GetCellDisplayRectangle(col.GridCol.Index, row, false);
             if (item is RepositoryItemMemoEdit) r.Height = Math.Max(r.Height, 80);
             ed.Bounds = r;
@@ -291,12 +301,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             ed.Focus();
             ed.Leave += (s, e) => { if (m_Editor == ed) CloseEditor(); };
             ed.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !(item is RepositoryItemMemoEdit)) CloseEditor(); else if (e.KeyCode == Keys.Escape) HideEditor(); };
-            if (ed is ComboBox cb) { cb.SelectionChangeCommitted += (s, e) => { if (m_Editor == ed) PostEditor(); }; cb.DroppedDown = true; }
+            if (ed is ComboBox cb) { cb.SelectionChangeCommitted += (s, e) => { if (m_Editor == ed) { m_Modified = true; PostEditor(); } }; cb.DroppedDown = true; }
         }
-        /// <summary>Writes the open editor's value into its cell.</summary>
+        /// <summary>Writes the open editor's value into its cell once a person has changed it.</summary>
         public bool PostEditor()
         {
-            if (m_Editor == null || m_EditCell == null) return true;
+            if (m_Editor == null || m_EditCell == null || !m_Modified) return true;
             SetRowCellValue(m_EditCell.RowHandle, m_EditCell.Column, m_Editor.GetType().GetProperty("EditValue")?.GetValue(m_Editor));
             return true;
         }
@@ -315,13 +325,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void EndUpdate() { if (m_Update > 0) m_Update--; m_Grid?.ResumeLayout(); if (m_Update == 0) RefreshData(); }
         public void BeginDataUpdate() => BeginUpdate();
         public void EndDataUpdate() => EndUpdate();
-        /// <summary>Rebinds when the list's length changed, else repaints the values.</summary>
+        /// <summary>Rebinds when the list's length or the columns changed, else repaints the values.</summary>
         public void RefreshData()
         {
             if (m_Grid == null || m_Update > 0) return;
-            if (!ReferenceEquals(m_Grid.GridSource, Source) || m_Grid.Rows.Count != RowCount || m_Grid.Columns.Count == 0) { int f = m_Focused; Bind(); if (f >= 0) FocusedRowHandle = Math.Min(f, RowCount - 1); }
+            if (m_Dirty || !ReferenceEquals(m_Grid.GridSource, Source) || m_Grid.Rows.Count != RowCount || m_Grid.Columns.Count == 0) { int f = m_Focused; Bind(); if (f >= 0) FocusedRowHandle = Math.Min(f, RowCount - 1); }
             else m_Grid.Invalidate();
         }
+        internal void Relayout() { m_Dirty = true; if (m_Grid?.Columns.Count > 0) RefreshData(); }
         public void ExpandAllGroups() { }
         public void BestFitColumns() => m_Grid?.AutoResizeColumns();
         public bool IsRowSelected(int rowHandle) => m_Grid != null && rowHandle >= 0 && rowHandle < m_Grid.Rows.Count && m_Grid.Rows[rowHandle].Selected;

@@ -12,14 +12,12 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using Fentavex.idesigner;
 using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.FENTAVEXLib.NemoSeries;
 using Fentavex.idesigner.Models;
 using i_Designer.ENUMS;
-using i_Designer.Service.CommonService.ViewModels.Log;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.General;
@@ -27,8 +25,6 @@ using i_Designer.Service.ModuleSettingService.Models.NemoSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.Service.TreeListService.Models;
-using i_Designer.Service.TreeListService.ViewModels;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -79,8 +75,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         private bool _isInternalSelection;
 
         //Language
-        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage = ENUMS.LanguageSwitch.Language_ENUM.TraditionalChinese;
-        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage_Original = ENUMS.LanguageSwitch.Language_ENUM.TraditionalChinese;
+        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage = ENUMS.LanguageSwitch.Language_ENUM.zh_TW;
+        private i_Designer.ENUMS.LanguageSwitch.Language_ENUM m_CurrentLanguage_Original = ENUMS.LanguageSwitch.Language_ENUM.zh_TW;
         private Article_Model tempLangModel;
         private ProjectMessage_Model m_ProjectMessage_Model;
         private LocalMessage_Model m_LocalMessage_Model;
@@ -350,7 +346,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             };
 
             _ModuleList.Appearance.BorderColor = Color.Transparent;
-            _ModuleList.Padding = new Padding(10);
+            _ModuleList.Padding = new System.Windows.Forms.Padding(10);
             _ModuleList.CanCopy = false;
             _ModuleList.CanDelete = false;
             _ModuleList.CanEdit = false;
@@ -701,7 +697,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         // 開啟視窗 : 通訊參數
         public void ConnectCommInfo()
         {
-            fmOnlineCommInfo form = new fmOnlineCommInfo();
+            FmOnlineCommInfo form = new FmOnlineCommInfo();
             form.IniLanguage(m_CurrentLanguage);
             // The dialog is modal, so this call blocks until the window closes.
             form.ShowDialog();

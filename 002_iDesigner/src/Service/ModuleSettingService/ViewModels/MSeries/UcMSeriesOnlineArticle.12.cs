@@ -16,23 +16,15 @@ using System.Threading;
 // Devexpress
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid.Views.Grid; // Used For Grid Data Rows
 using DevExpress.XtraDiagram;
 using DevExpress.Diagram.Core;
-using DevExpress.XtraDiagram.Diagnostics;
 using DevExpress.XtraBars; // Used For Bar
 using DevExpress.XtraLayout;
 
 // Other
 using i_Designer.ENUMS;
 using i_Designer.Service.ModuleSettingService.ViewModels.MSeries;
-using Fentavex.idesigner.UI.Controls.Modules.GFDX_RM01;
-using Fentavex.idesigner.UI.Controls.Modules.GFDX_RM02;
-using Fentavex.idesigner.UI.Controls.Modules.GFDX_RM0N;
-using Fentavex.idesigner.UI.Controls.Modules.GFAX;
-using Fentavex.idesigner.UI.Controls.Modules.GFRT_RM01;
-using Fentavex.idesigner.UI.Controls.Modules.GFAR;
 using DevExpress.XtraEditors.Controls;
 using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using System.ComponentModel;
@@ -41,9 +33,6 @@ using DevExpress.XtraTreeList.StyleFormatConditions;
 using HslCommunication.Profinet.Beckhoff;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
-using Fentavex.idesigner.UI.Controls.AppMessageForm;
-using i_Designer.Service.MSeriService;
-using Fentavex.idesigner.Utility;
 using System.Net.WebSockets;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using System.Diagnostics.Eventing.Reader;

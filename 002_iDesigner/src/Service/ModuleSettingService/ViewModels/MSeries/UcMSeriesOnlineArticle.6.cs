@@ -21,49 +21,23 @@ using System.Windows.Forms.VisualStyles;
 using DevExpress.Data;
 using DevExpress.Diagram.Core;
 using DevExpress.Diagram.Core.Layout.Native;
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
 using DevExpress.XtraTreeList;
 using Fentavex.idesigner;
-using Fentavex.idesigner.CommonService.CommonService;
-using Fentavex.idesigner.CommonService.CrcService;
 using Fentavex.idesigner.FENTAVEXLib;
-using Fentavex.idesigner.FENTAVEXLib.DW;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
 using Fentavex.idesigner.Models;
-using Fentavex.idesigner.Views.AboutService.Views;
-using Fentavex.v2.Models;
 using HslCommunication;
 using HslCommunication.ModBus;
 using i_Designer.Properties;
-using i_Designer.Service.ImportService.Views;
 using i_Designer.Service.LanguageSwitchService.Models.General;
-using i_Designer.Service.MathService;
-using i_Designer.Service.MathService.ViewModels;
 using i_Designer.Service.ModuleSettingService.Models.MSeries;
-using i_Designer.Service.ModuleSettingService.ViewModels.Main.UcAO;
-using i_Designer.Service.ModuleSettingService.ViewModels.MSeries.UcAO;
-using i_Designer.Service.ModuleSettingService.Views.MSeries.UcAO;
-using i_Designer.Service.ModuleSettingService.Views.MSeries.UcModuleAssembly;
-using i_Designer.Service.ModuleSettingService.Views.MSeries.UcModuleFrame;
-using i_Designer.Service.Product_LifeCycleService.Views;
-using i_Designer.Service.ProjectService.Model;
-using i_Designer.Service.ProjectService.ViewModels;
-using i_Designer.Service.PublicService;
-using i_Designer.Service.PublicService.ViewModels;
-using i_Designer.Service.SettingService.ViewModels;
-using i_Designer.Service.Syetem_UpdateService.Views;
-using i_Designerl.Service.ModuleSettingService.Models.MSeries;
 using System.Media;
-using i_Designer.Service.SearchService.MSeries.ViewModels;
-using DevExpress.Diagram.Core.DataSources;
 using i_Designer.ENUMS;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
@@ -244,7 +218,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // With no connection, search, online I/O and tag info stay off, while upload, reload,
             // firmware update and single-module import/export are allowed. The all-module
             // import/export buttons are not set here.
-            if (FmMain.currentOnlineMode == OnlineMode.NOT)
+            if (FmMain.currentOnlineMode == OnlineMode.NONE)
             {
                 m_BtnCommMode.Enabled = false;
                 m_BtnCommInfo.Enabled = false;
@@ -494,12 +468,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // in either logs the same error and leaves CurSystemStatus unchanged.
             if (!m_MSeriesMSGeneral.UseUsb(3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
             }
             if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Run, 3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
             }
             // The status must be updated before EnableAllControl, because its bus-mode block picks
@@ -507,7 +481,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             CurSystemStatus = SystemStatus.Run;
 
             EnableAllControl();
-            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_6);
+            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_6);
         }
 
         /// <summary>
@@ -519,12 +493,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // straight to the USB selection and the Stop command.
             if (!m_MSeriesMSGeneral.UseUsb(3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;
             }
             if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Stop, 3))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;
             }
             // The Stop status is recorded only after the module accepts the command, and before
@@ -555,11 +529,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 // Otherwise a success message is logged.
                 if (!string.IsNullOrEmpty(_ErroePrintLog))
                 {
-                    PrintLog(PrintLog.LogLevel.WARNING, _ErroePrintLog);
+                    PrintLog(ENUMS.PrintLog.LogLevel.WARNING, _ErroePrintLog);
                 }
                 else
                 {
-                    PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
+                    PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_3);
                 }
 
                 CloseSplashScreen();
@@ -568,7 +542,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // The settings view is refreshed on every successful stop, even when no reload was
             // needed.
             ModuleSettingsRefresh();
-            PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
+            PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_7);
         }
 
         /// <summary>
@@ -588,7 +562,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // untouched.
             if (!ValidateData(_BusChild, true))
             {
-                PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
+                PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30);
                 return;
             }
 

@@ -31,14 +31,8 @@ using Fentavex.idesigner.Models.Modules;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
 using i_Designer.ENUMS.PrintLog;
-using i_Designer.ENUMS.TagInfo;
-using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ConfigurationFileService.ViewModels;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
-using i_Designer.Service.Modbus_TcpService.Data;
-using i_Designer.Service.Modbus_TcpService.Models;
-using i_Designer.Service.Modbus_TcpService.ViewModels;
 using i_Designer.Service.ModuleFeatureManagerService.ViewModels;
 using i_Designer.Service.ModuleSettingService.Models;
 using i_Designer.Service.ModuleSettingService.Models.General;
@@ -46,7 +40,6 @@ using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.Service.XMLService.ViewMode;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -192,12 +185,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         #endregion
 
         #region Language
-        private Language_ENUM m_CurrentLanguage = Language_ENUM.EN_US;
+        private Language_ENUM m_CurrentLanguage = Language_ENUM.en_US;
         /// <summary>
         /// LogLangSwitch treats this as the language the existing log texts were written in.
         /// IniArticleLanguage sets it to the new language as one of its last steps.
         /// </summary>
-        private Language_ENUM m_CurrentLanguage_Original = Language_ENUM.EN_US;
+        private Language_ENUM m_CurrentLanguage_Original = Language_ENUM.en_US;
         /// <summary>
         /// Null until IniArticleLanguage runs. Menu captions, log messages and dialog texts all
         /// read these three models.
