@@ -43,7 +43,7 @@ namespace i_Designer.ViewModels.About
             // 
             // lbl_Title
             // 
-            this.lbl_Title.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.lbl_Title.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
             this.lbl_Title.Location = new System.Drawing.Point(100, 20);
             this.lbl_Title.Name = "lbl_Title";
             this.lbl_Title.Size = new System.Drawing.Size(280, 24);
