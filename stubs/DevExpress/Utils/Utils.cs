@@ -136,3 +136,17 @@ namespace DevExpress.Utils.Drawing
         public Pen GetPen(Color color, int width) => new Pen(color, width);
     }
 }
+
+namespace DevExpress.Utils.Extensions
+{
+    public static class EnumerableExtensions
+    {
+        /// <summary>Index of the first element that matches, or -1.</summary>
+        public static int IndexOf<T>(this System.Collections.Generic.IEnumerable<T> source, System.Func<T, bool> predicate)
+        {
+            int index = 0;
+            foreach (var item in source) { if (predicate(item)) return index; index++; }
+            return -1;
+        }
+    }
+}

@@ -23,6 +23,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using i_Designer.ViewModels.OnlineDebugger;
 using static i_Designer.FmMain;
 
 namespace i_Designer.ViewModels.OnlineModuleSetting

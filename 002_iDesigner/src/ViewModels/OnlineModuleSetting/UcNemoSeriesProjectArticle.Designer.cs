@@ -27,6 +27,7 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using i_Designer.Service.TagInfoService.ViewModels;
 using System.IO.Compression;
+using i_Designer.Service.ConfigurationFileService.ViewModels;
 namespace i_Designer.ViewModels.OnlineModuleSetting
 {
     public class UcNemoSeriesProjectArticle: DevExpress.XtraEditors.XtraUserControl

@@ -27,6 +27,7 @@ using i_Designer.Service.ModuleSettingService.Models.MSeries;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
 using i_Designer.Service.OtherService.Models;
+using i_Designer.ViewModels.OnlineDebugger;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 {

@@ -52,6 +52,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using System.Windows.Forms;
+using i_Designer.Service.ConfigurationFileService.ViewModels;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 {
