@@ -4,15 +4,12 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using i_Designer.ENUMS;
 using i_Designer.Service.ModuleSettingService.Models;
-using i_Designer.Service.UpdateService.Services.FirmwareServices;
-using i_Designer.Service.WindowApiService.Services;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
 using static i_Designer.Service.FirmwareDownloadService.Models.CloudFirmware_Model;
-using i_Designer.Service.ToolTipService.Services;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using Newtonsoft.Json;
 using Fentavex.idesigner.FENTAVEXLib;
@@ -21,7 +18,6 @@ using Fentavex.idesigner.Models.Modules;
 using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.ModuleFeatureManagerService.ViewModels;
-using i_Designer.Service.KernelService.ViewModels;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 {

@@ -1,10 +1,8 @@
-using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using HslCommunication.ModBus;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
-using i_Designer.Service.ModuleSettingService.ViewModels.CSeries.CSeriesBusControl;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -21,17 +21,11 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using Fentavex.idesigner.FENTAVEXLib;
-using i_Designer.Service.IDesignerDevice;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.ModuleSettingService.Models.Module;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
 using DevExpress.XtraBars;
 using Fentavex.idesigner.Models;
-using DevExpress.XtraTreeList.Nodes.Operations;
-using i_Designer.Service.ImageService.Models;
-using i_Designer.Service.ImageService.ViewModels.Module;
-using DevExpress.XtraEditors.Filtering;
 using System.Management;
 using Newtonsoft.Json;
 using static Fentavex.GF2NET.TC01TClass;
@@ -39,7 +33,6 @@ using HslCommunication;
 using Newtonsoft.Json.Linq;
 using i_Designer.ENUMS;
 using DevExpress.XtraLayout.Utils;
-using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries

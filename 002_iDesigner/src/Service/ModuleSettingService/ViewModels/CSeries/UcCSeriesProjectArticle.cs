@@ -11,7 +11,6 @@
  * because those later calls dereference the buttons and panels without checks.
  */
 using DevExpress.Diagram.Core;
-using DevExpress.Data.Helpers;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraBars;
 using DevExpress.XtraDiagram;
@@ -29,7 +28,6 @@ using i_Designer.ENUMS.LanguageSwitch;
 using i_Designer.ENUMS.PrintLog;
 using i_Designer.Properties;
 using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ConfigurationFileService.ViewModels;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleFeatureManagerService.ViewModels;

@@ -10,7 +10,6 @@
  * activity log.
  */
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
-using Fentavex.idesigner.Helper;
 using Fentavex.idesigner.Models;
 using DevExpress.Diagram.Core;
 using DevExpress.Utils;
@@ -20,9 +19,7 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using i_Designer.ENUMS;
-using i_Designer.ENUMS.DynamicData;
 using i_Designer.ENUMS.PrintLog;
-using i_Designer.Iservice.IModuleSettingService;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;

@@ -19,24 +19,13 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraSplashScreen;
 using i_Designer.ENUMS;
 using i_Designer.ENUMS.LanguageSwitch;
-using i_Designer.ENUMS.OnlineAPI;
 using i_Designer.ENUMS.PrintLog;
 using i_Designer.Properties;
-using i_Designer.Service.ComManagerService.Models;
-using i_Designer.Service.FileService.Models.ModuleSetting.GXSeries;
-using i_Designer.Service.FileService.ViewModels.ModuleSetting.GXSeries;
-using i_Designer.Service.LanguageSwitchService.Models.ModuleSettings.GXSeries;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
-using i_Designer.Service.LanguageSwitchService.ViewModels.ModuleSetting.GXSeries;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
-using i_Designer.Service.ModuleSettingService.Models.IPS;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.OtherService.ViewModels;
-using i_Designer.Service.RTCSettingService.Models;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
-using i_Designer.Service.SubModuleManagerSerivce.ViewModels.GXSeries;
-using i_Designer.Service.SubRackMonitorService.Models;
 using i_Designer.Service.SubModuleManagerSerivce.Models;
 using i_Designer.ViewModels;
 using i_Designer.ViewModels.FirmwareUpdate;
@@ -51,9 +40,7 @@ using System.Text;
 using System.Windows.Forms;
 using i_Designer.Service.ModuleSettingService.Models.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
-using Fentavex.idesigner.Models.Common.GXSeries;
 using Fentavex.idesigner.Models.Modules;
-using Fentavex.idesigner.Models.Common;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 {

@@ -18,7 +18,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using HslCommunication.ModBus;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
-using i_Designer.XProvider;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -9,31 +9,19 @@
  */
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Alerter;
-using DevExpress.XtraDialogs;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Fentavex.idesigner.Common;
 using HslCommunication;
 using HslCommunication.Core;
 using HslCommunication.Core.Device;
 using HslCommunication.ModBus;
 using HslCommunication.Profinet.Omron;
-using i_Designer.CManager.Common;
-using i_Designer.CManager.Controller.CommController;
-using i_Designer.CManager.Manager;
-using i_Designer.CManager.Manager.ModbusAPIManager.Utility;
-using i_Designer.CommunicationService;
-using i_Designer.CommunicationService.Models;
 using Fentavex.idesigner.Models;
-using Fentavex.idesigner.Models.Common;
-using Fentavex.idesigner.Models.Modbus;
 using Fentavex.idesigner.Models.Modules;
-using i_Designer.Common;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
 using System;
@@ -49,13 +37,9 @@ using Formatting = Newtonsoft.Json.Formatting;
 using Panel = DevExpress.XtraEditors.SplitGroupPanel;
 using Fentavex.idesigner;
 using i_Designer.Service.ModuleSettingService.Models;
-using i_Designer.Service.CommunicationSettingService.Models;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels;
-using i_Designer.Service.DrawingService.ViewModels.DrawingTable;
-using i_Designer.MVVM;
 using i_Designer.Service.LanguageSwitchService.Models.General;
-using i_Designer.Service.ModuleSettingService.ViewModels.FGSeries.BIM.Common;
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 {
     internal partial class UcGXSeriesProjectArticle : DevExpress.XtraEditors.XtraUserControl

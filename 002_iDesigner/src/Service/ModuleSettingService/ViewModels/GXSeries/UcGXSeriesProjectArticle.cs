@@ -11,7 +11,6 @@
  */
 using DevExpress.Diagram.Core;
 using DevExpress.Utils;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraDiagram;
 using DevExpress.XtraEditors;
@@ -37,11 +36,6 @@ using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.ModuleSettingService.Models.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
-using i_Designer.Models.Module.Modbus;
-using i_Designer.Service.ModuleSettingService.Models.Module;
-using i_Designer.Service.UtilityService.Models;
-using i_Designer.Service.UtilityService.ViewModels;
-using i_Designer.Service.ModuleSettingService.Models.CCLinkIE;
 using i_Designer.ENUMS;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
