@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
-using static i_Designer.Service.FirmwareDownloadService.Models.CloudFirmware_Model;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using Newtonsoft.Json;
 using Fentavex.idesigner.FENTAVEXLib;

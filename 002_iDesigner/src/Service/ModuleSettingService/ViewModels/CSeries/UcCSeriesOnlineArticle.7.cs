@@ -28,7 +28,6 @@ using DevExpress.XtraBars;
 using Fentavex.idesigner.Models;
 using System.Management;
 using Newtonsoft.Json;
-using static Fentavex.GF2NET.TC01TClass;
 using HslCommunication;
 using Newtonsoft.Json.Linq;
 using i_Designer.ENUMS;

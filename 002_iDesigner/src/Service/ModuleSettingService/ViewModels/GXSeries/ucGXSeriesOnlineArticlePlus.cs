@@ -17,7 +17,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
-using static i_Designer.ModulePlanLoc;
 using DevExpress.XtraDiagram.Base;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
