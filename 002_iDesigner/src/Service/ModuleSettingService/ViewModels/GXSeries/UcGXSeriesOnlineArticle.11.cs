@@ -31,7 +31,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using RegistryKey = i_Designer.Service.LanguageSwitchService.Models.General.Article_Model.RegistryKey;
 
 using System.Net.Http;
 using System.Text;

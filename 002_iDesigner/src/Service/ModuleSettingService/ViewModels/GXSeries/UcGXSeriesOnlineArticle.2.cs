@@ -650,7 +650,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         /// 調整語系
         /// </summary>
         /// <param name="language_ENUM"></param>
-        public void IniLanguage(LanguageSwitch.Language_ENUM language_ENUM)
+        public void IniLanguage(ENUMS.LanguageSwitch.Language_ENUM language_ENUM)
         {
             // The stored language is also passed to the communication dialog by ConnectCommInfo.
             // Each message model comes from DoLanguage through an as cast, which gives null if the

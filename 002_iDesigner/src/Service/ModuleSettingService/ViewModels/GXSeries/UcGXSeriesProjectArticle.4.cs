@@ -34,7 +34,6 @@ using System.Security.Policy;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Formatting = Newtonsoft.Json.Formatting;
-using Panel = DevExpress.XtraEditors.SplitGroupPanel;
 using Fentavex.idesigner;
 using i_Designer.Service.ModuleSettingService.Models;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
