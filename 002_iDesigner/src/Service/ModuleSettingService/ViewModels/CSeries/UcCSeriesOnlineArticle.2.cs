@@ -417,7 +417,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     ShowSplashScreen(tempLangModel.ModuleSettingsLoading);      // Display ModuleSettingsLoading
 
                     // When Configure mode or Error need to Reload module settings -- Add by 2023/07/12                    
-                    deviceMsg = RTU_ModuleSettingsLoad();       // Reload settings
+                    deviceMsg = RTU_ModuleSettingsLoad(ENUM_RelodType.All);       // Reload settings
                     // A non-empty result from RTU_ModuleSettingsLoad is logged as a warning; an
                     // empty result logs the plain success message instead.
                     if (!String.IsNullOrEmpty(deviceMsg))

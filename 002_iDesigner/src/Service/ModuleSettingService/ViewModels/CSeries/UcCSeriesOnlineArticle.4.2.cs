@@ -15,6 +15,7 @@ using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
 using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
+using i_Designer.Service.SubModuleManagerSerivce.Models;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.ModuleFeatureManagerService.ViewModels;
 
@@ -40,7 +41,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             try
             {
                 //匯流排
-                if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.None ||
+                if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.Coupler ||
                     (_RelodType == ENUM_RelodType.Single && FmMain.CurrentOnlineGUID == _CSeriesBusChildList[0].ID))
                 {
                     // Starts true and is cleared by any read that returns null or an error state;

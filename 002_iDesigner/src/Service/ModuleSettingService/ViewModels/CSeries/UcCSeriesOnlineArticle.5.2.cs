@@ -711,7 +711,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         // SP01T must match a rule for its type, function code and feature.
                         SubModule_Model subModuleModel = _CSeriesBusChildList.FindAll(x => x.ParentID == FmMain.CurrentOnlineGUID)[i].CurrentSubModuleModel;
 
-                        SubModuleRules_Info subModuleRules = SubModuleRules_Info.GetSubModuleRulesInfo(
+                        SubModuleManagerSerivce.Models.SubModuleRules_Model subModuleRules = SubModuleRules_Info.GetSubModuleRulesInfo(
                                                                 subModuleModel.SubModuleType,
                                                                 subModuleModel.SubModuleFunctionCode,
                                                                 FmMain.CurrentFeature);

@@ -268,7 +268,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         for (int j = 0; j < _CSeriesBusChildList.FindAll((CSeriesBusChild x) => x.ParentID == FmMain.CurrentOnlineGUID).Count; j++)
                         {
                             SubModule_Model curSubModuleModel = _CSeriesBusChildList.FindAll((CSeriesBusChild x) => x.ParentID == FmMain.CurrentOnlineGUID)[j].CurrentSubModuleModel;
-                            SubModuleRules_Info subModuleRulesInfo = SubModuleRules_Info.GetSubModuleRulesInfo(curSubModuleModel.SubModuleType, curSubModuleModel.SubModuleFunctionCode, FmMain.CurrentFeature);
+                            SubModuleManagerSerivce.Models.SubModuleRules_Model subModuleRulesInfo = SubModuleRules_Info.GetSubModuleRulesInfo(curSubModuleModel.SubModuleType, curSubModuleModel.SubModuleFunctionCode, FmMain.CurrentFeature);
                             if (subModuleRulesInfo == null)
                             {
                                 return false;

@@ -539,11 +539,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                                 // Sub-modules are paired by index, so the counts must already be
                                 // equal here.
-                                var diffList = JsonDiffUtil.Diff(curSubModule?.CurrentSubModuleModel, backSubModule?.CurrentSubModuleModel, filterSub.ToArray());
-                                if (diffList.Count > 0)
+                                var subDiffList = JsonDiffUtil.Diff(curSubModule?.CurrentSubModuleModel, backSubModule?.CurrentSubModuleModel, filterSub.ToArray());
+                                if (subDiffList.Count > 0)
                                 {
                                     isChanged = true;
-                                    changedNow += $"SubModule {curSubModule.CurrentSubModuleModel.SubModuleIndex}: " + string.Join("\n", diffList.Select(d => d.ToString())) + "\n";
+                                    changedNow += $"SubModule {curSubModule.CurrentSubModuleModel.SubModuleIndex}: " + string.Join("\n", subDiffList.Select(d => d.ToString())) + "\n";
                                     // The first differing sub-module is enough to mark the parent,
                                     // so the rest are skipped.
                                     break;

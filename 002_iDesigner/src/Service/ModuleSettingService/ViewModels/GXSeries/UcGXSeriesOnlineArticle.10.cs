@@ -130,9 +130,9 @@ internal partial class UcGXSeriesOnlineArticle : XtraUserControl
           {
             ShowSplashScreen(tempLangModel.Reloading);
             // A module whose name contains "GX-CL" reloads only the coupler part. All others
-            // reload both single and coupler settings. The reload returns warning text, and an
+            // reload that module alone. The reload returns warning text, and an
             // empty string means it succeeded.
-            string text = RTU_ModuleSettingsLoad((FmMain.CurrentOnlineModuleName.Contains("GX-CL") ? ENUM_RelodType.Couple : ENUM_RelodType.SingleAndCouple));
+            string text = RTU_ModuleSettingsLoad((FmMain.CurrentOnlineModuleName.Contains("GX-CL") ? ENUM_RelodType.Coupler : ENUM_RelodType.Single));
             if (!string.IsNullOrEmpty(text))
             {
               PrintLog(LogLevel.WARNING, text);
