@@ -13,8 +13,10 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Fentavex.idesigner.Models;
+using Fentavex.idesigner.Models.Modules;
 using i_Designer.ENUMS;
 using i_Designer.Service.LanguageSwitchService.Models.General;
+using i_Designer.Service.ModuleFeatureManagerService.ViewModels;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 using System;
 using System.Collections.Generic;
@@ -401,6 +403,72 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             }
             //触发本体档案已有更动
             FmMain.IsChangeValue = true;
+        }
+
+        /// <summary>
+        /// Builds a new record for the catalogue name: a unique ID, its parent, its feature support
+        /// and an empty settings model of its family; a power module gets no model. The caller adds
+        /// it to the list, and ReassignModbusIDs gives it its station ID and slot.
+        /// </summary>
+        private GXSeriesBusChild InitBusChild(string moduleName)
+        {
+            GXSeriesBusChild initBusChild = new GXSeriesBusChild
+            {
+                //該模組ID唯一
+                ID = Guid.NewGuid().ToString("N"),
+                Name = moduleName,
+            };
+            string slotID = _GXSeriesBusChildList.Count.ToString();
+
+            // A coupler hangs off the bus GUID; any other module hangs off the coupler, which the
+            // popup menu puts first.
+            if (moduleName.Contains("GX-CL"))
+            {
+                initBusChild.ParentID = EditBusGuid;
+                initBusChild.featureSupportResult_Model = ModuleFeatureManager.Instance.GetCouplerSupport(moduleName, "default");
+                FmMain.CurrentProjectCouplerName = moduleName;
+                initBusChild.CurrentCouplerModel = new Coupler_Model
+                {
+                    SlotID = slotID,
+                    ModuleName = moduleName,
+                    DeviceName = "",
+                    EthernetIP = "192.168.1.20",
+                    EthernetMask = "255.255.255.0",
+                    EthernetGateway = "192.168.1.20",
+                    EthernetMAC = "00:00:00:00:00:00",
+                    HardwareVersion = string.Empty,
+                    FirmwareVersion = string.Empty,
+                    SerialNumber = string.Empty
+                };
+                return initBusChild;
+            }
+            initBusChild.ParentID = _GXSeriesBusChildList[0].ID;     //連接線的ID
+            initBusChild.featureSupportResult_Model = ModuleFeatureManager.Instance.GetFeatureSupport(moduleName, "default", _GXSeriesBusChildList[0].Name, "default");
+
+            if (moduleName.Contains("GX-D"))
+                initBusChild.CurrentDigitalModel = new Digital_Model { SlotID = slotID, ModuleName = moduleName };
+            else if (moduleName.Contains("GX-A"))
+            {
+                // Names with "21" or "22" have 4 channels, the others 8
+                int channelCount = moduleName.Contains("21") || moduleName.Contains("22") ? 4 : 8;
+                initBusChild.CurrentAnalogModel = new Analog_Model
+                {
+                    SlotID = slotID,
+                    ModuleName = moduleName,
+                    Offset = Enumerable.Repeat<short?>(0, channelCount).ToList(),
+                    UpperLimit = Enumerable.Repeat<short?>(30000, channelCount).ToList(),
+                    LowerLimit = Enumerable.Repeat<short?>(0, channelCount).ToList()
+                };
+            }
+            else if (moduleName.Contains("GX-RT") || moduleName.Contains("GX-TC"))
+                initBusChild.CurrentRTModel = new RT_Model { SlotID = slotID, ModuleName = moduleName };
+            else if (moduleName.Contains("GX-HC"))
+                initBusChild.CurrentHCModel = new HC_Model { SlotID = slotID, ModuleName = moduleName };
+            else if (moduleName.Contains("GX-PL"))
+                initBusChild.CurrentPLModel = new PL_Model { SlotID = slotID, ModuleName = moduleName };
+            else if (moduleName.Contains("GX-CM111"))
+                initBusChild.CurrentModbusRTUModel = new ModbusRTU_Model { SlotID = slotID, ModuleName = moduleName };
+            return initBusChild;
         }
 
         /// <summary>

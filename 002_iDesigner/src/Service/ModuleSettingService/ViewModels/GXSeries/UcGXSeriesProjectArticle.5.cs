@@ -182,7 +182,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (_FmChannelCurrentManager.ShowDialog() == DialogResult.OK)
             {
                 this.PowerInfoGet();
-                this.CheckPowerDeficit(isMsgShow: true);
+                this.CheckPowerDeficit(printWarning: true);
                 this.ModuleListRefresh();
             }
         }
@@ -197,7 +197,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (_FmPowerCurrentManager.ShowDialog() == DialogResult.OK)
             {
                 this.PowerInfoGet();
-                this.CheckPowerDeficit(isMsgShow: true);
+                this.CheckPowerDeficit(printWarning: true);
                 this.ModuleListRefresh();
             }
         }
