@@ -18,7 +18,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
     /// </summary>
     /// <param name="TargetID">目标从站ID</param> 
     /// <returns></returns>
-    public bool SetUpdateStep1(byte TargetID)
+    public bool SetUpdateStep1(byte TargetID, int tryTimes = 3)
     {
       Byte[] SendData = new byte[5];
       int nIndex = 0;
@@ -31,7 +31,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
 
       // Up to three tries with 100 ms between them, but only a failed or short reply causes a
       // retry. A complete reply that is not 0x81 returns false at once.
-      for (int i = 0; i < 3; i++)
+      for (int i = 0; i < Math.Max(tryTimes, 1); i++)
       {
         OperateResult<Byte[]> result = m_Modbus.FentavexDefine2(SendData);
         // A reply of at least 7 bytes is needed so that at least one status byte is left after
@@ -223,7 +223,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       // The 32 data bytes overwrite the 0xFF filler from offset 7 to 38. Only the header bytes
       // before offset 7 keep their set values.
@@ -293,7 +292,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         // after them.
         SendData[nIndex++] = (byte)((ReadBinLength / 32 + 1) & 0xFF);
         SendData[nIndex++] = (byte)((((ReadBinLength / 32 + 1)) & 0xFF00) >> 8);
-        SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
@@ -594,7 +592,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -666,7 +663,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
-      SendData[nIndex++] = 0xFF;
 
       Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -697,7 +693,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
       SendData[nIndex++] = 0x00;
       SendData[nIndex++] = (byte)(CurrentIndex & 0xFF);
       SendData[nIndex++] = (byte)((CurrentIndex & 0xFF00) >> 8);
-      SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
       SendData[nIndex++] = 0xFF;
@@ -808,7 +803,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
-        SendData[nIndex++] = 0xFF;
 
         Array.Copy(VerData, 0, SendData, 7, 32);
 
@@ -857,7 +851,6 @@ namespace Fentavex.idesigner.FENTAVEXLib
         SendData[nIndex++] = 0x00;
         SendData[nIndex++] = (byte)((ReadBinLength / 32 + 1) & 0xFF);
         SendData[nIndex++] = (byte)((((ReadBinLength / 32 + 1)) & 0xFF00) >> 8);
-        SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;
         SendData[nIndex++] = 0xFF;

@@ -1,0 +1,138 @@
+// Stand-in for DevExpress.Utils written for this project on Windows Forms.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils
+{
+    public enum DefaultBoolean { Default, True, False }
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum ToolTipAnchor { Default }
+    public enum Trimming { Default, None }
+    public enum FormatType { None, Numeric }
+    public enum SvgImageColorizationMode { Default, None, Full }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public Trimming Trimming { get; set; }
+    }
+
+    public class AppearanceOptions
+    {
+        public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseTextOptions { get; set; }
+        public bool UseBorderColor { get; set; }
+    }
+
+    /// <summary>Look only: colours and font kept for the control that shows them.</summary>
+    public class AppearanceObject
+    {
+        public Color BackColor { get; set; }
+        public Color ForeColor { get; set; }
+        public Color ForeColor2 { get; set; }
+        public Color BorderColor { get; set; }
+        public Font Font { get; set; }
+        public TextOptions TextOptions { get; } = new TextOptions();
+        public AppearanceOptions Options { get; } = new AppearanceOptions();
+    }
+
+    public class SerializableAppearanceObject : AppearanceObject { }
+
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; }
+    }
+
+    public class KeyShortcut
+    {
+        public KeyShortcut(Keys key) { Key = key; }
+        public Keys Key { get; }
+    }
+
+    public struct PointFloat
+    {
+        public PointFloat(float x, float y) { X = x; Y = y; }
+        public float X { get; set; }
+        public float Y { get; set; }
+    }
+
+    public class ToolTipController : Component
+    {
+        public ToolTipController() { }
+        public ToolTipController(IContainer container) { container?.Add(this); }
+    }
+
+    /// <summary>Named SVG images of a form.</summary>
+    /// <summary>Named SVG images of a form, in the order added (an image index is the position).</summary>
+    public class SvgImageCollection : Component, ISupportInitialize
+    {
+        readonly List<string> m_Names = new List<string>();
+        readonly List<Svg.SvgImage> m_Images = new List<Svg.SvgImage>();
+        public SvgImageCollection() { }
+        public SvgImageCollection(IContainer container) { container?.Add(this); }
+        public void Add(string name, Svg.SvgImage image) { m_Names.Add(name); m_Images.Add(image); }
+        /// <summary>An image of the built-in library, named by its uri: kept by name only.</summary>
+        public void Add(string name, string uri) { Add(name, (Svg.SvgImage)null); }
+        public Svg.SvgImage this[int index] => m_Images[index];
+        public Svg.SvgImage this[string name] => m_Names.IndexOf(name) is int i && i >= 0 ? m_Images[i] : null;
+        public int Count => m_Images.Count;
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>A hint panel, hidden until shown at a screen point; a click on it hides it.</summary>
+    public class FlyoutPanel : Panel, ISupportInitialize
+    {
+        public FlyoutPanel() { Visible = false; BorderStyle = BorderStyle.FixedSingle; ControlAdded += (s, e) => e.Control.Click += (s2, e2) => HidePopup(); }
+        public Control OwnerControl { get; set; }
+        public void ShowBeakForm(Point screenPoint, bool immediate, Control owner, Point offset)
+        {
+            if (Parent != null) Location = Parent.PointToClient(new Point(Math.Max(0, screenPoint.X + offset.X - Width / 2), screenPoint.Y + offset.Y));
+            ShowPopup();
+        }
+        public void ShowPopup() { Visible = true; BringToFront(); }
+        public void HidePopup() { Visible = false; }
+        protected override void OnClick(EventArgs e) { base.OnClick(e); HidePopup(); }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class FlyoutPanelControl : Panel, ISupportInitialize
+    {
+        public FlyoutPanel FlyoutPanel { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.Utils.Svg
+{
+    /// <summary>An SVG image: its bytes, read from a stream (a .resx entry makes it so).</summary>
+    public class SvgImage
+    {
+        public SvgImage(Stream stream)
+        {
+            using (var ms = new MemoryStream()) { stream.CopyTo(ms); Bytes = ms.ToArray(); }
+        }
+        public byte[] Bytes { get; }
+        public static implicit operator SvgImage(byte[] data) => data == null ? null : new SvgImage(new MemoryStream(data));
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    /// <summary>A graphics surface with pens made on demand.</summary>
+    public class GraphicsCache
+    {
+        public GraphicsCache(Graphics graphics) { Graphics = graphics; }
+        public Graphics Graphics { get; }
+        public Pen GetPen(Color color, int width) => new Pen(color, width);
+    }
+}
