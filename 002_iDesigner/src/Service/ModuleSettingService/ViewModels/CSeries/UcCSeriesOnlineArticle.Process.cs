@@ -763,9 +763,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         // 檢查系統狀態
                         CurSystemStatus = ((IGeneral)m_General).GetSystemStatus();
 
-                        // A device still idle is moved to Running. ErrorCode fails the
+                        // A device still in Preparation is moved to Running. ErrorCode fails the
                         // save. Any other status goes straight on to pairing.
-                        if (CurSystemStatus == SystemStatus.IDLE)
+                        if (CurSystemStatus == SystemStatus.Preparation)
                         {
                             if (((IGeneral)m_General).SetSystemStatus(SystemStatus.Running) == false)
                             {
@@ -871,7 +871,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     // 檢查系統狀態
                     CurSystemStatus = ((IGeneral)m_General).GetSystemStatus();
 
-                    if (CurSystemStatus == SystemStatus.IDLE)
+                    if (CurSystemStatus == SystemStatus.Preparation)
                     {
                         if (((IGeneral)m_General).SetSystemStatus(SystemStatus.Running) == false)
                         {

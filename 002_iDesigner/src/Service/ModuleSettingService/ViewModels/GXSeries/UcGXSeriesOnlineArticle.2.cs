@@ -52,7 +52,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         private List<GXSeriesBusChild> _GXSeriesBusChildList_Backup = new List<GXSeriesBusChild>();
 
         //紀錄系統狀態
-        public SystemStatus CurSystemStatus = SystemStatus.NONE;
+        public SystemStatus CurSystemStatus = SystemStatus.DEFAULT;
 
         /// <summary>
         /// Set by IniModuleList to a new GUID in "N" format (32 hex digits, no hyphens) and used as
