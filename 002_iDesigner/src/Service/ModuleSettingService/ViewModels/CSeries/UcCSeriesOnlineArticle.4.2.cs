@@ -88,7 +88,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     }
 
                     #region 處理System
-                    ushort? bs_SystemStayTime = m_General.GetSystemStayTime(0);
+                    int? bs_SystemStayTime = m_General.GetSystemStayTime(0);
                     if (bs_SystemStayTime == null)
                     {
                         isReadSettingsSuccess = false;
@@ -679,8 +679,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 var encoderProty = m_HC.GetHC_EncoderProty(slave.SlaveID, Convert.ToByte(i));
                                 // Treated as a failure only when both encoder values are missing;
                                 // one missing value alone is not reported.
-                                if (encoderProty.encoderResolutionReturn == null &&
-                                    encoderProty.encoderFilterLevelReturn == null)
+                                if (encoderProty.encoderResolution == null &&
+                                    encoderProty.encoderFilterLevel == null)
                                 {
                                     isReadSettingsSuccess = false;
                                 }
@@ -707,8 +707,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                     CountMode = countMode,
                                     DefaultCount = defaultCount,
                                     EncoderMul = encoderMul,
-                                    EncoderResolution = encoderProty.encoderResolutionReturn,
-                                    EncoderFilterLevel = encoderProty.encoderFilterLevelReturn,
+                                    EncoderResolution = encoderProty.encoderResolution,
+                                    EncoderFilterLevel = encoderProty.encoderFilterLevel,
                                     MeasureProty = tempHC_MeasureProty_Model
                                 });
                             }
@@ -756,8 +756,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 isReadSettingsSuccess = false;
                             }
                             var encoderProty = m_HC.GetHC_EncoderProty(slave.SlaveID, 0);
-                            if (encoderProty.encoderResolutionReturn == null &&
-                                encoderProty.encoderFilterLevelReturn == null)
+                            if (encoderProty.encoderResolution == null &&
+                                encoderProty.encoderFilterLevel == null)
                             {
                                 isReadSettingsSuccess = false;
                             }
@@ -784,8 +784,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 {
                                     DefaultCount = defaultCount,
                                     EncoderMul = encoderMul,
-                                    EncoderResolution = encoderProty.encoderResolutionReturn,
-                                    EncoderFilterLevel = encoderProty.encoderFilterLevelReturn,
+                                    EncoderResolution = encoderProty.encoderResolution,
+                                    EncoderFilterLevel = encoderProty.encoderFilterLevel,
                                     MeasureProty = tempHC_MeasureProty_Model
                                 }
                             };

@@ -131,7 +131,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
 
                     /*讀取系統額定運行時間*/
-                    uint? systemStayTime = m_General.GetSystemStayTime();
+                    int? systemStayTime = m_General.GetSystemStayTime();
                     // This read and the IP, mask, gateway and MAC reads below all use the same
                     // rule. A null return marks the coupler as failed, and the null is stored in
                     // the model unchanged, so the model shows which values are missing.
@@ -1156,7 +1156,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                         // Encoder properties count as failed only when both
                                         // resolution and filter level are null. A single null
                                         // value is stored without marking the slot as failed.
-                                        if (hc_EncoderProty.ClaimSetting_Encoder_Resolution == null && hc_EncoderProty.ClaimSetting_Encoder_FilterLevel == null)
+                                        if (hc_EncoderProty.encoderResolution == null && hc_EncoderProty.encoderFilterLevel == null)
                                         {
                                             IsGetSuccess = false;
                                         }
@@ -1195,8 +1195,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                             DefaultCount = hc_DefaultCount,
                                             EncoderMul = hc_EncoderMode,
 
-                                            EncoderResolution = hc_EncoderProty.ClaimSetting_Encoder_Resolution,
-                                            EncoderFilterLevel = hc_EncoderProty.ClaimSetting_Encoder_FilterLevel,
+                                            EncoderResolution = hc_EncoderProty.encoderResolution,
+                                            EncoderFilterLevel = hc_EncoderProty.encoderFilterLevel,
 
                                             MeasureProty = temp_hc_MeasureProty,
                                             DICaptureMode = DI_Capture
@@ -1283,7 +1283,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                     // The same both-null rule as HC100 applies: only when both
                                     // resolution and filter level are null is the slot marked as
                                     // failed.
-                                    if (hc_EncoderProty.ClaimSetting_Encoder_Resolution == null && hc_EncoderProty.ClaimSetting_Encoder_FilterLevel == null)
+                                    if (hc_EncoderProty.encoderResolution == null && hc_EncoderProty.encoderFilterLevel == null)
                                     {
                                         IsGetSuccess = false;
                                     }
@@ -1314,8 +1314,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                             DefaultCount = hc_DefaultCount,
                                             EncoderMul = hc_EncoderMode,
 
-                                            EncoderResolution = hc_EncoderProty.ClaimSetting_Encoder_Resolution,
-                                            EncoderFilterLevel = hc_EncoderProty.ClaimSetting_Encoder_FilterLevel,
+                                            EncoderResolution = hc_EncoderProty.encoderResolution,
+                                            EncoderFilterLevel = hc_EncoderProty.encoderFilterLevel,
 
                                             MeasureProty = temp_hc_MeasureProty
                                         }

@@ -1012,7 +1012,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         }
 
                         // 系統響應等待 原版沒有此功能
-                        ushort? SystemStayTime = busChild.CurrentCouplerModel.SystemStayTime;
+                        int? SystemStayTime = busChild.CurrentCouplerModel.SystemStayTime;
                         // The coupler calls here take no address argument, unlike the module calls
                         // in the other branches.
                         if (SystemStayTime != null)
