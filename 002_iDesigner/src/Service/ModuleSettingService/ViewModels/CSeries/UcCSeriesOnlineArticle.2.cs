@@ -11,9 +11,7 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Localization;
 using i_Designer.ENUMS;
-using i_Designer.ENUMS.Signal;
 using i_Designer.Properties;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
@@ -21,11 +19,9 @@ using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.ModuleSettingService.Models.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.ViewModels.Module;
-using i_Designer.Service.ModuleSettingService.Views.CSeries;
 using i_Designer.Service.SubModuleManagerSerivce.Models;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.Service.UsrAccountControllerService.ViewModels.Security;
 using i_Designer.ViewModels.SearchDevice;
 using System;
 using System.Collections.Generic;
@@ -421,7 +417,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     ShowSplashScreen(tempLangModel.ModuleSettingsLoading);      // Display ModuleSettingsLoading
 
                     // When Configure mode or Error need to Reload module settings -- Add by 2023/07/12                    
-                    deviceMsg = RTU_ModuleSettingsLoad();       // Reload settings
+                    deviceMsg = RTU_ModuleSettingsLoad(ENUM_RelodType.All);       // Reload settings
                     // A non-empty result from RTU_ModuleSettingsLoad is logged as a warning; an
                     // empty result logs the plain success message instead.
                     if (!String.IsNullOrEmpty(deviceMsg))

@@ -4,24 +4,20 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using i_Designer.ENUMS;
 using i_Designer.Service.ModuleSettingService.Models;
-using i_Designer.Service.UpdateService.Services.FirmwareServices;
-using i_Designer.Service.WindowApiService.Services;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
-using static i_Designer.Service.FirmwareDownloadService.Models.CloudFirmware_Model;
-using i_Designer.Service.ToolTipService.Services;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using Newtonsoft.Json;
 using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
 using i_Designer.Service.ModuleSettingService.ViewModels.CSeries;
+using i_Designer.Service.SubModuleManagerSerivce.Models;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.ModuleFeatureManagerService.ViewModels;
-using i_Designer.Service.KernelService.ViewModels;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 {
@@ -45,7 +41,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             try
             {
                 //匯流排
-                if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.None ||
+                if (_RelodType == ENUM_RelodType.All || _RelodType == ENUM_RelodType.Coupler ||
                     (_RelodType == ENUM_RelodType.Single && FmMain.CurrentOnlineGUID == _CSeriesBusChildList[0].ID))
                 {
                     // Starts true and is cleared by any read that returns null or an error state;
@@ -92,7 +88,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     }
 
                     #region 處理System
-                    ushort? bs_SystemStayTime = m_General.GetSystemStayTime(0);
+                    int? bs_SystemStayTime = m_General.GetSystemStayTime(0);
                     if (bs_SystemStayTime == null)
                     {
                         isReadSettingsSuccess = false;
@@ -683,8 +679,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 var encoderProty = m_HC.GetHC_EncoderProty(slave.SlaveID, Convert.ToByte(i));
                                 // Treated as a failure only when both encoder values are missing;
                                 // one missing value alone is not reported.
-                                if (encoderProty.encoderResolutionReturn == null &&
-                                    encoderProty.encoderFilterLevelReturn == null)
+                                if (encoderProty.encoderResolution == null &&
+                                    encoderProty.encoderFilterLevel == null)
                                 {
                                     isReadSettingsSuccess = false;
                                 }
@@ -711,8 +707,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                     CountMode = countMode,
                                     DefaultCount = defaultCount,
                                     EncoderMul = encoderMul,
-                                    EncoderResolution = encoderProty.encoderResolutionReturn,
-                                    EncoderFilterLevel = encoderProty.encoderFilterLevelReturn,
+                                    EncoderResolution = encoderProty.encoderResolution,
+                                    EncoderFilterLevel = encoderProty.encoderFilterLevel,
                                     MeasureProty = tempHC_MeasureProty_Model
                                 });
                             }
@@ -760,8 +756,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 isReadSettingsSuccess = false;
                             }
                             var encoderProty = m_HC.GetHC_EncoderProty(slave.SlaveID, 0);
-                            if (encoderProty.encoderResolutionReturn == null &&
-                                encoderProty.encoderFilterLevelReturn == null)
+                            if (encoderProty.encoderResolution == null &&
+                                encoderProty.encoderFilterLevel == null)
                             {
                                 isReadSettingsSuccess = false;
                             }
@@ -788,8 +784,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                 {
                                     DefaultCount = defaultCount,
                                     EncoderMul = encoderMul,
-                                    EncoderResolution = encoderProty.encoderResolutionReturn,
-                                    EncoderFilterLevel = encoderProty.encoderFilterLevelReturn,
+                                    EncoderResolution = encoderProty.encoderResolution,
+                                    EncoderFilterLevel = encoderProty.encoderFilterLevel,
                                     MeasureProty = tempHC_MeasureProty_Model
                                 }
                             };

@@ -6,22 +6,15 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using Fentavex.idesigner;
 using Fentavex.idesigner.FENTAVEXLib.CSeries;
-using Fentavex.idesigner.Models.CSeries;
 using Fentavex.idesigner.Models.Modules;
 using i_Designer.ENUMS;
 using i_Designer.Helper;
 using i_Designer.Properties;
 using i_Designer.Service.LanguageSwitchService.Models.General;
-using i_Designer.Service.LoadService.DbTools;
-using i_Designer.Service.LoadService.ViewModels;
-using i_Designer.Service.LoadService.ViewModels.CSeries;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.ParamTransferService.Models;
-using i_Designer.Service.ParamTransferService.ViewModels;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.TagInfoService.ViewModels;
-using i_Designer.ViewModels.OnlineDebugger;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -718,7 +711,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         // SP01T must match a rule for its type, function code and feature.
                         SubModule_Model subModuleModel = _CSeriesBusChildList.FindAll(x => x.ParentID == FmMain.CurrentOnlineGUID)[i].CurrentSubModuleModel;
 
-                        SubModuleRules_Info subModuleRules = SubModuleRules_Info.GetSubModuleRulesInfo(
+                        SubModuleManagerSerivce.Models.SubModuleRules_Model subModuleRules = SubModuleRules_Info.GetSubModuleRulesInfo(
                                                                 subModuleModel.SubModuleType,
                                                                 subModuleModel.SubModuleFunctionCode,
                                                                 FmMain.CurrentFeature);

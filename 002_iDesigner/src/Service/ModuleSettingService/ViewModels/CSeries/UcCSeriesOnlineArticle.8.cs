@@ -12,24 +12,13 @@ using DevExpress.XtraEditors;
 using Fentavex.idesigner;
 using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.Models;
-using Fentavex.idesigner.Models.JsonStruct;
 using Fentavex.idesigner.Models.Modules;
-using Fentavex.idesigner.SerialPortService;
-using Fentavex.idesigner.Services;
-using Fentavex.idesigner.Services.HardwareInterface;
-using Fentavex.idesigner.Services.I2CService;
-using Fentavex.idesigner.Services.ModbusService;
-using Fentavex.idesigner.Services.WebService;
-using i_Designer.Controls;
 using i_Designer.ENUMS;
-using i_Designer.Interfaces;
 using i_Designer.Properties;
 using i_Designer.Service.ConfigurationFileService;
 using i_Designer.Service.ConfigurationFileService.Models;
 using i_Designer.Service.ModuleSettingService.Models.CSeries;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.UserControls;
-using i_Designer.UserControls.DevicePanelms;
 using i_Designer.ViewModels.SearchDevice;
 using System;
 using System.Collections.Generic;
@@ -550,11 +539,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                                 // Sub-modules are paired by index, so the counts must already be
                                 // equal here.
-                                var diffList = JsonDiffUtil.Diff(curSubModule?.CurrentSubModuleModel, backSubModule?.CurrentSubModuleModel, filterSub.ToArray());
-                                if (diffList.Count > 0)
+                                var subDiffList = JsonDiffUtil.Diff(curSubModule?.CurrentSubModuleModel, backSubModule?.CurrentSubModuleModel, filterSub.ToArray());
+                                if (subDiffList.Count > 0)
                                 {
                                     isChanged = true;
-                                    changedNow += $"SubModule {curSubModule.CurrentSubModuleModel.SubModuleIndex}: " + string.Join("\n", diffList.Select(d => d.ToString())) + "\n";
+                                    changedNow += $"SubModule {curSubModule.CurrentSubModuleModel.SubModuleIndex}: " + string.Join("\n", subDiffList.Select(d => d.ToString())) + "\n";
                                     // The first differing sub-module is enough to mark the parent,
                                     // so the rest are skipped.
                                     break;

@@ -19,7 +19,6 @@ using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraBars;
 using DevExpress.XtraDiagram;
-using DevExpress.XtraDialogs;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraTreeList;
@@ -31,10 +30,8 @@ using HslCommunication.Core;
 using HslCommunication.ModBus;
 using i_Designer.ENUMS;
 using LogLevel = i_Designer.ENUMS.PrintLog.LogLevel;
-using i_Designer.HelpingClass;
 using i_Designer.Properties;
 using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ConfigurationFileService.ViewModels;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
@@ -133,9 +130,9 @@ internal partial class UcGXSeriesOnlineArticle : XtraUserControl
           {
             ShowSplashScreen(tempLangModel.Reloading);
             // A module whose name contains "GX-CL" reloads only the coupler part. All others
-            // reload both single and coupler settings. The reload returns warning text, and an
+            // reload that module alone. The reload returns warning text, and an
             // empty string means it succeeded.
-            string text = RTU_ModuleSettingsLoad((FmMain.CurrentOnlineModuleName.Contains("GX-CL") ? ENUM_RelodType.Couple : ENUM_RelodType.SingleAndCouple));
+            string text = RTU_ModuleSettingsLoad((FmMain.CurrentOnlineModuleName.Contains("GX-CL") ? ENUM_RelodType.Coupler : ENUM_RelodType.Single));
             if (!string.IsNullOrEmpty(text))
             {
               PrintLog(LogLevel.WARNING, text);

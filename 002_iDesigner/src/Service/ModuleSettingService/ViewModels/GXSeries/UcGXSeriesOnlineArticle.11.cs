@@ -13,9 +13,6 @@ using Fentavex.idesigner.Models;
 using Fentavex.idesigner.Models.Modules;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
-using DevExpress.XtraDialogs;
-using DevExpress.XtraDiagram.Utilities;
-using DevExpress.XtraDiagram.Widgets;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
@@ -24,37 +21,26 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
-using i_Designer.Service.EditorControlService.Models.VirtualPanel.GXSeries;
 using i_Designer.Service.LanguageSwitchService.Models.General;
-using i_Designer.Service.MainService.Views;
-using i_Designer.Service.MainService.Views.Forms;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 using i_Designer.Service.OtherService.Models;
-using i_Designer.Service.OtherService.ViewModels;
-using i_Designer.View.GXSeries.Forms;
-using i_Designer.View.GXSeries.UserControls;
 using i_Designer.ViewModels;
-using i_Designer.ViewModels.GXSeries;
-using i_Designer.ViewModels.Language;
 using i_Designer.ViewModels.SearchDevice;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using RegistryKey = i_Designer.Service.LanguageSwitchService.Models.General.Article_Model.RegistryKey;
 
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
 using System.Net.Http.Headers;
-using DevExpress.Diagram.Core.Native;
 using System.Linq.Expressions;
 using System.Text.Json.Nodes;
 using System.Windows.Forms.VisualStyles;
 using System.Reflection.Emit;
 using System.Threading;
-using DevExpress.XtraExport.Helpers;
 using System.Drawing;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries

@@ -10,7 +10,6 @@
  * activity log.
  */
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
-using Fentavex.idesigner.Helper;
 using Fentavex.idesigner.Models;
 using DevExpress.Diagram.Core;
 using DevExpress.Utils;
@@ -20,9 +19,7 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using i_Designer.ENUMS;
-using i_Designer.ENUMS.DynamicData;
 using i_Designer.ENUMS.PrintLog;
-using i_Designer.Iservice.IModuleSettingService;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
@@ -653,7 +650,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         /// 調整語系
         /// </summary>
         /// <param name="language_ENUM"></param>
-        public void IniLanguage(LanguageSwitch.Language_ENUM language_ENUM)
+        public void IniLanguage(ENUMS.LanguageSwitch.Language_ENUM language_ENUM)
         {
             // The stored language is also passed to the communication dialog by ConnectCommInfo.
             // Each message model comes from DoLanguage through an as cast, which gives null if the

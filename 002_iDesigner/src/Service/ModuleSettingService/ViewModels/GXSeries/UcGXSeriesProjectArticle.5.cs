@@ -12,19 +12,11 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList.Nodes;
-using i_Designer.ENUMS.ModuleCinfigSetting;
-using i_Designer.Language;
 using i_Designer.Service.ConfigurationFileService.Models;
-using i_Designer.Service.ConfigurationFileService.ViewModels;
-using i_Designer.Service.EDSFileService.Model.GXSeries;
-using i_Designer.Service.EDSFileService.ViewModels;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.ModuleSettingService.Models;
 using i_Designer.Service.ModuleSettingService.Models.GXSeries;
 using i_Designer.Service.ModuleSettingService.ViewModels.General;
-using i_Designer.Service.OnlineFunctionService.Model;
-using i_Designer.Service.OnlineFunctionService.Model.GXSeries;
-using i_Designer.Service.OnlineFunctionService.ViewModels;
 using i_Designer.Service.SubModuleManagerSerivce.ViewModels;
 using i_Designer.Service.TagInfoService.ViewModels;
 using System;
@@ -190,7 +182,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (_FmChannelCurrentManager.ShowDialog() == DialogResult.OK)
             {
                 this.PowerInfoGet();
-                this.CheckPowerDeficit(isMsgShow: true);
+                this.CheckPowerDeficit(printWarning: true);
                 this.ModuleListRefresh();
             }
         }
@@ -205,7 +197,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (_FmPowerCurrentManager.ShowDialog() == DialogResult.OK)
             {
                 this.PowerInfoGet();
-                this.CheckPowerDeficit(isMsgShow: true);
+                this.CheckPowerDeficit(printWarning: true);
                 this.ModuleListRefresh();
             }
         }

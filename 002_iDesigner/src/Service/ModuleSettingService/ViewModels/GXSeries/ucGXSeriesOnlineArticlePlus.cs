@@ -12,13 +12,10 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
-using DevExpress.XtraDiagram.Commands;
-using i_Designer.Service.OtherService.BusinessObjects;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils;
-using static i_Designer.ModulePlanLoc;
 using DevExpress.XtraDiagram.Base;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
