@@ -387,7 +387,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
         /// </summary>
         /// <param name="slotID">插槽ID</param>
         /// <returns></returns>
-        public List<ModbusRTU_Model> GetSubModuleNumType(byte slotID, int tryTimes = 3)
+        public List<SubModule_Model> GetSubModuleNumType(byte slotID, int tryTimes = 3)
         {
             // 获取插槽子模组的类型与功能码指令:SlotID(1)+CMD(1)+F_CMD(1)+长度(1)+地址(2)+指令内容
             byte[] getInfoCmd = new byte[6];
@@ -413,7 +413,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                         // Unlike the other reads, this one skips 6 leading bytes and keeps the
                         // trailing 2. The loop below stops before those last 2 bytes.
                         var buffer = resultRefrash.Content.RemoveBegin(6);
-                        List<ModbusRTU_Model> temp = new List<ModbusRTU_Model>();
+                        List<SubModule_Model> temp = new List<SubModule_Model>();
                         // Each entry is 3 bytes: the type as low byte then high byte, followed by
                         // the function code. Parsing continues only while index1 is below length
                         // minus 2. Example: a 9-byte buffer yields entries at offsets 0 and 3. At
@@ -427,7 +427,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
                                 ushort moduleType = buffer[index1++];
                                 moduleType |= (ushort)(buffer[index1++] << 8);
                                 byte moduleFunction = buffer[index1++];
-                                temp.Add(new ModbusRTU_Model()
+                                temp.Add(new SubModule_Model()
                                 {
                                     SubModuleType = moduleType,
                                     SubModuleFunctionCode = moduleFunction

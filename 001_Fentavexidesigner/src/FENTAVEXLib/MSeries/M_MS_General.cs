@@ -65,10 +65,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// who is it
         /// </summary>
         /// <returns></returns>
-        public MSeriesMasterPlus_Model WhoIsIt(int tryTimes = 3)
+        public Master_Model WhoIsIt(int tryTimes = 3)
         {
 
-            MSeriesMasterPlus_Model tempModel = new MSeriesMasterPlus_Model();
+            Master_Model tempModel = new Master_Model();
             byte[] tempBytes = new byte[8];
             int j = 0;
             tempBytes[j++] = 0x57; //W

@@ -9,6 +9,8 @@ namespace Fentavex.idesigner.Models.Modules
     {
         public byte? SlaveCount { get; set; }
 
+        public byte SystemStatus { get; set; }
+
         public bool FirmVerUpto140r { get; set; }
 
         //Serial Port Left

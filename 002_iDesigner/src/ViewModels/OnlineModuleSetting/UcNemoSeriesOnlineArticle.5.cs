@@ -24,6 +24,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using i_Designer.ViewModels.OnlineDebugger;
+using i_Designer.Service.ConfigurationFileService.Models;
 using static i_Designer.FmMain;
 
 namespace i_Designer.ViewModels.OnlineModuleSetting

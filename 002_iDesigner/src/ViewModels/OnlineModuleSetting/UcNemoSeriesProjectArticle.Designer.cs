@@ -28,6 +28,7 @@ using DevExpress.XtraEditors.Repository;
 using i_Designer.Service.TagInfoService.ViewModels;
 using System.IO.Compression;
 using i_Designer.Service.ConfigurationFileService.ViewModels;
+using i_Designer.Service.ConfigurationFileService.Models;
 namespace i_Designer.ViewModels.OnlineModuleSetting
 {
     public class UcNemoSeriesProjectArticle: DevExpress.XtraEditors.XtraUserControl

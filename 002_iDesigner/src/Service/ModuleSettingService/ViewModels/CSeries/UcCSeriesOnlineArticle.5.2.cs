@@ -25,6 +25,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
+using i_Designer.ViewModels.OnlineDebugger;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 {

@@ -47,6 +47,7 @@ using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 using System.Windows.Forms;
+using i_Designer.Service.ConfigurationFileService.ViewModels;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 {

@@ -31,6 +31,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using UserControl = System.Windows.Forms.UserControl;
 using System.Threading;
+using i_Designer.ViewModels.OnlineDebugger;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 {

@@ -25,6 +25,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
+using i_Designer.Service.ConfigurationFileService.ViewModels;
 using ENUMS_LanguageSwitch = i_Designer.ENUMS.LanguageSwitch;
 using ENUMS_PrintLog = i_Designer.ENUMS.PrintLog;
 using sj = System.Text.Json.JsonSerializer;

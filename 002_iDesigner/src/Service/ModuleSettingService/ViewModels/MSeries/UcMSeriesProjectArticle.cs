@@ -53,6 +53,7 @@ using System.Reflection;
 using System.Text.Json;
 using System.Windows.Forms;
 using i_Designer.Service.ConfigurationFileService.ViewModels;
+using i_Designer.Service.ConfigurationFileService.Models;
 
 namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 {
