@@ -148,8 +148,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             m_BtnDownloadAll.Enabled = true;
             m_BtnUploadSingle.Enabled = (CurFocusChild != null && !CurFocusChild.Name.Contains("Sub"));
             m_BtnDownloadSingle.Enabled = (CurFocusChild != null && !CurFocusChild.Name.Contains("Sub"));
-            m_BtnChannelCurrentSettings.Enabled = (CurFocusChild != null && (CurFocusChild.Name.Contains("GX-DQ") || CurFocusChild.Name.Contains("GX-HC")));
-            m_BtnPowerCurrentSettings.Enabled = _GXSeriesBusChildList.Count > 0;
+            m_BtnChannelCurrentSettings?.Enabled = (CurFocusChild != null && (CurFocusChild.Name.Contains("GX-DQ") || CurFocusChild.Name.Contains("GX-HC")));
+            m_BtnPowerCurrentSettings?.Enabled = _GXSeriesBusChildList.Count > 0;
             m_BtnSubModuleManager.Enabled = (CurFocusChild != null && CurFocusChild.Name.Contains("GX-CM111"));
             m_BtnTagInfo.Enabled = _GXSeriesBusChildList.Count > 0 && _GXSeriesBusChildList[0].Name.Contains("GX-CL140");
             m_BtnESIFileDownload.Enabled = _GXSeriesBusChildList.Count > 0 && !_GXSeriesBusChildList[0].Name.Contains("GX-CL140");
