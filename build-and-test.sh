@@ -5,6 +5,9 @@ cd "$(dirname "$0")"
 dotnet build tests/iDesigner.Tests/iDesigner.Tests.csproj -c Release
 # Virtual serial line /tmp/ttyFTX0 <-> /tmp/ttyFTX1; the shim lets Mono's SerialPort open a pty.
 bash stubs/serial-line/start.sh
-xvfb-run -a env LD_PRELOAD="$PWD/stubs/serial-line/bin/ptyshim.so" \
-  mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/iDesigner.Tests/bin/Release/net48/iDesigner.Tests.dll
+bash stubs/soem/build.sh
+# The runner sits beside the tests, so that the program's StartupPath holds its data files.
+out=tests/iDesigner.Tests/bin/Release/net48
+cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.* "$out/"
+MONO_IOMAP=all LD_LIBRARY_PATH="$PWD/stubs/soem/bin" xvfb-run -a -s "-screen 0 1600x1000x24" \
+  env LD_PRELOAD="$PWD/stubs/serial-line/bin/ptyshim.so" mono "$out/xunit.console.exe" "$out/iDesigner.Tests.dll"
