@@ -63,7 +63,23 @@ namespace iDesigner.Tests {
         public static void Answering(DialogResult answer, Action action) {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.DialogResult = answer;
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { Seen.Add(f.GetType().Name); f.DialogResult = answer; }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        /// <summary>Type names of the dialogs that Answering has answered.</summary>
+        public static readonly System.Collections.Generic.List<string> Seen = new System.Collections.Generic.List<string>();
+
+        /// <summary>Types the path into the (Mono) file dialog that the action opens and confirms it, as a person does.</summary>
+        public static void Choosing(FileDialog dialog, string path, Action action) {
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) => {
+                if (!Get<Form>(dialog, "form").Visible) return;
+                timer.Stop();
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }

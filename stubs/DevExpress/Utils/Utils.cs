@@ -94,6 +94,7 @@ namespace DevExpress.Utils
         public Control OwnerControl { get; set; }
         public void ShowBeakForm(Point screenPoint, bool immediate, Control owner, Point offset)
         {
+            if (Parent == null && owner != null) owner.Controls.Add(this);
             if (Parent != null) Location = Parent.PointToClient(new Point(Math.Max(0, screenPoint.X + offset.X - Width / 2), screenPoint.Y + offset.Y));
             ShowPopup();
         }
