@@ -95,7 +95,7 @@ namespace DevExpress.Utils
         public void ShowBeakForm(Point screenPoint, bool immediate, Control owner, Point offset)
         {
             if (Parent == null && owner != null) owner.Controls.Add(this);
-            if (Parent != null) Location = Parent.PointToClient(new Point(Math.Max(0, screenPoint.X + offset.X - Width / 2), screenPoint.Y + offset.Y));
+            if (Parent != null) { var p = Parent.PointToClient(new Point(screenPoint.X + offset.X - Width / 2, screenPoint.Y + offset.Y)); Location = new Point(Math.Max(0, p.X), Math.Max(0, p.Y)); }
             ShowPopup();
         }
         public void ShowPopup() { Visible = true; BringToFront(); }
