@@ -22,12 +22,12 @@ namespace iDesigner.Tests {
         static List<NemoSeriesBusChild> Modules(FmMain main) => App.Get<List<NemoSeriesBusChild>>(Online(main), "_NemoSeriesBusChildList");
         static bool Idle(FmMain main) => !App.Get<bool>(Online(main), "IsBackgroundWorking");
 
-        /// <summary>Clicks a ribbon item, answers its dialogs and gives back the names of the forms that opened.</summary>
+        /// <summary>Clicks a ribbon item, answers its dialogs (after the tick, so a dialog opened while one closes is answered too) and gives back the names of the forms that opened.</summary>
         static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null) {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); if (file == null || !AnswerFile(f, file)) f.DialogResult = answer; }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
             };
             timer.Start();
             try { App.Click(main, item); App.WaitFor(() => Idle(main)); } finally { timer.Stop(); timer.Dispose(); }
@@ -79,7 +79,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J12_J14_J16_J18_J24_UploadReloadExportResetAndFirmware() {
+        public void J12_J14_J16_J18_J21_J24_UploadReloadExportResetAndFirmware() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -94,6 +94,10 @@ namespace iDesigner.Tests {
                     File.Delete(export);
                     Dialogs(main, "btn_OnlineSingleModuleSettingExport", DialogResult.OK, export);
                     Assert.Contains("GFNB-1A3AD", File.ReadAllText(export));
+                    string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
+                    File.Delete(zip);
+                    Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
+                    Assert.True(File.Exists(zip));
                     Dialogs(main, "btn_OnlineFactoryReset", DialogResult.Yes);
                     Assert.Equal((ushort?)300, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
                     string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "NemoSeries", "GFNB-1A3AD_1.1.1.r.bin");
@@ -135,7 +139,7 @@ namespace iDesigner.Tests {
         }
     
         [Fact]
-        public void J26_J27_J28_J30_ProjectNewAddSaveOpen() {
+        public void J21_J26_J27_J28_J30_ProjectNewAddSaveOpenAndConfigurationFile() {
             var main = App.Start("Nemo系列");
             try {
                 App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
@@ -143,17 +147,17 @@ namespace iDesigner.Tests {
                 Assert.Equal(Feature_ENUM.NemoSeriesProjectSetting, FmMain.CurrentFeature);
                 Dialogs(main, "btn_NewProject", DialogResult.No);
                 var proj = App.Get<object>(main, "m_NemoSeriesProjectArticle");
-                App.Call(proj, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = "GFNA-1862D" }, null));
+                App.Call(proj, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = "GFNC-1A3A" }, null));
                 Assert.Single(App.Get<List<NemoSeriesBusChild>>(proj, "_NemoSeriesBusChildList"));
                 string file = Path.Combine(Path.GetTempPath(), "nemo_project.proj");
                 File.Delete(file);
                 typeof(FmMain).GetField("CurrentProjectFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, file);
                 Dialogs(main, "btn_SaveProject", DialogResult.OK);
-                Assert.Contains("GFNA-1862D", File.ReadAllText(file));
+                Assert.Contains("GFNC-1A3A", File.ReadAllText(file));
                 Dialogs(main, "btn_NewProject", DialogResult.No);
                 Assert.Empty(App.Get<List<NemoSeriesBusChild>>(proj, "_NemoSeriesBusChildList"));
                 App.Call(proj, "IniModuleList", File.ReadAllText(file));
-                Assert.Equal("GFNA-1862D", App.Get<List<NemoSeriesBusChild>>(proj, "_NemoSeriesBusChildList").Single().Name);
+                Assert.Equal("GFNC-1A3A", App.Get<List<NemoSeriesBusChild>>(proj, "_NemoSeriesBusChildList").Single().Name);
                 string zip = Path.Combine(Path.GetTempPath(), "nemo_config.zip");
                 File.Delete(zip);
                 Dialogs(main, "btn_ProjectConfigurationFileDownload", DialogResult.OK, zip);
