@@ -30,12 +30,14 @@ namespace iDesigner.Tests {
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
             };
             timer.Start();
-            try { App.Click(main, item); App.WaitFor(() => Idle(main)); } finally { timer.Stop(); timer.Dispose(); }
+            try { App.Click(main, item); App.WaitFor(() => Idle(main), 60000); } finally { timer.Stop(); timer.Dispose(); }
             return seen;
         }
 
-        /// <summary>Types the path into Mono's file dialog and presses its Save/Open button.</summary>
+        /// <summary>Types the path into Mono's file dialog and presses its Save/Open button (a version choice: its download button).</summary>
         static bool AnswerFile(Control f, string path) {
+            var download = f.Controls.Find("btn_Download", true).OfType<Button>().FirstOrDefault();
+            if (download != null) { download.PerformClick(); return true; }
             var all = new List<Control>();
             for (var todo = new Stack<Control>(new[] { f }); todo.Count > 0; ) { var c = todo.Pop(); all.Add(c); foreach (Control x in c.Controls) todo.Push(x); }
             var name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
@@ -79,7 +81,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J12_J14_J16_J18_J21_J24_UploadReloadExportResetAndFirmware() {
+        public void J12_J14_J16_J18_J21_J22_J24_UploadReloadExportResetAndFirmware() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -94,6 +96,7 @@ namespace iDesigner.Tests {
                     File.Delete(export);
                     Dialogs(main, "btn_OnlineSingleModuleSettingExport", DialogResult.OK, export);
                     Assert.Contains("GFNB-1A3AD", File.ReadAllText(export));
+                    Assert.Contains("FmModuleImport", Dialogs(main, "btn_OnlineSingleModuleSettingImport", DialogResult.Cancel, export));
                     string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
                     File.Delete(zip);
                     Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
