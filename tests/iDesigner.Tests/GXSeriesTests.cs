@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList;
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using i_Designer;
 using i_Designer.ENUMS;
@@ -14,11 +15,12 @@ namespace iDesigner.Tests {
 
     public class GXSeriesTests {
 
+        // GX_LINE=/tmp/ttyGX runs on a private pty pair /tmp/ttyGX0 <-> /tmp/ttyGX1 instead of the shared line.
         static readonly string L = Environment.GetEnvironmentVariable("GX_LINE");
         static DeviceProcess Device() => new DeviceProcess("--series GX --serial " + (L != null ? L + "1" : SerialPeer.PeerEnd));
         static FmMain Start() { var m = App.Start("GX系列"); if (L != null) Settings.Default.GXSeriesDeviceComName = L + "0"; return m; }
 
-        /// <summary>Runs the action answering every modal dialog; gives the type names (and message texts) of the dialogs seen.</summary>
+        /// <summary>Runs the action answering every modal dialog; gives the dialogs seen (form type, or a message box's text).</summary>
         static List<string> Seen(DialogResult answer, Action action) {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
@@ -30,48 +32,84 @@ namespace iDesigner.Tests {
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            Console.WriteLine("SEEN " + string.Join(" | ", seen));
             return seen;
         }
 
-        static object W; static int N;
-        static void Step(string name, Action a) { try { a(); Console.WriteLine("OK " + name); } catch (Exception e) { Console.WriteLine("FAIL " + name + " " + e.GetBaseException().Message); }
-            var log = App.Get<IList>(W, "m_Log"); for (; N < log.Count; N++) Console.WriteLine("  LOG " + App.Get<object>(log[N], "LogLevel") + " " + App.Get<string>(log[N], "Content")); }
-
         [Fact]
-        public void GX_Explore() {
+        public void GX_OnlineJobs_FromTheRibbon_OverModbusRtu() {
             using (Device()) {
                 var main = Start();
                 try {
                     var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-                    W = ws;
                     var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
-                    Func<bool> idle = () => !bw.IsBusy;
-                    Func<GX_General> G = () => App.Get<GX_General>(ws, "m_General");
-                    Step("J5", () => { App.Click(main, "chx_ConnectAuto"); Assert.True(Settings.Default.GXSeriesCommAutoMode); App.Click(main, "chx_ConnectCustom"); Assert.False(Settings.Default.GXSeriesCommAutoMode); });
-                    Step("J6", () => Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo"))));
+                    Func<GX_General> dev = () => App.Get<GX_General>(ws, "m_General");
+                    Func<IList> list = () => App.Get<IList>(ws, "_GXSeriesBusChildList");
+                    Func<object> coupler = () => App.Get<object>(list()[0], "CurrentCouplerModel");
+                    Action<string> run = item => Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
+                    // J5, J6
+                    App.Click(main, "chx_ConnectAuto");
+                    Assert.True(Settings.Default.GXSeriesCommAutoMode);
+                    App.Click(main, "chx_ConnectCustom");
+                    Assert.False(Settings.Default.GXSeriesCommAutoMode);
+                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
                     if (L != null) Settings.Default.GXSeriesDeviceComName = L + "0";
-                    Step("J7", () => { Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")); Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode); });
-                    var list = App.Get<IList>(ws, "_GXSeriesBusChildList");
-                    Console.WriteLine("LIST " + string.Join(",", list.Cast<object>().Select(x => App.Get<string>(x, "Name"))));
-                    Func<object> coupler = () => App.Get<object>(App.Get<IList>(ws, "_GXSeriesBusChildList")[0], "CurrentCouplerModel");
-                    Step("J9off", () => { Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemOFF")); Assert.Equal(SystemStatus.STOP, G().GetSystemStatus(3)); });
-                    Console.WriteLine("GUID " + FmMain.CurrentOnlineGUID + " " + App.Get<string>(App.Get<IList>(ws, "_GXSeriesBusChildList")[0], "ID"));
-                    foreach (var b in new[] { "btn_OnlineSystemON", "btn_OnlineAddressing", "btn_OnlineUpload", "btn_OnlineFactoryReset", "btn_OnlineSubModuleManager" }) Console.WriteLine("BTN " + b + " " + App.Get<DevExpress.XtraBars.BarItem>(main, b).Enabled);
-                    Step("J12", () => { coupler().GetType().GetProperty("SystemStayTime").SetValue(coupler(), 700);
-                        Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineUpload"); App.WaitFor(idle); }); Assert.Equal(700, G().GetSystemStayTime()); });
-                    Step("J14", () => { G().SetSystemStayTime(800); Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineReload"); App.WaitFor(idle); }); Assert.Equal(800, App.Get<int?>(coupler(), "SystemStayTime")); });
-                    Step("J13", () => { Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineUploadAll"); App.WaitFor(idle); }); });
-                    Step("J16", () => { Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineFactoryReset"); App.WaitFor(idle); }); Assert.Equal(300, G().GetSystemStayTime()); });
-                    Step("J11", () => { Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineAddressing"); App.WaitFor(idle); }); Assert.Equal(5, App.Get<IList>(ws, "_GXSeriesBusChildList").Count); });
-                    Step("J19", () => Console.WriteLine("J19 " + string.Join(",", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")))));
-                    Step("J9on", () => { Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemON")); Assert.Equal(SystemStatus.START, G().GetSystemStatus(3)); });
-                    Step("J15", () => Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO"))));
-                    Step("J17", () => Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineFirmwareDetect")));
-                    Step("J20", () => Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation"))));
-                    Step("J8", () => { Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect")); Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode); });
+                    // J7 (the firmware check at the end of the connect says the firmware is the latest)
+                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")));
+                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+                    Assert.Equal("GX-CL140,GX-DI40N,GX-AQ21V,GX-RT200,GX-CM111", string.Join(",", list().Cast<object>().Select(x => App.Get<string>(x, "Name"))));
+                    // J9 stop; J12 a value written by the upload is what J14 reads back
+                    run("btn_OnlineSystemOFF");
+                    Assert.Equal(SystemStatus.STOP, dev().GetSystemStatus(3));
+                    coupler().GetType().GetProperty("SystemStayTime").SetValue(coupler(), 700);
+                    run("btn_OnlineUpload");
+                    Assert.Equal(700, dev().GetSystemStayTime());
+                    dev().SetSystemStayTime(800);
+                    run("btn_OnlineReload");
+                    Assert.Equal(800, App.Get<int?>(coupler(), "SystemStayTime"));
+                    // J13 writes every module, the coupler's 800 included
+                    dev().SetSystemStayTime(100);
+                    run("btn_OnlineUploadAll");
+                    Assert.Equal(800, dev().GetSystemStayTime());
+                    // J16 factory reset: the device is back to its data (stay time 300)
+                    run("btn_OnlineFactoryReset");
+                    Assert.Equal(300, dev().GetSystemStayTime());
+                    // J11 auto addressing reads the modules again
+                    run("btn_OnlineAddressing");
+                    Assert.Equal(5, list().Count);
+                    Assert.Equal(4, dev().ReadPair(0).Count);
+                    // J19 on the CM111 card
+                    var tree = App.Get<TreeList>(ws, "moduleTreeList");
+                    tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(list()[4], "ID"));
+                    App.Pump();
+                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
+                    // J9 run
+                    run("btn_OnlineSystemON");
+                    Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
+                    // J15, J17, J20
+                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
+                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
+                    // J8
+                    run("btn_OnlineDisConnect");
+                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
                 } finally { main.Close(); }
             }
+        }
+
+        [Fact]
+        public void GX_J7_ConnectsOverEtherCAT() {
+            var main = Start();
+            try {
+                Settings.Default.GXSeriesCommMode = "EtherCAT";
+                Settings.Default.GXSeriesNetworkAdapter = @"\Device\NPF_{0A1B2C3D-0000-4000-8000-000000000001}";
+                Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
+                var names = App.Get<IList>(App.Get<object>(main, "m_GXSeriesOnlineArticle"), "_GXSeriesBusChildList").Cast<object>().Select(x => App.Get<string>(x, "Name")).ToList();
+                Assert.Contains("GX-CL120", names);
+                Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
+                Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
+            } finally { main.Close(); Settings.Default.GXSeriesCommMode = "ModbusRTU"; }
         }
     }
 }
