@@ -3,7 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.IO;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraTreeList;
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using i_Designer;
@@ -90,6 +93,11 @@ namespace iDesigner.Tests {
                     Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
+                    // J25 all modules' settings to a .proj file
+                    var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
+                    App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
+                    Assert.Contains("GX-CM111", File.ReadAllText(path));
+                    File.Delete(path);
                     // J8
                     run("btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
@@ -110,6 +118,31 @@ namespace iDesigner.Tests {
                 Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
             } finally { main.Close(); Settings.Default.GXSeriesCommMode = "ModbusRTU"; }
+        }
+
+        [Fact]
+        public void GX_Project_DesignedSavedNewOpened() {
+            var main = Start();
+            var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
+            try {
+                App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
+                App.Pump();
+                // J30 add modules as the module menu does
+                var article = App.Get<UserControl>(main, "m_GXSeriesProjectArticle");
+                foreach (var m in new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
+                App.Pump();
+                Func<List<string>> names = () => FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList.Select(x => x.Name).ToList();
+                Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
+                // J20 on the project page
+                Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation")));
+                // J28, J26, J27
+                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
+                Assert.Contains("GX-CM111", File.ReadAllText(path));
+                Seen(DialogResult.No, () => App.Click(main, "btn_NewProject"));
+                Assert.Empty(names());
+                App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
+                Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
+            } finally { main.Close(); File.Delete(path); }
         }
     }
 }

@@ -40,8 +40,8 @@ namespace DevExpress.XtraGrid
         /// <summary>Mono's grid fails scrolling to its new current row (once the row is current) when its view fits no whole row: that failure is dropped.</summary>
         internal void Unscrolled(Action change) { try { change(); } catch (ArgumentOutOfRangeException) { if (DisplayedRowCount(false) > 0) throw; } }
         /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog (one refresh per row count: a grid that can't show its rows doesn't repaint forever).</summary>
-        int m_PaintedRowCount = -1;
         protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && Rows.Count != v.RowCount && v.RowCount != m_PaintedRowCount) { m_PaintedRowCount = v.RowCount; v.RefreshData(); } base.OnPaint(e); }
+        int m_PaintedRowCount = -1;
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e) => e.ThrowException = false;
         internal object GridSource => base.DataSource;
     }

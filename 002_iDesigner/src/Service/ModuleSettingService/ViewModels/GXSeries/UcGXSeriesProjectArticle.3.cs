@@ -467,7 +467,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             else if (moduleName.Contains("GX-PL"))
                 initBusChild.CurrentPLModel = new PL_Model { SlotID = slotID, ModuleName = moduleName };
             else if (moduleName.Contains("GX-CM111"))
-                initBusChild.CurrentModbusRTUModel = new ModbusRTU_Model { SlotID = slotID, ModuleName = moduleName };
+                // Three ports 1 to 3 with the serial card's defaults, as the C series' serial module starts
+                initBusChild.CurrentModbusRTUModel = new ModbusRTU_Model { SlotID = slotID, ModuleName = moduleName, IsPortSettingsCorrect = new List<bool> { true, true, true }, IsSubFSettingsCorrect = true,
+                    SubModuleInputCount = 0, SubModuleOutputCount = 0, SubModuleInputSize = 0, SubModuleOutputSize = 0,
+                    ModbusRTUPortConfigList = Enumerable.Range(1, 3).Select(p => new ModbusRTUPortConfig_Model { Port = (byte)p, Mode = 1, SerialMode = 0, Format = 0, BaudRate = 3, DataInputHandleMode = 0, DataOutputMode = 0, CharPitch = 1, CMDDelayTime = 100,
+                        OutputModuleReturnTime = 0, OutputModuleControlEnable = 0, OutputModuleControlMode = 0, PowerOnOutputModuleControlMode = 1, SlaveID = 1, ResponseTime = 50, CMDResponseTimeout = 1000, CommunicationReturnMode = 0 }).ToList() };
             return initBusChild;
         }
 
