@@ -142,6 +142,10 @@ namespace iDesigner.Tests {
                 Assert.Empty(names());
                 App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
+                // J29 save as another file
+                File.Delete(path);
+                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveAsProject"));
+                Assert.Contains("GX-DI40N", File.ReadAllText(path));
             } finally { main.Close(); File.Delete(path); }
         }
     }
