@@ -176,8 +176,9 @@ namespace i_Designer.ViewModels.OnlineDebugger
                 try
                 {
                     List<string> result = new List<string>();
-                    int bitCount = inputTags.Count(m => m.DataType == TagDataType.Bit);
-                    int wordCount = inputTags.Count(m => m.DataType == TagDataType.Short);
+                    // 輸入點位不帶 DataType: 有 InputBit 的是位元, 其餘是字組
+                    int bitCount = inputTags.Count(m => !string.IsNullOrEmpty(m.InputBit));
+                    int wordCount = inputTags.Count - bitCount;
                     if (bitCount > 0)
                     {
                         List<string> bits = ReadDigital(modbusID, bitCount);
