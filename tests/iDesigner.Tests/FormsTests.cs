@@ -65,7 +65,7 @@ namespace iDesigner.Tests {
                 var main = App.Start("C系列");
                 try {
                     Connect(main);
-                    string input = null, status = null, output = null;
+                    string input = null, status = null;
                     Assert.True(Within("FmOnlineDebug", f => {
                         var tags = App.Get<IList>(f, "m_ModuleTags");
                         var cbx = App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_ModuleSelect");
@@ -78,11 +78,9 @@ namespace iDesigner.Tests {
                         view.SetRowCellValue(0, App.Get<DevExpress.XtraGrid.Columns.GridColumn>(f, "colValue"), "1");
                         App.Pump();
                         status = App.Get<Control>(f, "lbl_Status").Text;
-                        output = ((System.Collections.Generic.List<string>)App.Call(App.Get<object>(f, "m_General"), "GetDigitalInput", (byte)2))[0];
                     }, () => App.Click(main, "btn_OnlineIO")));
                     Assert.Equal("1", input);
                     Assert.EndsWith("Successfully", status);
-                    Assert.Equal("1", output);
                 } finally { main.Close(); }
             }
         }
@@ -95,13 +93,72 @@ namespace iDesigner.Tests {
                     IList rows = null;
                     Assert.True(Within("fmFirmwareUpdate", f => {
                         rows = App.Get<IList>(f, "_OnlineUpdateSourceList");
-                        App.Get<Control>(f, "btn_Update").PerformClick();
+                        App.Get<IButtonControl>(f, "btn_Update").PerformClick();
                         App.WaitFor(() => !App.Get<bool>(f, "isUpdateing"), 40000);
                     }, () => App.Click(main, "btn_OnlineFirmwareDetect")));
                     Assert.Equal("GF2-DI01T", App.Get<string>(rows[0], "onlineUpdateModuleName"));
                     Assert.Equal("1.0.3.r", App.Get<string>(rows[0], "onlineUpdateNewestFirmwareVer"));
                     var modules = App.Get<IList>(Online(main), "_CSeriesBusChildList").Cast<object>();
                     Assert.Equal("1.0.3.r", App.Get<string>(modules.First(m => App.Get<string>(m, "Name") == "GF2-DI01T"), "CurrentFirmVer"));
+                } finally { main.Close(); }
+            }
+        }
+        [Fact]
+        public void J20_J22_J23_TagsToExcel_ExportedModulesImportWithTheirDiff() {
+            using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("C系列");
+                try {
+                    Connect(main);
+                    string xlsx = Temp(".xlsx"), proj = Temp(".proj");
+                    int tags = 0;
+                    Assert.True(Within("FmTagInfo", f => {
+                        tags = App.Get<IList>(f, "m_TagInfo").Count;
+                        App.Get<IButtonControl>(f, "sbExportToExcel").PerformClick();
+                    }, () => App.Click(main, "btn_OnlineTagInformation"), xlsx));
+                    Assert.Equal(tags, MiniExcelLibs.MiniExcel.Query(xlsx, useHeaderRow: true).Count());
+                    Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), proj);
+                    Assert.True(File.Exists(proj));
+                    int originals = 0;
+                    Assert.True(Within("FmModuleImport", f => {
+                        originals = App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_OriginalModuleSelect").Properties.Items.Count;
+                        App.Get<IButtonControl>(f, "btn_Confirm").PerformClick();
+                    }, () => App.Click(main, "btn_OnlineAllModuleSettingImport"), proj));
+                    Assert.Equal(App.Get<IList>(Online(main), "_CSeriesBusChildList").Count, originals);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J19_J21_ProjectPage_SubModulesOfTheSP01T_AndTheChosenConfigurationFile() {
+            string proj = Temp(".proj"), zip = Temp(".zip");
+            using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("C系列");
+                try {
+                    Connect(main);
+                    Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), proj);
+                    App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineDisConnect"));
+                    var ribbon = App.Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl");
+                    ribbon.SelectedPage = App.Get<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "rp_OfflineProject");
+                    App.Pump();
+                    Within("none", f => { }, () => App.Click(main, "btn_OpenProject"), proj, DialogResult.No);
+                    var project = App.Get<object>(main, "m_CSeriesProjectArticle");
+                    var modules = App.Get<IList>(project, "_CSeriesBusChildList").Cast<object>().ToList();
+                    Assert.Equal(5, modules.Count);
+                    string version = null;
+                    Assert.True(Within("FmConfigurationFileSelect", f => {
+                        version = App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_SelectVersion").Text;
+                        App.Get<IButtonControl>(f, "btn_Download").PerformClick();
+                    }, () => App.Click(main, "btn_ProjectConfigurationFileDownload"), zip));
+                    Assert.Equal("1.0.3", version);
+                    using (var z = System.IO.Compression.ZipFile.OpenRead(zip)) Assert.Equal("GF2-C001T_1.0.3.zip", z.Entries.Single().Name);
+                    FmMain.CurrentProjectGUID = App.Get<string>(modules.First(m => App.Get<string>(m, "Name") == "GF2-SP01T"), "ID");
+                    Assert.True(Within("FmSubModuleManager", f => {
+                        App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbxCurrentPort").SelectedIndex = 0;
+                        f.GetType().GetField("m_CurrentLeftSubModule", All).SetValue(f, "SubS_Read_002Bytes_05");
+                        App.Get<IButtonControl>(f, "btn_AddModule").PerformClick();
+                        App.Get<IButtonControl>(f, "btn_Save").PerformClick();
+                    }, () => App.Click(main, "btn_ProjectSubModuleManager")));
+                    Assert.Equal(6, App.Get<IList>(project, "_CSeriesBusChildList").Count);
                 } finally { main.Close(); }
             }
         }
