@@ -22,6 +22,13 @@ namespace iDesigner.Tests {
             App.Pump(500);
         }
 
+        /// <summary>The transfer and project buttons are enabled while the system stands.</summary>
+        static void ConnectStopped(FmMain main) {
+            Connect(main);
+            App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemOFF"));
+            App.Pump(500);
+        }
+
         /// <summary>While the action runs, the first modal form of type <paramref name="name"/> is handed to look, then closed;
         /// file dialogs get <paramref name="file"/>, other dialogs <paramref name="other"/>. Returns whether the form was seen.</summary>
         static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult other = DialogResult.OK) {
@@ -42,6 +49,7 @@ namespace iDesigner.Tests {
                 }
             };
             timer.Start();
+            Console.WriteLine("waiting for " + name);
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
             if (error != null) throw new Exception("in " + name, error);
             return seen;
@@ -108,7 +116,7 @@ namespace iDesigner.Tests {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
-                    Connect(main);
+                    ConnectStopped(main);
                     string xlsx = Temp(".xlsx"), proj = Temp(".proj");
                     int tags = 0;
                     Assert.True(Within("FmTagInfo", f => {
@@ -134,7 +142,7 @@ namespace iDesigner.Tests {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
-                    Connect(main);
+                    ConnectStopped(main);
                     Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), proj);
                     App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineDisConnect"));
                     var ribbon = App.Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl");
