@@ -38,7 +38,9 @@ namespace DevExpress.XtraGrid
         public void ExportToXlsx(string filePath) => (m_MainView as GridView)?.ExportToXlsx(filePath);
         internal void SetGridSource(object source) => base.DataSource = source;
         /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog.</summary>
-        protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && Rows.Count != v.RowCount) v.RefreshData(); base.OnPaint(e); }
+        /// Once per list size: a view that shows fewer rows than its list (no visible column) must not rebind on every paint.
+        protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && Rows.Count != v.RowCount && v.RowCount != m_PaintedCount) { m_PaintedCount = v.RowCount; v.RefreshData(); } base.OnPaint(e); }
+        int m_PaintedCount = -1;
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e) => e.ThrowException = false;
         internal object GridSource => base.DataSource;
     }
