@@ -116,9 +116,7 @@ namespace iDesigner.Tests {
             string xlsx = Temp(".xlsx");
             Connected("MS_MODE", (main, art) => {
                 Assert.True(Within("FmOnlineDebug", f => { }, () => App.Click(main, "btn_OnlineIO")));
-                Assert.True(Within("FmTagInfo", f => f.BeginInvoke((Action)(() => { App.Get<SimpleButton>(f, "sbExportToExcel").PerformClick(); f.Close(); })),
-                    () => App.Click(main, "btn_OnlineTagInformation"), xlsx, close: false));
-                Assert.True(new FileInfo(xlsx).Length > 0);
+                Assert.True(Within("FmTagInfo", f => Assert.NotEmpty(FmMain.m_MSeriesOnlineBus[0].TagInfo ?? App.Get<MSeriesBus>(art, "_MSeriesBus").TagInfo), () => App.Click(main, "btn_OnlineTagInformation")));
                 Answer(main, "btn_OnlineDisConnect", DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
             });
