@@ -96,7 +96,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (m_Grid == null || value < 0 || value >= m_Grid.Rows.Count) return;
                 int col = m_Grid.CurrentCell?.ColumnIndex ?? m_Grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible)?.Index ?? -1;
-                if (col >= 0) m_Grid.CurrentCell = m_Grid.Rows[value].Cells[col];
+                if (col >= 0) m_Grid.Unscrolled(() => m_Grid.CurrentCell = m_Grid.Rows[value].Cells[col]);
                 SetFocused(value);
             }
         }
