@@ -23,7 +23,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J6_J7_J8_ConnectOverRtuAndDisconnect() {
+        public void J5_J7_J8_J9_J17_ConnectRunStopFirmwareCheckDisconnect() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
@@ -34,10 +34,35 @@ namespace iDesigner.Tests {
                     Connect(main);
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal(5, App.Get<System.Collections.IList>(Online(main), "_CSeriesBusChildList").Count);
+                    App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemOFF"));
+                    Assert.Equal(0, Convert.ToInt32(App.Get<object>(Online(main), "CurSystemStatus")));
+                    App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemON"));
+                    Assert.Equal(1, Convert.ToInt32(App.Get<object>(Online(main), "CurSystemStatus")));
+                    var fm = new i_Designer.ViewModels.FirmwareUpdate.fmFirmwareUpdate();
+                    fm.IniSeries((i_Designer.Service.ModuleSettingService.ViewModels.CSeries.UcCSeriesOnlineArticle)Online(main));
+                    Assert.True(fm.ModuleFirmwareDetect(App.Get<List<i_Designer.Service.ModuleSettingService.Models.CSeries.CSeriesBusChild>>(Online(main), "_CSeriesBusChildList")));
+                    fm.Dispose();
                     App.Click(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
                 } finally { main.Close(); }
             }
+        }
+    
+        [Fact]
+        public void J26_J28_NewProjectIsEmptyAndNotSaved() {
+            var main = App.Start("C系列");
+            try {
+                var ribbon = App.Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl");
+                ribbon.SelectedPage = App.Get<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "rp_OfflineProject");
+                App.Pump();
+                App.Answering(DialogResult.No, () => App.Click(main, "btn_NewProject"));
+                string path = Path.Combine(Path.GetTempPath(), "jobsC_J28.proj");
+                File.Delete(path);
+                typeof(FmMain).GetField("CurrentProjectFilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).SetValue(main, path);
+                App.Answering(DialogResult.Yes, () => App.Click(main, "btn_SaveProject"));
+                Assert.Empty(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
+                Assert.False(File.Exists(path));
+            } finally { main.Close(); }
         }
     }
 }

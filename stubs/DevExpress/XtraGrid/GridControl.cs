@@ -39,8 +39,9 @@ namespace DevExpress.XtraGrid
         internal void SetGridSource(object source) => Unscrolled(() => base.DataSource = source);
         /// <summary>Mono's grid fails scrolling to its new current row (once the row is current) when its view fits no whole row: that failure is dropped.</summary>
         internal void Unscrolled(Action change) { try { change(); } catch (ArgumentOutOfRangeException) { if (DisplayedRowCount(false) > 0) throw; } }
-        /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog; a grid with no shown column has no rows to mend.</summary>
-        protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && ColumnCount > 0 && Rows.Count != v.RowCount) v.RefreshData(); base.OnPaint(e); }
+        /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog; once per list length, so a grid that cannot show the rows does not repaint forever.</summary>
+        protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && ColumnCount > 0 && Rows.Count != v.RowCount && m_PaintRows != v.RowCount) { m_PaintRows = v.RowCount; v.RefreshData(); } base.OnPaint(e); }
+        int m_PaintRows = -1;
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e) => e.ThrowException = false;
         internal object GridSource => base.DataSource;
     }
