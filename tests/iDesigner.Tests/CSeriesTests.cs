@@ -17,7 +17,7 @@ namespace iDesigner.Tests {
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
         static void Connect(FmMain main) {
-            App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+            App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineConnect"));
             App.WaitFor(() => FmMain.currentOnlineMode != OnlineMode.NONE, 5000);
             App.Pump(500);
         }
