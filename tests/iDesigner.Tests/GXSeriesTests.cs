@@ -18,10 +18,8 @@ namespace iDesigner.Tests {
 
     public class GXSeriesTests {
 
-        // GX_LINE=/tmp/ttyGX runs on a private pty pair /tmp/ttyGX0 <-> /tmp/ttyGX1 instead of the shared line.
-        static readonly string L = Environment.GetEnvironmentVariable("GX_LINE");
-        static DeviceProcess Device() => new DeviceProcess("--series GX --serial " + (L != null ? L + "1" : SerialPeer.PeerEnd));
-        static FmMain Start() { var m = App.Start("GX系列"); if (L != null) Settings.Default.GXSeriesDeviceComName = L + "0"; return m; }
+        static DeviceProcess Device() => new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd);
+        static FmMain Start() => App.Start("GX系列");
 
         /// <summary>Runs the action answering every modal dialog; gives the dialogs seen (form type, or a message box's text).</summary>
         static List<string> Seen(DialogResult answer, Action action) {
@@ -55,7 +53,6 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.GXSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
-                    if (L != null) Settings.Default.GXSeriesDeviceComName = L + "0";
                     // J7 (the firmware check at the end of the connect says the firmware is the latest)
                     Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);

@@ -15,7 +15,8 @@ namespace iDesigner.Tests {
 
     /// <summary>Answers frames on /tmp/ttyFTX1: the reply function gets the request without CRC and returns the reply without CRC.</summary>
     sealed class SerialPeer : IDisposable {
-        public const string Line = "/tmp/ttyFTX0", PeerEnd = "/tmp/ttyFTX1";
+        // FTX_LINE=/tmp/ttyX runs the tests on another pty pair /tmp/ttyX0 <-> /tmp/ttyX1 (made by socat) than the shared line.
+        public static readonly string Line = (Environment.GetEnvironmentVariable("FTX_LINE") ?? "/tmp/ttyFTX") + "0", PeerEnd = Line.Substring(0, Line.Length - 1) + "1";
         readonly SerialPort m_Port = new SerialPort(PeerEnd, 115200);
         volatile bool m_Run = true;
         readonly Thread m_Thread;
