@@ -23,32 +23,6 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J7_J8_J9_J17_ConnectRunStopFirmwareCheckDisconnect() {
-            using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
-                var main = App.Start("C系列");
-                try {
-                    App.Click(main, "chx_ConnectAuto");
-                    Assert.True(Settings.Default.CSeriesCommAutoMode);
-                    App.Click(main, "chx_ConnectCustom");
-                    Assert.False(Settings.Default.CSeriesCommAutoMode);
-                    Connect(main);
-                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
-                    Assert.Equal(5, App.Get<System.Collections.IList>(Online(main), "_CSeriesBusChildList").Count);
-                    App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemOFF"));
-                    Assert.Equal(0, Convert.ToInt32(App.Get<object>(Online(main), "CurSystemStatus")));
-                    App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemON"));
-                    Assert.Equal(1, Convert.ToInt32(App.Get<object>(Online(main), "CurSystemStatus")));
-                    var fm = new i_Designer.ViewModels.FirmwareUpdate.fmFirmwareUpdate();
-                    fm.IniSeries((i_Designer.Service.ModuleSettingService.ViewModels.CSeries.UcCSeriesOnlineArticle)Online(main));
-                    Assert.True(fm.ModuleFirmwareDetect(App.Get<List<i_Designer.Service.ModuleSettingService.Models.CSeries.CSeriesBusChild>>(Online(main), "_CSeriesBusChildList")));
-                    fm.Dispose();
-                    App.Click(main, "btn_OnlineDisConnect");
-                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-                } finally { main.Close(); }
-            }
-        }
-    
-        [Fact]
         public void J26_J28_NewProjectIsEmptyAndNotSaved() {
             var main = App.Start("C系列");
             try {

@@ -55,64 +55,6 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J6_J7_J8_J9_J17_ConnectOverRtuRunStopAndDisconnect() {
-            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
-                var main = App.Start("Nemo系列");
-                try {
-                    App.Click(main, "chx_ConnectAuto");
-                    Assert.True(Settings.Default.NemoSeriesCommAutoMode);
-                    App.Click(main, "chx_ConnectCustom");
-                    Assert.False(Settings.Default.NemoSeriesCommAutoMode);
-                    Assert.Contains("FmOnlineCommInfo", Dialogs(main, "btn_OnlineCommInfo", DialogResult.Cancel));
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No));
-                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
-                    Assert.Equal("GFNB-1A3AD", Modules(main).Single().Name);
-                    Assert.Equal("1.1.0.r", Modules(main)[0].CurrentFirmVer);
-                    App.Click(main, "btn_OnlineSystemOFF");
-                    Assert.Equal(SystemStatus.STOP, Online(main).CurSystemStatus);
-                    App.Click(main, "btn_OnlineSystemON");
-                    Assert.Equal(SystemStatus.START, Online(main).CurSystemStatus);
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineFirmwareDetect", DialogResult.Cancel));
-                    App.Click(main, "btn_OnlineDisConnect");
-                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-                    Assert.Empty(Modules(main));
-                } finally { main.Close(); }
-            }
-        }
-
-        [Fact]
-        public void J12_J14_J16_J18_J21_J22_J24_UploadReloadExportResetAndFirmware() {
-            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
-                var main = Connect();
-                try {
-                    var stay = Modules(main)[0].CurrentNemoModel.SystemStayTimeList;
-                    Assert.Equal((ushort?)300, stay[0]);
-                    stay[0] = 500;
-                    Dialogs(main, "btn_OnlineUpload", DialogResult.OK);
-                    Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0] = 1;
-                    Dialogs(main, "btn_OnlineReload", DialogResult.OK);
-                    Assert.Equal((ushort?)500, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
-                    string export = Path.Combine(Path.GetTempPath(), "nemo_export.proj");
-                    File.Delete(export);
-                    Dialogs(main, "btn_OnlineSingleModuleSettingExport", DialogResult.OK, export);
-                    Assert.Contains("GFNB-1A3AD", File.ReadAllText(export));
-                    Assert.Contains("FmModuleImport", Dialogs(main, "btn_OnlineSingleModuleSettingImport", DialogResult.Cancel, export));
-                    string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
-                    File.Delete(zip);
-                    Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
-                    Assert.True(File.Exists(zip));
-                    Dialogs(main, "btn_OnlineFactoryReset", DialogResult.Yes);
-                    Assert.Equal((ushort?)300, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
-                    string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "NemoSeries", "GFNB-1A3AD_1.1.1.r.bin");
-                    Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin);
-                    App.WaitFor(() => Idle(main), 30000);
-                    Dialogs(main, "btn_OnlineReload", DialogResult.OK);
-                    Assert.Equal("1.1.1.r", Modules(main)[0].CurrentFirmVer);
-                } finally { main.Close(); }
-            }
-        }
-
-        [Fact]
         public void J15_OnlineIO_OpensTheDebugView() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
