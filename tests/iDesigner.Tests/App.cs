@@ -59,11 +59,12 @@ namespace iDesigner.Tests {
         /// <summary>Clicks a ribbon item of the main window by its field name, as a person clicks it.</summary>
         public static void Click(FmMain main, string item) { Get<BarItem>(main, item).PerformClick(); Pump(); }
 
-        /// <summary>Answers every dialog that opens over the main window with the given result while the action runs.</summary>
+        /// <summary>Answers every dialog that opens over the main window with the given result while the action runs
+        /// (after the tick, so that a box a closing dialog opens is answered too).</summary>
         public static void Answering(DialogResult answer, Action action) {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { Seen.Add(f.GetType().Name); f.DialogResult = answer; }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { Seen.Add(f.GetType().Name); f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
