@@ -342,6 +342,12 @@ class MDevice
         for (int i = 0; i < v.Length; i++) u.R[addr + i] = v[i];
         if (m_Iap && addr < 0xF000) foreach (var w in v) m_IapSum += w; // master image block
         if (m_Iap && addr == 0xFAAF) m_Iap = false;                      // 'ZZ': checksum checked, back to the application
+        if (u.Role == "master" && addr == 0x5001 && v[0] == 1)          // data effective: the 0x6000 block becomes the settings WhoIsIt reads
+        {
+            for (int i = 1; i < 12; i++) u.R[0x4000 + i] = Reg(u, 0x6000 + i);
+            for (int i = 0; i < 3; i++) u.R[new[] { 0x4003, 0x400A, 0x400B }[i]] |= (ushort)(Reg(u, 0x600C + i) << 8);
+            u.R[0x4070] = Reg(u, 0x600F);
+        }
         if (u.Role != "gateway") return;
         // gateway IAP status 0xFA63: 0x8000 bootloader, 0x1 update mode, 0x4 image done, 0x40 AP done
         if (addr == 0xFA63 && (v[0] & 1) != 0) u.R[0xFA63] = 0x8001;
