@@ -50,12 +50,12 @@ namespace iDesigner.Tests {
         static void Answer(FmMain main, string item, DialogResult answer = DialogResult.OK) => Within("", null, () => App.Click(main, item), null, answer);
 
         /// <summary>Starts the M device stand-in and the program in custom mode, then connects from the ribbon.</summary>
-        static void Connected(string mode, Action<FmMain, UcMSeriesOnlineArticle> test) {
+        static void Connected(string mode, Action<FmMain, UcMSeriesOnlineArticle> test, DialogResult answer = DialogResult.No) {
             using (new DeviceProcess("--series M --serial " + SerialPeer.PeerEnd + " --tcp 127.0.0.1")) {
                 var main = App.Start("M系列");
                 try {
                     Settings.Default.MSeriesCommMode = mode;
-                    Answer(main, "btn_OnlineConnect", DialogResult.No);
+                    Answer(main, "btn_OnlineConnect", answer);
                     var art = App.Get<UcMSeriesOnlineArticle>(main, "m_MSeriesOnlineArticle");
                     App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 10000);
                     test(main, art);
@@ -67,7 +67,7 @@ namespace iDesigner.Tests {
         }
 
         static void Worker(FmMain main, UcMSeriesOnlineArticle art, string item, DialogResult answer = DialogResult.OK) =>
-            Within("", null, () => { App.Click(main, item); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 15000); }, null, answer);
+            Within("", null, () => { App.Click(main, item); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 30000); }, null, answer);
 
         static bool Logged(UcMSeriesOnlineArticle art, string text) {
             var model = App.Get<object>(art, "m_LocalLog_Model");
@@ -93,6 +93,25 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
+        public void J7_J9_J12_J14_MasterRunStopWriteReload() {
+            Connected("MS_MODE", (main, art) => {
+                Assert.Equal(OnlineMode.MS_MODE, FmMain.currentOnlineMode);
+                Assert.Equal(new[] { "GFMS-RM01N", "GFDI-RM01N", "GFAI-RM10" }, Online.Select(m => m.Name));
+                Answer(main, "btn_OnlineSystemON");
+                Assert.Equal(SystemStatus.Run, App.Get<SystemStatus>(art, "CurSystemStatus"));
+                Answer(main, "btn_OnlineSystemOFF");
+                Assert.Equal(SystemStatus.Stop, App.Get<SystemStatus>(art, "CurSystemStatus"));
+                FmMain.CurrentOnlineGUID = Online[0].ID;
+                FmMain.CurrentOnlineModuleName = Online[0].Name;
+                Online[0].CurrentMasterModel.Port1TimeOut = 500;
+                Worker(main, art, "btn_OnlineUpload");
+                Online[0].CurrentMasterModel.Port1TimeOut = 1;
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((ushort)500, Online[0].CurrentMasterModel.Port1TimeOut);
+            });
+        }
+
+        [Fact]
         public void J8_J15_J20_MasterIoTagsDisconnect() {
             string xlsx = Temp(".xlsx");
             Connected("MS_MODE", (main, art) => {
@@ -104,11 +123,87 @@ namespace iDesigner.Tests {
             File.Delete(xlsx);
         }
 
+        [Fact]
+        public void J22_J25_ExportAndImportSettings() {
+            string one = Temp(".proj"), all = Temp(".proj");
+            Connected("MS_MODE", (main, art) => {
+                FmMain.CurrentOnlineGUID = Online[0].ID;
+                FmMain.CurrentOnlineModuleName = Online[0].Name;
+                Within("", null, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"), one);
+                Within("", null, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), all);
+                Assert.Contains("GFMS-RM01N", File.ReadAllText(one));
+                Assert.Contains("GFAI-RM10", File.ReadAllText(all));
+                File.WriteAllText(one, File.ReadAllText(one).Replace("\"Port1TimeOut\":300", "\"Port1TimeOut\":700"));
+                Assert.True(Within("FmModuleImport", f => f.DialogResult = DialogResult.OK, () => {
+                    App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 15000);
+                }, one));
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((ushort)700, Online[0].CurrentMasterModel.Port1TimeOut);
+                Assert.True(Within("FmModuleImport", f => f.DialogResult = DialogResult.OK, () => {
+                    App.Click(main, "btn_OnlineAllModuleSettingImport"); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 15000);
+                }, all));
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((ushort)300, Online[0].CurrentMasterModel.Port1TimeOut);
+            }, DialogResult.Yes);
+            File.Delete(one); File.Delete(all);
+        }
+
+        [Fact]
+        public void J7_J18_GatewayOverTcp_FirmwareImageList() {
+            Connected("GW_MODE", (main, art) => {
+                Assert.Equal(OnlineMode.GWRM01N_MODE, FmMain.currentOnlineMode);
+                Assert.Equal("GFGW-RM01N", Online[0].Name);
+                Worker(main, art, "btn_OnlineFirmwareUpdate");
+                Assert.True(Logged(art, "PrintLogInfo_12"));
+            });
+        }
+
+        [Fact]
+        public void J7_J10_SlaveBus_Searches() {
+            Settings.Default.MSeriesBusModeBaudrate = 115200;
+            Settings.Default.MSeriesBusModeStopBits = System.IO.Ports.StopBits.One;
+            Settings.Default.MSeriesBusModeParity = System.IO.Ports.Parity.None;
+            Connected("SLAVE_BUS_MODE", (main, art) => {
+                Assert.Equal(OnlineMode.SLAVES_BUS_MODE, FmMain.currentOnlineMode);
+                App.WaitFor(() => Online.Count >= 2, 15000);
+                Assert.Contains("GFAI-RM10", Online.Select(m => m.Name));
+                Online.RemoveAll(m => m.Name == "GFAI-RM10");
+                Worker(main, art, "btn_OnlineSearch");
+                Assert.Contains("GFAI-RM10", Online.Select(m => m.Name));
+            });
+        }
+
         static void Menu(UcMSeriesProjectArticle art, string caption) {
             App.Call(art, "CreatePopMenu", Point.Empty);
             App.Get<BarManager>(art, "OfflineModuleBarManager").Items.First(i => i.Caption == caption).PerformClick();
             App.Pump(100);
         }
 
+        [Fact]
+        public void J26_J30_ProjectEditSaveOpen() {
+            string path = Temp(".proj"), path2 = Temp(".proj");
+            var main = App.Start("M系列");
+            try {
+                App.Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "rp_OfflineProject");
+                App.Pump();
+                var art = App.Get<UcMSeriesProjectArticle>(main, "m_MSeriesProjectArticle");
+                var list = (Func<List<MSeriesBusChild>>)(() => FmMain.m_MSeriesProjectBus[0].MSeriesBusChildList);
+                Answer(main, "btn_NewProject", DialogResult.No);
+                Menu(art, "GFMS-RM01N");
+                Menu(art, "GFDI-RM01N");
+                Menu(art, "GFAI-RM10");
+                Assert.Equal(new[] { "GFMS-RM01N", "GFDI-RM01N", "GFAI-RM10" }, list().Select(m => m.Name));
+                Assert.True(list()[0].OutputSystemCurrent > 0 || list()[1].SystemCurrent > 0);
+                Within("", null, () => App.Click(main, "btn_SaveProject"), path);
+                Assert.Contains("GFAI-RM10", File.ReadAllText(path));
+                Within("", null, () => App.Click(main, "btn_SaveAsProject"), path2);
+                Assert.True(File.Exists(path2));
+                Answer(main, "btn_NewProject", DialogResult.No);
+                Assert.Empty(list());
+                Within("", null, () => App.Click(main, "btn_OpenProject"), path, DialogResult.No);
+                Assert.Equal(3, list().Count);
+                Answer(main, "btn_NewProject", DialogResult.No);
+            } finally { main.Close(); File.Delete(path); File.Delete(path2); }
+        }
     }
 }
