@@ -194,6 +194,16 @@ namespace iDesigner.Tests {
                 Menu(art, "GFAI-RM10");
                 Assert.Equal(new[] { "GFMS-RM01N", "GFDI-RM01N", "GFAI-RM10" }, list().Select(m => m.Name));
                 Assert.True(list()[0].OutputSystemCurrent > 0 || list()[1].SystemCurrent > 0);
+                var tree = App.Get<DevExpress.XtraTreeList.TreeList>(art, "moduleTreeList");
+                tree.ClearSelection();
+                tree.SelectNode(tree.GetNodeList().First(n => n.Id == 2));
+                Menu(art, "Copy");
+                Menu(art, "Paste");
+                Assert.Equal(new[] { "GFAI-RM10", "3" }, new[] { list()[3].Name, list()[3].ModbusID });
+                tree.ClearSelection();
+                tree.SelectNode(tree.GetNodeList().First(n => n.Id == 3));
+                Menu(art, "Delete");
+                Assert.Equal(3, list().Count);
                 Within("", null, () => App.Click(main, "btn_SaveProject"), path);
                 Assert.Contains("GFAI-RM10", File.ReadAllText(path));
                 Within("", null, () => App.Click(main, "btn_SaveAsProject"), path2);
