@@ -108,7 +108,14 @@ namespace iDesigner.Tests {
                 Online[0].CurrentMasterModel.Port1TimeOut = 1;
                 Answer(main, "btn_OnlineReload");
                 Assert.Equal((ushort)500, Online[0].CurrentMasterModel.Port1TimeOut);
-            });
+                var tree = App.Get<DevExpress.XtraTreeList.TreeList>(art, "moduleTreeList");
+                tree.FocusedNode = tree.GetNodeList().First(n => n.Id == 2);
+                Online[2].CurrentAnalogModel.Offset[1] = 25;
+                Worker(main, art, "btn_OnlineUpload");
+                Online[2].CurrentAnalogModel.Offset[1] = 0;
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((short)25, Online[2].CurrentAnalogModel.Offset[1]);
+            }, DialogResult.Yes);
         }
 
         [Fact]
