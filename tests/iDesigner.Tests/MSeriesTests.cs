@@ -166,6 +166,19 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
+        public void J12_J14_GatewayWriteReload() {
+            Connected("GW_MODE", (main, art) => {
+                var tree = App.Get<DevExpress.XtraTreeList.TreeList>(art, "moduleTreeList");
+                tree.FocusedNode = tree.GetNodeList().First(n => n.Id == 0);
+                Online[0].CurrentGatewayModel.RS485BaudRate[1] = 6;
+                Worker(main, art, "btn_OnlineUpload");
+                Online[0].CurrentGatewayModel.RS485BaudRate[1] = 0;
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((ushort)6, Online[0].CurrentGatewayModel.RS485BaudRate[1]);
+            });
+        }
+
+        [Fact]
         public void J7_J10_SlaveBus_Searches() {
             Settings.Default.MSeriesBusModeBaudrate = 115200;
             Settings.Default.MSeriesBusModeStopBits = System.IO.Ports.StopBits.One;
