@@ -268,6 +268,7 @@ class MDevice
         {
             case "UseUsb": case "UseBus": return Encoding.ASCII.GetBytes(text + "OK");
             case "CheckIAP": return Encoding.ASCII.GetBytes(m_Iap ? "IAPBlock" : "APPBlock");
+            case "UseIAP": m_Iap = true; m_IapSum = 0; return null;
             case "WhoIsIt?":
                 var r = ms.R;
                 var who = Encoding.ASCII.GetBytes("WhoIsIt?OK ").Concat(Program.Ascii((string)ms.J["name"], 10, 0x20))
@@ -276,7 +277,6 @@ class MDevice
                     .Concat(Program.Ascii((string)ms.J["fw"], 3, 0x30));
                 return who.ToArray(); // 42 bytes, read by position (no CRC)
         }
-        if (f.All(b => b == 0)) { m_Iap = true; m_IapSum = 0; return null; } // UseIAP
         if (f[1] == 0x46) return Program.WithCrc(new byte[] { f[0], 0x46, f.Length > 2 ? f[2] : (byte)0, 0 }); // slave firmware block: status 0 = OK
         var u = m_Iap ? ms : Find(f[0]);
         if (u == null) return null;
