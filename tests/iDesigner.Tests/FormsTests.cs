@@ -10,7 +10,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>The forms the series share, opened from their jobs (J numbers of jobs.md), C series on the device stand-in.</summary>
+    /// <summary>The forms the series share, opened from their jobs (J numbers of jobs.md), C and GX series on the device stand-in.</summary>
     public class FormsTests {
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
@@ -29,7 +29,8 @@ namespace iDesigner.Tests {
             App.Pump(500);
         }
 
-        /// <summary>While the action runs, the first modal form of type <paramref name="name"/> is handed to look, then closed;
+        /// <summary>While the action runs, the first modal form of type <paramref name="name"/> is handed to look (after the tick, so the
+        /// boxes it opens are answered), then closed;
         /// file dialogs get <paramref name="file"/>, other dialogs <paramref name="other"/>. Returns whether the form was seen.</summary>
         static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult other = DialogResult.OK) {
             bool seen = false; Exception error = null;
@@ -51,7 +52,6 @@ namespace iDesigner.Tests {
                 }
             };
             timer.Start();
-            Console.WriteLine("waiting for " + name);
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
             if (error != null) throw new Exception("in " + name, error);
             return seen;
@@ -113,28 +113,50 @@ namespace iDesigner.Tests {
                 } finally { main.Close(); }
             }
         }
+        static short?[] Limits(FmMain main) => App.Get<System.Collections.Generic.List<short?>>(App.Get<object>(AI(main), "CurrentAnalogModel"), "UpperLimit").ToArray();
+        /// <summary>The rows the import form shows for the original and update modules chosen in its two boxes.</summary>
+        static System.Collections.Generic.IEnumerable<string> Diff(Form f, int original, int update) {
+            App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_OriginalModuleSelect").SelectedIndex = original;
+            App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_UpdateModuleSelect").SelectedIndex = update;
+            return ((IList)App.Get<DevExpress.XtraGrid.GridControl>(f, "gridDiff").DataSource).Cast<JsonDiffUtil.Change>().Select(c => c.Path + " " + c.OldValue + ">" + c.NewValue).ToList();
+        }
+        static object AI(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList").Cast<object>().First(m => App.Get<string>(m, "Name") == "GF2-AI01T");
+
         [Fact]
-        public void J20_J22_J23_TagsToExcel_ExportedModulesImportWithTheirDiff() {
+        public void J20_J22_J23_TagsToExcel_ImportComparesTheChosenModules() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
                     ConnectStopped(main);
-                    string xlsx = Temp(".xlsx"), proj = Temp(".proj");
+                    string xlsx = Temp(".xlsx"), one = Temp(".proj"), all = Temp(".proj");
                     int tags = 0;
                     Assert.True(Within("FmTagInfo", f => {
                         tags = App.Get<IList>(f, "m_TagInfo").Count;
                         // the file is written before the program opens it; there is no viewer for it here
                         try { App.Get<IButtonControl>(f, "sbExportToExcel").PerformClick(); } catch (System.ComponentModel.Win32Exception) { }
                     }, () => App.Click(main, "btn_OnlineTagInformation"), xlsx));
+                    Assert.True(tags > 0);
                     Assert.Equal(tags, MiniExcelLibs.MiniExcel.Query(xlsx, useHeaderRow: true).Count());
-                    Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), proj);
-                    Assert.True(File.Exists(proj));
-                    int originals = 0;
+                    var tree = App.Get<DevExpress.XtraTreeList.TreeList>(Online(main), "moduleTreeList");
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Name", "GF2-AI01T");
+                    App.Pump();
+                    Within("none", f => { }, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"), one);
+                    Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), all);
+                    const string limits = "\"UpperLimit\":[32767,32767,32767,32767]";
+                    File.WriteAllText(one, File.ReadAllText(one).Replace(limits, "\"UpperLimit\":[32767,10000,32767,32767]"));
+                    File.WriteAllText(all, File.ReadAllText(all).Replace(limits, "\"UpperLimit\":[20000,10000,32767,32767]"));
+                    // J22: the form shows the current module against the file's and confirms; the change reaches the module
+                    string single = null, chosen = null;
                     Assert.True(Within("FmModuleImport", f => {
-                        originals = App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbx_OriginalModuleSelect").Properties.Items.Count;
+                        single = string.Join(",", Diff(f, 0, 0));
                         App.Get<IButtonControl>(f, "btn_Confirm").PerformClick();
-                    }, () => App.Click(main, "btn_OnlineAllModuleSettingImport"), proj));
-                    Assert.Equal(App.Get<IList>(Online(main), "_CSeriesBusChildList").Count, originals);
+                    }, () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => Limits(main)[1] == 10000, 10000); }, one));
+                    Assert.Equal("CurrentAnalogModel.UpperLimit[1] 32767>10000", single);
+                    Assert.Equal(new short?[] { 32767, 10000, 32767, 32767 }, Limits(main));
+                    // J23: the modules chosen on both sides are compared (the import of all is a test of the C series)
+                    Assert.True(Within("FmModuleImport", f => chosen = string.Join(",", Diff(f, 3, 3)) + "/" + Diff(f, 2, 2).Count(),
+                        () => App.Click(main, "btn_OnlineAllModuleSettingImport"), all));
+                    Assert.Equal("CurrentAnalogModel.UpperLimit[0] 32767>20000/0", chosen);
                 } finally { main.Close(); }
             }
         }
@@ -162,14 +184,40 @@ namespace iDesigner.Tests {
                     }, () => App.Click(main, "btn_ProjectConfigurationFileDownload"), zip));
                     Assert.Equal("1.0.3", version);
                     using (var z = System.IO.Compression.ZipFile.OpenRead(zip)) Assert.Equal("GF2-C001T_1.0.3.zip", z.Entries.Single().Name);
-                    FmMain.CurrentProjectGUID = App.Get<string>(modules.First(m => App.Get<string>(m, "Name") == "GF2-SP01T"), "ID");
+                    var tree = App.Get<DevExpress.XtraTreeList.TreeList>(project, "moduleTreeList");
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Name", "GF2-SP01T");
                     Assert.True(Within("FmSubModuleManager", f => {
                         App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbxCurrentPort").SelectedIndex = 0;
-                        f.GetType().GetField("m_CurrentLeftSubModule", All).SetValue(f, "SubS_Read_002Bytes_05");
+                        var products = App.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "ModuleProductInfoGridView");
+                        products.FocusedRowHandle = Enumerable.Range(0, products.RowCount).First(r => (products.GetRowCellValue(r, "ProductID") as string) == "SubS_Read_002Bytes_05");
                         App.Get<IButtonControl>(f, "btn_AddModule").PerformClick();
                         App.Get<IButtonControl>(f, "btn_Save").PerformClick();
                     }, () => App.Click(main, "btn_ProjectSubModuleManager")));
-                    Assert.Equal(6, App.Get<IList>(project, "_CSeriesBusChildList").Count);
+                    Assert.Equal("SubS_Read_002Bytes_05", App.Get<string>(App.Get<IList>(project, "_CSeriesBusChildList").Cast<object>().Last(), "Name"));
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J19_Online_SubModuleAddedToTheGXCM111() {
+            using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("GX系列");
+                try {
+                    App.Answering(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                    var online = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    var tree = App.Get<DevExpress.XtraTreeList.TreeList>(online, "moduleTreeList");
+                    tree.FocusedNode = tree.FindNodeByFieldValue("Name", "GX-CM111");
+                    App.Pump();
+                    string card = FmMain.CurrentOnlineGUID, product = null;
+                    Assert.True(Within("FmSubModuleManager", f => {
+                        App.Get<DevExpress.XtraEditors.ComboBoxEdit>(f, "cbxCurrentPort").SelectedIndex = 0;
+                        var products = App.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "ModuleProductInfoGridView");
+                        products.FocusedRowHandle = Enumerable.Range(0, products.RowCount).First(r => products.GetRowCellValue(r, "ProductID") != null);
+                        product = (string)products.GetRowCellValue(products.FocusedRowHandle, "ProductID");
+                        App.Get<IButtonControl>(f, "btn_AddModule").PerformClick();
+                        App.Get<IButtonControl>(f, "btn_Save").PerformClick();
+                    }, () => App.Click(main, "btn_OnlineSubModuleManager")));
+                    Assert.Contains(FmMain.m_GXSeriesOnlineBus[0].GXSeriesBusChildList, m => m.ParentID == card && m.Name == product);
                 } finally { main.Close(); }
             }
         }
