@@ -170,7 +170,7 @@ class FxDevice
             case 0x93: // status bits (top nibble 8 = boot, 4 = application; bit 0 = running) + error flags (bit 0 = no error)
                 return BitConverter.GetBytes((m.Update ? 0x80000000u : 0x40000000u) | Running).Concat(BitConverter.GetBytes(1u)).ToArray();
             case 0x67: return new[] { Running }.Concat(Get(p.FirstOrDefault(), 0xA6, new byte[0])).ToArray();
-            case 0x68: return m_Modules.Where(x => x.Slot != 0).SelectMany(x => Get(x.Slot, 0xA6, new byte[0])).ToArray();
+            case 0x68: return m_Modules.Where(x => x.Slot != 0 || m_Modules.Count == 1).SelectMany(x => Get(x.Slot, 0xA6, new byte[0])).ToArray();
             case 0x70: return new byte[] { (byte)(m.Update ? 0x81 : 0x00) };
             case 0x73: return new byte[] { (byte)(m.ImageOk ? 0x81 : 0x00) };
             case 0xC4: // sub-module types: type LE + function code per configured sub-slot, after one count byte
