@@ -20,14 +20,15 @@ namespace iDesigner.Tests {
 
         static UcNemoSeriesOnlineArticle Online(FmMain main) => App.Get<UcNemoSeriesOnlineArticle>(main, "m_NemoSeriesOnlineArticle");
         static List<NemoSeriesBusChild> Modules(FmMain main) => App.Get<List<NemoSeriesBusChild>>(Online(main), "_NemoSeriesBusChildList");
+        static Fentavex.idesigner.FENTAVEXLib.NemoSeries.Nemo_General General(FmMain main) => App.Get<Fentavex.idesigner.FENTAVEXLib.NemoSeries.Nemo_General>(Online(main), "m_General");
         static bool Idle(FmMain main) => !App.Get<bool>(Online(main), "IsBackgroundWorking");
 
-        /// <summary>Clicks a ribbon item, answers its dialogs (after the tick, so a dialog opened while one closes is answered too) and gives back the names of the forms that opened.</summary>
+        /// <summary>Clicks a ribbon item, answers its dialogs (after the tick, so a dialog opened while one closes is answered too) and gives back the names of the forms that opened and the texts of the message boxes.</summary>
         static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null) {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); seen.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
             };
             timer.Start();
             try { App.Click(main, item); App.WaitFor(() => Idle(main), 60000); } finally { timer.Stop(); timer.Dispose(); }
@@ -55,11 +56,88 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J15_OnlineIO_OpensTheDebugView() {
+        public void J5_J6_J7_J8_J9_J17_ConnectOverRtuRunStopAndDisconnect() {
+            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("Nemo系列");
+                try {
+                    App.Click(main, "chx_ConnectAuto");
+                    Assert.True(Settings.Default.NemoSeriesCommAutoMode);
+                    App.Click(main, "chx_ConnectCustom");
+                    Assert.False(Settings.Default.NemoSeriesCommAutoMode);
+                    Assert.Contains("FmOnlineCommInfo", Dialogs(main, "btn_OnlineCommInfo", DialogResult.Cancel));
+                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No));
+                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+                    Assert.Equal("GFNB-1A3AD", Modules(main).Single().Name);
+                    Assert.Equal("1.1.0.r", Modules(main)[0].CurrentFirmVer);
+                    App.Click(main, "btn_OnlineSystemOFF");
+                    Assert.Equal(SystemStatus.STOP, Online(main).CurSystemStatus);
+                    App.Click(main, "btn_OnlineSystemON");
+                    Assert.Equal(SystemStatus.START, Online(main).CurSystemStatus);
+                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineFirmwareDetect", DialogResult.No));
+                    App.Click(main, "btn_OnlineDisConnect");
+                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
+                    Assert.Empty(Modules(main));
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J12_J14_UploadThenReloadAgree() {
+            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
+                var main = Connect();
+                try {
+                    var stay = Modules(main)[0].CurrentNemoModel.SystemStayTimeList;
+                    Assert.Equal((ushort?)300, stay[0]);
+                    stay[0] = 500;
+                    Dialogs(main, "btn_OnlineUpload", DialogResult.OK);
+                    Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0] = 1;
+                    Dialogs(main, "btn_OnlineReload", DialogResult.OK);
+                    Assert.Equal((ushort?)500, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J22_J24_ExportThenImportWritesTheFileBack() {
+            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
+                var main = Connect();
+                try {
+                    string export = Path.Combine(Path.GetTempPath(), "nemo_export.proj");
+                    File.Delete(export);
+                    Dialogs(main, "btn_OnlineSingleModuleSettingExport", DialogResult.OK, export);
+                    Assert.Contains("GFNB-1A3AD", File.ReadAllText(export));
+                    Assert.True(General(main).SetSystemStayTime(1, 500));
+                    Assert.Contains("FmModuleImport", Dialogs(main, "btn_OnlineSingleModuleSettingImport", DialogResult.OK, export));
+                    Assert.Equal((ushort?)300, General(main).GetSystemStayTime(1));
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J18_FirmwareUpdateFromFile() {
+            using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
+                var main = Connect();
+                try {
+                    string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "NemoSeries", "GFNB-1A3AD_1.1.1.r.bin");
+                    Assert.Contains("Update successfully", Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin));
+                    Assert.Equal("1.1.1.r", Modules(main)[0].CurrentFirmVer);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J15_J16_J21_OnlineIOConfigurationFileAndFactoryReset() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
                     Assert.Contains("FmOnlineDebug", Dialogs(main, "btn_OnlineIO", DialogResult.Cancel));
+                    string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
+                    File.Delete(zip);
+                    Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
+                    Assert.True(File.Exists(zip));
+                    Assert.True(General(main).SetSystemStayTime(1, 500));
+                    Dialogs(main, "btn_OnlineFactoryReset", DialogResult.Yes);
+                    Assert.Equal((ushort?)300, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
                 } finally { main.Close(); }
             }
         }
@@ -84,7 +162,7 @@ namespace iDesigner.Tests {
         }
     
         [Fact]
-        public void J21_J26_J27_J28_J30_ProjectNewAddSaveOpenAndConfigurationFile() {
+        public void J21_J26_J27_J28_J29_J30_ProjectNewAddSaveSaveAsOpenAndConfigurationFile() {
             var main = App.Start("Nemo系列");
             try {
                 App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
@@ -99,6 +177,10 @@ namespace iDesigner.Tests {
                 typeof(FmMain).GetField("CurrentProjectFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, file);
                 Dialogs(main, "btn_SaveProject", DialogResult.OK);
                 Assert.Contains("GFNC-1A3A", File.ReadAllText(file));
+                string copy = Path.Combine(Path.GetTempPath(), "nemo_project_copy.proj");
+                File.Delete(copy);
+                Dialogs(main, "btn_SaveAsProject", DialogResult.OK, copy);
+                Assert.Equal(File.ReadAllText(file), File.ReadAllText(copy));
                 Dialogs(main, "btn_NewProject", DialogResult.No);
                 Assert.Empty(App.Get<List<NemoSeriesBusChild>>(proj, "_NemoSeriesBusChildList"));
                 App.Call(proj, "IniModuleList", File.ReadAllText(file));
