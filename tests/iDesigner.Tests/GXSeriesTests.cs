@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using i_Designer;
@@ -21,19 +22,151 @@ namespace iDesigner.Tests {
         static DeviceProcess Device() => new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd);
         static FmMain Start() => App.Start("GX系列");
 
-        /// <summary>Runs the action answering every modal dialog; gives the dialogs seen (form type, or a message box's text).</summary>
-        static List<string> Seen(DialogResult answer, Action action) {
+        /// <summary>Runs the action answering every modal dialog but file dialogs and the forms named; gives the dialogs seen (form type, or a message box's text).</summary>
+        static List<string> Seen(DialogResult answer, Action action, params string[] leave) {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) {
-                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "DialogForm" && !leave.Contains(f.GetType().Name)).ToList()) {
+                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType() == typeof(XtraForm) ? f.Controls[0].Controls[0].Text : f.GetType().Name);
                     f.DialogResult = answer;
                 }
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
             return seen;
+        }
+
+        /// <summary>Types the path into the file dialog that the action opens (one the code makes itself) and confirms it.</summary>
+        static void Choosing(string path, Action action) => On("DialogForm", f => {
+            var d = App.Get<FileDialog>(f, "owner");
+            App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
+            App.Get<Button>(d, "openSaveButton").PerformClick();
+        }, action);
+
+        static uint[] T = Enumerable.Range(0, 256).Select(n => { uint c = (uint)n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ c >> 1 : c >> 1; return c; }).ToArray();
+        static uint Reg(IEnumerable<byte> data) { uint r = 0xFFFFFFFF; foreach (var b in data) r = r >> 8 ^ T[(r ^ b) & 0xFF]; return r; }
+
+        /// <summary>A firmware image as a person's own .bin: version tag 'r' and numbers at bytes 4-7 (as the program reads them) and 8-11,
+        /// its body closed by four bytes that make the body's CRC-32 the value of bytes 4-7 (as the device checks it).</summary>
+        static byte[] Image(byte major, byte minor, byte rev) {
+            var d = new byte[96];
+            new byte[] { 0x46, 0x54, 0x56, 0x58, 0x72, rev, minor, major, 0x72, rev, minor, major }.CopyTo(d, 0);
+            uint want = ~BitConverter.ToUInt32(d, 4);
+            for (int k = 0; k < 4; k++) { int j = Array.FindIndex(T, x => x >> 24 == want >> 24); want = (want ^ T[j]) << 8 | (uint)j; }
+            BitConverter.GetBytes(Reg(d.Skip(64).Take(28)) ^ want).CopyTo(d, 92);
+            return d;
+        }
+
+        /// <summary>Runs the action; when the form named opens, does to it what a person does there.</summary>
+        static void On(string form, Action<Form> act, Action action) {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => {
+                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == form);
+                if (f != null) { timer.Stop(); act(f); }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        static string NewDir() { var d = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(d); return d; }
+
+        static void Focus(object ws, object module) {
+            var tree = App.Get<TreeList>(ws, "moduleTreeList");
+            tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(module, "ID"));
+            App.Pump();
+        }
+
+        [Fact]
+        public void GX_J21_J24_J22_ConfigurationPackageAndOneModuleOutAndIn() {
+            using (Device()) {
+                var main = Start();
+                var dir = NewDir();
+                try {
+                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                    var dev = App.Get<GX_General>(ws, "m_General");
+                    // J21 the newest package not above the coupler's firmware 2.1.0
+                    var zip = Path.Combine(dir, "conf.zip");
+                    Assert.Contains("Download completed", Seen(DialogResult.OK, () => Choosing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload"))));
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", "GX-CL140_2.0.0.zip")), File.ReadAllBytes(zip));
+                    // J24 the AQ's settings alone, the second time over the first file
+                    Focus(ws, App.Get<IList>(ws, "_GXSeriesBusChildList")[2]);
+                    var one = Path.Combine(dir, "aq.proj");
+                    var sfd = App.Get<FileDialog>(main, "saveFileDialog");
+                    App.Choosing(sfd, one, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"));
+                    Assert.Contains("already exists", string.Join("|", Seen(DialogResult.Yes, () => App.Choosing(sfd, one, () => App.Click(main, "btn_OnlineSingleModuleSettingExport")))));
+                    var json = File.ReadAllText(one);
+                    Assert.True(json.Contains("GX-AQ21V") && !json.Contains("GX-CL140"));
+                    // J22 the file back after the device's channel enable changed
+                    dev.SetSlaveChannelEnable(2, 3);
+                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), one, () => App.Click(main, "btn_OnlineSingleModuleSettingImport")); App.WaitFor(() => !bw.IsBusy); }));
+                    Assert.All(dev.GetSlaveChannelEnable(2), x => Assert.Equal((byte)0, x));
+                } finally { main.Close(); Directory.Delete(dir, true); }
+            }
+        }
+
+        [Fact]
+        public void GX_J18_FirmwareUpdateFromAChosenFile() {
+            using (Device()) {
+                var main = Start();
+                var dir = NewDir();
+                try {
+                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                    var di = App.Get<IList>(ws, "_GXSeriesBusChildList")[1];
+                    Focus(ws, di);
+                    // a file of another major version than the module's 2.0.1 is refused before anything is sent
+                    var bin = Path.Combine(dir, "di.bin");
+                    File.WriteAllBytes(bin, Image(1, 0, 3));
+                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", Seen(DialogResult.OK, () => Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate"))));
+                    Assert.False(bw.IsBusy);
+                    File.WriteAllBytes(bin, Image(2, 0, 3));
+                    Seen(DialogResult.OK, () => { Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate")); App.WaitFor(() => App.Get<string>(di, "CurrentFirmVer") == "2.0.3.r", 25000); });
+                    Assert.Equal("2.0.3.r", App.Get<GX_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
+                } finally { main.Close(); Directory.Delete(dir, true); }
+            }
+        }
+
+        [Fact]
+        public void GX_J23_AllModulesIn() {
+            using (Device()) {
+                var main = Start();
+                var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
+                try {
+                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                    var dev = App.Get<GX_General>(ws, "m_General");
+                    App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
+                    dev.SetSystemStayTime(600);
+                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingImport")); App.WaitFor(() => !bw.IsBusy, 20000); }));
+                    Assert.Equal(300, dev.GetSystemStayTime());
+                } finally { main.Close(); File.Delete(path); }
+            }
+        }
+
+        [Fact]
+        public void GX_TrialDevice_NoKeepsTheTrialAndLoadsTheCouplerOnly() {
+            var json = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gx.json")).Replace("\"63\": \"01\"", "\"63\": \"02\""));
+            using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd + " --json " + json)) {
+                var main = Start();
+                try {
+                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    // the program asks; No keeps the device as it is and loads the coupler alone, then gives the trial notice
+                    var seen = Seen(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+                    Assert.Equal(2, seen.Count);
+                    Assert.StartsWith("The system is currently running", seen[1]);
+                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+                    Assert.Equal(SystemStatus.Trail, App.Get<GX_General>(ws, "m_General").GetSystemStatus(3));
+                    var list = App.Get<IList>(ws, "_GXSeriesBusChildList");
+                    Assert.Equal(300, App.Get<int?>(App.Get<object>(list[0], "CurrentCouplerModel"), "SystemStayTime"));
+                    Assert.Null(App.Get<object>(App.Get<object>(list[2], "CurrentAnalogModel"), "SlaveChannelEnable"));
+                } finally { main.Close(); File.Delete(json); }
+            }
         }
 
         [Fact]
@@ -132,6 +265,14 @@ namespace iDesigner.Tests {
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
                 // J20 on the project page
                 Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation")));
+                // J19 on the CM111, J21 the package of a version chosen in the list
+                Focus(article, FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList[2]);
+                Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectSubModuleManager")));
+                var zip = Path.ChangeExtension(path, ".zip");
+                Assert.Contains("Download completed", Seen(DialogResult.OK, () => On("FmConfigurationFileSelect", f => App.Get<IButtonControl>(f, "btn_Download").PerformClick(),
+                    () => Choosing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"))), "FmConfigurationFileSelect"));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", "GX-CL140_2.0.0.zip")), File.ReadAllBytes(zip));
+                File.Delete(zip);
                 // J28, J26, J27
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GX-CM111", File.ReadAllText(path));
