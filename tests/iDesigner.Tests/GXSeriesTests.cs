@@ -71,10 +71,98 @@ namespace iDesigner.Tests {
 
         static string NewDir() { var d = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(d); return d; }
 
+        static object Ws(FmMain main) => App.Get<object>(main, "m_GXSeriesOnlineArticle");
+        static BackgroundWorker Bw(FmMain main) => App.Get<BackgroundWorker>(Ws(main), "m_BackgroundWorker");
+        static GX_General Dev(FmMain main) => App.Get<GX_General>(Ws(main), "m_General");
+        static IList Modules(FmMain main) => App.Get<IList>(Ws(main), "_GXSeriesBusChildList");
+        static object Coupler(FmMain main) => App.Get<object>(Modules(main)[0], "CurrentCouplerModel");
+        static byte[] Zip(string product) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", product + ".zip"));
+
+        /// <summary>Clicks the item, answers Yes to its questions and waits for the job on the worker.</summary>
+        static List<string> Run(FmMain main, string item) => Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !Bw(main).IsBusy, 20000); });
+
+        /// <summary>Connects (J7) and gives the dialogs seen.</summary>
+        static List<string> Connect(FmMain main) => Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+
         static void Focus(object ws, object module) {
             var tree = App.Get<TreeList>(ws, "moduleTreeList");
             tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(module, "ID"));
             App.Pump();
+        }
+
+        [Fact]
+        public void GX_OnlineJobs_FromTheRibbon_OverModbusRtu() {
+            using (Device()) {
+                var main = Start();
+                try {
+                    // J5, J6
+                    App.Click(main, "chx_ConnectAuto");
+                    Assert.True(Settings.Default.GXSeriesCommAutoMode);
+                    App.Click(main, "chx_ConnectCustom");
+                    Assert.False(Settings.Default.GXSeriesCommAutoMode);
+                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
+                    // J7 (the firmware check at the end of the connect says the firmware is the latest)
+                    Assert.Contains("The firmware version is the latest version, no need to update", Connect(main));
+                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+                    Assert.Equal("GX-CL140,GX-DI40N,GX-AQ21V,GX-RT200,GX-CM111", string.Join(",", Modules(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
+                    // J9 stop; J12 a value written by the upload is what J14 reads back
+                    Run(main, "btn_OnlineSystemOFF");
+                    Assert.Equal(SystemStatus.STOP, Dev(main).GetSystemStatus(3));
+                    Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 700);
+                    Run(main, "btn_OnlineUpload");
+                    Assert.Equal(700, Dev(main).GetSystemStayTime());
+                    Dev(main).SetSystemStayTime(800);
+                    Run(main, "btn_OnlineReload");
+                    Assert.Equal(800, App.Get<int?>(Coupler(main), "SystemStayTime"));
+                    // J9 run
+                    Run(main, "btn_OnlineSystemON");
+                    Assert.Equal(SystemStatus.START, Dev(main).GetSystemStatus(3));
+                    // J15, J17, J20
+                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
+                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
+                    // J8
+                    Run(main, "btn_OnlineDisConnect");
+                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void GX_J13_UploadsEveryModule() {
+            using (Device()) {
+                var main = Start();
+                try {
+                    Connect(main);
+                    Run(main, "btn_OnlineSystemOFF");
+                    Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 800);
+                    Run(main, "btn_OnlineUploadAll");
+                    Assert.Equal(800, Dev(main).GetSystemStayTime());
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void GX_J16_J11_J19_FactoryResetAddressingSubModules() {
+            using (Device()) {
+                var main = Start();
+                try {
+                    Connect(main);
+                    Run(main, "btn_OnlineSystemOFF");
+                    // J16 factory reset: the device is back to its data (stay time 300)
+                    Dev(main).SetSystemStayTime(100);
+                    Run(main, "btn_OnlineFactoryReset");
+                    Assert.Equal(300, Dev(main).GetSystemStayTime());
+                    // J11 auto addressing reads the modules again
+                    Run(main, "btn_OnlineAddressing");
+                    Assert.Equal(5, Modules(main).Count);
+                    Assert.Equal(4, Dev(main).ReadPair(0).Count);
+                    // J19 on the CM111 card
+                    Focus(Ws(main), Modules(main)[4]);
+                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
+                } finally { main.Close(); }
+            }
         }
 
         [Fact]
@@ -83,16 +171,13 @@ namespace iDesigner.Tests {
                 var main = Start();
                 var dir = NewDir();
                 try {
-                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
-                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
-                    var dev = App.Get<GX_General>(ws, "m_General");
+                    Connect(main);
                     // J21 the newest package not above the coupler's firmware 2.1.0
                     var zip = Path.Combine(dir, "conf.zip");
                     Assert.Contains("Download completed", Seen(DialogResult.OK, () => Choosing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload"))));
-                    Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", "GX-CL140_2.0.0.zip")), File.ReadAllBytes(zip));
+                    Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
                     // J24 the AQ's settings alone, the second time over the first file
-                    Focus(ws, App.Get<IList>(ws, "_GXSeriesBusChildList")[2]);
+                    Focus(Ws(main), Modules(main)[2]);
                     var one = Path.Combine(dir, "aq.proj");
                     var sfd = App.Get<FileDialog>(main, "saveFileDialog");
                     App.Choosing(sfd, one, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"));
@@ -100,9 +185,9 @@ namespace iDesigner.Tests {
                     var json = File.ReadAllText(one);
                     Assert.True(json.Contains("GX-AQ21V") && !json.Contains("GX-CL140"));
                     // J22 the file back after the device's channel enable changed
-                    dev.SetSlaveChannelEnable(2, 3);
-                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), one, () => App.Click(main, "btn_OnlineSingleModuleSettingImport")); App.WaitFor(() => !bw.IsBusy); }));
-                    Assert.All(dev.GetSlaveChannelEnable(2), x => Assert.Equal((byte)0, x));
+                    Dev(main).SetSlaveChannelEnable(2, 3);
+                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), one, () => App.Click(main, "btn_OnlineSingleModuleSettingImport")); App.WaitFor(() => !Bw(main).IsBusy); }));
+                    Assert.All(Dev(main).GetSlaveChannelEnable(2), x => Assert.Equal((byte)0, x));
                 } finally { main.Close(); Directory.Delete(dir, true); }
             }
         }
@@ -113,37 +198,33 @@ namespace iDesigner.Tests {
                 var main = Start();
                 var dir = NewDir();
                 try {
-                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
-                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
-                    var di = App.Get<IList>(ws, "_GXSeriesBusChildList")[1];
-                    Focus(ws, di);
+                    Connect(main);
+                    var di = Modules(main)[1];
+                    Focus(Ws(main), di);
                     // a file of another major version than the module's 2.0.1 is refused before anything is sent
                     var bin = Path.Combine(dir, "di.bin");
                     File.WriteAllBytes(bin, Image(1, 0, 3));
                     Assert.Contains("The hardware version of the update file is different from the hardware version of the module", Seen(DialogResult.OK, () => Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate"))));
-                    Assert.False(bw.IsBusy);
+                    Assert.False(Bw(main).IsBusy);
                     File.WriteAllBytes(bin, Image(2, 0, 3));
                     Seen(DialogResult.OK, () => { Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate")); App.WaitFor(() => App.Get<string>(di, "CurrentFirmVer") == "2.0.3.r", 25000); });
-                    Assert.Equal("2.0.3.r", App.Get<GX_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
+                    Assert.Equal("2.0.3.r", Dev(main).GetProductInfo(1).FirmwareVersion);
                 } finally { main.Close(); Directory.Delete(dir, true); }
             }
         }
 
         [Fact]
-        public void GX_J23_AllModulesIn() {
+        public void GX_J25_J23_AllModulesOutAndIn() {
             using (Device()) {
                 var main = Start();
                 var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
                 try {
-                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
-                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
-                    var dev = App.Get<GX_General>(ws, "m_General");
+                    Connect(main);
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
-                    dev.SetSystemStayTime(600);
-                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingImport")); App.WaitFor(() => !bw.IsBusy, 20000); }));
-                    Assert.Equal(300, dev.GetSystemStayTime());
+                    Assert.Contains("GX-CM111", File.ReadAllText(path));
+                    Dev(main).SetSystemStayTime(600);
+                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingImport")); App.WaitFor(() => !Bw(main).IsBusy, 20000); }));
+                    Assert.Equal(300, Dev(main).GetSystemStayTime());
                 } finally { main.Close(); File.Delete(path); }
             }
         }
@@ -155,83 +236,15 @@ namespace iDesigner.Tests {
             using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd + " --json " + json)) {
                 var main = Start();
                 try {
-                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
                     // the program asks; No keeps the device as it is and loads the coupler alone, then gives the trial notice
                     var seen = Seen(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
                     Assert.Equal(2, seen.Count);
                     Assert.StartsWith("The system is currently running", seen[1]);
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
-                    Assert.Equal(SystemStatus.Trail, App.Get<GX_General>(ws, "m_General").GetSystemStatus(3));
-                    var list = App.Get<IList>(ws, "_GXSeriesBusChildList");
-                    Assert.Equal(300, App.Get<int?>(App.Get<object>(list[0], "CurrentCouplerModel"), "SystemStayTime"));
-                    Assert.Null(App.Get<object>(App.Get<object>(list[2], "CurrentAnalogModel"), "SlaveChannelEnable"));
+                    Assert.Equal(SystemStatus.Trail, Dev(main).GetSystemStatus(3));
+                    Assert.Equal(300, App.Get<int?>(Coupler(main), "SystemStayTime"));
+                    Assert.Null(App.Get<object>(App.Get<object>(Modules(main)[2], "CurrentAnalogModel"), "SlaveChannelEnable"));
                 } finally { main.Close(); File.Delete(json); }
-            }
-        }
-
-        [Fact]
-        public void GX_OnlineJobs_FromTheRibbon_OverModbusRtu() {
-            using (Device()) {
-                var main = Start();
-                try {
-                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
-                    Func<GX_General> dev = () => App.Get<GX_General>(ws, "m_General");
-                    Func<IList> list = () => App.Get<IList>(ws, "_GXSeriesBusChildList");
-                    Func<object> coupler = () => App.Get<object>(list()[0], "CurrentCouplerModel");
-                    Action<string> run = item => Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
-                    // J5, J6
-                    App.Click(main, "chx_ConnectAuto");
-                    Assert.True(Settings.Default.GXSeriesCommAutoMode);
-                    App.Click(main, "chx_ConnectCustom");
-                    Assert.False(Settings.Default.GXSeriesCommAutoMode);
-                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
-                    // J7 (the firmware check at the end of the connect says the firmware is the latest)
-                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")));
-                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
-                    Assert.Equal("GX-CL140,GX-DI40N,GX-AQ21V,GX-RT200,GX-CM111", string.Join(",", list().Cast<object>().Select(x => App.Get<string>(x, "Name"))));
-                    // J9 stop; J12 a value written by the upload is what J14 reads back
-                    run("btn_OnlineSystemOFF");
-                    Assert.Equal(SystemStatus.STOP, dev().GetSystemStatus(3));
-                    coupler().GetType().GetProperty("SystemStayTime").SetValue(coupler(), 700);
-                    run("btn_OnlineUpload");
-                    Assert.Equal(700, dev().GetSystemStayTime());
-                    dev().SetSystemStayTime(800);
-                    run("btn_OnlineReload");
-                    Assert.Equal(800, App.Get<int?>(coupler(), "SystemStayTime"));
-                    // J13 writes every module, the coupler's 800 included
-                    dev().SetSystemStayTime(100);
-                    run("btn_OnlineUploadAll");
-                    Assert.Equal(800, dev().GetSystemStayTime());
-                    // J16 factory reset: the device is back to its data (stay time 300)
-                    run("btn_OnlineFactoryReset");
-                    Assert.Equal(300, dev().GetSystemStayTime());
-                    // J11 auto addressing reads the modules again
-                    run("btn_OnlineAddressing");
-                    Assert.Equal(5, list().Count);
-                    Assert.Equal(4, dev().ReadPair(0).Count);
-                    // J19 on the CM111 card
-                    var tree = App.Get<TreeList>(ws, "moduleTreeList");
-                    tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(list()[4], "ID"));
-                    App.Pump();
-                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
-                    // J9 run
-                    run("btn_OnlineSystemON");
-                    Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
-                    // J15, J17, J20
-                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
-                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
-                    // J25 all modules' settings to a .proj file
-                    var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
-                    App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
-                    Assert.Contains("GX-CM111", File.ReadAllText(path));
-                    File.Delete(path);
-                    // J8
-                    run("btn_OnlineDisConnect");
-                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-                } finally { main.Close(); }
             }
         }
 
@@ -271,7 +284,7 @@ namespace iDesigner.Tests {
                 var zip = Path.ChangeExtension(path, ".zip");
                 Assert.Contains("Download completed", Seen(DialogResult.OK, () => On("FmConfigurationFileSelect", f => App.Get<IButtonControl>(f, "btn_Download").PerformClick(),
                     () => Choosing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"))), "FmConfigurationFileSelect"));
-                Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", "GX-CL140_2.0.0.zip")), File.ReadAllBytes(zip));
+                Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
                 File.Delete(zip);
                 // J28, J26, J27
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
