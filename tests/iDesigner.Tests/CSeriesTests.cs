@@ -1,9 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraTreeList;
+using Fentavex.idesigner.FENTAVEXLib.CSeries;
 using i_Designer;
 using i_Designer.ENUMS;
 using i_Designer.Properties;
@@ -20,6 +24,131 @@ namespace iDesigner.Tests {
             App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineConnect"));
             App.WaitFor(() => FmMain.currentOnlineMode != OnlineMode.NONE, 5000);
             App.Pump(500);
+        }
+
+        /// <summary>Runs the action answering every modal dialog; gives the dialogs seen (form type, or a message box's text).</summary>
+        static List<string> Seen(DialogResult answer, Action action) {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) {
+                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
+                    f.BeginInvoke((Action)(() => f.DialogResult = answer));
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        static DeviceProcess Device() => new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd);
+
+        /// <summary>Clicks an item answering Yes to its dialogs and waits for the workspace's worker.</summary>
+        static List<string> Run(FmMain main, string item) {
+            var bw = App.Get<BackgroundWorker>(Online(main), "m_BackgroundWorker");
+            var seen = Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
+            Console.WriteLine(DateTime.Now.ToString("ss.fff ") + item + ": " + string.Join(" | ", seen));
+            return seen;
+        }
+
+        static IList List(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList");
+
+        /// <summary>Connects over the serial line; the fmFirmwareUpdate that the connect opens (the DI01T has older firmware) is closed.</summary>
+        static void ConnectRtu(FmMain main) {
+            Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")));
+            Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+        }
+
+        static void Select(FmMain main, int index) {
+            var tree = App.Get<TreeList>(Online(main), "moduleTreeList");
+            tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(List(main)[index], "ID"));
+            App.Pump();
+        }
+
+        [Fact]
+        public void J5_J6_J7_J9_J12_J14_J16_J8_ConnectWriteReloadResetDisconnect() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                try {
+                    var ws = Online(main);
+                    Func<C_General> dev = () => App.Get<C_General>(ws, "m_General");
+                    Func<C_Analog> ai = () => App.Get<C_Analog>(ws, "m_Analog");
+                    // J5, J6
+                    App.Click(main, "chx_ConnectAuto");
+                    Assert.True(Settings.Default.CSeriesCommAutoMode);
+                    App.Click(main, "chx_ConnectCustom");
+                    Assert.False(Settings.Default.CSeriesCommAutoMode);
+                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
+                    // J7
+                    ConnectRtu(main);
+                    Assert.Equal("GF2-C001T,GF2-DI01T,GF2-DQ01T,GF2-AI01T,GF2-SP01T", string.Join(",", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
+                    // J9 stop
+                    Run(main, "btn_OnlineSystemOFF");
+                    Assert.Equal(SystemStatus.STOP, dev().GetSystemStatus(3));
+                    // J12 the AI01T's offsets written by the upload are what J14 reads back
+                    Select(main, 3);
+                    var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
+                    model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
+                    Run(main, "btn_OnlineUpload");
+                    Assert.Equal(new short?[] { 5, -5, 0, 7 }, ai().GetOffset(3));
+                    ai().SetOffset(3, new List<short?> { 1, 2, 3, 4 });
+                    Run(main, "btn_OnlineReload");
+                    Assert.Equal(new short?[] { 1, 2, 3, 4 }, App.Get<List<short?>>(App.Get<object>(List(main)[3], "CurrentAnalogModel"), "Offset"));
+                    // J16 factory reset: the device is back to its data (no offsets)
+                    Run(main, "btn_OnlineFactoryReset");
+                    Assert.Equal(new short?[] { 0, 0, 0, 0 }, ai().GetOffset(3));
+                    // J9 run
+                    Run(main, "btn_OnlineSystemON");
+                    Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
+                    // J8
+                    Run(main, "btn_OnlineDisConnect");
+                    Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J13_J25_UploadAllAndExportAll() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                try {
+                    var ws = Online(main);
+                    Func<C_General> dev = () => App.Get<C_General>(ws, "m_General");
+                    ConnectRtu(main);
+                    // J13 writes every module, the coupler's stay time included
+                    var coupler = App.Get<object>(List(main)[0], "CurrentCouplerModel");
+                    coupler.GetType().GetProperty("SystemStayTime").SetValue(coupler, 800);
+                    Run(main, "btn_OnlineUploadAll");
+                    Assert.Equal(800, dev().GetSystemStayTime());
+                    // J25 all modules' settings to a .proj file
+                    var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".proj");
+                    App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
+                    Assert.Contains("GF2-SP01T", File.ReadAllText(path));
+                    File.Delete(path);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J11_J19_J15_J17_J20_AddressingSubModulesIoFirmwareTags() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                try {
+                    ConnectRtu(main);
+                    // J11 auto addressing reads the modules again
+                    Run(main, "btn_OnlineAddressing");
+                    Assert.Equal(5, List(main).Count);
+                    Assert.Equal(4, App.Get<C_General>(Online(main), "m_General").ReadPair(0).Count);
+                    // J19 on the SP01T card
+                    Select(main, 4);
+                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
+                    // J15, J17, J20
+                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
+                    Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
+                } finally { main.Close(); }
+            }
         }
 
         [Fact]
