@@ -196,15 +196,15 @@ class FxDevice
             case 0x70: m.Update = true; m.ImageOk = false; m.Blocks.Clear(); m.Header = null; break;
             case 0x71: if (!m.Update || p.Length != 14) ok = 0; else m.Header = p; break;
             case 0x72: if (!m.Update || p.Length < 34) ok = 0; else m.Blocks[p[0] | p[1] << 8] = p.Skip(2).Take(32).ToArray(); break;
-            case 0x73: // the CRC given in the header (image bytes 4-7) against CRC-32 of the image after its 32-byte header, 0xFF padding trimmed
+            case 0x73: // the CRC given in the header (image bytes 8-11) against CRC-32 of the image after its 32-byte header, 0xFF padding trimmed
                 var img = m.Blocks.Values.SelectMany(b => b).Skip(32).ToList();
                 while (img.Count > 0 && img[img.Count - 1] == 0xFF) img.RemoveAt(img.Count - 1);
-                m.ImageOk = m.Update && m.Header != null && BitConverter.ToUInt32(m.Header, 8) == Program.Crc32(img);
+                m.ImageOk = m.Update && m.Header != null && BitConverter.ToUInt32(m.Header, 0) == Program.Crc32(img);
                 ok = (byte)(m.ImageOk ? 0x81 : 0x00);
                 break;
             case 0x75: ok = (byte)(m.Update ? 0x81 : 0x00); break;
-            case 0x97: // run the new firmware: its version is image bytes 8-11
-                if (m.ImageOk) m.Fw = m.Header.Take(4).ToArray();
+            case 0x97: // run the new firmware: its version is image bytes 4-7, where the program reads it
+                if (m.ImageOk) m.Fw = m.Header.Skip(8).Take(4).ToArray();
                 m.Update = m.ImageOk = false;
                 break;
             default:
