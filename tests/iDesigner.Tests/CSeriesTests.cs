@@ -31,7 +31,7 @@ namespace iDesigner.Tests {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "DialogForm").ToList()) {
                     seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
                     f.BeginInvoke((Action)(() => f.DialogResult = answer));
                 }
@@ -41,14 +41,27 @@ namespace iDesigner.Tests {
             return seen;
         }
 
+        /// <summary>Types the path into the file dialog that the action opens (one the workspace makes itself) and confirms it.</summary>
+        static void ChoosingAny(string path, Action action) {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => {
+                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == "DialogForm");
+                if (f == null) return;
+                timer.Stop();
+                var d = App.Get<FileDialog>(f, "owner");
+                App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
+                App.Get<Button>(d, "openSaveButton").PerformClick();
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+        }
+
         static DeviceProcess Device() => new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd);
 
         /// <summary>Clicks an item answering Yes to its dialogs and waits for the workspace's worker.</summary>
         static List<string> Run(FmMain main, string item) {
             var bw = App.Get<BackgroundWorker>(Online(main), "m_BackgroundWorker");
-            var seen = Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
-            Console.WriteLine(DateTime.Now.ToString("ss.fff ") + item + ": " + string.Join(" | ", seen));
-            return seen;
+            return Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
         }
 
         static IList List(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList");
@@ -108,7 +121,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J13_J25_UploadAllAndExportAll() {
+        public void J13_UploadAll() {
             using (Device()) {
                 var main = App.Start("C系列");
                 try {
@@ -120,12 +133,28 @@ namespace iDesigner.Tests {
                     coupler.GetType().GetProperty("SystemStayTime").SetValue(coupler, 800);
                     Run(main, "btn_OnlineUploadAll");
                     Assert.Equal(800, dev().GetSystemStayTime());
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J25_J23_ExportAllThenImportAll() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".proj");
+                try {
+                    var ws = Online(main);
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    ConnectRtu(main);
                     // J25 all modules' settings to a .proj file
-                    var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".proj");
+                    var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
+                    model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
                     Assert.Contains("GF2-SP01T", File.ReadAllText(path));
-                    File.Delete(path);
-                } finally { main.Close(); }
+                    // J23 the file's settings go to every module of the device
+                    Seen(DialogResult.OK, () => App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => { App.Click(main, "btn_OnlineAllModuleSettingImport"); App.WaitFor(() => !bw.IsBusy); }));
+                    Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
+                } finally { main.Close(); File.Delete(path); }
             }
         }
 
@@ -149,6 +178,62 @@ namespace iDesigner.Tests {
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
                 } finally { main.Close(); }
             }
+        }
+
+        [Fact]
+        public void J18_FirmwareUpdateFromTheRibbon() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                try {
+                    var ws = Online(main);
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    ConnectRtu(main);
+                    // the DI01T gets the bundled 1.0.3 firmware
+                    Select(main, 1);
+                    var bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin");
+                    Assert.Contains("Update successfully", Seen(DialogResult.Yes, () => ChoosingAny(bin, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => !bw.IsBusy, 30000); })));
+                    Assert.Equal("1.0.3.r", App.Get<C_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
+                } finally { main.Close(); }
+            }
+        }
+
+        [Fact]
+        public void J21_J24_J22_ConfigurationFileSingleExportImport() {
+            using (Device()) {
+                var main = App.Start("C系列");
+                var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
+                try {
+                    var ws = Online(main);
+                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
+                    ConnectRtu(main);
+                    // J21 the bundled configuration file for the coupler's firmware, wrapped in a zip
+                    Seen(DialogResult.OK, () => ChoosingAny(path + ".zip", () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                    using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
+                        Assert.Equal("GF2-C001T_1.0.3.zip", zip.Entries.Single().Name);
+                    // J24 the AI01T's settings to a file; J22 they come back to the device from it
+                    Select(main, 3);
+                    var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
+                    model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
+                    App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_OnlineSingleModuleSettingExport"));
+                    Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
+                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => !bw.IsBusy); })));
+                    Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
+                } finally { main.Close(); File.Delete(path + ".zip"); File.Delete(path + ".proj"); }
+            }
+        }
+
+        [Fact]
+        public void J7_ConnectsOverEtherCAT() {
+            var main = App.Start("C系列");
+            try {
+                Settings.Default.CSeriesCommMode = "EtherCAT";
+                Settings.Default.CSeriesNetworkAdapter = @"\Device\NPF_{0A1B2C3D-0000-4000-8000-000000000002}";
+                Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
+                Assert.Contains("GF2-C002T", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name")));
+                Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
+                Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
+            } finally { main.Close(); Settings.Default.CSeriesCommMode = "ModbusRTU"; }
         }
 
         [Fact]
