@@ -98,7 +98,7 @@ namespace DevExpress.XtraTreeList
                     var parent = props.Find(ParentFieldName, false);
                     var byKey = new Dictionary<string, TreeListNode>();
                     var made = new List<TreeListNode>();
-                    foreach (object rec in list) { var n = new TreeListNode(this, rec); made.Add(n); string k = key?.GetValue(rec)?.ToString(); if (k != null && !byKey.ContainsKey(k)) byKey[k] = n; }
+                    foreach (object rec in list) { var n = new TreeListNode(this, rec, made.Count); made.Add(n); string k = key?.GetValue(rec)?.ToString(); if (k != null && !byKey.ContainsKey(k)) byKey[k] = n; }
                     foreach (var n in made)
                     {
                         string p = parent?.GetValue(n.DataRecord)?.ToString();
@@ -219,9 +219,10 @@ namespace DevExpress.XtraTreeList.Nodes
         static int s_Id;
         internal readonly TreeNode View = new TreeNode();
         bool m_Selected;
-        internal TreeListNode(DevExpress.XtraTreeList.TreeList treeList, object record)
+        // a bound node's Id is its record's index in the data source, as the workspaces read it
+        internal TreeListNode(DevExpress.XtraTreeList.TreeList treeList, object record, int id = -1)
         {
-            TreeList = treeList; DataRecord = record; Id = s_Id++;
+            TreeList = treeList; DataRecord = record; Id = id >= 0 ? id : s_Id++;
             View.Tag = this;
             Nodes = new TreeListNodes(treeList, this);
         }
