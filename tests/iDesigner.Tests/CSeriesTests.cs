@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraTreeList;
 using Fentavex.idesigner.FENTAVEXLib.CSeries;
 using i_Designer;
@@ -26,34 +27,30 @@ namespace iDesigner.Tests {
             App.Pump(500);
         }
 
-        /// <summary>Runs the action answering every modal dialog; gives the dialogs seen (form type, or a message box's text).</summary>
-        static List<string> Seen(DialogResult answer, Action action) {
+        /// <summary>Runs the action answering the topmost modal dialog; a file dialog gets the file, a dialog with the named
+        /// button gets it clicked once. Gives the dialogs seen (form type, or a message box's text).</summary>
+        static List<string> Seen(DialogResult answer, Action action, string file = null, string button = null) {
             var seen = new List<string>();
+            var done = new HashSet<Form>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "DialogForm").ToList()) {
-                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
-                    f.BeginInvoke((Action)(() => f.DialogResult = answer));
+                var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                if (f == null) return;
+                if (f.GetType().Name == "DialogForm") {
+                    if (file == null || !done.Add(f)) return;
+                    var d = App.Get<FileDialog>(f, "owner");
+                    App.Get<ComboBox>(d, "fileNameComboBox").Text = file;
+                    App.Get<Button>(d, "openSaveButton").PerformClick();
+                    return;
                 }
+                seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
+                var b = button == null ? null : f.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) as Button;
+                if (b != null && done.Add(f)) f.BeginInvoke((Action)b.PerformClick);
+                else f.BeginInvoke((Action)(() => f.DialogResult = answer));
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); timer.Dispose(); }
             return seen;
-        }
-
-        /// <summary>Types the path into the file dialog that the action opens (one the workspace makes itself) and confirms it.</summary>
-        static void ChoosingAny(string path, Action action) {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == "DialogForm");
-                if (f == null) return;
-                timer.Stop();
-                var d = App.Get<FileDialog>(f, "owner");
-                App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
-                App.Get<Button>(d, "openSaveButton").PerformClick();
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
         }
 
         static DeviceProcess Device() => new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd);
@@ -191,7 +188,7 @@ namespace iDesigner.Tests {
                     // the DI01T gets the bundled 1.0.3 firmware
                     Select(main, 1);
                     var bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin");
-                    Assert.Contains("Update successfully", Seen(DialogResult.Yes, () => ChoosingAny(bin, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => !bw.IsBusy, 30000); })));
+                    Assert.Contains("Update successfully", Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => !bw.IsBusy, 30000); }, bin));
                     Assert.Equal("1.0.3.r", App.Get<C_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
                 } finally { main.Close(); }
             }
@@ -207,7 +204,7 @@ namespace iDesigner.Tests {
                     var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
                     ConnectRtu(main);
                     // J21 the bundled configuration file for the coupler's firmware, wrapped in a zip
-                    Seen(DialogResult.OK, () => ChoosingAny(path + ".zip", () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConfigurationFileDownload"), path + ".zip");
                     using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
                         Assert.Equal("GF2-C001T_1.0.3.zip", zip.Entries.Single().Name);
                     // J24 the AI01T's settings to a file; J22 they come back to the device from it
@@ -234,6 +231,53 @@ namespace iDesigner.Tests {
                 Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
             } finally { main.Close(); Settings.Default.CSeriesCommMode = "ModbusRTU"; }
+        }
+
+        [Fact]
+        public void J30_J19_J20_J21_J28_J26_J27_J29_ProjectDesignedSavedNewOpened() {
+            var main = App.Start("C系列");
+            var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
+            try {
+                App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
+                App.Pump();
+                // J30 add modules as the module menu does, copy and paste one, delete it again; power info per module
+                var article = App.Get<UserControl>(main, "m_CSeriesProjectArticle");
+                Action<string, string> menu = (handler, caption) => App.Call(article, handler, null, new ItemClickEventArgs(new BarButtonItem { Caption = caption }, null));
+                foreach (var m in new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }) menu("OfflineAddModule", m);
+                App.Pump();
+                Func<List<string>> names = () => FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList.Where(x => !x.Name.Contains("Sub")).Select(x => x.Name).ToList();
+                Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
+                Assert.Equal(24, FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList[1].SystemCurrent);
+                var tree = App.Get<TreeList>(article, "moduleTreeList");
+                Action<int> select = i => { tree.ClearSelection(); tree.FocusedNode = tree.FindNodeByFieldValue("ID", FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList.Where(x => !x.Name.Contains("Sub")).ElementAt(i).ID); tree.SelectNode(tree.FocusedNode); App.Pump(); };
+                select(1);
+                menu("OfflineCopyModule", "");
+                menu("OfflinePasteModule", "");
+                Assert.Equal(5, names().Count);
+                Assert.Equal(2, names().Count(x => x == "GF2-DI01T"));
+                select(4);
+                Seen(DialogResult.Yes, () => menu("OfflineDeleteModule", ""));
+                Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
+                // J19 on the SP01T card, J20 tags to an xlsx file, J21 the chosen configuration file in a zip
+                select(3);
+                Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectSubModuleManager")));
+                Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation"), path + ".xlsx", "sbExportToExcel"));
+                Assert.True(new FileInfo(path + ".xlsx").Length > 0);
+                Seen(DialogResult.OK, () => App.Click(main, "btn_ProjectConfigurationFileDownload"), path + ".zip", "btn_Download");
+                using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
+                    Assert.Equal("GF2-C001T_1.0.3.zip", zip.Entries.Single().Name);
+                // J28, J26, J27
+                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveProject"));
+                Assert.Contains("GF2-SP01T", File.ReadAllText(path + ".proj"));
+                Seen(DialogResult.No, () => App.Click(main, "btn_NewProject"));
+                Assert.Empty(names());
+                App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => App.Click(main, "btn_OpenProject"));
+                Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
+                // J29 save as another file
+                File.Delete(path + ".proj");
+                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveAsProject"));
+                Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
+            } finally { main.Close(); foreach (var x in new[] { ".proj", ".xlsx", ".zip" }) File.Delete(path + x); }
         }
 
         [Fact]
