@@ -21,12 +21,6 @@ namespace iDesigner.Tests {
 
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
-        static void Connect(FmMain main) {
-            App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineConnect"));
-            App.WaitFor(() => FmMain.currentOnlineMode != OnlineMode.NONE, 5000);
-            App.Pump(500);
-        }
-
         /// <summary>Runs the action answering the topmost modal dialog; a file dialog gets the file, a dialog with the named
         /// button gets it clicked once. Gives the dialogs seen (form type, or a message box's text).</summary>
         static List<string> Seen(DialogResult answer, Action action, string file = null, string button = null) {
@@ -172,7 +166,10 @@ namespace iDesigner.Tests {
                     Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
                     Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
+                    var xlsx = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".xlsx");
+                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor"), xlsx, "sbExportToExcel"));
+                    Assert.True(new FileInfo(xlsx).Length > 0);
+                    File.Delete(xlsx);
                 } finally { main.Close(); }
             }
         }
@@ -195,7 +192,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J21_J24_J22_ConfigurationFileSingleExportImport() {
+        public void J21_J24_J22_ConfigurationFileSingleExportImport_OtherMajorFirmwareRefused() {
             using (Device()) {
                 var main = App.Start("C系列");
                 var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
@@ -203,6 +200,14 @@ namespace iDesigner.Tests {
                     var ws = Online(main);
                     var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
                     ConnectRtu(main);
+                    // a firmware file of another major version (2.0.3) is refused before anything is sent
+                    Select(main, 1);
+                    var bin = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin"));
+                    bin[7] = 2;
+                    File.WriteAllBytes(path + ".bin", bin);
+                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareUpdate"), path + ".bin"));
+                    Assert.False(bw.IsBusy);
+                    Assert.Equal("1.0.2.r", App.Get<C_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
                     // J21 the bundled configuration file for the coupler's firmware, wrapped in a zip
                     Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConfigurationFileDownload"), path + ".zip");
                     using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
@@ -215,7 +220,7 @@ namespace iDesigner.Tests {
                     Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
                     Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => !bw.IsBusy); })));
                     Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
-                } finally { main.Close(); File.Delete(path + ".zip"); File.Delete(path + ".proj"); }
+                } finally { main.Close(); foreach (var x in new[] { ".proj", ".bin", ".zip" }) File.Delete(path + x); }
             }
         }
 
