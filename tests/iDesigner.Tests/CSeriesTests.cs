@@ -22,8 +22,8 @@ namespace iDesigner.Tests {
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
         /// <summary>Runs the action answering the topmost modal dialog; a file dialog gets the file, a dialog with the named
-        /// button gets it clicked once. Gives the dialogs seen (form type, or a message box's text).</summary>
-        static List<string> Seen(DialogResult answer, Action action, string file = null, string button = null) {
+        /// button gets it clicked once; a form is answered once ready says so. Gives the dialogs seen (form type, or a message box's text).</summary>
+        static List<string> Seen(DialogResult answer, Action action, string file = null, string button = null, Func<Form, bool> ready = null) {
             var seen = new List<string>();
             var done = new HashSet<Form>();
             var timer = new Timer { Interval = 200 };
@@ -37,6 +37,7 @@ namespace iDesigner.Tests {
                     App.Get<Button>(d, "openSaveButton").PerformClick();
                     return;
                 }
+                if (ready != null && !ready(f)) return;
                 seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
                 var b = button == null ? null : f.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) as Button;
                 if (b != null && done.Add(f)) f.BeginInvoke((Action)b.PerformClick);
@@ -163,7 +164,11 @@ namespace iDesigner.Tests {
                     Select(main, 4);
                     Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
                     // J15, J17, J20
-                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
+                    // J15 the I/O window reads the first module's inputs (DI01T: 0x00A5)
+                    var inputs = new List<string>();
+                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO"), ready: f =>
+                        (inputs = App.Get<IList>(f, "m_ModuleTags").Cast<object>().Select(t => App.Get<string>(t, "Value")).ToList()).Any(v => v == "1")));
+                    Assert.Equal("1,0,1,0,0,1,0,1,0,0,0,0,0,0,0,0", string.Join(",", inputs));
                     Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
                     var xlsx = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".xlsx");
