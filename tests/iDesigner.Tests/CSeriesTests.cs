@@ -163,13 +163,17 @@ namespace iDesigner.Tests {
                     // J19 on the SP01T card
                     Select(main, 4);
                     Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
-                    // J15, J17, J20
                     // J15 the I/O window reads the first module's inputs (DI01T: 0x00A5)
                     var inputs = new List<string>();
                     Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO"), ready: f =>
                         (inputs = App.Get<IList>(f, "m_ModuleTags").Cast<object>().Select(t => App.Get<string>(t, "Value")).ToList()).Any(v => v == "1")));
                     Assert.Equal("1,0,1,0,0,1,0,1,0,0,0,0,0,0,0,0", string.Join(",", inputs));
-                    Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
+                    // J17 the check offers the DI01T the bundled 1.0.3
+                    var offer = "";
+                    Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect"), ready: f => f.GetType().Name != "fmFirmwareUpdate" ||
+                        (offer = string.Join(",", App.Get<IList>(f, "_OnlineUpdateSourceList").Cast<object>().Select(m => App.Get<string>(m, "onlineUpdateModuleName") + " " + App.Get<string>(m, "onlineUpdateNewestFirmwareVer")))) != ""));
+                    Assert.Equal("GF2-DI01T 1.0.3.r", offer);
+                    // J20 tag info, and the monitor's tags to an xlsx file
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
                     var xlsx = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".xlsx");
                     Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor"), xlsx, "sbExportToExcel"));
