@@ -44,17 +44,15 @@ namespace iDesigner.Tests {
             App.Get<Button>(d, "openSaveButton").PerformClick();
         }, action);
 
-        static uint[] T = Enumerable.Range(0, 256).Select(n => { uint c = (uint)n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ c >> 1 : c >> 1; return c; }).ToArray();
-        static uint Reg(IEnumerable<byte> data) { uint r = 0xFFFFFFFF; foreach (var b in data) r = r >> 8 ^ T[(r ^ b) & 0xFF]; return r; }
-
-        /// <summary>A firmware image as a person's own .bin: version tag 'r' and numbers at bytes 4-7 (as the program reads them) and 8-11,
-        /// its body closed by four bytes that make the body's CRC-32 the value of bytes 4-7 (as the device checks it).</summary>
+        /// <summary>A firmware image as a person's own .bin: "FTVX", the version tag 'r' and numbers at bytes 4-7 (as the program reads them),
+        /// the CRC-32 of the body after byte 64 at bytes 8-11 (as the device checks it).</summary>
         static byte[] Image(byte major, byte minor, byte rev) {
             var d = new byte[96];
-            new byte[] { 0x46, 0x54, 0x56, 0x58, 0x72, rev, minor, major, 0x72, rev, minor, major }.CopyTo(d, 0);
-            uint want = ~BitConverter.ToUInt32(d, 4);
-            for (int k = 0; k < 4; k++) { int j = Array.FindIndex(T, x => x >> 24 == want >> 24); want = (want ^ T[j]) << 8 | (uint)j; }
-            BitConverter.GetBytes(Reg(d.Skip(64).Take(28)) ^ want).CopyTo(d, 92);
+            new byte[] { 0x46, 0x54, 0x56, 0x58, 0x72, rev, minor, major }.CopyTo(d, 0);
+            for (int k = 64; k < 96; k++) d[k] = (byte)k;
+            uint c = 0xFFFFFFFF;
+            foreach (var x in d.Skip(64)) { c ^= x; for (int b = 0; b < 8; b++) c = (c & 1) != 0 ? c >> 1 ^ 0xEDB88320 : c >> 1; }
+            BitConverter.GetBytes(~c).CopyTo(d, 8);
             return d;
         }
 
