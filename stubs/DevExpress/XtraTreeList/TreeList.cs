@@ -219,7 +219,7 @@ namespace DevExpress.XtraTreeList.Nodes
         static int s_Id;
         internal readonly TreeNode View = new TreeNode();
         bool m_Selected;
-        // a bound node's Id is the index of its record in the data source
+        // a bound node's Id is its record's index in the data source, as the workspaces read it
         internal TreeListNode(DevExpress.XtraTreeList.TreeList treeList, object record, int id = -1)
         {
             TreeList = treeList; DataRecord = record; Id = id >= 0 ? id : s_Id++;
