@@ -220,7 +220,7 @@ class FxDevice
 // M series: master (MS), slaves and gateway, each a unit with a register memory.
 class MDevice
 {
-    class Unit { public JObject J; public byte Id; public string Role; public Dictionary<int, ushort> R = new Dictionary<int, ushort>(); }
+    class Unit { public JObject J; public byte Id; public string Role; public Dictionary<int, ushort> R = new Dictionary<int, ushort>(); public int Block; public byte[] Img; public uint Sum; }
 
     readonly List<Unit> m_Units = new List<Unit>();
     bool m_Iap;
@@ -277,11 +277,30 @@ class MDevice
                     .Concat(Program.Ascii((string)ms.J["fw"], 3, 0x30));
                 return who.ToArray(); // 42 bytes, read by position (no CRC)
         }
-        if (f[1] == 0x46) return Program.WithCrc(new byte[] { f[0], 0x46, f.Length > 2 ? f[2] : (byte)0, 0 }); // slave firmware block: status 0 = OK
+        if (f[1] == 0x46 && f.Length > 2 && Find(f[0]) is Unit su) return Program.WithCrc(new byte[] { f[0], 0x46, f[2], SlaveUpdate(su, f) });
         var u = m_Iap ? ms : Find(f[0]);
         if (u == null) return null;
         var pdu = Pdu(u, f.Skip(1).ToArray());
         return pdu == null ? null : Program.WithCrc(new[] { f[0] }.Concat(pdu).ToArray());
+    }
+
+    // Slave firmware update (0x46): 0x95 asks which image slot (0/1) runs, the program sends the other. 0x97 frames: [18..21] chunk
+    // number and count (LE, XOR 0x78), [22] 0x74 header (its [32..35] CRC-32 of the slot image) or 0xF8 a 128-byte chunk at [24].
+    // Status 3 = next, 4 = image complete with the right CRC (the slave then runs it: its first 4 bytes are the firmware version), 5 = CRC wrong.
+    byte SlaveUpdate(Unit u, byte[] f)
+    {
+        if (f[2] == 0x95) return (byte)u.Block;
+        if (f[2] != 0x97 || f.Length < 36) return 1;
+        int n = (f[18] ^ 0x78) | (f[19] ^ 0x78) << 8, total = (f[20] ^ 0x78) | (f[21] ^ 0x78) << 8;
+        if (f[22] == 0x74) { u.Img = new byte[total << 7]; u.Sum = BitConverter.ToUInt32(f, 32); return 3; }
+        if (u.Img == null || f.Length < 152 || n < 1 || n > total) return 1;
+        Array.Copy(f, 24, u.Img, (n - 1) << 7, 128);
+        if (n < total) return 3;
+        if (Program.Crc32(u.Img) != u.Sum) return 5;
+        u.Block ^= 1;
+        u.R[0x8005] = (ushort)(u.Img[0] << 8 | u.Img[1]);
+        u.R[0x8006] = (ushort)(u.Img[2] << 8 | u.Img[3]);
+        return 4;
     }
 
     // Modbus TCP: the MBAP header is echoed, the unit id picks gateway (0xFA), master or slave
