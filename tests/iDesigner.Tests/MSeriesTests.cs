@@ -50,8 +50,8 @@ namespace iDesigner.Tests {
         static void Answer(FmMain main, string item, DialogResult answer = DialogResult.OK) => Within("", null, () => App.Click(main, item), null, answer);
 
         /// <summary>Starts the M device stand-in and the program in custom mode, then connects from the ribbon.</summary>
-        static void Connected(string mode, Action<FmMain, UcMSeriesOnlineArticle> test, DialogResult answer = DialogResult.No) {
-            using (new DeviceProcess("--series M --serial " + SerialPeer.PeerEnd + " --tcp 127.0.0.1")) {
+        static void Connected(string mode, Action<FmMain, UcMSeriesOnlineArticle> test, DialogResult answer = DialogResult.No, string json = null) {
+            using (new DeviceProcess("--series M --serial " + SerialPeer.PeerEnd + " --tcp 127.0.0.1" + (json == null ? "" : " --json " + json))) {
                 var main = App.Start("M系列");
                 try {
                     Settings.Default.MSeriesCommMode = mode;
@@ -163,6 +163,26 @@ namespace iDesigner.Tests {
                 Worker(main, art, "btn_OnlineFirmwareUpdate");
                 Assert.True(Logged(art, "PrintLogInfo_12"));
             });
+        }
+
+        [Fact]
+        public void J7_J18_SlaveIo_FirmwareFromBin() {
+            string json = Temp(".json"), bin = Temp(".bin");
+            File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "m.json")).Replace("\"id\": 1,", "\"id\": 9,").Replace("\"id\": 2,", "\"id\": 1,"));
+            // the image the program checks: 'h' 'x' 0A, [5] 'I' (major 1), [6..9] slot size 23552 XOR 0x78, [10..17] slot CRCs, two slots
+            var slot = new byte[23552];
+            System.Text.Encoding.ASCII.GetBytes("1300").CopyTo(slot, 0);
+            uint crc = 0xFFFFFFFF;
+            foreach (byte x in slot) { crc ^= x; for (int b = 0; b < 8; b++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1; }
+            var head = new byte[] { 104, 120, 10, 0, 0, 73 }.Concat(BitConverter.GetBytes(23552).Select(b => (byte)(b ^ 0x78))).Concat(BitConverter.GetBytes(~crc)).Concat(BitConverter.GetBytes(~crc));
+            File.WriteAllBytes(bin, head.Concat(slot).Concat(slot).ToArray());
+            Connected("SLAVE_IO_MODE", (main, art) => {
+                Assert.Equal(OnlineMode.SLAVES_IO_MODE, FmMain.currentOnlineMode);
+                Assert.Equal("1.2.0.0", Online[0].CurrentFirmVer);
+                Within("", null, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => Online[0].CurrentFirmVer == "1.3.0.0", 60000); }, bin);
+                Assert.Equal("1.3.0.0", Online[0].CurrentFirmVer);
+            }, DialogResult.No, json);
+            File.Delete(json); File.Delete(bin);
         }
 
         [Fact]
