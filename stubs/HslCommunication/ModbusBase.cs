@@ -1,4 +1,4 @@
-// Replacement for HslCommunication written for this project from its calls: Modbus requests shared by RTU and TCP.
+// Stand-in for HslCommunication written for this project from its calls: Modbus requests shared by RTU and TCP.
 using System;
 using System.Linq;
 

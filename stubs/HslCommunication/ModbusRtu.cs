@@ -1,4 +1,4 @@
-// Replacement for HslCommunication written for this project from its calls: Modbus RTU over a serial port.
+// Stand-in for HslCommunication written for this project from its calls: Modbus RTU over a serial port.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -14,7 +14,7 @@ namespace HslCommunication.ModBus {
 
         public int ReceiveTimeout { get; set; } = 500;
         // Silence that ends a reply once its first byte has come.
-        public int SilenceTime { get; set; } = 30;
+        const int SilenceTime = 30;
         public bool RtsEnable { get => m_Port.RtsEnable; set => m_Port.RtsEnable = value; }
 
         public void SerialPortInni(Action<SerialPort> init) => init(m_Port);

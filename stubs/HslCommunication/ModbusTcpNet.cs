@@ -1,4 +1,4 @@
-// Replacement for HslCommunication written for this project from its calls: Modbus TCP over a TcpClient.
+// Stand-in for HslCommunication written for this project from its calls: Modbus TCP over a TcpClient.
 using System;
 using System.IO;
 using System.Net.Sockets;

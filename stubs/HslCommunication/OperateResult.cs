@@ -1,4 +1,4 @@
-// Replacement for HslCommunication written for this project from its calls: results, byte[] helpers, licence hook.
+// Stand-in for HslCommunication written for this project from its calls: results, byte[] helpers, licence hook.
 using System;
 
 namespace HslCommunication {

@@ -1,4 +1,4 @@
-// Replacement for HslCommunication written for this project from its calls: hex text and the Modbus CRC-16.
+// Stand-in for HslCommunication written for this project from its calls: hex text and the Modbus CRC-16.
 using System;
 using System.Linq;
 
