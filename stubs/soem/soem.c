@@ -1,8 +1,8 @@
 /* Stand-in for the EtherCAT master library (SOEM wrapper calls) written for this project.
    Build: gcc -shared -fPIC -O2 -o libsoem.so soem.c   (C# DllImport name "soem").
    No network is touched: soem_create accepts any adapter string and soem_configure finds a bus of
-   stand-in slaves kept in memory, each with ESC registers (station 0x0010, alias 0x0012, AL 0x0120/0x0130,
-   SII EEPROM interface 0x0500-0x050B) and a 512-word SII EEPROM. Slave names come from FTX_SOEM_SLAVES
+   stand-in slaves kept in memory, each with ESC registers (station 0x0010, alias 0x0012, EEPROM control 0x0502)
+   and a 512-word SII EEPROM. Slave names come from FTX_SOEM_SLAVES
    (comma separated, read at the first soem_configure), default "GF2-C002T,GX-CL120,GFNC-1A3AD". */
 #include <stdint.h>
 #include <stdlib.h>
@@ -11,8 +11,8 @@
 #define MAXSLAVE 16
 #define VENDOR 0x00000F7Eu
 
-typedef struct { char name[41]; uint32_t product, revision, serial; uint8_t reg[0x1000]; uint16_t eep[512]; } slave_t;
-typedef struct { char ifname[256]; int count; slave_t *s; } bus_t;
+typedef struct { char name[41]; uint8_t reg[0x1000]; uint16_t eep[512]; } slave_t;
+typedef struct { int count; slave_t *s; } bus_t;
 static slave_t g_slaves[MAXSLAVE + 1]; /* the bus outlives handles, as hardware keeps its EEPROM */
 static int g_count = -1;
 
@@ -30,18 +30,15 @@ static slave_t *by_station(bus_t *b, uint16_t st) {
     return NULL;
 }
 
-/* SII image: identity words 0x08-0x0F, a general category at word 0x40, the strings category at word 0x80 */
+/* SII image: identity words 0x08-0x0F, the strings category at word 0x80 */
 static void make_slave(slave_t *s, int pos, const char *name) {
     memset(s, 0, sizeof *s);
     strncpy(s->name, name, 40);
-    s->product = 0x1000u + (uint32_t)pos; s->revision = 0x00010001u; s->serial = 5000u + (uint32_t)pos;
     memset(s->eep, 0xFF, sizeof s->eep);
     for (int i = 0; i < 7; i++) s->eep[i] = 0;
     s->eep[7] = eep_crc(s);
-    uint32_t id[4] = { VENDOR, s->product, s->revision, s->serial };
+    uint32_t id[4] = { VENDOR, 0x1000u + (uint32_t)pos, 0x00010001u, 5000u + (uint32_t)pos };
     for (int i = 0; i < 4; i++) { s->eep[8 + 2 * i] = (uint16_t)id[i]; s->eep[9 + 2 * i] = (uint16_t)(id[i] >> 16); }
-    s->eep[0x3E] = 0x0007; s->eep[0x3F] = 0x0001;
-    s->eep[0x40] = 30; s->eep[0x41] = 0x3E; memset(&s->eep[0x42], 0, 0x3E * 2);
     uint8_t *str = (uint8_t *)&s->eep[0x82], *p = str;
     const char *txt[3] = { s->name, "Stand-in EtherCAT slave", s->name };
     *p++ = 3;
@@ -51,15 +48,9 @@ static void make_slave(slave_t *s, int pos, const char *name) {
     s->eep[0x82 + words] = 0xFFFF;
     wr16(s->reg + 0x10, (uint16_t)(0x1000 + pos));
     wr16(s->reg + 0x12, s->eep[4]);
-    wr16(s->reg + 0x130, 1);
 }
 
-void *soem_create(const char *ifname) {
-    if (!ifname) return NULL;
-    bus_t *b = calloc(1, sizeof(bus_t));
-    if (b) strncpy(b->ifname, ifname, sizeof b->ifname - 1);
-    return b;
-}
+void *soem_create(const char *ifname) { return ifname ? calloc(1, sizeof(bus_t)) : NULL; }
 
 int soem_configure(void *h) {
     bus_t *b = h;
@@ -74,12 +65,7 @@ int soem_configure(void *h) {
     return b->count = g_count;
 }
 
-int soem_reinit(void *h, const char *ifname) {
-    bus_t *b = h;
-    if (!b || !ifname) return 0;
-    strncpy(b->ifname, ifname, sizeof b->ifname - 1);
-    return 1;
-}
+int soem_reinit(void *h, const char *ifname) { return h && ifname; }
 
 void soem_destroy(void *h) { free(h); }
 int soem_slave_count(void *h) { return h ? ((bus_t *)h)->count : 0; }
@@ -91,19 +77,15 @@ uint32_t soem_get_slave_serial(void *h, int i) { slave_t *s = by_pos(h, i); retu
 uint16_t soem_get_slave_alias_address(void *h, int i) { slave_t *s = by_pos(h, i); return s ? rd16(s->reg + 0x12) : 0; }
 uint16_t soem_get_slave_station_address(void *h, int i) { slave_t *s = by_pos(h, i); return s ? rd16(s->reg + 0x10) : 0; }
 
-/* Configured-address write. AL control is mirrored to AL status; an EEPROM command written to 0x0502
-   (read 1 / write 2 / reload 4, in bits 8-10 or, as the program sends it, in the low byte) runs at once. */
+/* Configured-address write. The EEPROM reload command (4 in the low byte of 0x0502, as the program sends it)
+   runs at once: the alias comes from SII word 4 when the CRC in word 7 holds. */
 int soem_fpwr_write(void *h, uint16_t station, uint16_t reg, int len, const uint8_t *data) {
     slave_t *s = by_station(h, station);
     if (!s || !data || len <= 0 || reg + len > 0x1000) return 0;
     memcpy(s->reg + reg, data, (size_t)len);
-    if (reg == 0x120) memcpy(s->reg + 0x130, s->reg + 0x120, 2);
     if (reg == 0x502) {
-        uint16_t v = rd16(s->reg + 0x502), cmd = (v >> 8) & 7 ? (v >> 8) & 7 : v & 7, st = 0;
-        uint32_t a = (uint32_t)(rd16(s->reg + 0x504) | rd16(s->reg + 0x506) << 16) & 0x1FF;
-        if (cmd == 1) { wr16(s->reg + 0x508, s->eep[a]); wr16(s->reg + 0x50A, s->eep[(a + 1) & 0x1FF]); }
-        if (cmd == 2) s->eep[a] = rd16(s->reg + 0x508);
-        if (cmd == 4) { if ((s->eep[7] & 0xFF) == eep_crc(s)) wr16(s->reg + 0x12, s->eep[4]); else st = 0x0800; }
+        uint16_t st = 0;
+        if ((rd16(s->reg + 0x502) & 7) == 4) { if ((s->eep[7] & 0xFF) == eep_crc(s)) wr16(s->reg + 0x12, s->eep[4]); else st = 0x0800; }
         wr16(s->reg + 0x502, st); /* done: busy (bit 15) clear, checksum error in bit 11 */
     }
     return 1;
