@@ -119,7 +119,7 @@ class FxDevice
         m_Store = new Dictionary<string, byte[]>();
         foreach (JObject j in m_Cfg["modules"])
         {
-            var m = new Module { J = j, Slot = (byte)j["slot"], SlaveID = (byte)j["slot"], Address = (uint?)j["address"] ?? 0, Fw = Version((string)j["fw"]) };
+            var m = new Module { J = j, Slot = (byte)j["slot"], SlaveID = (byte)j["slot"], Fw = Version((string)j["fw"]) };
             m_Modules.Add(m);
             foreach (var p in (JObject)j["store"] ?? new JObject())
                 m_Store[Key(m.Slot, p.Key)] = Program.Hex((string)p.Value);
