@@ -13,25 +13,24 @@ namespace i_Designer.ENUMS
         STOP = 0,
         START = 1,
         // 0x63 讀回 0: 停止 / 設定中 (程式再寫入運行狀態)
-        Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP, Sleep = STOP, Proto = STOP, Maintain = STOP, Edit = STOP,
-        CONFIG = STOP, Config = STOP, CONFIG_MODE = STOP, Config_Mode = STOP, Configuration = STOP, MODE_CONFIG = STOP,
-        Booting = STOP, BOOT_LOADER = STOP, Boot = STOP, BOOTUP = STOP, Preparation = STOP,
+        Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP, Sleep = STOP, Maintain = STOP,
+        CONFIG = STOP, CONFIG_MODE = STOP, Config_Mode = STOP, MODE_CONFIG = STOP,
+        Boot = STOP, Preparation = STOP,
         // 0x63 讀回 1: 運行
         RUN = START, Run = START, RUNNING = START, Running = START, RUN_MODE = START, Run_Mode = START, OPERATE_MODE = START,
-        Normal = START, NORMAL = START, MODE_NORMAL = START, APPLICATION_RUNNING = START, Initialing = START, Init = START,
-        START_UP = START, ONLINE = START, Online = START, POLLING = START, MONITOR = START, READY = START, ACCESS = START,
+        Normal = START, MODE_NORMAL = START,
+        ONLINE = START, Online = START, POLLING = START,
         // GX 授權狀態
         Trail = 2,
-        NoLicense = 3,
         // 模組回報錯誤
-        ERROR = 4, Fault = ERROR, Fail = ERROR, DataError = ERROR, ErrorCode = ERROR, EtherCatEvent = ERROR, InvalidValue = ERROR, INVALID = ERROR,
+        ERROR = 4, ErrorCode = ERROR, EtherCatEvent = ERROR,
         /// <summary>
         /// 255 falls outside the STOP and START values.
         /// </summary>
         NONE = 255,
         // 讀取失敗 / 未讀
-        None = NONE, NULL = NONE, N_A = NONE, MODE_NULL = NONE, NOT_DEFINED = NONE, UNKNOW = NONE, Unknown = NONE, Uninitialized = NONE,
-        Digital_None = NONE, Status_ENUM_RTU = NONE, DEFAULT = NONE, NoConnect = NONE, CommunicationError = NONE, Communication_Error = NONE, COM_MB_ERROR = NONE
+        MODE_NULL = NONE, NOT_DEFINED = NONE, UNKNOW = NONE, Unknown = NONE,
+        Status_ENUM_RTU = NONE, DEFAULT = NONE, NoConnect = NONE, Communication_Error = NONE
     }
 
     /// <summary>
@@ -50,7 +49,7 @@ namespace i_Designer.ENUMS
         /// </summary>
         Error = 0xFF,
         Off = OFF, Disable = OFF, On = ON, Enable = ON,
-        ERROR = Error, Invalid = Error, Default = Error, DEFAULT = Error, None = Error, Unknown = Error, UNKOWN = Error, NOT_EXSIT = Error
+        ERROR = Error, Default = Error, None = Error, Unknown = Error
     }
 
     /// <summary>
