@@ -4364,8 +4364,6 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
         #endregion
 
-        public string GetIP(int tryTimes = 3) => GetIPAddress(tryTimes);
-
         /// <summary> 寫入 Flash (0xFA5A = 0x33CC) / 套用網路設定 (0xFA5B = 0xAA55) </summary>
         public bool SetFlash(int tryTimes = 3) => WriteRegisters(0xFA, 0xFA5A, new ushort[] { 0x33CC }, tryTimes);
 

@@ -51,7 +51,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     {
                         return m_LocalMessage_Model.MessageInfo_12;
                     }
-                    string? iP = m_MSeriesGWGeneral.GetIP(0);
+                    string? iP = m_MSeriesGWGeneral.GetIPAddress(0);
                     if (iP == null)
                     {
                         strIsCommOkay = false;
