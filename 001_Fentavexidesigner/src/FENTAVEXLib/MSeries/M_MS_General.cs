@@ -3041,21 +3041,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
         #endregion
 
-        /// <summary> 系統狀態 (0x5002：0 = 停止，其他 = 運行) </summary>
-        public SystemStatus GetSystemStatus(int tryTimes = 3)
-        {
-            ushort? value = ReadWord(0x00, 0x5002, tryTimes);
-            return value == null ? SystemStatus.NONE : (value == 0 ? SystemStatus.STOP : SystemStatus.START);
-        }
-
-        public bool SetSystemStatus(SystemStatus systemStatus, int tryTimes = 3) => WriteRegisters(0x00, 0x5002, new ushort[] { (byte)systemStatus }, tryTimes);
-
-        /// <summary> Master 設定生效 (0x5000 = 1) </summary>
-        public bool SetMasterDataEffective(int tryTimes = 3) => WriteRegisters(0x00, 0x5000, new ushort[] { 1 }, tryTimes);
-
         /// <summary> Master 的 Slave 表：數量 (0x7000)，第 i 筆 ID 與型號 (0x7000 + (i+1)×2) </summary>
-        public bool SetSlaveCount(byte slaveCount, int tryTimes = 3) => WriteRegisters(0x00, 0x7000, new ushort[] { slaveCount, 0 }, tryTimes);
-
         public bool SetSlaveModbusIDAndType(int index, SlaveModuleInfo_Model slaveInfo, int tryTimes = 3) => WriteRegisters(0x00, (ushort)(0x7000 + (index + 1) * 2), new ushort[] { slaveInfo.SlaveID, slaveInfo.Type }, tryTimes);
 
         public SlaveModuleInfo_Model GetSlaveInfo(int index, byte? slaveCount, int tryTimes = 3)

@@ -150,7 +150,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
             // The read status is kept in CurSystemStatus, so callers can see the last value even
             // when it is not Stop.
-            CurSystemStatus = m_MSeriesMSGeneral.GetSystemStatus();
+            CurSystemStatus = m_MSeriesMSGeneral.ReadSystemStatus();
             return CurSystemStatus == SystemStatus.Stop;
         }
 
@@ -160,7 +160,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         /// <returns></returns>
         public bool ProjectSetSystemStop()
         {
-            return m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Stop);
+            return m_MSeriesMSGeneral.WriteSystemStatus(SystemStatus.Stop);
         }
 
         /// <summary>

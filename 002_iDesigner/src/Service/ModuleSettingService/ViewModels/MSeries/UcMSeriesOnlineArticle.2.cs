@@ -445,7 +445,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         // The system status decides how much to load. RUNNING asks whether to
                         // switch the unit to IDLE, and ERROR aborts the connection. Any other
                         // status goes straight on to the full load below.
-                        CurSystemStatus = m_MSeriesMSGeneral.GetSystemStatus(3);
+                        CurSystemStatus = m_MSeriesMSGeneral.ReadSystemStatus();
                         if (CurSystemStatus == SystemStatus.RUNNING)
                         {
                             // The splash screen is closed before the prompt so it does not cover
@@ -461,7 +461,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                 // Yes switches the unit to IDLE, after which it falls through to
                                 // the full load below. If the switch fails, the mode is reset to
                                 // NONE and the RTU context is closed.
-                                var r = m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.IDLE, 3);
+                                var r = m_MSeriesMSGeneral.WriteSystemStatus(SystemStatus.IDLE);
                                 if (!r)
                                 {
                                     FmMain.currentOnlineMode = OnlineMode.NONE;

@@ -746,14 +746,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             m_MSeriesMSGeneral.SetDataProtect(0, 0);
 
             // 設定共同參數
-            m_MSeriesMSGeneral.SetSlaveCount(Convert.ToByte(m_SlaveInfoList.Count), 0);
+            m_MSeriesMSGeneral.WriteSlaveCount(Convert.ToByte(m_SlaveInfoList.Count));
             for (int i = 0; i < m_SlaveInfoList.Count; i++)
             {
                 m_MSeriesMSGeneral.SetSlaveModbusIDAndType(i, m_SlaveInfoList[i], 0);
             }
 
             // 設定主控台有效數據
-            m_MSeriesMSGeneral.SetMasterDataEffective(0);
+            m_MSeriesMSGeneral.WriteDataEffective2(0);
         }
         #endregion //搜尋所有在線模組  
     }

@@ -471,7 +471,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
             }
-            if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Run, 3))
+            if (!m_MSeriesMSGeneral.WriteSystemStatus(SystemStatus.Run))
             {
                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_9);
                 return;
@@ -496,7 +496,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;
             }
-            if (!m_MSeriesMSGeneral.SetSystemStatus(SystemStatus.Stop, 3))
+            if (!m_MSeriesMSGeneral.WriteSystemStatus(SystemStatus.Stop))
             {
                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                 return;

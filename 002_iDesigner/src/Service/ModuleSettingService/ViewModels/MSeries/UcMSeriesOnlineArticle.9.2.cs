@@ -611,7 +611,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 }
 
                 // GM500_SetSlaveCount
-                if (!m_MSeriesMSGeneral.SetSlaveCount((byte)m_SlaveInfoList.Count))
+                if (!m_MSeriesMSGeneral.WriteSlaveCount((byte)m_SlaveInfoList.Count))
                 {
                     return m_LocalMessage_Model.MessageInfo_11; // “無法開啟Port”
                 }
@@ -628,7 +628,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 }
 
                 // GM500_DataEffectiveProcessActived
-                if (!m_MSeriesMSGeneral.SetMasterDataEffective())
+                if (!m_MSeriesMSGeneral.WriteDataEffective2(0))
                 {
                     isMasterParamSuccess = false;
                 }
