@@ -47,7 +47,6 @@ namespace DevExpress.Utils
     public class FormatInfo
     {
         public FormatType FormatType { get; set; }
-        public string FormatString { get; set; }
     }
 
     public class KeyShortcut
@@ -65,7 +64,6 @@ namespace DevExpress.Utils
 
     public class ToolTipController : Component
     {
-        public ToolTipController() { }
         public ToolTipController(IContainer container) { container?.Add(this); }
     }
 
@@ -75,14 +73,10 @@ namespace DevExpress.Utils
     {
         readonly List<string> m_Names = new List<string>();
         readonly List<Svg.SvgImage> m_Images = new List<Svg.SvgImage>();
-        public SvgImageCollection() { }
         public SvgImageCollection(IContainer container) { container?.Add(this); }
         public void Add(string name, Svg.SvgImage image) { m_Names.Add(name); m_Images.Add(image); }
         /// <summary>An image of the built-in library, named by its uri: kept by name only.</summary>
         public void Add(string name, string uri) { Add(name, (Svg.SvgImage)null); }
-        public Svg.SvgImage this[int index] => m_Images[index];
-        public Svg.SvgImage this[string name] => m_Names.IndexOf(name) is int i && i >= 0 ? m_Images[i] : null;
-        public int Count => m_Images.Count;
         public void BeginInit() { }
         public void EndInit() { }
     }
