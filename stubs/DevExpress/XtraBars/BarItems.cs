@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars
 {
     public enum BarItemVisibility { Always, Never, OnlyInCustomizing }
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { None, Left, Top, Right, Bottom }
     public enum BarCanDockStyle { None, Bottom }
     public enum BarButtonStyle { Default, DropDown }
 
@@ -28,8 +28,6 @@ namespace DevExpress.XtraBars
     public class BarItemImageOptions
     {
         public SvgImage SvgImage { get; set; }
-        public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
     }
 
     /// <summary>A command; each place that links it shows it as a tool strip item that raises ItemClick.</summary>
@@ -43,10 +41,8 @@ namespace DevExpress.XtraBars
         public event ItemClickEventHandler ItemClick;
         public int Id { get; set; }
         public string Name { get; set; }
-        public object Tag { get; set; }
         public BarManager Manager { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
-        public int Width { get; set; }
         public bool AllowRightClickInMenu { get; set; } = true;
         public string Caption { get => m_Caption; set { m_Caption = value ?? ""; Refresh(); } }
         public bool Enabled { get => m_Enabled; set { m_Enabled = value; Refresh(); } }
@@ -92,9 +88,6 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public PopupMenu DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool Down { get; set; }
-        public int GroupIndex { get; set; }
-
         protected override ToolStripItem NewLink(bool inMenu)
         {
             if (ButtonStyle != BarButtonStyle.DropDown || DropDownControl == null) return base.NewLink(inMenu);
@@ -112,7 +105,6 @@ namespace DevExpress.XtraBars
     {
         bool m_Checked;
         public BarCheckItem() { }
-        public BarCheckItem(BarManager manager, bool check) { manager?.Items.Add(this); Manager = manager; m_Checked = check; }
         public event ItemClickEventHandler CheckedChanged;
         public int GroupIndex { get; set; }
         public bool BindableChecked { get => Checked; set => Checked = value; }
@@ -167,7 +159,6 @@ namespace DevExpress.XtraBars
     public class BarStaticItem : BarItem
     {
         public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
-        public bool AutoSize { get; set; }
         protected override ToolStripItem NewLink(bool inMenu) => new ToolStripLabel();
     }
 
@@ -176,7 +167,6 @@ namespace DevExpress.XtraBars
     {
         object m_EditValue;
         public BarEditItem() { }
-        public BarEditItem(BarManager manager, RepositoryItem edit) { Manager = manager; Edit = edit; }
         public event EventHandler EditValueChanged;
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; } = 100;
@@ -231,7 +221,6 @@ namespace DevExpress.XtraBars
         internal BarItemLink(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
         public BarItem Item { get; }
         public bool BeginGroup { get; set; }
-        public string Caption { get => Item.Caption; set => Item.Caption = value; }
     }
 
     public class LinkPersistInfo
@@ -248,7 +237,6 @@ namespace DevExpress.XtraBars
         readonly BarItemLinkCollection m_Links;
         internal LinksInfo(BarItemLinkCollection links) { m_Links = links; }
         public void AddRange(LinkPersistInfo[] infos) { foreach (var i in infos) m_Links.Add(i.Item, i.BeginGroup); }
-        public void Add(LinkPersistInfo info) { m_Links.Add(info.Item, info.BeginGroup); }
     }
 
     public class BarItemLinkCollection : Collection<BarItemLink>
@@ -262,7 +250,6 @@ namespace DevExpress.XtraBars
             return l;
         }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
-        public void Remove(BarItem item) { for (int i = Count - 1; i >= 0; i--) if (this[i].Item == item) RemoveAt(i); }
         protected override void InsertItem(int index, BarItemLink item) { base.InsertItem(index, item); Changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Changed?.Invoke(); }
         protected override void ClearItems() { base.ClearItems(); Changed?.Invoke(); }
