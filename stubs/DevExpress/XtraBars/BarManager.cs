@@ -22,7 +22,6 @@ namespace DevExpress.XtraBars
     {
         ToolStrip m_Strip;
         public Bar() { ItemLinks = new BarItemLinkCollection(); LinksPersistInfo = new LinksInfo(ItemLinks); ItemLinks.Changed += Rebuild; }
-        public Bar(BarManager manager, string name) : this() { Manager = manager; BarName = name; manager?.Bars.Add(this); }
         public string BarName { get; set; }
         public string Text { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
@@ -33,9 +32,6 @@ namespace DevExpress.XtraBars
         public OptionsBar OptionsBar { get; } = new OptionsBar();
         public BarItemLinkCollection ItemLinks { get; }
         public LinksInfo LinksPersistInfo { get; }
-        public BarManager Manager { get; set; }
-        public bool Visible { get => m_Strip?.Visible ?? true; set { if (m_Strip != null) m_Strip.Visible = value; } }
-        public void AddItem(BarItem item) { ItemLinks.Add(item); }
 
         internal ToolStrip Strip(bool status)
         {
@@ -76,7 +72,6 @@ namespace DevExpress.XtraBars
         public BarItems Items { get; } = new BarItems();
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public int MaxItemId { get; set; }
-        public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
         public bool AllowCustomization { get; set; }
         public bool AllowQuickCustomization { get; set; }
@@ -113,8 +108,6 @@ namespace DevExpress.XtraBars
         public BarManager Manager { get; set; }
         public Ribbon.RibbonControl Ribbon { get; set; }
         public string Name { get; set; }
-        public bool Visible => m_Menu.Visible;
-        public void AddItem(BarItem item) { ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
         public void BeginInit() { }
         public void EndInit() { }
@@ -127,7 +120,6 @@ namespace DevExpress.XtraBars
             m_Menu.Show(screenPoint);
         }
         public void ShowPopup(BarManager manager, Point screenPoint) { ShowPopup(screenPoint); }
-        public void HidePopup() { m_Menu.Close(); }
     }
 }
 
@@ -135,7 +127,6 @@ namespace DevExpress.XtraBars.ToolbarForm
 {
     public class ToolbarFormManager : BarManager
     {
-        public ToolbarFormManager() { }
         public ToolbarFormManager(System.ComponentModel.IContainer container) : base(container) { }
     }
 }
