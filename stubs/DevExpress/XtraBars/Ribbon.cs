@@ -24,7 +24,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonForm : DevExpress.XtraEditors.XtraForm
     {
         public RibbonControl Ribbon { get; set; }
-        public Control StatusBar { get; set; }
     }
 
     public class RibbonPageGroup : Component
@@ -32,10 +31,8 @@ namespace DevExpress.XtraBars.Ribbon
         string m_Text = "";
         bool m_Visible = true;
         public RibbonPageGroup() { ItemLinks.Changed += () => Page?.Ribbon?.RefreshRibbon(); }
-        public RibbonPageGroup(string text) : this() { m_Text = text; }
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         public string Name { get; set; }
-        public object Tag { get; set; }
         public string Text { get => m_Text; set { m_Text = value; Page?.Ribbon?.RefreshRibbon(); } }
         public bool Visible { get => m_Visible; set { m_Visible = value; Page?.Ribbon?.RefreshRibbon(); } }
         internal RibbonPage Page;
@@ -56,10 +53,8 @@ namespace DevExpress.XtraBars.Ribbon
         string m_Text = "";
         bool m_Visible = true;
         public RibbonPage() { Groups = new RibbonPageGroupCollection(this); }
-        public RibbonPage(string text) : this() { m_Text = text; }
         public RibbonPageGroupCollection Groups { get; }
         public string Name { get; set; }
-        public object Tag { get; set; }
         public string Text { get => m_Text; set { m_Text = value; Ribbon?.RefreshRibbon(); } }
         public bool Visible { get => m_Visible; set { m_Visible = value; Ribbon?.RefreshRibbon(); } }
         public RibbonControl Ribbon { get; internal set; }
@@ -80,7 +75,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class RibbonQuickAccessToolbar
     {
         public bool ShowCustomizeItem { get; set; }
-        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
     }
 
     public class RibbonExpandCollapseItem : BarButtonItem { }
@@ -138,20 +132,16 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonQuickAccessToolbar Toolbar { get; } = new RibbonQuickAccessToolbar();
         public RibbonViewInfo ViewInfo { get; }
         public PopupMenu ApplicationButtonDropDownControl { get; set; }
-        public BarManager Manager { get; set; }
         public int MaxItemId { get; set; }
         public int OptionsMenuMinWidth { get; set; }
         public bool AllowMinimizeRibbon { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
         public DefaultBoolean ShowMoreCommandsButton { get; set; }
-        public bool ShowCustomizeItem { get; set; }
         public bool ShowQatLocationSelector { get; set; }
         public DefaultBoolean ShowDisplayOptionsMenuButton { get; set; }
         public DefaultBoolean ShowExpandCollapseButton { get; set; }
         public DefaultBoolean ShowPageHeadersInFormCaption { get; set; }
-        public bool ShowFocusRectangle { get; set; }
         public RibbonQuickAccessToolbarLocation ToolbarLocation { get; set; }
-        public Control StatusBar { get; set; }
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public DefaultBoolean ShowApplicationButton { get => m_ShowAppButton; set { m_ShowAppButton = value; RefreshRibbon(); } }
         DefaultBoolean m_ShowAppButton;
