@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Data written for this project.
 namespace DevExpress.Data
 {
-    public enum ColumnSortOrder { None, Ascending, Descending }
+    public enum ColumnSortOrder { None, Ascending }
 }

@@ -152,7 +152,6 @@ namespace DevExpress.XtraDiagram
         public float Width { get => m_Width; set { m_Width = value; Changed(); } }
         public float Height { get => m_Height; set { m_Height = value; Changed(); } }
         public PointFloat Position { get => new PointFloat(m_X, m_Y); set { m_X = value.X; m_Y = value.Y; Changed(); } }
-        public SizeF Size { get => new SizeF(m_Width, m_Height); set { m_Width = value.Width; m_Height = value.Height; Changed(); } }
         public object Tag { get; set; }
         public Padding Padding { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -232,10 +231,7 @@ namespace DevExpress.XtraDiagram
         public int Count => m_List.Count;
         public DiagramItem this[int index] => m_List[index];
         public void Add(DiagramItem item) { if (item == null) return; item.Diagram = m_Diagram; item.ParentItem = m_Container; m_List.Add(item); Changed(); }
-        public bool Remove(DiagramItem item) { bool r = m_List.Remove(item); Changed(); return r; }
         public void Clear() { m_List.Clear(); Changed(); }
-        public bool Contains(DiagramItem item) => m_List.Contains(item);
-        public DiagramItem[] ToArray() => m_List.ToArray();
         void Changed() { m_Container?.Arrange(); (m_Diagram ?? m_Container?.Diagram)?.Changed(); }
         public IEnumerator<DiagramItem> GetEnumerator() => m_List.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => m_List.GetEnumerator();
@@ -369,13 +365,8 @@ namespace DevExpress.XtraToolbox
     public class ToolboxItemDoubleClickEventArgs : EventArgs { }
 }
 
-namespace DevExpress.XtraDiagram.Commands
-{
-    /// <summary>A command a person gives the diagram (nothing in the program runs one).</summary>
-}
-
 namespace DevExpress.XtraDiagram.Ribbon
 {
     /// <summary>Puts the diagram's commands on a ribbon (the program shows none).</summary>
-    public class DiagramRibbonController { public DevExpress.XtraDiagram.DiagramControl Control { get; set; } }
+    public class DiagramRibbonController { }
 }

@@ -40,15 +40,15 @@ namespace DevExpress.Diagram.Core
     public interface ISelectionAdorner { }
     public class DefaultSelectionLayerHandler { }
 
-    public enum ModifySelectionMode { ReplaceSelection, AddToSelection, ToggleSelection }
-    public enum SelectionMode { Single, Multiple, Extended, None }
-    public enum LineJumpPlacement { None, HorizontalLines, VerticalLines, AllLines }
+    public enum ModifySelectionMode { ReplaceSelection }
+    public enum SelectionMode { Single, Extended, None }
+    public enum LineJumpPlacement { None }
     public enum DiagramScrollMode { Page, Content }
-    public enum CanvasSizeMode { None, AutoSize, Fill }
-    public enum PropertiesPanelVisibility { Visible, Collapsed, Closed }
+    public enum CanvasSizeMode { None, Fill }
+    public enum PropertiesPanelVisibility { Visible, Closed }
 }
 
 namespace DevExpress.Diagram.Core.Layout.Native
 {
-    public enum LayoutDirection { LeftToRight, RightToLeft, TopToBottom, BottomToTop }
+    public enum LayoutDirection { }
 }
