@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors
     /// <summary>Given by a layout control that styles the editors it holds.</summary>
     public interface IStyleController { }
 
-    public enum LabelAutoSizeMode { Default, None, Vertical }
+    public enum LabelAutoSizeMode { Default, Vertical }
 
     public class TextEdit : TextBox, ISupportInitialize
     {
@@ -21,8 +21,6 @@ namespace DevExpress.XtraEditors
         protected TextEdit(RepositoryItemTextEdit properties) { Properties = properties; }
         public event EventHandler EditValueChanged;
         public RepositoryItemTextEdit Properties { get; }
-        public IStyleController StyleController { get; set; }
-        public object EditValue { get => Text; set => Text = Convert.ToString(value); }
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -171,7 +169,6 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged;
         public RepositoryItemCheckEdit Properties { get; }
         public IStyleController StyleController { get; set; }
-        public object EditValue { get => Checked; set => Checked = value is bool b && b; }
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -224,14 +221,6 @@ namespace DevExpress.XtraEditors
     }
 
     public class PanelControl : Panel, ISupportInitialize
-    {
-        BorderStyles m_Border;
-        public new BorderStyles BorderStyle { get => m_Border; set { m_Border = value; base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; } }
-        public void BeginInit() { }
-        public void EndInit() { }
-    }
-
-    public class GroupControl : GroupBox, ISupportInitialize
     {
         public void BeginInit() { }
         public void EndInit() { }
