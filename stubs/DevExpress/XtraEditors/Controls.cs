@@ -21,8 +21,6 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonImageOptions
     {
         public DefaultBoolean AllowGlyphSkinning { get; set; }
-        public Image Image { get; set; }
-        public SvgImage SvgImage { get; set; }
     }
 
     public class EditorButton
@@ -140,9 +138,5 @@ namespace DevExpress.XtraEditors.Mask
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
     /// <summary>Marks controls with an error text, on the Windows Forms error provider.</summary>
-    public class DXErrorProvider : ErrorProvider
-    {
-        public DXErrorProvider() { }
-        public DXErrorProvider(IContainer container) : base(container) { }
-    }
+    public class DXErrorProvider : ErrorProvider { }
 }
