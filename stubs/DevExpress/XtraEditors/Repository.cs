@@ -25,7 +25,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -109,7 +108,6 @@ namespace DevExpress.XtraEditors.Repository
         public string Caption { get; set; }
         public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
         public StyleIndeterminate NullStyle { get; set; }
-        public HorzAlignment GlyphAlignment { get; set; }
         public override Control CreateEditor() { var e = new CheckEdit(); e.Properties.Assign(this); e.Owner = this; return e; }
         internal override void Assign(RepositoryItem item)
         {
