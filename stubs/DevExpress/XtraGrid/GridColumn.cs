@@ -26,9 +26,7 @@ namespace DevExpress.XtraGrid.Columns
         public RepositoryItem ColumnEdit { get; set; }
         public System.Type UnboundDataType { get; set; }
         internal bool IsUnbound => UnboundDataType != null;
-        public object Tag { get; set; }
         public int GroupIndex { get => m_GroupIndex; set { m_GroupIndex = value; View?.Relayout(); } }
-        public int Id { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();

@@ -95,10 +95,7 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
-    public class CustomColumnSortEventArgs : EventArgs
-    {
-        public GridColumn Column { get; set; }
-    }
+    public class CustomColumnSortEventArgs : EventArgs { }
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
     public class CustomColumnDataEventArgs : EventArgs

@@ -28,7 +28,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         Control m_Editor;
         GridCell m_EditCell;
         public GridView() { Columns = new GridColumnCollection(this); }
-        public GridView(IContainer container) : this() { }
 
         public override GridControl GridControl { get => m_Grid; set { if (m_Grid == value) return; m_Grid = value; if (value != null && value.MainView == null) value.MainView = this; Hook(); } }
         public GridColumnCollection Columns { get; }
@@ -367,8 +366,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void AddRange(GridColumnSortInfo[] infos) { foreach (var i in infos) Add(i); }
     }
 
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
+    public enum DrawFocusRectStyle { None, RowFocus }
+    public enum GridMultiSelectMode { RowSelect, CellSelect }
 
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
     public class RowCellStyleEventArgs : EventArgs
@@ -396,15 +395,11 @@ namespace DevExpress.XtraGrid.Views.Grid
     public delegate void RowAllowEventHandler(object sender, RowAllowEventArgs e);
     public class RowAllowEventArgs : EventArgs
     {
-        public RowAllowEventArgs(int rowHandle, bool allow) { RowHandle = rowHandle; Allow = allow; }
-        public int RowHandle { get; }
         public bool Allow { get; set; }
     }
 
     public class GridViewAppearances
     {
-        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
-        public AppearanceObject SelectedRow { get; } = new AppearanceObject();
         public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
     }
     public class GridOptionsView
@@ -453,12 +448,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    /// <summary>Where a point of the grid falls (row and column).</summary>
-    public class GridHitInfo
-    {
-        public int RowHandle { get; set; } = GridView.InvalidRowHandle;
-        public DevExpress.XtraGrid.Columns.GridColumn Column { get; set; }
-    }
+    public class GridHitInfo { }
 }
 
 namespace DevExpress.XtraGrid.Views.BandedGrid.ViewInfo
