@@ -15,7 +15,6 @@ namespace DevExpress.XtraSplashScreen
         Form m_Form;
         Label m_Caption, m_Description;
 
-        public SplashScreenManager() { }
         public SplashScreenManager(Control parent, Type formType, bool useFadeIn, bool useFadeOut) { m_Parent = parent; m_FormType = formType; }
         public SplashScreenManager(Control parent, Type formType, bool useFadeIn, bool useFadeOut, Type parentType) : this(parent, formType, useFadeIn, useFadeOut) { }
         public int ClosingDelay { get; set; }
