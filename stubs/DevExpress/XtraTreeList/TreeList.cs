@@ -36,7 +36,6 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
         public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
         public TreeListOptionsMenu OptionsMenu { get; } = new TreeListOptionsMenu();
-        public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
         public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public int FixedLineWidth { get; set; }
         public int HorzScrollStep { get; set; }
@@ -178,15 +177,12 @@ namespace DevExpress.XtraTreeList
         public TreeListColumn Column { get; }
         public AppearanceObject Appearance { get; }
     }
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+    public enum DrawFocusRectStyle { None, CellFocus, RowFocus }
 
     public class TreeListAppearanceCollection
     {
         public AppearanceObject FocusedRow { get; } = new AppearanceObject();
         public AppearanceObject SelectedRow { get; } = new AppearanceObject();
-        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
-        public AppearanceObject Row { get; } = new AppearanceObject();
-        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
     }
     public class TreeListOptionsView
     {
@@ -196,18 +192,12 @@ namespace DevExpress.XtraTreeList
     {
         public bool MultiSelect { get; set; }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
     }
     public class TreeListOptionsMenu
     {
         public bool EnableColumnMenu { get; set; } = true;
         public bool EnableFooterMenu { get; set; } = true;
         public bool EnableNodeMenu { get; set; } = true;
-    }
-    public class TreeListOptionsBehavior
-    {
-        public bool Editable { get; set; } = true;
-        public bool ReadOnly { get; set; }
     }
 }
 
@@ -230,13 +220,10 @@ namespace DevExpress.XtraTreeList.Nodes
         internal object DataRecord;
         internal object[] Values;
         public int Id { get; }
-        public object Tag { get; set; }
         public TreeListNodes Nodes { get; }
         public TreeListNode ParentNode { get; internal set; }
         public bool Expanded { get => View.IsExpanded; set { if (value) View.Expand(); else View.Collapse(); } }
-        public bool Selected { get => m_Selected; set => SetSelected(value); }
         public bool IsSelected => m_Selected;
-        public bool Focused => TreeList?.FocusedNode == this;
 
         internal void SetSelected(bool on)
         {
@@ -267,9 +254,6 @@ namespace DevExpress.XtraTreeList.Nodes
         readonly DevExpress.XtraTreeList.TreeList m_Tree;
         readonly TreeListNode m_Owner;
         internal TreeListNodes(DevExpress.XtraTreeList.TreeList tree, TreeListNode owner) { m_Tree = tree; m_Owner = owner; }
-        public int Count => m_List.Count;
-        public TreeListNode this[int index] => m_List[index];
-        public int IndexOf(TreeListNode node) => m_List.IndexOf(node);
         internal void AddNode(TreeListNode n)
         {
             n.ParentNode = m_Owner;
@@ -278,7 +262,6 @@ namespace DevExpress.XtraTreeList.Nodes
             if (m_Owner == null) ((TreeView)m_Tree).Nodes.Add(n.View); else m_Owner.View.Nodes.Add(n.View);
         }
         internal void ClearNodes() { m_List.Clear(); if (m_Owner == null) ((TreeView)m_Tree).Nodes.Clear(); else m_Owner.View.Nodes.Clear(); }
-        public void Clear() => ClearNodes();
         public IEnumerator<TreeListNode> GetEnumerator() => m_List.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => m_List.GetEnumerator();
     }
@@ -297,21 +280,15 @@ namespace DevExpress.XtraTreeList.Columns
         public int Width { get; set; }
         public int MinWidth { get; set; }
         internal int AbsoluteIndex;
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
         public TreeListOptionsColumnFilter OptionsFilter { get; } = new TreeListOptionsColumnFilter();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
     }
     public class TreeListOptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool FixedWidth { get; set; }
     }
     public class TreeListOptionsColumnFilter
     {
