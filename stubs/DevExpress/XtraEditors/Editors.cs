@@ -21,6 +21,7 @@ namespace DevExpress.XtraEditors
         protected TextEdit(RepositoryItemTextEdit properties) { Properties = properties; }
         public event EventHandler EditValueChanged;
         public RepositoryItemTextEdit Properties { get; }
+        public object EditValue { get => Text; set => Text = Convert.ToString(value); }
         public void BeginInit() { }
         public void EndInit() { }
 
