@@ -81,6 +81,9 @@ namespace i_Designer.ViewModels.OnlineModuleSetting {
                         };
 
                         nemoSeriesBus_Slave.CurrentNemoModel = ModuleInfo;
+                        // The revision carries the firmware version, major in the high word and
+                        // minor in the low word, kept in the "x.y.z.r" form the RTU load stores.
+                        nemoSeriesBus_Slave.CurrentFirmVer = (slaveModuleRevision >> 16) + "." + (slaveModuleRevision & 0xFFFF) + ".0.r";
 
                         // successful is never set to false in this loop, so slaveList stays empty
                         // and the method returns an empty string when no exception occurs.

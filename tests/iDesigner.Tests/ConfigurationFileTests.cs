@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using i_Designer;
+using i_Designer.ENUMS;
+using i_Designer.Properties;
+using i_Designer.Service.ConfigurationFileService.ViewModels;
+using Xunit;
+
+namespace iDesigner.Tests {
+
+    /// <summary>GX module monitor (J20) and configuration-file download (J21) for a coupler other than GX-CL140, Nemo's over EtherCAT.</summary>
+    public class ConfigurationFileTests {
+
+        static byte[] Bundled(string file) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", file));
+        static string NewFile() => Path.Combine(Path.GetTempPath(), "conf_" + Guid.NewGuid().ToString("N") + ".zip");
+        static bool Enabled(FmMain main, string item) => App.Get<BarItem>(main, item).Enabled;
+
+        /// <summary>Runs the action doing in each dialog it opens what a person does: the version list's Download (its versions are
+        /// given back), the path typed into the file dialog and saved, OK elsewhere; gives the forms and message texts seen.</summary>
+        static List<string> Doing(string path, Action action) {
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) => {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList()) {
+                    if (f.GetType().Name == "DialogForm") {
+                        var d = App.Get<FileDialog>(f, "owner");
+                        App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
+                        App.Get<Button>(d, "openSaveButton").PerformClick();
+                        continue;
+                    }
+                    if (f is FmConfigurationFileSelect sel) {
+                        seen.Add(string.Join(",", App.Get<ComboBoxEdit>(sel, "cbx_SelectVersion").Properties.Items.Cast<object>()));
+                        App.Get<IButtonControl>(sel, "btn_Download").PerformClick();
+                        continue;
+                    }
+                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType() == typeof(XtraForm) ? f.Controls[0].Controls[0].Text : f.GetType().Name);
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        static void Focus(object workspace, string name) {
+            var tree = App.Get<TreeList>(workspace, "moduleTreeList");
+            var list = App.Get<System.Collections.IList>(workspace, workspace.GetType().Name.Contains("Nemo") ? "_NemoSeriesBusChildList" : "_GXSeriesBusChildList");
+            tree.FocusedNode = tree.FindNodeByFieldValue("ID", App.Get<string>(list.Cast<object>().First(m => App.Get<string>(m, "Name") == name), "ID"));
+            App.Pump();
+        }
+
+        [Fact]
+        public void GX_OnlineMonitorAndConfigurationFile_ForAGXCL130() {
+            using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd + " --json " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gx-cl130.json"))) {
+                var main = App.Start("GX系列");
+                var zip = NewFile();
+                try {
+                    Doing(null, () => App.Click(main, "btn_OnlineConnect"));
+                    Assert.Equal("GX-CL130", FmMain.CurrentOnlineCouplerName);
+                    // J20: the monitor opens the tag view
+                    Assert.True(Enabled(main, "btn_OnlineMonitor"));
+                    Assert.Contains("FmTagInfo", Doing(null, () => App.Click(main, "btn_OnlineMonitor")));
+                    // J21: the newest bundled file not above the coupler's firmware 2.1.0 (2.0.0; 2.2.0 is above)
+                    Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
+                    Assert.Contains("Download completed", Doing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                    Assert.Equal(Bundled("GXSeries/GX-CL130_2.0.0.zip"), File.ReadAllBytes(zip));
+                } finally { main.Close(); File.Delete(zip); }
+            }
+        }
+
+        [Fact]
+        public void GX_ProjectConfigurationFile_VersionChosenInTheList() {
+            var main = App.Start("GX系列");
+            var zip = NewFile();
+            try {
+                App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
+                App.Pump();
+                var article = App.Get<UserControl>(main, "m_GXSeriesProjectArticle");
+                foreach (var m in new[] { "GX-CL130", "GX-DI40N" }) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
+                App.Pump();
+                Assert.True(Enabled(main, "btn_ProjectConfigurationFileDownload"));
+                var seen = Doing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"));
+                Assert.Equal(new[] { "2.0.0,2.2.0", "Download completed" }, seen);
+                Assert.Equal(Bundled("GXSeries/GX-CL130_2.2.0.zip"), File.ReadAllBytes(zip));
+            } finally { main.Close(); File.Delete(zip); }
+        }
+
+        [Fact]
+        public void Nemo_OnlineConfigurationFile_ForAModuleOnTheEtherCATBus() {
+            var main = App.Start("Nemo系列");
+            var file = NewFile();
+            try {
+                Settings.Default.NemoSeriesCommMode = "EtherCAT";
+                Settings.Default.NemoSeriesNetworkAdapter = @"\Device\NPF_{5A1C0B2E-0000-4000-8000-000000000001}";
+                App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+                Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
+                Focus(App.Get<object>(main, "m_NemoSeriesOnlineArticle"), "GFNC-1A3AD");
+                // J21: the module's revision 1.1 takes its 1.0.0 file, in the form the online workspace reads
+                Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
+                Assert.Contains("Download completed", Doing(file, () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                Assert.Equal(Bundled("NemoSeries/GFNC-1A3AD_1.0.0.xml"), File.ReadAllBytes(file));
+            } finally { main.Close(); File.Delete(file); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
+        }
+    }
+}
