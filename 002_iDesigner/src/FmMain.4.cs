@@ -705,22 +705,27 @@ namespace i_Designer
             switch (Settings.Default.Series)
             {
                 // Each series adds both its online and its project view. ShowArticle then shows
-                // one of them according to CurrentFeature.
+                // one of them according to CurrentFeature. IniNavEnable puts the shared connection
+                // items in the series' own saved mode.
                 case "M系列":
                     pan_Article.Controls.Add(m_MSeriesOnlineArticle);
                     pan_Article.Controls.Add(m_MSeriesProjectArticle);
+                    m_MSeriesOnlineArticle.IniNavEnable();
                     break;
                 case "C系列":
                     pan_Article.Controls.Add(m_CSeriesOnlineArticle);
                     pan_Article.Controls.Add(m_CSeriesProjectArticle);
+                    m_CSeriesOnlineArticle.IniNavEnable();
                     break;
                 case "Nemo系列":
                     pan_Article.Controls.Add(m_NemoSeriesOnlineArticle);
                     pan_Article.Controls.Add(m_NemoSeriesProjectArticle);
+                    m_NemoSeriesOnlineArticle.IniNavEnable();
                     break;
                 case "GX系列":
                     pan_Article.Controls.Add(m_GXSeriesOnlineArticle);
                     pan_Article.Controls.Add(m_GXSeriesProjectArticle);
+                    m_GXSeriesOnlineArticle.IniNavEnable();
                     break;
                 default:
                     break;

@@ -106,7 +106,6 @@ namespace i_Designer
                         str_ReadText = sr.ReadToEnd();
                     }
 
-                    CurrentProjectFilePath = openFileDialog.FileName;
                     //紀錄專案開啟後和Cache Refresh 用的檔名
                     if(isOnlineMode == true)
                     {
@@ -212,6 +211,9 @@ namespace i_Designer
                                     }
                                 }
                             }
+                            // The path that Save writes is recorded only once the file has passed
+                            // the checks; a refused file leaves the previous one.
+                            CurrentProjectFilePath = openFileDialog.FileName;
                             return str_ReadText;
                         }
 
@@ -429,6 +431,7 @@ namespace i_Designer
                                     id++;
                                 }
                             }
+                            CurrentProjectFilePath = openFileDialog.FileName;
                         }
                     }
                     else

@@ -490,7 +490,8 @@ namespace i_Designer
                  // typed with a different extension would lose 5 characters all the same. A file
                  // name shorter than 5 characters makes Remove throw, and the catch below turns
                  // that into the generic error dialog.
-                 CurrentOnlinePorjectName = Path.GetFileName(saveFileDialog.FileName).Remove(Path.GetFileName(saveFileDialog.FileName).Length - 5);
+                 CurrentOfflinePorjectName = Path.GetFileName(saveFileDialog.FileName).Remove(Path.GetFileName(saveFileDialog.FileName).Length - 5);
+                 CurrentProjectFilePath = saveFileDialog.FileName;
                 // 存檔
                 File.WriteAllText(saveFileDialog.FileName, m_JsonStr.ToString(), Encoding.UTF8);
                 return true;

@@ -1104,6 +1104,10 @@ namespace i_Designer.Service.LanguageSwitchService.Models.General
         /// 按钮 -- 设定收藏
         /// </summary>
         public string Btn_SaveSettings { get; set; }
+        /// <summary>
+        /// 连线模式
+        /// </summary>
+        public string Cbx_CommMode { get; set; }
         #endregion
 
         #region 耦合器网关模块

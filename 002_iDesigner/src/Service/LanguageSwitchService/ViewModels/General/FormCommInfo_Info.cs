@@ -2,8 +2,10 @@
  * Supplies the captions of the connection information dialog, grouped by connection path: titles
  * for the coupler and Nemo module sections, a USB mode group with its port field, a TCP mode group
  * with IP address and domain fields plus buttons to start and stop an IP search, an EtherCAT mode
- * group with its network adapter selector, and a save button. DoLanguage switches on the requested
- * language and returns a new FormCommInfo_Model with all thirteen texts set for it.
+ * group with its network adapter selector, and a save button; then the M series dialogs' mode label,
+ * mode names, port and IP labels, and the bus port dialog's serial settings and connect button.
+ * DoLanguage switches on the requested language and returns a new FormCommInfo_Model with all
+ * twenty-six texts set for it.
  */
 namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
 {
@@ -67,7 +69,46 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                             Cbx_EtherCAT_Adapter = "網卡",
 
                             //儲存設置 
-                            Btn_SaveSettings = "儲存設置"
+                            Btn_SaveSettings = "儲存設置",
+
+                            // 連線模式
+                            Cbx_CommMode = "連線模式",
+
+                            // 通訊模組
+                            Title_CommunicationModule = "通訊模組",
+
+                            // 控制器模組
+                            Title_ControllerModule = "控制器模組",
+
+                            // SimpleSlave
+                            Title_SimpleSlave = "SimpleSlave",
+
+                            // 總線埠
+                            Title_BusSlave = "總線埠",
+
+                            // IP位址
+                            Txt_Communication_IPaddress = "IP位址",
+
+                            // 連接埠
+                            Txt_Controller_ComPort = "連接埠",
+
+                            // 連接埠
+                            Txt_SimpleSlave_ComPort = "連接埠",
+
+                            // 串行埠
+                            Cbx_BusSlave_ComPort = "串行埠",
+
+                            // 波特率
+                            Cbx_BusSlave_BaudRate = "波特率",
+
+                            // 停止位
+                            Cbx_BusSlave_StopBits = "停止位",
+
+                            // 校驗
+                            Cbx_BusSlave_Parity = "校驗",
+
+                            // 連接
+                            Btn_Connect = "連接"
                         };
                     }
                 // Protocol names such as USB, TCP, IP and EtherCAT stay in Latin letters in both
@@ -113,10 +154,49 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                             Cbx_EtherCAT_Adapter = "網卡",
 
                             //储存设置 
-                            Btn_SaveSettings = "储存设置"
+                            Btn_SaveSettings = "储存设置",
+
+                            // 连线模式
+                            Cbx_CommMode = "连线模式",
+
+                            // 通讯模組
+                            Title_CommunicationModule = "通讯模組",
+
+                            // 控制器模組
+                            Title_ControllerModule = "控制器模組",
+
+                            // SimpleSlave
+                            Title_SimpleSlave = "SimpleSlave",
+
+                            // 总线埠
+                            Title_BusSlave = "总线埠",
+
+                            // IP位址
+                            Txt_Communication_IPaddress = "IP位址",
+
+                            // 连接埠
+                            Txt_Controller_ComPort = "连接埠",
+
+                            // 连接埠
+                            Txt_SimpleSlave_ComPort = "连接埠",
+
+                            // 串行埠
+                            Cbx_BusSlave_ComPort = "串行埠",
+
+                            // 波特率
+                            Cbx_BusSlave_BaudRate = "波特率",
+
+                            // 停止位
+                            Cbx_BusSlave_StopBits = "停止位",
+
+                            // 校验
+                            Cbx_BusSlave_Parity = "校验",
+
+                            // 连接
+                            Btn_Connect = "连接"
                         };
                     }
-                    // The en_US block sets the same thirteen properties in the same order as the
+                    // The en_US block sets the same twenty-six properties in the same order as the
                     // Chinese blocks, which makes a missing entry easy to spot when a property is
                     // added to FormCommInfo_Model.
                     case Language_ENUM.en_US:
@@ -160,7 +240,46 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                             Cbx_EtherCAT_Adapter = "NIC",
 
                             // Save
-                            Btn_SaveSettings = "Save"
+                            Btn_SaveSettings = "Save",
+
+                            // Communication Mode
+                            Cbx_CommMode = "Communication Mode",
+
+                            // Communication Module
+                            Title_CommunicationModule = "Communication Module",
+
+                            // Controller Module
+                            Title_ControllerModule = "Controller Module",
+
+                            // SimpleSlave
+                            Title_SimpleSlave = "SimpleSlave",
+
+                            // Bus Port
+                            Title_BusSlave = "Bus Port",
+
+                            // IP Address
+                            Txt_Communication_IPaddress = "IP Address",
+
+                            // Port Number
+                            Txt_Controller_ComPort = "Port Number",
+
+                            // Port Number
+                            Txt_SimpleSlave_ComPort = "Port Number",
+
+                            // Serial Port
+                            Cbx_BusSlave_ComPort = "Serial Port",
+
+                            // Baud Rate
+                            Cbx_BusSlave_BaudRate = "Baud Rate",
+
+                            // Stop Bits
+                            Cbx_BusSlave_StopBits = "Stop Bits",
+
+                            // Parity
+                            Cbx_BusSlave_Parity = "Parity",
+
+                            // Connect
+                            Btn_Connect = "Connect"
                         };
                     }
                 // Unlisted languages get null, so the caller has to test for it before it applies

@@ -35,9 +35,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.General
         private void FmOnlineCommInfo_Load(object sender, EventArgs e)
         {
             cbx_ComName.Properties.Items.AddRange(SerialPort.GetPortNames());
-            // The adapter is stored as "<name> <description>"; callers keep the part up to '}' (the pcap name)
+            // The adapter is stored as "<name> <description>"; callers keep the part up to '}' (the pcap name).
+            // The id is "{GUID}" on Windows but "eth0" under Mono, so the braces are put around it either way
             foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
-                cbx_NetworkAdapter.Properties.Items.Add(@"\Device\NPF_" + adapter.Id + " " + adapter.Description);
+                cbx_NetworkAdapter.Properties.Items.Add(@"\Device\NPF_{" + adapter.Id.Trim('{', '}') + "} " + adapter.Description);
 
             cbx_CommMode.SelectedIndex = (string)Settings.Default[m_Series + "SeriesCommMode"] == "EtherCAT" ? 1 : 0;
             cbx_ComName.EditValue = Settings.Default[m_Series + "SeriesDeviceComName"];

@@ -43,6 +43,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
             // A caption the language table leaves out keeps the designer text.
             Text = tempLangModel.FormText ?? Text;
+            lci_CommMode.Text = tempLangModel.Cbx_CommMode ?? lci_CommMode.Text;
             var items = cbx_CommMode.Properties.Items;
             items[0] = tempLangModel.Title_CommunicationModule ?? items[0];
             items[1] = tempLangModel.Title_ControllerModule ?? items[1];
