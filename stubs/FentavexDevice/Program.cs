@@ -121,10 +121,17 @@ class FxDevice
         {
             var m = new Module { J = j, Slot = (byte)j["slot"], SlaveID = (byte)j["slot"], Fw = Version((string)j["fw"]) };
             m_Modules.Add(m);
-            foreach (var p in (JObject)j["store"] ?? new JObject())
-                m_Store[Key(m.Slot, p.Key)] = Program.Hex((string)p.Value);
+            LoadStore(m);
         }
         m_Paired = (bool?)m_Cfg["paired"] ?? true;
+    }
+
+    // One module's settings from the JSON file (its own factory reset)
+    void LoadStore(Module m)
+    {
+        foreach (var k in m_Store.Keys.Where(k => k.StartsWith(Key(m.Slot, ""))).ToList()) m_Store.Remove(k);
+        foreach (var p in (JObject)m.J["store"] ?? new JObject())
+            m_Store[Key(m.Slot, p.Key)] = Program.Hex((string)p.Value);
     }
 
     static string Key(byte slot, string cmd) => slot.ToString("X2") + ":" + cmd.ToUpperInvariant();
@@ -167,15 +174,17 @@ class FxDevice
                 var j = m.J;
                 return Program.Ascii((string)j["series"], 10, 0x20).Concat(BitConverter.GetBytes(Convert.ToUInt16((string)j["type"], 16))).Concat(m.Fw).Concat(Version((string)j["boot"]))
                     .Concat(new[] { (byte)j["year"], (byte)j["week"] }).Concat(BitConverter.GetBytes((ushort)j["serial"])).Concat(new[] { (byte)((string)j["hw"])[0], Convert.ToByte(((string)j["hw"]).Substring(1), 16) }).ToArray();
-            case 0x93: // status bits (top nibble 8 = boot, 4 = application; bit 0 = running) + error flags (bit 0 = no error)
-                return BitConverter.GetBytes((m.Update ? 0x80000000u : 0x40000000u) | Running).Concat(BitConverter.GetBytes(1u)).ToArray();
+            case 0x93: // status bits (top nibble 8 = boot, 4 = application; bit 0 = running) + the stored error flags (bit 0 = no error)
+                return BitConverter.GetBytes((m.Update ? 0x80000000u : 0x40000000u) | Running).Concat(Get(m.Slot, 0x93, new byte[0])).ToArray();
             case 0x67: return new[] { Running }.Concat(Get(p.FirstOrDefault(), 0xA6, new byte[0])).ToArray();
             case 0x68: return m_Modules.Where(x => x.Slot != 0 || m_Modules.Count == 1).SelectMany(x => Get(x.Slot, 0xA6, new byte[0])).ToArray();
+            case 0x6A: return Get(m.Slot, 0xA6, new byte[0]).Take((int?)m.J["inputs"] ?? 0).ToArray(); // Nemo online I/O: the inputs, the first bytes of its I/O data
             case 0x70: return new byte[] { (byte)(m.Update ? 0x81 : 0x00) };
             case 0x73: return new byte[] { (byte)(m.ImageOk ? 0x81 : 0x00) };
             case 0xC4: // sub-module types: type LE + function code per configured sub-slot, after one count byte
                 var subs = m_Store.Where(e => e.Key.StartsWith(Key(p.FirstOrDefault(), "C1") + "/")).Select(e => e.Value).ToList();
                 return new[] { (byte)subs.Count }.Concat(subs.SelectMany(s => new[] { s[1], s[2], s[4] })).ToArray();
+            case 0xC5: return Get(p.FirstOrDefault(), 0xC5, new byte[0]); // sub-module sizes of the slot in the request
             default: return Get(m.Slot, cmd, p.Take(Sel("selStrip", cmd) + Sel("selKeep", cmd)).ToArray());
         }
     }
@@ -190,7 +199,8 @@ class FxDevice
                 foreach (var x in m_Modules.Where(x => x.Slot != 0)) { x.SlaveID = x.Slot; x.Address = addr; addr += (uint)Get(x.Slot, 0xA6, new byte[0]).Length; }
                 m_Paired = true;
                 break;
-            case 0x98: Load(); break;
+            case 0x98: if (m.Slot == 0) Load(); else LoadStore(m); break; // the coupler resets the device, a slot only its module
+            case 0x6A: m_Store[Key(m.Slot, "A6")] = Get(m.Slot, 0xA6, new byte[0]).Take((int?)m.J["inputs"] ?? 0).Concat(p).ToArray(); break; // the outputs, after the inputs
             case 0x95: case 0xA9: break;
             case 0xC2: foreach (var k in m_Store.Keys.Where(k => k.StartsWith(Key(m.Slot, "C1") + "/")).ToList()) m_Store.Remove(k); break;
             case 0x70: m.Update = true; m.ImageOk = false; m.Blocks.Clear(); m.Header = null; break;
@@ -220,7 +230,7 @@ class FxDevice
 // M series: master (MS), slaves and gateway, each a unit with a register memory.
 class MDevice
 {
-    class Unit { public JObject J; public byte Id; public string Role; public Dictionary<int, ushort> R = new Dictionary<int, ushort>(); public int Block; public byte[] Img; public uint Sum; }
+    class Unit { public JObject J; public byte Id; public string Role; public Dictionary<int, ushort> R = new Dictionary<int, ushort>(); public int Block; public byte[] Img; public uint Sum; public byte[] Head; public List<byte> Data; }
 
     readonly List<Unit> m_Units = new List<Unit>();
     bool m_Iap;
@@ -268,7 +278,7 @@ class MDevice
         {
             case "UseUsb": case "UseBus": return Encoding.ASCII.GetBytes(text + "OK");
             case "CheckIAP": return Encoding.ASCII.GetBytes(m_Iap ? "IAPBlock" : "APPBlock");
-            case "UseIAP": m_Iap = true; m_IapSum = 0; return null;
+            case "UseIAP": m_Iap = true; m_IapSum = 0; ms.R[0xFCCF] = 1; return null; // update mode: the flash is erased
             case "WhoIsIt?":
                 var r = ms.R;
                 var who = Encoding.ASCII.GetBytes("WhoIsIt?OK ").Concat(Program.Ascii((string)ms.J["name"], 10, 0x20))
@@ -341,10 +351,10 @@ class MDevice
     {
         if (p.Length < 5) return null;
         int addr = p[1] << 8 | p[2], qty = p[3] << 8 | p[4];
+        if (u.Role == "gateway" && (Reg(u, 0xFA63) & 0x8000) != 0 && addr < 0x8000) return new byte[] { (byte)(p[0] | 0x80), 0x02 }; // the bootloader serves product info and update registers only
         switch (p[0])
         {
             case 0x03:
-                if (m_Iap && addr == 0xFCCF) u.R[addr] = 1;
                 if (m_Iap && addr == 0xFBBF) { u.R[addr] = (ushort)(m_IapSum >> 16); u.R[addr + 1] = (ushort)m_IapSum; }
                 return new byte[] { 0x03, (byte)(qty * 2) }.Concat(Enumerable.Range(addr, qty).SelectMany(a => BE(Reg(u, a)))).ToArray();
             case 0x06: Store(u, addr, new[] { (ushort)qty }); return p.Take(5).ToArray();
@@ -358,6 +368,7 @@ class MDevice
 
     void Store(Unit u, int addr, ushort[] v)
     {
+        ushort iap = Reg(u, 0xFA63);
         for (int i = 0; i < v.Length; i++) u.R[addr + i] = v[i];
         if (m_Iap && addr < 0xF000) foreach (var w in v) m_IapSum += w; // master image block
         if (m_Iap && addr == 0xFAAF) m_Iap = false;                      // 'ZZ': checksum checked, back to the application
@@ -368,9 +379,24 @@ class MDevice
             u.R[0x4070] = Reg(u, 0x600F);
         }
         if (u.Role != "gateway") return;
-        // gateway IAP status 0xFA63: 0x8000 bootloader, 0x1 update mode, 0x4 image done, 0x40 AP done
-        if (addr == 0xFA63 && (v[0] & 1) != 0) u.R[0xFA63] = 0x8001;
-        if (addr == 0xFA64) u.R[0xFA63] = 0x8005;
-        if (addr == 0xFA62) u.R[0xFA63] = 0x0040;
+        // gateway IAP status 0xFA63: 0x8000 bootloader, 0x1 update mode, 0x2/0x4/0x8 image burning/done/checksum error (0x20/0x40/0x80: AP code at 0xFA62).
+        // Leaving update mode runs a taken image (AP mode); without one the gateway stays in its bootloader.
+        if (addr == 0xFA63) { u.R[0xFA63] = (v[0] & 1) != 0 ? (ushort)0x8001 : (iap & 0x44) != 0 || (iap & 0x8000) == 0 ? (ushort)0 : (ushort)(iap & ~1); u.Head = null; }
+        if ((addr != 0xFA64 && addr != 0xFA62) || (iap & 1) == 0) return;
+        int s = addr == 0xFA62 ? 4 : 0;
+        if (u.Head == null) // header, 6 words of image bytes low byte first: data size u32, version 4 ASCII, CRC-32 of the data
+        {
+            u.Head = v.SelectMany(w => new[] { (byte)w, (byte)(w >> 8) }).ToArray();
+            u.Data = new List<byte>();
+            u.R[0xFA63] = (ushort)(0x8001 | 0x2 << s);
+            return;
+        }
+        u.Data.AddRange(v.SelectMany(BE));
+        int size = BitConverter.ToInt32(u.Head, 0);
+        if (u.Data.Count < size) return;
+        bool ok = Program.Crc32(u.Data.Take(size)) == BitConverter.ToUInt32(u.Head, 8);
+        u.R[0xFA63] = (ushort)(0x8001 | (ok ? 0x4 : 0x8) << s);
+        if (ok) { u.R[0x8005] = (ushort)(u.Head[4] << 8 | u.Head[5]); u.R[0x8006] = (ushort)(u.Head[6] << 8 | u.Head[7]); }
+        u.Head = null;
     }
 }
