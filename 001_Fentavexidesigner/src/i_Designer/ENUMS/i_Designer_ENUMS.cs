@@ -12,13 +12,14 @@ namespace i_Designer.ENUMS
         /// </summary>
         STOP = 0,
         START = 1,
-        // 0x63 讀回 0: 停止 / 設定中 (程式再寫入運行狀態)
-        Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP, Sleep = STOP, Maintain = STOP,
-        CONFIG = STOP, CONFIG_MODE = STOP, Config_Mode = STOP, MODE_CONFIG = STOP,
-        Boot = STOP, Preparation = STOP,
-        // 0x63 讀回 1: 運行
+        // 0x63 讀回 0: 停止 (只在停止時讀取設定)
+        Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP,
+        CONFIG = STOP, CONFIG_MODE = STOP, Config_Mode = STOP,
+        Preparation = STOP,
+        Normal = STOP, MODE_NORMAL = STOP,
+        // 0x63 讀回 1: 運行 (讀取設定前程式先寫入 Normal)
         RUN = START, Run = START, RUNNING = START, Running = START, RUN_MODE = START, Run_Mode = START, OPERATE_MODE = START,
-        Normal = START, MODE_NORMAL = START,
+        Boot = START, Maintain = START, MODE_CONFIG = START, Sleep = START,
         ONLINE = START, Online = START, POLLING = START,
         // GX 授權狀態
         Trail = 2,

@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraLayout;
+using Fentavex.idesigner.FENTAVEXLib.GXSeries;
+using i_Designer;
+using i_Designer.ENUMS;
+using i_Designer.ENUMS.Module;
+using i_Designer.Service.ModuleSettingService.Models.General;
+using Xunit;
+
+namespace iDesigner.Tests {
+
+    /// <summary>The system status (0x63) as the program writes and reads it, against a device stand-in whose system is stopped.</summary>
+    public class SystemStatusTests {
+
+        /// <summary>Runs the action on the series' page, the device stand-in started from a copy of its data with the system stopped (0x63 = 00).</summary>
+        static void Stopped(string series, Action<FmMain> action) {
+            var json = Path.Combine(Path.GetTempPath(), "status_" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, series.ToLowerInvariant() + ".json")).Replace("\"63\": \"01\"", "\"63\": \"00\""));
+            using (new DeviceProcess("--series " + series + " --serial " + SerialPeer.PeerEnd + " --json " + json)) {
+                var main = App.Start(series + "系列");
+                try { action(main); } finally { main.Close(); File.Delete(json); }
+            }
+        }
+
+        [Fact]
+        public void Nemo_ConnectedStopped_ShowsTheSettingsGrid_AnEditThereUploadsAndReadsBack() => Stopped("Nemo", main => {
+            var ws = App.Get<object>(main, "m_NemoSeriesOnlineArticle");
+            App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+            var control = App.Get<object>(ws, "ucNemoSeries_Digital");
+            Assert.False(App.Get<bool>(App.Get<LayoutControlItem>(ws, "lyDetailNemoDigital"), "IsHidden"));
+            var rows = App.Get<List<ModuleGridView_Model<CouplerIndex>>>(control, "m_OnlineGridData");
+            int row = rows.FindIndex(r => r.Index == CouplerIndex.TimeLock && r.ChannelIndex == 0);
+            Assert.Equal("300", rows[row].Value);
+            App.Get<GridView>(control, "ModuleProductInfoGridView").SetRowCellValue(row, "Value", "500");
+            Assert.True(App.Get<BarItem>(main, "btn_OnlineUpload").Enabled);
+            var child = App.Get<IList>(ws, "_NemoSeriesBusChildList")[0];
+            var model = App.Get<object>(child, "CurrentNemoModel");
+            App.Answering(DialogResult.OK, () => { App.Click(main, "btn_OnlineUpload"); App.WaitFor(() => App.Get<object>(child, "CurrentNemoModel") != model, 30000); });
+            rows[row].Value = "1";
+            App.Click(main, "btn_OnlineReload");
+            Assert.Equal("500", rows[row].Value);
+            Assert.Equal(SystemStatus.STOP, App.Get<SystemStatus>(ws, "CurSystemStatus"));
+        });
+
+        [Fact]
+        public void GX_CouplerUploadOnAStoppedSystem_LeavesItStopped() => Stopped("GX", main => {
+            var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+            App.Answering(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+            Func<object> coupler = () => App.Get<object>(App.Get<IList>(ws, "_GXSeriesBusChildList")[0], "CurrentCouplerModel");
+            var model = coupler();
+            model.GetType().GetProperty("SystemStayTime").SetValue(model, 700);
+            Assert.True(App.Get<BarItem>(main, "btn_OnlineUpload").Enabled);
+            App.Answering(DialogResult.Yes, () => { App.Click(main, "btn_OnlineUpload"); App.WaitFor(() => coupler() != model, 30000); });
+            Assert.Equal(700, App.Get<int?>(coupler(), "SystemStayTime"));
+            Assert.Equal(SystemStatus.STOP, App.Get<GX_General>(ws, "m_General").GetSystemStatus(3));
+            Assert.True(App.Get<BarItem>(main, "btn_OnlineSystemON").Enabled);
+            Assert.False(App.Get<BarItem>(main, "btn_OnlineSystemOFF").Enabled);
+        });
+    }
+}
