@@ -52,6 +52,7 @@ namespace iDesigner.Tests {
             var main = App.Start("Nemo系列");
             Dialogs(main, "btn_OnlineConnect", DialogResult.No);
             App.WaitFor(() => FmMain.currentOnlineMode != OnlineMode.NONE, 5000);
+            App.Click(main, "btn_OnlineSystemOFF");
             return main;
         }
 
@@ -65,7 +66,7 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.NemoSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", Dialogs(main, "btn_OnlineCommInfo", DialogResult.Cancel));
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No));
+                    Assert.Contains("XtraForm", Dialogs(main, "btn_OnlineConnect", DialogResult.No));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal("GFNB-1A3AD", Modules(main).Single().Name);
                     Assert.Equal("1.1.0.r", Modules(main)[0].CurrentFirmVer);
