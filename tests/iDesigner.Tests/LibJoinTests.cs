@@ -48,7 +48,7 @@ namespace iDesigner.Tests {
                 var ms = new M_MS_General(ctx);
                 Assert.Equal((ushort)0x0201, ms.GetModuleType(2, 0));
                 Assert.Null(ms.GetModuleType(3, 0));
-                Assert.False(ms.GetSlaveIDAlive(3, 0));
+                Assert.True(ms.GetSlaveIDAlive(3, 0)); // ReadSlaveIDAlive: any reply counts as present
                 ctx.GenDisConnCtxByRTU();
             }
         }

@@ -1,4 +1,3 @@
-using Fentavex.idesigner.Models.Modules;
 using i_Designer.ENUMS;
 using System;
 using System.Collections.Generic;
@@ -36,53 +35,11 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             return Enumerable.Range(0, count).Select(i => (short?)(short)(data[i * 2] << 8 | data[i * 2 + 1])).ToList();
         }
 
-        /// <summary> 模組是否回應 (0x4000) </summary>
-        public bool GetSlaveIDAlive(byte modbusID, int tryTimes = 3) => ReadRegisters(modbusID, 0x4000, 1, tryTimes) != null;
-
-        /// <summary> 模組型號代碼 (0x8002)，例如 0x0201 = GFDI-RM01N </summary>
-        public ushort? GetModuleType(byte modbusID, int tryTimes = 3) => ReadWord(modbusID, 0x8002, tryTimes);
-
-        /// <summary> 序號 "yywwsssss" (0x8003: 年、週，0x8004: 序號) </summary>
-        public string GetSerialNumber(byte modbusID, int tryTimes = 3)
-        {
-            byte[] data = ReadRegisters(modbusID, 0x8003, 2, tryTimes);
-            if (data == null || data.Length < 4)
-                return string.Empty;
-            return data[0].ToString().PadLeft(2, '0') + data[1].ToString().PadLeft(2, '0') + (data[2] << 8 | data[3]).ToString().PadLeft(5, '0');
-        }
-
-        /// <summary> 資料保護 (0x5000 = 0)，之後的設定寫入暫存 </summary>
-        public bool SetDataProtect(byte modbusID = 0, int tryTimes = 3) => WriteRegisters(modbusID, 0x5000, new ushort[] { 0 }, tryTimes);
-
-        /// <summary> 資料生效 (0x5001 = 1) </summary>
-        public bool SetDataEffective(byte modbusID = 0, int tryTimes = 3) => WriteRegisters(modbusID, 0x5001, new ushort[] { 1 }, tryTimes);
+        /// <summary> 以單次送出的命令重試 tryTimes 次 (至少一次)，有一次成功即 true </summary>
+        protected static bool AnyTry(int tryTimes, Func<bool> send) => Enumerable.Range(0, Math.Max(tryTimes, 1)).Any(i => send());
 
         /// <summary> 設定新的 ModbusID (0x6000) </summary>
         public bool SetModbusID(byte modbusID, byte? newModbusID, int tryTimes = 3) => WriteRegisters(modbusID, 0x6000, new ushort[] { newModbusID.Value }, tryTimes);
-
-        /// <summary> 類比/RTD 偏移 (0xD000，4 通道 i16) </summary>
-        public List<short?> GetOffset(byte modbusID, int tryTimes = 3) => ReadShorts(modbusID, 0xD000, 4, tryTimes);
-
-        public bool SetOffset(byte modbusID, List<short?> offset, int tryTimes = 3) => WriteRegisters(modbusID, 0xD000, offset.Select(v => (ushort)v.Value).ToArray(), tryTimes);
-
-        /// <summary> 類比模式 (0xE000，4 通道) </summary>
-        public List<byte?> GetAnalogVoltageMode(byte modbusID, int tryTimes = 3) => ReadShorts(modbusID, 0xE000, 4, tryTimes)?.Select(v => (byte?)v.Value).ToList();
-
-        public bool SetAnalogVoltageMode(byte modbusID, List<byte?> voltageMode, int tryTimes = 3) => WriteRegisters(modbusID, 0xE000, voltageMode.Select(v => (ushort)v.Value).ToArray(), tryTimes);
-
-        /// <summary> 類比上下限 (0xF000，每通道 下限、上限 各 i16) </summary>
-        public Analog_Model GetLimit(byte modbusID, int tryTimes = 3)
-        {
-            List<short?> values = ReadShorts(modbusID, 0xF000, 8, tryTimes);
-            if (values == null)
-                return null;
-            return new Analog_Model() { LowerLimit = values.Where((v, i) => i % 2 == 0).ToList(), UpperLimit = values.Where((v, i) => i % 2 == 1).ToList() };
-        }
-
-        public bool SetLimit(byte modbusID, Analog_Model limit, int tryTimes = 3)
-        {
-            return WriteRegisters(modbusID, 0xF000, limit.LowerLimit.Zip(limit.UpperLimit, (lo, hi) => new[] { (ushort)lo.Value, (ushort)hi.Value }).SelectMany(v => v).ToArray(), tryTimes);
-        }
 
         /// <summary> DI 濾波致能 (0xC000) 與濾波時間 (0xC001) </summary>
         public FeatureState GetFilterEnable(byte modbusID, int tryTimes = 3)
@@ -96,21 +53,5 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         public ushort? GetFilterTime(byte modbusID, int tryTimes = 3) => ReadWord(modbusID, 0xC001, tryTimes);
 
         public bool SetFilterTime(byte modbusID, ushort? filterTime, int tryTimes = 3) => WriteRegisters(modbusID, 0xC001, new ushort[] { filterTime.Value }, tryTimes);
-
-        /// <summary> RTD 參數 (0xF000: 電阻模式 i16，接線方式/溫度單位各 1 B) </summary>
-        public RT_Model GetRTDParam(byte modbusID, int tryTimes = 3)
-        {
-            byte[] data = ReadRegisters(modbusID, 0xF000, 4, tryTimes);
-            if (data == null || data.Length < 4)
-                return null;
-            return new RT_Model() { ResistanceMode = (short)(data[0] << 8 | data[1]), WiringMode = data[2], TemperatureUnit = data[3] };
-        }
-
-        /// <summary> 與讀取同一格式，寫入 4 組 (8 個暫存器) </summary>
-        public bool SetRTDParam(byte modbusID, RT_Model rtModel, int tryTimes = 3)
-        {
-            ushort[] pair = { (ushort)rtModel.ResistanceMode.Value, (ushort)(rtModel.WiringMode.Value << 8 | rtModel.TemperatureUnit.Value) };
-            return WriteRegisters(modbusID, 0xF000, pair.Concat(pair).Concat(pair).Concat(pair).ToArray(), tryTimes);
-        }
     }
 }

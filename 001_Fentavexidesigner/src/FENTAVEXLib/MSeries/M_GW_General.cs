@@ -1,3 +1,4 @@
+using Fentavex.idesigner.Models.Modules;
 using HslCommunication;
 using System;
 using System.Collections.Generic;
@@ -4364,10 +4365,73 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
         #endregion
 
-        /// <summary> 寫入 Flash (0xFA5A = 0x33CC) / 套用網路設定 (0xFA5B = 0xAA55) </summary>
-        public bool SetFlash(int tryTimes = 3) => WriteRegisters(0xFA, 0xFA5A, new ushort[] { 0x33CC }, tryTimes);
+        #region 經 Gateway 到 Master/Slave 的模組命令 (第一版沒有這條路徑，命令自成一份)
+        /// <summary> 模組是否回應 (0x4000) </summary>
+        public bool GetSlaveIDAlive(byte modbusID, int tryTimes = 3) => ReadRegisters(modbusID, 0x4000, 1, tryTimes) != null;
 
-        public bool SetNetwork(int tryTimes = 3) => WriteRegisters(0xFA, 0xFA5B, new ushort[] { 0xAA55 }, tryTimes);
+        /// <summary> 模組型號代碼 (0x8002)，例如 0x0201 = GFDI-RM01N </summary>
+        public ushort? GetModuleType(byte modbusID, int tryTimes = 3) => ReadWord(modbusID, 0x8002, tryTimes);
+
+        /// <summary> 序號 "yywwsssss" (0x8003: 年、週，0x8004: 序號) </summary>
+        public string GetSerialNumber(byte modbusID, int tryTimes = 3)
+        {
+            byte[] data = ReadRegisters(modbusID, 0x8003, 2, tryTimes);
+            if (data == null || data.Length < 4)
+                return string.Empty;
+            return data[0].ToString().PadLeft(2, '0') + data[1].ToString().PadLeft(2, '0') + (data[2] << 8 | data[3]).ToString().PadLeft(5, '0');
+        }
+
+        /// <summary> 資料保護 (0x5000 = 0)，之後的設定寫入暫存 </summary>
+        public bool SetDataProtect(byte modbusID = 0, int tryTimes = 3) => WriteRegisters(modbusID, 0x5000, new ushort[] { 0 }, tryTimes);
+
+        /// <summary> 資料生效 (0x5001 = 1) </summary>
+        public bool SetDataEffective(byte modbusID = 0, int tryTimes = 3) => WriteRegisters(modbusID, 0x5001, new ushort[] { 1 }, tryTimes);
+
+        /// <summary> 類比/RTD 偏移 (0xD000，4 通道 i16) </summary>
+        public List<short?> GetOffset(byte modbusID, int tryTimes = 3) => ReadShorts(modbusID, 0xD000, 4, tryTimes);
+
+        public bool SetOffset(byte modbusID, List<short?> offset, int tryTimes = 3) => WriteRegisters(modbusID, 0xD000, offset.Select(v => (ushort)v.Value).ToArray(), tryTimes);
+
+        /// <summary> 類比模式 (0xE000，4 通道) </summary>
+        public List<byte?> GetAnalogVoltageMode(byte modbusID, int tryTimes = 3) => ReadShorts(modbusID, 0xE000, 4, tryTimes)?.Select(v => (byte?)v.Value).ToList();
+
+        public bool SetAnalogVoltageMode(byte modbusID, List<byte?> voltageMode, int tryTimes = 3) => WriteRegisters(modbusID, 0xE000, voltageMode.Select(v => (ushort)v.Value).ToArray(), tryTimes);
+
+        /// <summary> 類比上下限 (0xF000，每通道 下限、上限 各 i16) </summary>
+        public Analog_Model GetLimit(byte modbusID, int tryTimes = 3)
+        {
+            List<short?> values = ReadShorts(modbusID, 0xF000, 8, tryTimes);
+            if (values == null)
+                return null;
+            return new Analog_Model() { LowerLimit = values.Where((v, i) => i % 2 == 0).ToList(), UpperLimit = values.Where((v, i) => i % 2 == 1).ToList() };
+        }
+
+        public bool SetLimit(byte modbusID, Analog_Model limit, int tryTimes = 3)
+        {
+            return WriteRegisters(modbusID, 0xF000, limit.LowerLimit.Zip(limit.UpperLimit, (lo, hi) => new[] { (ushort)lo.Value, (ushort)hi.Value }).SelectMany(v => v).ToArray(), tryTimes);
+        }
+
+        /// <summary> RTD 參數 (0xF000: 電阻模式 i16，接線方式/溫度單位各 1 B) </summary>
+        public RT_Model GetRTDParam(byte modbusID, int tryTimes = 3)
+        {
+            byte[] data = ReadRegisters(modbusID, 0xF000, 4, tryTimes);
+            if (data == null || data.Length < 4)
+                return null;
+            return new RT_Model() { ResistanceMode = (short)(data[0] << 8 | data[1]), WiringMode = data[2], TemperatureUnit = data[3] };
+        }
+
+        /// <summary> 與讀取同一格式，寫入 4 組 (8 個暫存器) </summary>
+        public bool SetRTDParam(byte modbusID, RT_Model rtModel, int tryTimes = 3)
+        {
+            ushort[] pair = { (ushort)rtModel.ResistanceMode.Value, (ushort)(rtModel.WiringMode.Value << 8 | rtModel.TemperatureUnit.Value) };
+            return WriteRegisters(modbusID, 0xF000, pair.Concat(pair).Concat(pair).Concat(pair).ToArray(), tryTimes);
+        }
+        #endregion
+
+        /// <summary> 寫入 Flash (0xFA5A = 0x33CC) / 套用網路設定 (0xFA5B = 0xAA55) </summary>
+        public bool SetFlash(int tryTimes = 3) => AnyTry(tryTimes, GatewayUpdateStep2);
+
+        public bool SetNetwork(int tryTimes = 3) => AnyTry(tryTimes, GatewayUpdateStep3);
 
         /// <summary> 模組 (經 Gateway) 的鮑率與模式 (0x6001、0x6002) </summary>
         public bool SetBuadRateAndMode(byte modbusID, ushort? baudRate, ushort? mode, int tryTimes = 3) => WriteRegisters(modbusID, 0x6001, new ushort[] { baudRate.Value, mode.Value }, tryTimes);
@@ -4421,15 +4485,11 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #endregion
 
         #region 韌體更新 (IAP) 暫存器
-        /// <summary> IAP 狀態 (0xFA63)：0x1 更新模式、0x8000 BootLoader ... </summary>
+        /// <summary> IAP 狀態 (0xFA63) 的值：0x1 更新模式、0x8000 BootLoader ... (GatewayUpdateStep0 只回報有無回應) </summary>
         public ushort? GetIAPStatus_TCP(int tryTimes = 3) => ReadWord(0xFA, 0xFA63, tryTimes);
 
+        /// <summary> 寫入 1 由 GatewayUpdateStep1 送出；此處留給第一版沒有命令的值 (結束時寫回 0) </summary>
         public bool SetIAPStatus_TCP(ushort status, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA63, new ushort[] { status }, tryTimes);
-
-        /// <summary> 韌體檔頭 (6 個暫存器) 與資料區塊都寫入 0xFA64 </summary>
-        public bool SetUpdateInfo_TCP(ushort[] updateInfo, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA64, updateInfo, tryTimes);
-
-        public bool SetUpdateData_TCP(ushort[] updateData, int tryTimes = 3) => WriteRegisters(0xFA, 0xFA64, updateData, tryTimes);
         #endregion
     }
 }

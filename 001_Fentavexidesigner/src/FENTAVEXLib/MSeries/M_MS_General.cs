@@ -310,7 +310,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// Writes 0 to register 0x5000 of the given unit.
         /// </summary>
-        public bool WriteDataProtect(byte modbusID)
+        public bool SetDataProtect(byte modbusID = 0, int tryTimes = 3)
         {
             byte[] tempBytes = new byte[9];
             int j = 0;
@@ -324,7 +324,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x00;
             OperateResult<byte[]> read = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -340,7 +340,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// Writes 1 to register 0x5001.
         /// </summary>
-        public bool WriteDataEffective1(byte modbusID)
+        public bool SetDataEffective(byte modbusID = 0, int tryTimes = 3)
         {
             byte[] tempBytes = new byte[9];
             int j = 0;
@@ -354,7 +354,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x01;
             OperateResult<byte[]> read = new OperateResult<byte[]>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -368,7 +368,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             return false;
         }
         /// <summary>
-        /// Writes 1 to register 0x5000, the same register WriteDataProtect sets to 0.
+        /// Writes 1 to register 0x5000, the same register SetDataProtect sets to 0.
         /// </summary>
         public bool WriteDataEffective2(byte modbusID)
         {
@@ -508,7 +508,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <param name="MasterID">Master ID</param>
         /// <param name="MasterInfo">Master參數設定 MasterConfig</param>
         /// <returns></returns>
-        public bool WriteMasterAllInfo(byte MasterID, MSeriesMasterPlus_Model MasterInfo)
+        public bool WriteMasterAllInfo(byte MasterID, Master_Model MasterInfo)
         {
             // The 39 bytes are a 7-byte header plus 16 registers (0x10) of 32 data bytes (0x20).
             // Each setting goes in the low byte of its own register, in the same order WhoIsIt
@@ -523,7 +523,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x10;
             tempBytes[j++] = 0x20;
             tempBytes[j++] = 0x00;
-            tempBytes[j++] = MasterInfo.ModbusID;
+            tempBytes[j++] = (byte)MasterInfo.ModbusID;
             tempBytes[j++] = 0x00;
             tempBytes[j++] = MasterInfo.Port1BaudRate;
             tempBytes[j++] = 0x00;
@@ -531,7 +531,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = (byte)(MasterInfo.LocalPortTimeOut & 0xff);
             tempBytes[j++] = 0x00;
-            tempBytes[j++] = MasterInfo.LocalPortReSendCount;
+            tempBytes[j++] = (byte)MasterInfo.LocalPortReSendCount;
             tempBytes[j++] = 0x00;
             tempBytes[j++] = MasterInfo.LocalPortBaudRate;
             tempBytes[j++] = 0x00;
@@ -581,7 +581,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary>
         /// Writes two registers from 0x6001: baud rate, then communication mode.
         /// </summary>
-        public bool WriteSlaveBuadRateAndMode(MSeriesMasterPlus_Model slaveInfo, byte slaveID)
+        public bool WriteSlaveBuadRateAndMode(Master_Model slaveInfo, byte slaveID)
         {
             byte[] tempBytes = new byte[11];
             int j = 0;
@@ -773,7 +773,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #region --- Analog Setting ---
 
         #region --- Analog Offset ---
-        public MSeriesAnalogPlus_Model ReadAnalogOffset(byte modbusID)
+        public MSeriesAnalogPlus_Model ReadAnalogOffset(byte modbusID, int tryTimes = 3)
         {
             MSeriesAnalogPlus_Model analogPlus_Model = new MSeriesAnalogPlus_Model();
             byte[] tempBytes = new byte[6];
@@ -785,7 +785,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x04;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 // A successful but too short reply loops again with no pause. Only failed reads
@@ -893,7 +893,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #endregion
 
         #region --- Analog Limit ---
-        public MSeriesAnalogPlus_Model ReadAnalogLimit(byte modbusID)
+        public MSeriesAnalogPlus_Model ReadAnalogLimit(byte modbusID, int tryTimes = 3)
         {
             MSeriesAnalogPlus_Model analogPlus_Model = new MSeriesAnalogPlus_Model();
             byte[] tempBytes = new byte[6];
@@ -905,7 +905,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x08;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -1036,7 +1036,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         #endregion
 
         #region --- Analog Mode Type ---
-        public MSeriesAnalogPlus_Model ReadAnalogModeType(byte modbusID)
+        public MSeriesAnalogPlus_Model ReadAnalogModeType(byte modbusID, int tryTimes = 3)
         {
             MSeriesAnalogPlus_Model analogPlus_Model = new MSeriesAnalogPlus_Model();
             byte[] tempBytes = new byte[6];
@@ -1048,7 +1048,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x04;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess && read.Content.Length > 5)
@@ -1139,7 +1139,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
         }
 
-        public bool WriteAnalogModeType(byte modbusID, MSeriesAnalogPlus_Model analogPlus_Model)
+        public bool WriteAnalogModeType(byte modbusID, MSeriesAnalogPlus_Model analogPlus_Model, int tryTimes = 3)
         {
             byte[] tempBytes = new byte[15];
             int j = 0;
@@ -1225,7 +1225,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             }
 
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(tempBytes);
                 if (read.IsSuccess)
@@ -1295,8 +1295,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x00;
             tempBytes[j++] = 0x01;
             OperateResult<byte[]> read = m_Modbus.FentavexDefine2(tempBytes);
-            // 0 is returned both on failure and when the unit reports type 0.
-            if (read.IsSuccess)
+            // 0 is returned both on failure (an exception reply too) and when the unit reports type 0.
+            if (read.IsSuccess && read.Content[1] == 0x03)
             {
                 int index = 0;
                 byte[] response = read.Content.RemoveBegin(3);
@@ -1508,7 +1508,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             return string.Empty;
         }
 
-        public string GetModuleSerialNumber(Byte ModbusID)
+        public string GetSerialNumber(Byte ModbusID, int tryTimes = 3)
         {
             byte[] sendbytes = new byte[6];
             int j = 0;
@@ -1520,7 +1520,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendbytes[j++] = 0x02;
 
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(sendbytes);
                 if (read.IsSuccess)
@@ -2838,7 +2838,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
 
         #region Slave Configure - RTD
-        public MSeriesRTDPlus_Model ReadRTDParam(byte modbusID)
+        public MSeriesRTDPlus_Model ReadRTDParam(byte modbusID, int tryTimes = 3)
         {
             MSeriesRTDPlus_Model rTDPlus_Model = new MSeriesRTDPlus_Model();
             byte[] bytes = new byte[6];
@@ -2850,7 +2850,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             bytes[j++] = 0x00;
             bytes[j++] = 0x04;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(bytes);
                 if (read.IsSuccess)
@@ -2881,7 +2881,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
 
         }
 
-        public bool WriteRTDParam(byte modbusID, MSeriesRTDPlus_Model rTDPlus_Model)
+        public bool WriteRTDParam(byte modbusID, MSeriesRTDPlus_Model rTDPlus_Model, int tryTimes = 3)
         {
             byte[] bytes = new byte[23];
             int j = 0;
@@ -2911,7 +2911,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             bytes[j++] = (byte)rTDPlus_Model.WiringMode;
             bytes[j++] = (byte)rTDPlus_Model.TemperatureUnit;
             OperateResult<byte[]> read;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 read = m_Modbus.FentavexDefine2(bytes);
                 if (read.IsSuccess)
@@ -3050,21 +3050,6 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             return data == null ? null : new SlaveModuleInfo_Model() { SlaveID = data[1], Type = (ushort)(data[2] << 8 | data[3]) };
         }
 
-        /// <summary> Master 全部設定 (0x6000 起 16 個暫存器，順序同 WriteMasterAllInfo) </summary>
-        public bool SetMasterInfo(Master_Model masterInfo, int tryTimes = 3)
-        {
-            var values = new List<ushort> { masterInfo.ModbusID.Value, masterInfo.Port1BaudRate, masterInfo.Port1CommunicationMode, (ushort)(masterInfo.LocalPortTimeOut & 0xFF), masterInfo.LocalPortReSendCount.Value,
-                masterInfo.LocalPortBaudRate, masterInfo.LocalPortCommunicationMode, masterInfo.LocalPortErrorProcess, masterInfo.Port2BaudRate, masterInfo.Port2CommunicationMode,
-                (ushort)(masterInfo.Port1TimeOut & 0xFF), (ushort)(masterInfo.Port2TimeOut & 0xFF), (ushort)(masterInfo.LocalPortTimeOut >> 8), (ushort)(masterInfo.Port1TimeOut >> 8), (ushort)(masterInfo.Port2TimeOut >> 8) };
-            // GFMS-RM01N fw 1.4.0 以上才有錯誤回饋欄位
-            if (masterInfo.FirmVerUpto140r)
-                values.Add(masterInfo.LocalPortErrorFeedback);
-            return WriteRegisters(0x00, 0x6000, values.ToArray(), tryTimes);
-        }
-
-        /// <summary> Slave 的本地鮑率與模式 (0x6001、0x6002) 取自 Master 設定 </summary>
-        public bool SetBuadRateAndMode(byte slaveID, Master_Model masterInfo, int tryTimes = 3) => WriteRegisters(slaveID, 0x6001, new ushort[] { masterInfo.LocalPortBaudRate, masterInfo.LocalPortCommunicationMode }, tryTimes);
-
         /// <summary> 單一 Slave (USB 直連) 的 ModbusID、鮑率、模式 (0x6000 起 3 個暫存器) </summary>
         public SimpleSlave_Model GetSimpleSlaveInfo(byte modbusID, int tryTimes = 3)
         {
@@ -3073,5 +3058,75 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         }
 
         public bool SetSimpleSlaveInfo(SimpleSlave_Model slaveInfo, int tryTimes = 3) => WriteRegisters(0x01, 0x6000, new ushort[] { slaveInfo.ModbusID.Value, slaveInfo.BaudRate, slaveInfo.CommunicationMode }, tryTimes);
+
+        #region 程式呼叫的名稱：以上面的成員送出，模型在此轉換
+        private static readonly string[] m_AnalogModeTypes = { "-10V…10V", "0V…10V", "0V…5V", "1V…5V" };
+
+        public bool GetSlaveIDAlive(byte slaveID, int tryTimes = 3) => AnyTry(tryTimes, () => ReadSlaveIDAlive(slaveID));
+
+        /// <summary> 型號代碼；ReadSlaveModuleType 讀不到時回 0，此處為 null </summary>
+        public ushort? GetModuleType(byte slaveID, int tryTimes = 3) => Enumerable.Range(0, Math.Max(tryTimes, 1)).Select(i => ReadSlaveModuleType(slaveID)).Where(t => t != 0).Select(t => (ushort?)t).FirstOrDefault();
+
+        public List<short?> GetOffset(byte modbusID, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = ReadAnalogOffset(modbusID, tryTimes);
+            return model == null ? null : new List<short?> { model.Ch1_Offset, model.Ch2_Offset, model.Ch3_Offset, model.Ch4_Offset };
+        }
+
+        public bool SetOffset(byte modbusID, List<short?> offset, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = new MSeriesAnalogPlus_Model() { Ch1_Offset = offset[0].Value, Ch2_Offset = offset[1].Value, Ch3_Offset = offset[2].Value, Ch4_Offset = offset[3].Value };
+            return AnyTry(tryTimes, () => WriteAnalogOffset(modbusID, model));
+        }
+
+        public Analog_Model GetLimit(byte modbusID, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = ReadAnalogLimit(modbusID, tryTimes);
+            return model == null ? null : new Analog_Model()
+            {
+                LowerLimit = new List<short?> { model.Ch1_DownLimit, model.Ch2_DownLimit, model.Ch3_DownLimit, model.Ch4_DownLimit },
+                UpperLimit = new List<short?> { model.Ch1_UpLimit, model.Ch2_UpLimit, model.Ch3_UpLimit, model.Ch4_UpLimit }
+            };
+        }
+
+        public bool SetLimit(byte modbusID, Analog_Model limit, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = new MSeriesAnalogPlus_Model()
+            {
+                Ch1_DownLimit = limit.LowerLimit[0].Value, Ch2_DownLimit = limit.LowerLimit[1].Value, Ch3_DownLimit = limit.LowerLimit[2].Value, Ch4_DownLimit = limit.LowerLimit[3].Value,
+                Ch1_UpLimit = limit.UpperLimit[0].Value, Ch2_UpLimit = limit.UpperLimit[1].Value, Ch3_UpLimit = limit.UpperLimit[2].Value, Ch4_UpLimit = limit.UpperLimit[3].Value
+            };
+            return AnyTry(tryTimes, () => WriteAnalogLimit(modbusID, model));
+        }
+
+        /// <summary> 模式代碼 0~3 依 m_AnalogModeTypes 的順序；ReadAnalogModeType 不認得的代碼為 null </summary>
+        public List<byte?> GetAnalogVoltageMode(byte modbusID, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = ReadAnalogModeType(modbusID, tryTimes);
+            return model == null ? null : new[] { model.Ch1_AnalogModeType, model.Ch2_AnalogModeType, model.Ch3_AnalogModeType, model.Ch4_AnalogModeType }
+                .Select(t => Array.IndexOf(m_AnalogModeTypes, t)).Select(i => i < 0 ? (byte?)null : (byte)i).ToList();
+        }
+
+        public bool SetAnalogVoltageMode(byte modbusID, List<byte?> voltageMode, int tryTimes = 3)
+        {
+            MSeriesAnalogPlus_Model model = new MSeriesAnalogPlus_Model()
+            {
+                Ch1_AnalogModeType = m_AnalogModeTypes[voltageMode[0].Value], Ch2_AnalogModeType = m_AnalogModeTypes[voltageMode[1].Value],
+                Ch3_AnalogModeType = m_AnalogModeTypes[voltageMode[2].Value], Ch4_AnalogModeType = m_AnalogModeTypes[voltageMode[3].Value]
+            };
+            return WriteAnalogModeType(modbusID, model, tryTimes);
+        }
+
+        public RT_Model GetRTDParam(byte modbusID, int tryTimes = 3)
+        {
+            MSeriesRTDPlus_Model model = ReadRTDParam(modbusID, tryTimes);
+            return model == null ? null : new RT_Model() { ResistanceMode = model.ResistanceMode, WiringMode = model.WiringMode, TemperatureUnit = model.TemperatureUnit };
+        }
+
+        public bool SetRTDParam(byte modbusID, RT_Model rtModel, int tryTimes = 3)
+        {
+            return WriteRTDParam(modbusID, new MSeriesRTDPlus_Model() { ResistanceMode = rtModel.ResistanceMode.Value, WiringMode = rtModel.WiringMode.Value, TemperatureUnit = rtModel.TemperatureUnit.Value }, tryTimes);
+        }
+        #endregion
     }
 }

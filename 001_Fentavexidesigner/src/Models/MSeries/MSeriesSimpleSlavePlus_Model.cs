@@ -1,7 +1,7 @@
 namespace Fentavex.idesigner.Models.MSeries
 {
     /// <summary>
-    /// Simple slave; its ModbusID is a ushort, wider than the byte used by MSeriesMasterPlus_Model.
+    /// Simple slave; its ModbusID is a ushort, wider than the byte used by Master_Model.
     /// </summary>
     public class MSeriesSimpleSlavePlus_Model
     {

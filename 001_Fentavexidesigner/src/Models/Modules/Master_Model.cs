@@ -1,21 +1,22 @@
 namespace Fentavex.idesigner.Models.Modules
 {
     /// <summary>
-    /// M series master: two side serial ports (Port1, Port2) and the local port; parity, data bits
-    /// and stop bits are text, modes and baud rates are byte codes, counts and timeouts are null
-    /// when not read.
+    /// Master module with two side serial ports and one local port; numeric codes are bytes, while
+    /// parity, data bits and stop bits are strings.
     /// </summary>
     public class Master_Model : IModule_Model
     {
-        public byte? SlaveCount { get; set; }
-
         public byte SystemStatus { get; set; }
 
-        public bool FirmVerUpto140r { get; set; }
+        public byte? SlaveCount { get; set; }
 
         //Serial Port Left
         public byte Port1CommunicationMode { get; set; }
 
+        /// <summary>
+        /// Baud rate is stored as a byte, which cannot hold a raw rate such as 9600, so it is a
+        /// code rather than the rate itself.
+        /// </summary>
         public byte Port1BaudRate { get; set; }
 
         public string Port1Parity { get; set; }
@@ -39,7 +40,7 @@ namespace Fentavex.idesigner.Models.Modules
 
         public ushort? Port2TimeOut { get; set; }
 
-        //Local Port
+        //Local Serial Port
         public byte LocalPortCommunicationMode { get; set; }
 
         public byte LocalPortBaudRate { get; set; }
@@ -52,10 +53,19 @@ namespace Fentavex.idesigner.Models.Modules
 
         public ushort? LocalPortTimeOut { get; set; }
 
+        /// <summary>
+        /// Retry and error-handling settings exist only for the local port.
+        /// </summary>
         public byte? LocalPortReSendCount { get; set; }
 
         public byte LocalPortErrorProcess { get; set; }
 
         public byte LocalPortErrorFeedback { get; set; }
+
+        /// <summary>
+        /// Flag tied to the firmware version; kept as a bool, apart from the FirmwareVersion
+        /// string.
+        /// </summary>
+        public bool FirmVerUpto140r { get; set; }
     }
 }

@@ -487,7 +487,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 				bool flag = iapstatusList.Contains("更新模式") && iapstatusList.Contains("BootLoader Mode");
 				if (!flag)
 				{
-					if (!this.m_MSeriesGWGeneral.SetIAPStatus_TCP(1, 0))
+					if (!this.m_MSeriesGWGeneral.GatewayUpdateStep1())
 					{
 						return 0;
 					}
@@ -562,16 +562,16 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 					return 0;
 				}
 				// The first 12 bytes of the image form six little-endian header words. They are
-				// sent with SetUpdateInfo_TCP, retried up to 8 times 300 ms apart, and the eighth
+				// sent with GatewayUpdateStep4, retried up to 8 times 300 ms apart, and the eighth
 				// failure ends the steps.
-				ushort[] array = new ushort[6];
+				int[] array = new int[6];
 				for (int j = 0; j < 6; j++)
 				{
 					array[j] = (ushort)((int)binFileDate[j * 2] + ((int)binFileDate[j * 2 + 1] << 8));
 				}
 				for (int k = 0; k < 8; k++)
 				{
-					if (this.m_MSeriesGWGeneral.SetUpdateInfo_TCP(array, 0))
+					if (this.m_MSeriesGWGeneral.GatewayUpdateStep4(array))
 					{
 						break;
 					}
@@ -600,7 +600,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 				// not sent.
 				for (int l = 0; l < 3072; l++)
 				{
-					ushort[] array2 = new ushort[64];
+					int[] array2 = new int[64];
 					bool flag2 = false;
 					for (int m = 0; m < 64; m++)
 					{
@@ -616,7 +616,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 					{
 						break;
 					}
-					if (!this.m_MSeriesGWGeneral.SetUpdateData_TCP(array2, 0))
+					if (!this.m_MSeriesGWGeneral.GatewayUpdateStep5(array2))
 					{
 						return 0;
 					}

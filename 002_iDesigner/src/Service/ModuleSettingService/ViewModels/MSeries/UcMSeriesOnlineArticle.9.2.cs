@@ -95,7 +95,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                 }
 
                                 // GM500_SetMasterBuadRateAndMode
-                                if (!m_MSeriesMSGeneral.SetBuadRateAndMode(m_SlaveInfoList[i1].SlaveID, curMaster))
+                                if (!m_MSeriesMSGeneral.WriteSlaveBuadRateAndMode(curMaster, m_SlaveInfoList[i1].SlaveID))
                                 {
                                     isSourceParamSuccess = false;
                                 }
@@ -126,7 +126,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // GM500_SetMasterInfo
-                        if (!m_MSeriesMSGeneral.SetMasterInfo(curMaster))
+                        if (!m_MSeriesMSGeneral.WriteMasterAllInfo(0, curMaster))
                         {
                             isMasterParamSuccess = false;
                         }
