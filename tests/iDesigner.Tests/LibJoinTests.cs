@@ -61,8 +61,8 @@ namespace iDesigner.Tests {
                 var ctx = new ModbusRTUCtx();
                 Assert.True(ctx.GenConnCtxByTCP("127.0.0.1", peer.Port, (byte)250, 300, 1000));
                 var gw = new M_GW_General(ctx);
-                Assert.Equal(((ushort?)0xC000, (ushort?)250), gw.GetRS485ModeAndTimeout(1, 0));
-                Assert.Equal(((byte?)1, (byte?)10), gw.GetRS485IDRange(1, 0));
+                Assert.Equal(((ushort?)0xC000, (ushort?)250), gw.GetRS485ModeAndTimeout(1));
+                Assert.Equal(((byte?)1, (byte?)10), gw.GetRS485IDRange(1));
                 Assert.Null(gw.GetModuleType(250, 0));
                 ctx.GenDisConnCtxByTCP();
             }

@@ -4436,52 +4436,53 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <summary> 模組 (經 Gateway) 的鮑率與模式 (0x6001、0x6002) </summary>
         public bool SetBuadRateAndMode(byte modbusID, ushort? baudRate, ushort? mode, int tryTimes = 3) => WriteRegisters(modbusID, 0x6001, new ushort[] { baudRate.Value, mode.Value }, tryTimes);
 
-        #region RS485 通道 (channel 0~3)
-        /// <summary> 模式 (0x4000 Master / 0xC000 Slave) 與逾時 (低 12 bit BCD) </summary>
-        public (ushort? mode, ushort? timeout) GetRS485ModeAndTimeout(byte channel, int tryTimes = 3)
+        #region RS485 通道 (channel 0~3)：依通道交給 GetRS485ChannelN… / SetRS485ChannelN…，程式用的暫存器代碼在此與其文字互換
+        private static readonly string[] m_RS485BaudRates = { "", "1200", "2400", "4800", "9600", "14400", "19200", "38400", "57600", "115200", "230400", "1228800", "1572000" };
+
+        private static readonly string[] m_RS485Parities = { "None", "Even", "Odd" };
+
+        private static readonly string[] m_RS485DataBits = { "8", "7" };
+
+        private static readonly string[] m_RS485StopBits = { "1", "2" };
+
+        /// <summary> 文字在表中的位置即暫存器代碼；讀不到 (空字串) 或不在表中為 null </summary>
+        private static ushort? RS485Code(string[] table, string text) => text == string.Empty || Array.IndexOf(table, text) < 0 ? (ushort?)null : (ushort)Array.IndexOf(table, text);
+
+        /// <summary> 模式 (0x4000 Master / 0xC000 Slave) 與逾時 </summary>
+        public (ushort? mode, ushort? timeout) GetRS485ModeAndTimeout(byte channel)
         {
-            ushort? value = ReadWord(0xFA, (ushort)(0x2211 + channel), tryTimes);
-            return value == null ? (null, null) : ((ushort)(value & 0xF000), (ushort)BCDToInt((uint)(value & 0x0FFF)));
+            string mode = new Func<string>[] { GetRS485Channel1Mode, GetRS485Channel2Mode, GetRS485Channel3Mode, GetRS485Channel4Mode }[channel]();
+            string timeout = new Func<string>[] { GetRS485Channel1Timeout, GetRS485Channel2Timeout, GetRS485Channel3Timeout, GetRS485Channel4Timeout }[channel]();
+            return (mode == "Master" ? (ushort?)0x4000 : mode == "Slave" ? (ushort?)0xC000 : null, timeout == string.Empty ? (ushort?)null : ushort.Parse(timeout));
         }
 
-        public bool SetRS485ModeAndTimeout(byte channel, ushort? mode, ushort? timeout, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x2211 + channel), new ushort[] { (ushort)(mode.Value | IntToBCD(timeout.Value)) }, tryTimes);
+        public bool SetRS485ModeAndTimeout(byte channel, ushort? mode, ushort? timeout) => new Func<string, ushort, bool>[] { SetRS485Channel1ModeAndTimeout, SetRS485Channel2ModeAndTimeout, SetRS485Channel3ModeAndTimeout, SetRS485Channel4ModeAndTimeout }[channel](mode == 0xC000 ? "Slave" : "Master", timeout.Value);
 
-        /// <summary> 鮑率代碼 / 資料位元 / 同位元 / 停止位元 (0x2038 + 4×channel 起) </summary>
-        public ushort? GetRS485BaudRate(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x2038 + 4 * channel), tryTimes);
+        public ushort? GetRS485BaudRate(byte channel) => RS485Code(m_RS485BaudRates, new Func<string>[] { GetRS485Channel1BaudRate, GetRS485Channel2BaudRate, GetRS485Channel3BaudRate, GetRS485Channel4BaudRate }[channel]());
 
-        public ushort? GetRS485DataBits(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x2039 + 4 * channel), tryTimes);
+        public ushort? GetRS485DataBits(byte channel) => RS485Code(m_RS485DataBits, new Func<string>[] { GetRS485Channel1DataBits, GetRS485Channel2DataBits, GetRS485Channel3DataBits, GetRS485Channel4DataBits }[channel]());
 
-        public ushort? GetRS485Parity(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x203A + 4 * channel), tryTimes);
+        public ushort? GetRS485Parity(byte channel) => RS485Code(m_RS485Parities, new Func<string>[] { GetRS485Channel1Parity, GetRS485Channel2Parity, GetRS485Channel3Parity, GetRS485Channel4Parity }[channel]());
 
-        public ushort? GetRS485StopBits(byte channel, int tryTimes = 3) => ReadWord(0xFA, (ushort)(0x203B + 4 * channel), tryTimes);
+        public ushort? GetRS485StopBits(byte channel) => RS485Code(m_RS485StopBits, new Func<string>[] { GetRS485Channel1StopBits, GetRS485Channel2StopBits, GetRS485Channel3StopBits, GetRS485Channel4StopBits }[channel]());
 
-        public bool SetRS485BaudRate(byte channel, ushort? baudRate, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x2038 + 4 * channel), new ushort[] { baudRate.Value }, tryTimes);
+        public bool SetRS485BaudRate(byte channel, ushort? baudRate) => new Func<string, bool>[] { SetRS485Channel1BaudRate, SetRS485Channel2BaudRate, SetRS485Channel3BaudRate, SetRS485Channel4BaudRate }[channel](m_RS485BaudRates[baudRate.Value]);
 
-        public bool SetRS485Parity(byte channel, ushort? parity, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x203A + 4 * channel), new ushort[] { parity.Value }, tryTimes);
+        public bool SetRS485Parity(byte channel, ushort? parity) => new Func<string, bool>[] { SetRS485Channel1Parity, SetRS485Channel2Parity, SetRS485Channel3Parity, SetRS485Channel4Parity }[channel](m_RS485Parities[parity.Value]);
 
-        public bool SetRS485StopBits(byte channel, ushort? stopBits, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x203B + 4 * channel), new ushort[] { stopBits.Value }, tryTimes);
+        public bool SetRS485StopBits(byte channel, ushort? stopBits) => new Func<string, bool>[] { SetRS485Channel1StopBits, SetRS485Channel2StopBits, SetRS485Channel3StopBits, SetRS485Channel4StopBits }[channel](m_RS485StopBits[stopBits.Value]);
 
-        /// <summary> 通道目標 IP (0x2204 + 2×channel，每個暫存器內兩個位元組對調) </summary>
-        public string GetRS485IP(byte channel, int tryTimes = 3)
+        public string GetRS485IP(byte channel) => new Func<string>[] { GetRS485Channel1IpAddress, GetRS485Channel2IpAddress, GetRS485Channel3IpAddress, GetRS485Channel4IpAddress }[channel]();
+
+        public bool SetRS485IP(byte channel, string ip) => new Func<string, bool>[] { SetRS485Channel1IpAddress, SetRS485Channel2IpAddress, SetRS485Channel3IpAddress, SetRS485Channel4IpAddress }[channel](ip);
+
+        public (byte? startID, byte? endID) GetRS485IDRange(byte channel)
         {
-            byte[] data = ReadRegisters(0xFA, (ushort)(0x2204 + 2 * channel), 2, tryTimes);
-            return data == null || data.Length < 4 ? string.Empty : $"{data[1]}.{data[0]}.{data[3]}.{data[2]}";
+            string[] range = new Func<string[]>[] { GetRS485Channel1IDRange, GetRS485Channel2IDRange, GetRS485Channel3IDRange, GetRS485Channel4IDRange }[channel]();
+            return range[0] == string.Empty ? ((byte?)null, (byte?)null) : ((byte?)byte.Parse(range[0]), (byte?)byte.Parse(range[1]));
         }
 
-        public bool SetRS485IP(byte channel, string ip, int tryTimes = 3)
-        {
-            byte[] ipBytes = IPAddress.Parse(ip).GetAddressBytes();
-            return WriteRegisters(0xFA, (ushort)(0x2204 + 2 * channel), new ushort[] { (ushort)(ipBytes[1] << 8 | ipBytes[0]), (ushort)(ipBytes[3] << 8 | ipBytes[2]) }, tryTimes);
-        }
-
-        /// <summary> ID 對應範圍 (0x220D + channel：高位元組 = 結束 ID，低位元組 = 起始 ID) </summary>
-        public (byte? startID, byte? endID) GetRS485IDRange(byte channel, int tryTimes = 3)
-        {
-            ushort? value = ReadWord(0xFA, (ushort)(0x220D + channel), tryTimes);
-            return value == null ? (null, null) : ((byte)value, (byte)(value >> 8));
-        }
-
-        public bool SetRS485IDRange(byte channel, byte? startID, byte? endID, int tryTimes = 3) => WriteRegisters(0xFA, (ushort)(0x220D + channel), new ushort[] { (ushort)(endID.Value << 8 | startID.Value) }, tryTimes);
+        public bool SetRS485IDRange(byte channel, byte? startID, byte? endID) => new Func<byte, byte, bool>[] { SetRS485Channel1IdRange, SetRS485Channel2IdRange, SetRS485Channel3IdRange, SetRS485Channel4IdRange }[channel](startID.Value, endID.Value);
         #endregion
 
         #region 韌體更新 (IAP) 暫存器

@@ -105,7 +105,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                 1000);
 
                             // 強制把RS485 Mode設定為 分散式I/O專用的Mode
-                            m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 0xC000, _MSeriesBusChildList[0].CurrentGatewayModel.RS485Timeout[0], 3); // ← 回退是三次
+                            m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 0xC000, _MSeriesBusChildList[0].CurrentGatewayModel.RS485Timeout[0]); // ← 回退是三次
 
                             // 因為設定才有三次Flash，所以這邊需要補三次
                             m_MSeriesGWGeneral.SetFlash(3);

@@ -103,7 +103,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     {
                         // Every per-channel value is added even when its read fails, so index i of
                         // each RS485 list always refers to channel i.
-                        var item1 = m_MSeriesGWGeneral.GetRS485ModeAndTimeout((byte)i, 0);
+                        var item1 = m_MSeriesGWGeneral.GetRS485ModeAndTimeout((byte)i);
                         if (!item1.Item1.HasValue || !item1.Item2.HasValue)
                         {
                             strIsCommOkay = false;
@@ -111,28 +111,28 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         RS485Mode.Add(item1.Item1);
                         RS485Timeout.Add(item1.Item2);
 
-                        ushort? baudRate = m_MSeriesGWGeneral.GetRS485BaudRate((byte)i, 0);
+                        ushort? baudRate = m_MSeriesGWGeneral.GetRS485BaudRate((byte)i);
                         if (!baudRate.HasValue)
                         {
                             strIsCommOkay = false;
                         }
                         RS485BaudRate.Add(baudRate);
 
-                        ushort? parity = m_MSeriesGWGeneral.GetRS485Parity((byte)i, 0);
+                        ushort? parity = m_MSeriesGWGeneral.GetRS485Parity((byte)i);
                         if (!parity.HasValue)
                         {
                             strIsCommOkay = false;
                         }
                         RS485Parity.Add(parity);
 
-                        ushort? dataBits = m_MSeriesGWGeneral.GetRS485DataBits((byte)i, 0);
+                        ushort? dataBits = m_MSeriesGWGeneral.GetRS485DataBits((byte)i);
                         if (!dataBits.HasValue)
                         {
                             strIsCommOkay = false;
                         }
                         RS485DataBits.Add(dataBits);
 
-                        ushort? stopBits = m_MSeriesGWGeneral.GetRS485StopBits((byte)i, 0);
+                        ushort? stopBits = m_MSeriesGWGeneral.GetRS485StopBits((byte)i);
                         if (!stopBits.HasValue)
                         {
                             strIsCommOkay = false;
@@ -162,7 +162,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
                         RS485CommunicationMode.Add(comMode);
 
-                        string iPvalue = m_MSeriesGWGeneral.GetRS485IP((byte)i, 0);
+                        string iPvalue = m_MSeriesGWGeneral.GetRS485IP((byte)i);
                         // RS485 IP, firmware, hardware and series reads on the gateway signal
                         // failure with an empty string. The slave reads below are tested against
                         // null instead.
@@ -172,7 +172,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
                         RS485IP.Add(iPvalue);
 
-                        var item2 = m_MSeriesGWGeneral.GetRS485IDRange((byte)i, 0);
+                        var item2 = m_MSeriesGWGeneral.GetRS485IDRange((byte)i);
                         if (!item2.Item1.HasValue || !item2.Item2.HasValue)
                         {
                             strIsCommOkay = false;
@@ -684,7 +684,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     return;
                 }
 
-                var ch0 = m_MSeriesGWGeneral.GetRS485ModeAndTimeout(0, 0);
+                var ch0 = m_MSeriesGWGeneral.GetRS485ModeAndTimeout(0);
                 // When channel 0 mode reads as 16384, a notice is shown and the search stops
                 // before anything is deleted.
                 if (ch0.Item1 == 16384)

@@ -67,7 +67,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 (_MSeriesBusChildList[0].CurrentGatewayModel.RS485Timeout[0] ?? 0) != 10)
             {
                 //非GW的預設，Reset GW的 RS485 預設值，並重連
-                m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, 10, 3);
+                m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, 10);
                 // The RS485 values written on the line above are followed by SetFlash and
                 // SetNetwork. The gateway then needs the timed wait below before it is connected
                 // to again.
@@ -126,7 +126,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             //切換Modbus tcp連線port 2502
             InitModbus_TCP(Settings.Default.MSeriesDeviceIPAddress, 2502, 300, 1000);
             //此代碼用意是為了避免搜尋子模組讀取時會影響子模組溝通連線，所以先將RS485等待時間設定為1秒，待搜尋完才還原原本的等待時間
-            m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, GWRM02N_Ch1Timeout, 3);
+            m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, GWRM02N_Ch1Timeout);
             //重新寫入韌體，讓子模組重新與GW建立溝通
             m_MSeriesGWGeneral.SetFlash(3);
 
