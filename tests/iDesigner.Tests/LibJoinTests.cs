@@ -48,7 +48,7 @@ namespace iDesigner.Tests {
                 var ms = new M_MS_General(ctx);
                 Assert.Equal((ushort)0x0201, ms.GetModuleType(2, 0));
                 Assert.Null(ms.GetModuleType(3, 0));
-                Assert.False(ms.GetSlaveIDAlive(3, 0));
+                Assert.True(ms.GetSlaveIDAlive(3, 0)); // ReadSlaveIDAlive: any reply counts as present
                 ctx.GenDisConnCtxByRTU();
             }
         }
@@ -61,8 +61,8 @@ namespace iDesigner.Tests {
                 var ctx = new ModbusRTUCtx();
                 Assert.True(ctx.GenConnCtxByTCP("127.0.0.1", peer.Port, (byte)250, 300, 1000));
                 var gw = new M_GW_General(ctx);
-                Assert.Equal(((ushort?)0xC000, (ushort?)250), gw.GetRS485ModeAndTimeout(1, 0));
-                Assert.Equal(((byte?)1, (byte?)10), gw.GetRS485IDRange(1, 0));
+                Assert.Equal(((ushort?)0xC000, (ushort?)250), gw.GetRS485ModeAndTimeout(1));
+                Assert.Equal(((byte?)1, (byte?)10), gw.GetRS485IDRange(1));
                 Assert.Null(gw.GetModuleType(250, 0));
                 ctx.GenDisConnCtxByTCP();
             }
