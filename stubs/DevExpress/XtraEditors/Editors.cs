@@ -216,6 +216,8 @@ namespace DevExpress.XtraEditors
     public class SimpleButton : Button
     {
         public SimpleButton() { UseVisualStyleBackColor = true; }
+        /// <summary>The caption with room around it (Mono's Button gives its current size, and draws no caption lower than this).</summary>
+        public override Size GetPreferredSize(Size proposedSize) => TextRenderer.MeasureText(Text, Font) + new Size(16, 10);
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public IStyleController StyleController { get; set; }
         public DefaultBoolean ShowFocusRectangle { get; set; }

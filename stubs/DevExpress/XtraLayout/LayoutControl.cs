@@ -94,7 +94,9 @@ namespace DevExpress.XtraLayout
             var o = Owner;
             if (o != null && m_Control.Parent != o) o.Controls.Add(m_Control);
             int cw = CaptionWidth(m_Control.Font);
-            m_Control.Bounds = new Rectangle(r.X + 2 + cw, r.Y + 2, Math.Max(0, r.Width - 4 - cw), Math.Max(0, r.Height - 4));
+            // a button keeps at least its preferred height, so that its caption shows
+            int h = Math.Max(r.Height - 4, m_Control is DevExpress.XtraEditors.SimpleButton ? m_Control.GetPreferredSize(Size.Empty).Height : 0);
+            m_Control.Bounds = new Rectangle(r.X + 2 + cw, r.Y + 2, Math.Max(0, r.Width - 4 - cw), h);
             m_Control.Visible = true;
             shown.Add(m_Control);
         }
@@ -132,16 +134,18 @@ namespace DevExpress.XtraLayout
             return item;
         }
 
-        Rectangle Client(Rectangle r) => !GroupBordersVisible ? r : TextVisible ? new Rectangle(r.X + 2, r.Y + 33, r.Width - 4, r.Height - 35) : new Rectangle(r.X + 2, r.Y + 2, r.Width - 4, r.Height - 4);
+        /// <summary>Height of the caption band: 30 in the designer's units, a line of the owner's font with room at run time.</summary>
+        int Head => (Owner?.Font ?? Control.DefaultFont).Height + 10;
+        Rectangle Client(Rectangle r, int head) => !GroupBordersVisible ? r : TextVisible ? new Rectangle(r.X + 2, r.Y + head + 3, r.Width - 4, r.Height - head - 5) : new Rectangle(r.X + 2, r.Y + 2, r.Width - 4, r.Height - 4);
         /// <summary>Designed items keep their place scaled to the group; items added without a size share the rest downwards.</summary>
         internal override void Arrange(Rectangle r, HashSet<Control> shown)
         {
             base.Arrange(r, shown);
-            var c = Client(r);
+            var c = Client(r, Head);
             var vis = Items.Where(i => !i.IsHidden).ToList();
             var placed = vis.Where(i => !i.Size.IsEmpty).ToList();
             var auto = vis.Where(i => i.Size.IsEmpty).ToList();
-            var ds = Client(new Rectangle(Point.Empty, Size)).Size;
+            var ds = Client(new Rectangle(Point.Empty, Size), 30).Size;
             if (ds.Width <= 0 || ds.Height <= 0)
                 ds = new Size(Math.Max(1, placed.Select(i => i.Location.X + i.Size.Width).DefaultIfEmpty(1).Max()), Math.Max(1, placed.Select(i => i.Location.Y + i.Size.Height).DefaultIfEmpty(1).Max()));
             double sx = c.Width / (double)ds.Width, sy = c.Height / (double)ds.Height;
@@ -164,7 +168,7 @@ namespace DevExpress.XtraLayout
                 g.DrawRectangle(SystemPens.ControlDark, Bounds.X, Bounds.Y, Bounds.Width - 1, Bounds.Height - 1);
                 if (TextVisible)
                 {
-                    var head = new Rectangle(Bounds.X + 1, Bounds.Y + 1, Bounds.Width - 2, 30);
+                    var head = new Rectangle(Bounds.X + 1, Bounds.Y + 1, Bounds.Width - 2, Head);
                     g.FillRectangle(SystemBrushes.ControlLight, head);
                     TextRenderer.DrawText(g, Text, font, new Rectangle(head.X + 6, head.Y, head.Width - 8, head.Height), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
                 }
