@@ -203,7 +203,7 @@ namespace DevExpress.XtraBars.Ribbon
                     foreach (var l in g.ItemLinks) { body.Add(l.Item, first || l.BeginGroup); first = false; }
                 }
             body.Fill(m_Body.Items, false);
-            foreach (ToolStripItem t in m_Body.Items) t.Padding = new Padding(4, 8, 4, 8);
+            foreach (ToolStripItem t in m_Body.Items) t.Padding = new Padding(4, 3, 4, 3);
             FitHeight();
         }
 
@@ -211,6 +211,7 @@ namespace DevExpress.XtraBars.Ribbon
         void FitHeight()
         {
             if (m_Init) return;
+            m_Header.Font = m_Body.Font = Font; // tabs and items take the ribbon's (the form's) font, not the menu font
             m_Header.Height = StripHeight(m_Header, int.MaxValue);
             m_Height = m_Header.Height + StripHeight(m_Body, Math.Max(Width, 100));
             if (Height != m_Height) { base.SetBoundsCore(Left, Top, Width, m_Height, BoundsSpecified.Height); Parent?.PerformLayout(); }

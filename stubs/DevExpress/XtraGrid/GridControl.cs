@@ -26,6 +26,7 @@ namespace DevExpress.XtraGrid
             AutoGenerateColumns = false; RowHeadersVisible = false; MultiSelect = false;
             SelectionMode = DataGridViewSelectionMode.FullRowSelect; BackgroundColor = SystemColors.Window;
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            ColumnHeadersHeight = RowTemplate.Height = Font.Height + 7; // a line of the font with room, as the real grid's rows
         }
         public BaseView MainView { get => m_MainView; set { m_MainView = value; if (value != null) value.GridControl = this; } }
         public List<BaseView> ViewCollection { get; } = new List<BaseView>();
