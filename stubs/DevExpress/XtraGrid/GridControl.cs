@@ -38,8 +38,14 @@ namespace DevExpress.XtraGrid
         public void RefreshDataSource() => (m_MainView as GridView)?.RefreshData();
         public void ExportToXlsx(string filePath) => (m_MainView as GridView)?.ExportToXlsx(filePath);
         internal void SetGridSource(object source) => Unscrolled(() => base.DataSource = source);
-        /// <summary>Mono's grid fails scrolling to its new current row (once the row is current) when its view fits no whole row: that failure is dropped.</summary>
-        internal void Unscrolled(Action change) { try { change(); } catch (ArgumentOutOfRangeException) { if (DisplayedRowCount(false) > 0) throw; } }
+        /// <summary>Mono's grid fails scrolling to its new current row (once the row is current) when its view fits no whole row: that failure is dropped.
+        /// A binding broken off there (rows added, only the scroll left) is closed as Mono closes it, else the grid never binds again and shows no rows.</summary>
+        internal void Unscrolled(Action change)
+        {
+            try { change(); }
+            catch (ArgumentOutOfRangeException) { if (DisplayedRowCount(false) > 0) throw; if (m_IsBinding?.GetValue(this) is true) { m_IsBinding.SetValue(this, false); ResumeLayout(true); Invalidate(); } }
+        }
+        static readonly System.Reflection.FieldInfo m_IsBinding = typeof(DataGridView).GetField("is_binding", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         /// <summary>A row that the list lost before the next refresh paints empty, without the error dialog (one refresh per row count, so a grid that can't show its rows doesn't repaint forever; a grid with no shown column has no rows to mend).</summary>
         protected override void OnPaint(PaintEventArgs e) { if (m_MainView is GridView v && ColumnCount > 0 && Rows.Count != v.RowCount && v.RowCount != m_PaintedRowCount) { m_PaintedRowCount = v.RowCount; v.RefreshData(); } base.OnPaint(e); }
         int m_PaintedRowCount = -1;
