@@ -81,8 +81,8 @@ namespace DevExpress.Utils
         public void EndInit() { }
     }
 
-    /// <summary>A hint panel, hidden until shown at a screen point; a click on it hides it.</summary>
-    public class FlyoutPanel : Panel, ISupportInitialize
+    /// <summary>A hint panel, hidden until shown at a screen point; a click on it or elsewhere in its form hides it.</summary>
+    public class FlyoutPanel : Panel, ISupportInitialize, IMessageFilter
     {
         public FlyoutPanel() { Visible = false; BorderStyle = BorderStyle.FixedSingle; ControlAdded += (s, e) => e.Control.Click += (s2, e2) => HidePopup(); }
         public Control OwnerControl { get; set; }
@@ -92,8 +92,15 @@ namespace DevExpress.Utils
             if (Parent != null) { var p = Parent.PointToClient(new Point(screenPoint.X + offset.X - Width / 2, screenPoint.Y + offset.Y)); Location = new Point(Math.Max(0, p.X), Math.Max(0, p.Y)); }
             ShowPopup();
         }
-        public void ShowPopup() { Visible = true; BringToFront(); }
-        public void HidePopup() { Visible = false; }
+        public void ShowPopup() { Visible = true; BringToFront(); Application.AddMessageFilter(this); }
+        public void HidePopup() { Visible = false; Application.RemoveMessageFilter(this); }
+        /// <summary>A mouse press (left, right, middle button; title bar) elsewhere in the panel's form closes it, as the real beak form closes on a click outside it.</summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            var c = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207 || m.Msg == 0xA1 ? Control.FromHandle(m.HWnd) : null;
+            if (c != null && c != this && !Contains(c) && c.FindForm() == FindForm()) HidePopup();
+            return false;
+        }
         protected override void OnClick(EventArgs e) { base.OnClick(e); HidePopup(); }
         public void BeginInit() { }
         public void EndInit() { }
