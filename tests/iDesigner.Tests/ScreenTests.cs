@@ -1,0 +1,25 @@
+using System.Collections;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using Xunit;
+
+namespace iDesigner.Tests {
+
+    public class ScreenTests {
+
+        /// <summary>After a connect (J7) the online log grid shows the rows of the workspace's log, at the window's own size.</summary>
+        [Fact]
+        public void GX_Connect_LogGridShowsTheLogRows() {
+            using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("GX系列");
+                try {
+                    App.Answering(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                    var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    var log = App.Get<IList>(ws, "m_Log");
+                    Assert.NotEmpty(log);
+                    Assert.Equal(log.Count, App.Get<GridControl>(ws, "uploadLog1").Rows.Count);
+                } finally { main.Close(); }
+            }
+        }
+    }
+}
