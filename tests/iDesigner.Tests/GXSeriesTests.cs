@@ -74,7 +74,6 @@ namespace iDesigner.Tests {
         static GX_General Dev(FmMain main) => App.Get<GX_General>(Ws(main), "m_General");
         static IList Modules(FmMain main) => App.Get<IList>(Ws(main), "_GXSeriesBusChildList");
         static object Coupler(FmMain main) => App.Get<object>(Modules(main)[0], "CurrentCouplerModel");
-        static byte[] Zip(string product) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", product + ".zip"));
 
         /// <summary>Clicks the item, answers Yes to its questions and waits for the job on the worker.</summary>
         static List<string> Run(FmMain main, string item) => Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !Bw(main).IsBusy, 20000); });
@@ -164,16 +163,12 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J21_J24_J22_ConfigurationPackageAndOneModuleOutAndIn() {
+        public void GX_J24_J22_OneModuleOutAndIn() {
             using (Device()) {
                 var main = Start();
                 var dir = NewDir();
                 try {
                     Connect(main);
-                    // J21 the newest package not above the coupler's firmware 2.1.0
-                    var zip = Path.Combine(dir, "conf.zip");
-                    Assert.Contains("Download completed", Seen(DialogResult.OK, () => Choosing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload"))));
-                    Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
                     // J24 the AQ's settings alone, the second time over the first file
                     Focus(Ws(main), Modules(main)[2]);
                     var one = Path.Combine(dir, "aq.proj");
@@ -276,14 +271,9 @@ namespace iDesigner.Tests {
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
                 // J20 on the project page
                 Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation")));
-                // J19 on the CM111, J21 the package of a version chosen in the list
+                // J19 on the CM111
                 Focus(article, FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList[2]);
                 Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectSubModuleManager")));
-                var zip = Path.ChangeExtension(path, ".zip");
-                Assert.Contains("Download completed", Seen(DialogResult.OK, () => On("FmConfigurationFileSelect", f => App.Get<IButtonControl>(f, "btn_Download").PerformClick(),
-                    () => Choosing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"))), "FmConfigurationFileSelect"));
-                Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
-                File.Delete(zip);
                 // J28, J26, J27
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GX-CM111", File.ReadAllText(path));

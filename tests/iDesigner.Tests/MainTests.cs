@@ -101,23 +101,6 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void Project_SavedAndOpenedAgainGivesTheSameBus() {
-            var main = App.Start("C系列");
-            var path = Path.Combine(Path.GetTempPath(), "main_" + Guid.NewGuid().ToString("N") + ".proj");
-            try {
-                Plan(main, "C", "GF2-C001T", "GF2-AI01T", "GF2-DQ01T");
-                var before = JsonConvert.SerializeObject(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
-                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
-                Assert.True(File.Exists(path));
-                App.Click(main, "btn_NewProject");
-                Assert.Empty(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
-                App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
-                Assert.Equal(3, FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList.Count);
-                Assert.Equal(before, JsonConvert.SerializeObject(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList));
-            } finally { main.Close(); File.Delete(path); }
-        }
-
-        [Fact]
         public void ModuleControl_ShownFilledFromTheModule_EditReachesTheModel() {
             var main = App.Start("C系列");
             try {

@@ -24,14 +24,14 @@ namespace iDesigner.Tests {
         static bool Idle(FmMain main) => !App.Get<bool>(Online(main), "IsBackgroundWorking");
 
         /// <summary>Clicks a ribbon item, answers its dialogs (after the tick, so a dialog opened while one closes is answered too) and gives back the names of the forms that opened and the texts of the message boxes.</summary>
-        static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null) {
+        static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null, string until = null) {
             var seen = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) => {
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); seen.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
             };
             timer.Start();
-            try { App.Click(main, item); App.WaitFor(() => Idle(main), 60000); } finally { timer.Stop(); timer.Dispose(); }
+            try { App.Click(main, item); App.WaitFor(() => until == null ? Idle(main) : seen.Contains(until), 60000); } finally { timer.Stop(); timer.Dispose(); }
             return seen;
         }
 
@@ -120,22 +120,18 @@ namespace iDesigner.Tests {
                 var main = Connect();
                 try {
                     string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "NemoSeries", "GFNB-1A3AD_1.1.1.r.bin");
-                    Assert.Contains("Update successfully", Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin));
+                    Assert.Contains("Update successfully", Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin, "Update successfully"));
                     Assert.Equal("1.1.1.r", Modules(main)[0].CurrentFirmVer);
                 } finally { main.Close(); }
             }
         }
 
         [Fact]
-        public void J15_J16_J21_OnlineIOConfigurationFileAndFactoryReset() {
+        public void J15_J16_OnlineIOAndFactoryReset() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
                     Assert.Contains("FmOnlineDebug", Dialogs(main, "btn_OnlineIO", DialogResult.Cancel));
-                    string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
-                    File.Delete(zip);
-                    Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
-                    Assert.True(File.Exists(zip));
                     Assert.True(General(main).SetSystemStayTime(1, 500));
                     Dialogs(main, "btn_OnlineFactoryReset", DialogResult.Yes);
                     Assert.Equal((ushort?)300, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);

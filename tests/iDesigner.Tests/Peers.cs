@@ -1,10 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using HslCommunication.Serial;
 using Xunit;
 
@@ -12,6 +14,21 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace iDesigner.Tests {
+
+    /// <summary>The device stand-in (stubs/FentavexDevice) as a process, started the way the README starts it.</summary>
+    sealed class DeviceProcess : IDisposable {
+        readonly Process m_Process;
+
+        /// <summary>Starts the stand-in and waits (20 s at most) until it says "ready".</summary>
+        public DeviceProcess(string args) {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FentavexDevice.exe");
+            m_Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true });
+            var ready = Task.Run(() => { for (string line; (line = m_Process.StandardOutput.ReadLine()) != null; ) if (line.Contains("ready")) return true; return false; });
+            if (!ready.Wait(20000) || !ready.Result) { Dispose(); throw new TimeoutException("the device stand-in did not get ready: " + args); }
+        }
+
+        public void Dispose() { if (!m_Process.HasExited) m_Process.Kill(); m_Process.WaitForExit(); }
+    }
 
     /// <summary>Answers frames on /tmp/ttyFTX1: the reply function gets the request without CRC and returns the reply without CRC.</summary>
     sealed class SerialPeer : IDisposable {
