@@ -142,21 +142,21 @@ namespace iDesigner.Tests {
                     App.Pump();
                     Within("none", f => { }, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"), one);
                     Within("none", f => { }, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), all);
-                    const string limits = "\"UpperLimit\":[32767,32767,32767,32767]";
-                    File.WriteAllText(one, File.ReadAllText(one).Replace(limits, "\"UpperLimit\":[32767,10000,32767,32767]"));
-                    File.WriteAllText(all, File.ReadAllText(all).Replace(limits, "\"UpperLimit\":[20000,10000,32767,32767]"));
+                    const string limits = "\"UpperLimit\":[30000,30000,30000,30000]";
+                    File.WriteAllText(one, File.ReadAllText(one).Replace(limits, "\"UpperLimit\":[30000,10000,30000,30000]"));
+                    File.WriteAllText(all, File.ReadAllText(all).Replace(limits, "\"UpperLimit\":[20000,10000,30000,30000]"));
                     // J22: the form shows the current module against the file's and confirms; the change reaches the module
                     string single = null, chosen = null;
                     Assert.True(Within("FmModuleImport", f => {
                         single = string.Join(",", Diff(f, 0, 0));
                         App.Get<IButtonControl>(f, "btn_Confirm").PerformClick();
                     }, () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => Limits(main)[1] == 10000, 10000); }, one));
-                    Assert.Equal("CurrentAnalogModel.UpperLimit[1] 32767>10000", single);
-                    Assert.Equal(new short?[] { 32767, 10000, 32767, 32767 }, Limits(main));
+                    Assert.Equal("CurrentAnalogModel.UpperLimit[1] 30000>10000", single);
+                    Assert.Equal(new short?[] { 30000, 10000, 30000, 30000 }, Limits(main));
                     // J23: the modules chosen on both sides are compared (the import of all is a test of the C series)
                     Assert.True(Within("FmModuleImport", f => chosen = string.Join(",", Diff(f, 3, 3)) + "/" + Diff(f, 2, 2).Count(),
                         () => App.Click(main, "btn_OnlineAllModuleSettingImport"), all));
-                    Assert.Equal("CurrentAnalogModel.UpperLimit[0] 32767>20000/0", chosen);
+                    Assert.Equal("CurrentAnalogModel.UpperLimit[0] 30000>20000/0", chosen);
                 } finally { main.Close(); }
             }
         }
