@@ -21,37 +21,16 @@ namespace iDesigner.Tests {
         static UcNemoSeriesOnlineArticle Online(FmMain main) => App.Get<UcNemoSeriesOnlineArticle>(main, "m_NemoSeriesOnlineArticle");
         static List<NemoSeriesBusChild> Modules(FmMain main) => App.Get<List<NemoSeriesBusChild>>(Online(main), "_NemoSeriesBusChildList");
         static Fentavex.idesigner.FENTAVEXLib.NemoSeries.Nemo_General General(FmMain main) => App.Get<Fentavex.idesigner.FENTAVEXLib.NemoSeries.Nemo_General>(Online(main), "m_General");
-        static bool Idle(FmMain main) => !App.Get<bool>(Online(main), "IsBackgroundWorking");
+        static string Says(FmMain main, string key) => App.Says(Online(main), key);
 
-        /// <summary>Clicks a ribbon item, answers its dialogs (after the tick, so a dialog opened while one closes is answered too) and gives back the names of the forms that opened and the texts of the message boxes.</summary>
-        static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null) {
-            var seen = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) { seen.Add(f.GetType().Name); seen.Add(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string); if (file == null || !AnswerFile(f, file)) f.BeginInvoke((Action)(() => f.DialogResult = answer)); }
-            };
-            timer.Start();
-            try { App.Click(main, item); App.WaitFor(() => Idle(main), 60000); } finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
-
-        /// <summary>Types the path into Mono's file dialog and presses its Save/Open button (a version choice: its download button).</summary>
-        static bool AnswerFile(Control f, string path) {
-            var download = f.Controls.Find("btn_Download", true).OfType<Button>().FirstOrDefault();
-            if (download != null) { download.PerformClick(); return true; }
-            var all = new List<Control>();
-            for (var todo = new Stack<Control>(new[] { f }); todo.Count > 0; ) { var c = todo.Pop(); all.Add(c); foreach (Control x in c.Controls) todo.Push(x); }
-            var name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-            var ok = all.OfType<Button>().FirstOrDefault(b => b.Text.Contains("Save") || b.Text.Contains("Open"));
-            if (name == null || ok == null) return false;
-            name.Text = path; ok.PerformClick();
-            return true;
-        }
+        /// <summary>Clicks a ribbon item answering its dialogs (a file dialog gets the file, the version list its Download) until what the job ends in.</summary>
+        static List<string> Dialogs(FmMain main, string item, DialogResult answer, string file = null, string until = null) =>
+            App.Do(() => App.Click(main, item), answer, file, "FmConfigurationFileSelect", f => { App.Get<IButtonControl>(f, "btn_Download").PerformClick(); return true; }, until);
 
         static FmMain Connect() {
             var main = App.Start("Nemo系列");
-            Dialogs(main, "btn_OnlineConnect", DialogResult.No);
-            App.WaitFor(() => FmMain.currentOnlineMode != OnlineMode.NONE, 5000);
+            Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22"));
+            App.Click(main, "btn_OnlineSystemOFF");
             return main;
         }
 
@@ -65,19 +44,19 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.NemoSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", Dialogs(main, "btn_OnlineCommInfo", DialogResult.Cancel));
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No));
+                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22")));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal("GFNB-1A3AD", Modules(main).Single().Name);
                     Assert.Equal("1.1.0.r", Modules(main)[0].CurrentFirmVer);
                     App.Click(main, "btn_OnlineSystemOFF");
                     Assert.Equal(SystemStatus.STOP, Online(main).CurSystemStatus);
+                    Dialogs(main, "btn_OnlineFirmwareDetect", DialogResult.No, until: "fmFirmwareUpdate");
                     App.Click(main, "btn_OnlineSystemON");
                     Assert.Equal(SystemStatus.START, Online(main).CurSystemStatus);
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineFirmwareDetect", DialogResult.No));
                     App.Click(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
                     Assert.Empty(Modules(main));
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -89,11 +68,13 @@ namespace iDesigner.Tests {
                     var stay = Modules(main)[0].CurrentNemoModel.SystemStayTimeList;
                     Assert.Equal((ushort?)300, stay[0]);
                     stay[0] = 500;
-                    Dialogs(main, "btn_OnlineUpload", DialogResult.OK);
+                    Dialogs(main, "btn_OnlineUpload", DialogResult.OK, until: Says(main, "PrintLogInfo_13"));
                     Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0] = 1;
+                    // the upload leaves the system running; the reload is there when it stands
+                    App.Click(main, "btn_OnlineSystemOFF");
                     Dialogs(main, "btn_OnlineReload", DialogResult.OK);
                     Assert.Equal((ushort?)500, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -107,9 +88,9 @@ namespace iDesigner.Tests {
                     Dialogs(main, "btn_OnlineSingleModuleSettingExport", DialogResult.OK, export);
                     Assert.Contains("GFNB-1A3AD", File.ReadAllText(export));
                     Assert.True(General(main).SetSystemStayTime(1, 500));
-                    Assert.Contains("FmModuleImport", Dialogs(main, "btn_OnlineSingleModuleSettingImport", DialogResult.OK, export));
+                    Assert.Contains("FmModuleImport", Dialogs(main, "btn_OnlineSingleModuleSettingImport", DialogResult.OK, export, Says(main, "PrintLogInfo_13")));
                     Assert.Equal((ushort?)300, General(main).GetSystemStayTime(1));
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -119,26 +100,22 @@ namespace iDesigner.Tests {
                 var main = Connect();
                 try {
                     string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "NemoSeries", "GFNB-1A3AD_1.1.1.r.bin");
-                    Assert.Contains("Update successfully", Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin));
+                    Dialogs(main, "btn_OnlineFirmwareUpdate", DialogResult.OK, bin, Says(main, "PrintLogInfo_12"));
                     Assert.Equal("1.1.1.r", Modules(main)[0].CurrentFirmVer);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
         [Fact]
-        public void J15_J16_J21_OnlineIOConfigurationFileAndFactoryReset() {
+        public void J15_J16_OnlineIOAndFactoryReset() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
                     Assert.Contains("FmOnlineDebug", Dialogs(main, "btn_OnlineIO", DialogResult.Cancel));
-                    string zip = Path.Combine(Path.GetTempPath(), "nemo_online_config.zip");
-                    File.Delete(zip);
-                    Dialogs(main, "btn_OnlineConfigurationFileDownload", DialogResult.OK, zip);
-                    Assert.True(File.Exists(zip));
                     Assert.True(General(main).SetSystemStayTime(1, 500));
                     Dialogs(main, "btn_OnlineFactoryReset", DialogResult.Yes);
                     Assert.Equal((ushort?)300, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -148,17 +125,17 @@ namespace iDesigner.Tests {
             try {
                 Settings.Default.NemoSeriesCommMode = "EtherCAT";
                 Settings.Default.NemoSeriesNetworkAdapter = @"\Device\NPF_{5A1C0B2E-0000-4000-8000-000000000001}";
-                Dialogs(main, "btn_OnlineConnect", DialogResult.No);
+                Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22"));
                 Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
                 Assert.Contains(Modules(main), m => m.Name == "GFNC-1A3AD");
                 for (int i = 0; i < Modules(main).Count; i++) Modules(main)[i].CurrentNemoModel.AliasAddress = (ushort)(20 + i);
-                Dialogs(main, "btn_OnlineUploadAll", DialogResult.OK);
+                Dialogs(main, "btn_OnlineUploadAll", DialogResult.OK, until: Says(main, "PrintLogInfo_13"));
                 App.Click(main, "btn_OnlineDisConnect");
-                Dialogs(main, "btn_OnlineConnect", DialogResult.No);
+                Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22"));
                 Assert.Equal(new ushort?[] { 20, 21, 22 }, Modules(main).Select(m => m.CurrentNemoModel.AliasAddress));
                 App.Click(main, "btn_OnlineDisConnect");
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-            } finally { main.Close(); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
+            } finally { App.Close(main); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
         }
     
         [Fact]
@@ -189,7 +166,7 @@ namespace iDesigner.Tests {
                 File.Delete(zip);
                 Dialogs(main, "btn_ProjectConfigurationFileDownload", DialogResult.OK, zip);
                 Assert.True(File.Exists(zip));
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
     }
 }

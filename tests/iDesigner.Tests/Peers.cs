@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -71,5 +72,21 @@ namespace iDesigner.Tests {
         }
 
         public void Dispose() => m_Listener.Stop();
+    }
+
+    /// <summary>The device stand-in (stubs/FentavexDevice) as a process, started the way the README starts it.</summary>
+    sealed class DeviceProcess : IDisposable {
+        readonly Process m_Process;
+
+        public DeviceProcess(string args) {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FentavexDevice.exe");
+            m_Process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true });
+            var ready = new ManualResetEventSlim();
+            m_Process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("ready")) ready.Set(); };
+            m_Process.BeginOutputReadLine();
+            if (!ready.Wait(30000)) { Dispose(); throw new TimeoutException("device stand-in not ready in 30 s: " + args); }
+        }
+
+        public void Dispose() { if (!m_Process.HasExited) m_Process.Kill(); m_Process.WaitForExit(); }
     }
 }

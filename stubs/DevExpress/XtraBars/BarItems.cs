@@ -78,7 +78,8 @@ namespace DevExpress.XtraBars
 
         protected internal virtual void OnClick() { PerformClick(); }
 
-        public void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
+        /// <summary>Raises ItemClick; a disabled item does nothing, as in the real control.</summary>
+        public void PerformClick() { if (Enabled) ItemClick?.Invoke(this, new ItemClickEventArgs(this, null)); }
     }
 
     public class BarButtonItem : BarItem
