@@ -46,7 +46,8 @@ namespace iDesigner.Tests {
             WaitFor(Quiet, 60000, false);
             if (FmMain.currentOnlineMode != i_Designer.ENUMS.OnlineMode.NONE) {
                 Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl").SelectedPage = Get<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "rp_OnlineSetting");
-                Do(() => { Click(main, "btn_OnlineDisConnect"); WaitFor(Quiet, 30000, false); }, DialogResult.Yes);
+                // the ribbon's handler itself: a trial device leaves the button disabled
+                Do(() => { Call(main, "Btn_DisConnect_ItemClick", null, null); WaitFor(Quiet, 30000, false); }, DialogResult.Yes);
             }
             main.Close();
             Pump();

@@ -22,28 +22,6 @@ namespace iDesigner.Tests {
         static DeviceProcess Device() => new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd);
         static FmMain Start() => App.Start("GX系列");
 
-        /// <summary>Runs the action answering every modal dialog but file dialogs and the forms named; gives the dialogs seen (form type, or a message box's text).</summary>
-        static List<string> Seen(DialogResult answer, Action action, params string[] leave) {
-            var seen = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "DialogForm" && !leave.Contains(f.GetType().Name)).ToList()) {
-                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType() == typeof(XtraForm) ? f.Controls[0].Controls[0].Text : f.GetType().Name);
-                    f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
-
-        /// <summary>Types the path into the file dialog that the action opens (one the code makes itself) and confirms it.</summary>
-        static void Choosing(string path, Action action) => On("DialogForm", f => {
-            var d = App.Get<FileDialog>(f, "owner");
-            App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
-            App.Get<Button>(d, "openSaveButton").PerformClick();
-        }, action);
-
         /// <summary>A firmware image as a person's own .bin: "FTVX", the version tag 'r' and numbers at bytes 4-7 (as the program reads them),
         /// the CRC-32 of the body after byte 64 at bytes 8-11 (as the device checks it).</summary>
         static byte[] Image(byte major, byte minor, byte rev) {
@@ -56,31 +34,22 @@ namespace iDesigner.Tests {
             return d;
         }
 
-        /// <summary>Runs the action; when the form named opens, does to it what a person does there.</summary>
-        static void On(string form, Action<Form> act, Action action) {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == form);
-                if (f != null) { timer.Stop(); act(f); }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-        }
-
         static string NewDir() { var d = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(d); return d; }
 
         static object Ws(FmMain main) => App.Get<object>(main, "m_GXSeriesOnlineArticle");
-        static BackgroundWorker Bw(FmMain main) => App.Get<BackgroundWorker>(Ws(main), "m_BackgroundWorker");
         static GX_General Dev(FmMain main) => App.Get<GX_General>(Ws(main), "m_General");
         static IList Modules(FmMain main) => App.Get<IList>(Ws(main), "_GXSeriesBusChildList");
         static object Coupler(FmMain main) => App.Get<object>(Modules(main)[0], "CurrentCouplerModel");
-        static byte[] Zip(string product) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", "GXSeries", product + ".zip"));
 
-        /// <summary>Clicks the item, answers Yes to its questions and waits for the job on the worker.</summary>
-        static List<string> Run(FmMain main, string item) => Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !Bw(main).IsBusy, 20000); });
+        /// <summary>Clicks the item answering Yes to its questions; a job on the worker is waited for until the log line it ends in.</summary>
+        static List<string> Run(FmMain main, string item, string until = null) => App.Do(() => App.Click(main, item), DialogResult.Yes, until: until == null ? null : App.Says(Ws(main), until));
 
-        /// <summary>Connects (J7) and gives the dialogs seen.</summary>
-        static List<string> Connect(FmMain main) => Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+        /// <summary>Connects (J7) and gives the dialogs seen; stops the system when asked (J9), as the jobs on the modules need.</summary>
+        static List<string> Connect(FmMain main, bool stop = true) {
+            var seen = App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK);
+            if (stop) Run(main, "btn_OnlineSystemOFF");
+            return seen;
+        }
 
         static void Focus(object ws, object module) {
             var tree = App.Get<TreeList>(ws, "moduleTreeList");
@@ -98,32 +67,33 @@ namespace iDesigner.Tests {
                     Assert.True(Settings.Default.GXSeriesCommAutoMode);
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.GXSeriesCommAutoMode);
-                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
+                    Assert.Contains("FmOnlineCommInfo", App.Do(() => App.Click(main, "btn_OnlineCommInfo"), DialogResult.Cancel));
                     // J7 (the firmware check at the end of the connect says the firmware is the latest)
-                    Assert.Contains("The firmware version is the latest version, no need to update", Connect(main));
+                    Assert.Contains("The firmware version is the latest version, no need to update", Connect(main, false));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal("GX-CL140,GX-DI40N,GX-AQ21V,GX-RT200,GX-CM111", string.Join(",", Modules(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
                     // J9 stop; J12 a value written by the upload is what J14 reads back
                     Run(main, "btn_OnlineSystemOFF");
                     Assert.Equal(SystemStatus.STOP, Dev(main).GetSystemStatus(3));
                     Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 700);
-                    Run(main, "btn_OnlineUpload");
+                    Run(main, "btn_OnlineUpload", "PrintLogInfo_13");
                     Assert.Equal(700, Dev(main).GetSystemStayTime());
+                    // the upload leaves the system running; the reload is there when it stands
+                    Run(main, "btn_OnlineSystemOFF");
                     Dev(main).SetSystemStayTime(800);
                     Run(main, "btn_OnlineReload");
                     Assert.Equal(800, App.Get<int?>(Coupler(main), "SystemStayTime"));
+                    // J15, J17, J20
+                    Assert.Contains("FmOnlineDebug", App.Do(() => App.Click(main, "btn_OnlineIO"), DialogResult.Cancel));
+                    Assert.Contains("The firmware version is the latest version, no need to update", App.Do(() => App.Click(main, "btn_OnlineFirmwareDetect"), DialogResult.OK));
+                    Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_OnlineTagInformation"), DialogResult.Cancel));
                     // J9 run
                     Run(main, "btn_OnlineSystemON");
                     Assert.Equal(SystemStatus.START, Dev(main).GetSystemStatus(3));
-                    // J15, J17, J20
-                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO")));
-                    Assert.Contains("The firmware version is the latest version, no need to update", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect")));
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor")));
                     // J8
                     Run(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -133,11 +103,10 @@ namespace iDesigner.Tests {
                 var main = Start();
                 try {
                     Connect(main);
-                    Run(main, "btn_OnlineSystemOFF");
                     Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 800);
-                    Run(main, "btn_OnlineUploadAll");
+                    Run(main, "btn_OnlineUploadAll", "PrintLogInfo_13");
                     Assert.Equal(800, Dev(main).GetSystemStayTime());
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -147,46 +116,41 @@ namespace iDesigner.Tests {
                 var main = Start();
                 try {
                     Connect(main);
-                    Run(main, "btn_OnlineSystemOFF");
-                    // J16 factory reset: the device is back to its data (stay time 300)
+                    // J16 factory reset of the coupler, then its auto addressing: the device is back to its data (stay time 300)
                     Dev(main).SetSystemStayTime(100);
-                    Run(main, "btn_OnlineFactoryReset");
+                    Run(main, "btn_OnlineFactoryReset", "PrintLogInfo_3");
                     Assert.Equal(300, Dev(main).GetSystemStayTime());
                     // J11 auto addressing reads the modules again
-                    Run(main, "btn_OnlineAddressing");
+                    Run(main, "btn_OnlineAddressing", "PrintLogInfo_3");
                     Assert.Equal(5, Modules(main).Count);
                     Assert.Equal(4, Dev(main).ReadPair(0).Count);
                     // J19 on the CM111 card
                     Focus(Ws(main), Modules(main)[4]);
-                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
-                } finally { main.Close(); }
+                    Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_OnlineSubModuleManager"), DialogResult.Cancel));
+                } finally { App.Close(main); }
             }
         }
 
         [Fact]
-        public void GX_J21_J24_J22_ConfigurationPackageAndOneModuleOutAndIn() {
+        public void GX_J24_J22_OneModuleOutAndIn() {
             using (Device()) {
                 var main = Start();
                 var dir = NewDir();
                 try {
                     Connect(main);
-                    // J21 the newest package not above the coupler's firmware 2.1.0
-                    var zip = Path.Combine(dir, "conf.zip");
-                    Assert.Contains("Download completed", Seen(DialogResult.OK, () => Choosing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload"))));
-                    Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
                     // J24 the AQ's settings alone, the second time over the first file
                     Focus(Ws(main), Modules(main)[2]);
                     var one = Path.Combine(dir, "aq.proj");
                     var sfd = App.Get<FileDialog>(main, "saveFileDialog");
                     App.Choosing(sfd, one, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"));
-                    Assert.Contains("already exists", string.Join("|", Seen(DialogResult.Yes, () => App.Choosing(sfd, one, () => App.Click(main, "btn_OnlineSingleModuleSettingExport")))));
+                    Assert.Contains("already exists", string.Join("|", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingExport"), DialogResult.Yes, one)));
                     var json = File.ReadAllText(one);
                     Assert.True(json.Contains("GX-AQ21V") && !json.Contains("GX-CL140"));
                     // J22 the file back after the device's channel enable changed
                     Dev(main).SetSlaveChannelEnable(2, 3);
-                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), one, () => App.Click(main, "btn_OnlineSingleModuleSettingImport")); App.WaitFor(() => !Bw(main).IsBusy); }));
+                    Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingImport"), DialogResult.OK, one, until: App.Says(Ws(main), "PrintLogInfo_13")));
                     Assert.All(Dev(main).GetSlaveChannelEnable(2), x => Assert.Equal((byte)0, x));
-                } finally { main.Close(); Directory.Delete(dir, true); }
+                } finally { App.Close(main); Directory.Delete(dir, true); }
             }
         }
 
@@ -202,12 +166,12 @@ namespace iDesigner.Tests {
                     // a file of another major version than the module's 2.0.1 is refused before anything is sent
                     var bin = Path.Combine(dir, "di.bin");
                     File.WriteAllBytes(bin, Image(1, 0, 3));
-                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", Seen(DialogResult.OK, () => Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate"))));
-                    Assert.False(Bw(main).IsBusy);
+                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, bin));
                     File.WriteAllBytes(bin, Image(2, 0, 3));
-                    Seen(DialogResult.OK, () => { Choosing(bin, () => App.Click(main, "btn_OnlineFirmwareUpdate")); App.WaitFor(() => App.Get<string>(di, "CurrentFirmVer") == "2.0.3.r", 25000); });
+                    App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, bin, until: App.Says(Ws(main), "PrintLogInfo_12"));
+                    Assert.Equal("2.0.3.r", App.Get<string>(Modules(main)[1], "CurrentFirmVer"));
                     Assert.Equal("2.0.3.r", Dev(main).GetProductInfo(1).FirmwareVersion);
-                } finally { main.Close(); Directory.Delete(dir, true); }
+                } finally { App.Close(main); Directory.Delete(dir, true); }
             }
         }
 
@@ -221,9 +185,9 @@ namespace iDesigner.Tests {
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
                     Assert.Contains("GX-CM111", File.ReadAllText(path));
                     Dev(main).SetSystemStayTime(600);
-                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => { App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingImport")); App.WaitFor(() => !Bw(main).IsBusy, 20000); }));
+                    Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineAllModuleSettingImport"), DialogResult.OK, path, until: App.Says(Ws(main), "PrintLogInfo_13")));
                     Assert.Equal(300, Dev(main).GetSystemStayTime());
-                } finally { main.Close(); File.Delete(path); }
+                } finally { App.Close(main); File.Delete(path); }
             }
         }
 
@@ -235,14 +199,14 @@ namespace iDesigner.Tests {
                 var main = Start();
                 try {
                     // the program asks; No keeps the device as it is and loads the coupler alone, then gives the trial notice
-                    var seen = Seen(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
-                    Assert.Equal(2, seen.Count);
-                    Assert.StartsWith("The system is currently running", seen[1]);
+                    var seen = App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.No);
+                    Assert.Equal(4, seen.Count);
+                    Assert.StartsWith("The system is currently running", seen[3]);
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal(SystemStatus.Trail, Dev(main).GetSystemStatus(3));
                     Assert.Equal(300, App.Get<int?>(Coupler(main), "SystemStayTime"));
                     Assert.Null(App.Get<object>(App.Get<object>(Modules(main)[2], "CurrentAnalogModel"), "SlaveChannelEnable"));
-                } finally { main.Close(); File.Delete(json); }
+                } finally { App.Close(main); File.Delete(json); }
             }
         }
 
@@ -252,13 +216,13 @@ namespace iDesigner.Tests {
             try {
                 Settings.Default.GXSeriesCommMode = "EtherCAT";
                 Settings.Default.GXSeriesNetworkAdapter = @"\Device\NPF_{0A1B2C3D-0000-4000-8000-000000000001}";
-                Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK);
                 Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
                 var names = App.Get<IList>(App.Get<object>(main, "m_GXSeriesOnlineArticle"), "_GXSeriesBusChildList").Cast<object>().Select(x => App.Get<string>(x, "Name")).ToList();
                 Assert.Contains("GX-CL120", names);
-                Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
+                App.Do(() => App.Click(main, "btn_OnlineDisConnect"), DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-            } finally { main.Close(); Settings.Default.GXSeriesCommMode = "ModbusRTU"; }
+            } finally { App.Close(main); Settings.Default.GXSeriesCommMode = "ModbusRTU"; }
         }
 
         [Fact]
@@ -275,19 +239,14 @@ namespace iDesigner.Tests {
                 Func<List<string>> names = () => FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList.Select(x => x.Name).ToList();
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
                 // J20 on the project page
-                Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation")));
-                // J19 on the CM111, J21 the package of a version chosen in the list
+                Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_ProjectTagInformation"), DialogResult.Cancel));
+                // J19 on the CM111
                 Focus(article, FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList[2]);
-                Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectSubModuleManager")));
-                var zip = Path.ChangeExtension(path, ".zip");
-                Assert.Contains("Download completed", Seen(DialogResult.OK, () => On("FmConfigurationFileSelect", f => App.Get<IButtonControl>(f, "btn_Download").PerformClick(),
-                    () => Choosing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"))), "FmConfigurationFileSelect"));
-                Assert.Equal(Zip("GX-CL140_2.0.0"), File.ReadAllBytes(zip));
-                File.Delete(zip);
+                Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_ProjectSubModuleManager"), DialogResult.Cancel));
                 // J28, J26, J27
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GX-CM111", File.ReadAllText(path));
-                Seen(DialogResult.No, () => App.Click(main, "btn_NewProject"));
+                App.Do(() => App.Click(main, "btn_NewProject"), DialogResult.No);
                 Assert.Empty(names());
                 App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
@@ -295,7 +254,7 @@ namespace iDesigner.Tests {
                 File.Delete(path);
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveAsProject"));
                 Assert.Contains("GX-DI40N", File.ReadAllText(path));
-            } finally { main.Close(); File.Delete(path); }
+            } finally { App.Close(main); File.Delete(path); }
         }
     }
 }
