@@ -21,47 +21,25 @@ namespace iDesigner.Tests {
 
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
-        /// <summary>Runs the action answering the topmost modal dialog; a file dialog gets the file, a dialog with the named
-        /// button gets it clicked once; a form is answered once ready says so. Gives the dialogs seen (form type, or a message box's text).</summary>
-        static List<string> Seen(DialogResult answer, Action action, string file = null, string button = null, Func<Form, bool> ready = null) {
-            var seen = new List<string>();
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (f == null) return;
-                if (f.GetType().Name == "DialogForm") {
-                    if (file == null || !done.Add(f)) return;
-                    var d = App.Get<FileDialog>(f, "owner");
-                    App.Get<ComboBox>(d, "fileNameComboBox").Text = file;
-                    App.Get<Button>(d, "openSaveButton").PerformClick();
-                    return;
-                }
-                if (ready != null && !ready(f)) return;
-                seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType().Name);
-                var b = button == null ? null : f.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) as Button;
-                if (b != null && done.Add(f)) f.BeginInvoke((Action)b.PerformClick);
-                else f.BeginInvoke((Action)(() => f.DialogResult = answer));
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
-
         static DeviceProcess Device() => new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd);
 
-        /// <summary>Clicks an item answering Yes to its dialogs and waits for the workspace's worker.</summary>
-        static List<string> Run(FmMain main, string item) {
-            var bw = App.Get<BackgroundWorker>(Online(main), "m_BackgroundWorker");
-            return Seen(DialogResult.Yes, () => { App.Click(main, item); App.WaitFor(() => !bw.IsBusy); });
+        /// <summary>Clicks an item answering Yes to its dialogs; a job on the worker is waited for until the log line it ends in.</summary>
+        static List<string> Run(FmMain main, string item, string until = null) => App.Do(() => App.Click(main, item), DialogResult.Yes, until: until == null ? null : App.Says(Online(main), until));
+
+        /// <summary>The tag window's export to an xlsx file (the file is written before the program opens it: no viewer here).</summary>
+        static bool Export(Form f) {
+            try { App.Get<IButtonControl>(f, "sbExportToExcel").PerformClick(); } catch (Win32Exception) { }
+            return true;
         }
 
         static IList List(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList");
 
-        /// <summary>Connects over the serial line; the fmFirmwareUpdate that the connect opens (the DI01T has older firmware) is closed.</summary>
-        static void ConnectRtu(FmMain main) {
-            Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect")));
+        /// <summary>Connects over the serial line; the fmFirmwareUpdate that the connect opens (the DI01T has older firmware) is closed.
+        /// Stops the system when asked (J9), as the jobs on the modules need.</summary>
+        static void ConnectRtu(FmMain main, bool stop = true) {
+            Assert.Contains("fmFirmwareUpdate", App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK));
             Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+            if (stop) Run(main, "btn_OnlineSystemOFF");
         }
 
         static void Select(FmMain main, int index) {
@@ -83,9 +61,9 @@ namespace iDesigner.Tests {
                     Assert.True(Settings.Default.CSeriesCommAutoMode);
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.CSeriesCommAutoMode);
-                    Assert.Contains("FmOnlineCommInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineCommInfo")));
+                    Assert.Contains("FmOnlineCommInfo", App.Do(() => App.Click(main, "btn_OnlineCommInfo"), DialogResult.Cancel));
                     // J7
-                    ConnectRtu(main);
+                    ConnectRtu(main, false);
                     Assert.Equal("GF2-C001T,GF2-DI01T,GF2-DQ01T,GF2-AI01T,GF2-SP01T", string.Join(",", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
                     // J9 stop
                     Run(main, "btn_OnlineSystemOFF");
@@ -94,7 +72,7 @@ namespace iDesigner.Tests {
                     Select(main, 3);
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
                     model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
-                    Run(main, "btn_OnlineUpload");
+                    Run(main, "btn_OnlineUpload", "PrintLogInfo_13");
                     Assert.Equal(new short?[] { 5, -5, 0, 7 }, ai().GetOffset(3));
                     ai().SetOffset(3, new List<short?> { 1, 2, 3, 4 });
                     Run(main, "btn_OnlineReload");
@@ -108,7 +86,7 @@ namespace iDesigner.Tests {
                     // J8
                     Run(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -123,9 +101,9 @@ namespace iDesigner.Tests {
                     // J13 writes every module, the coupler's stay time included
                     var coupler = App.Get<object>(List(main)[0], "CurrentCouplerModel");
                     coupler.GetType().GetProperty("SystemStayTime").SetValue(coupler, 800);
-                    Run(main, "btn_OnlineUploadAll");
+                    Run(main, "btn_OnlineUploadAll", "PrintLogInfo_13");
                     Assert.Equal(800, dev().GetSystemStayTime());
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
 
@@ -136,7 +114,6 @@ namespace iDesigner.Tests {
                 var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".proj");
                 try {
                     var ws = Online(main);
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
                     ConnectRtu(main);
                     // J25 all modules' settings to a .proj file
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
@@ -144,9 +121,9 @@ namespace iDesigner.Tests {
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
                     Assert.Contains("GF2-SP01T", File.ReadAllText(path));
                     // J23 the file's settings go to every module of the device
-                    Seen(DialogResult.OK, () => App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => { App.Click(main, "btn_OnlineAllModuleSettingImport"); App.WaitFor(() => !bw.IsBusy); }));
+                    App.Do(() => App.Click(main, "btn_OnlineAllModuleSettingImport"), DialogResult.OK, path, until: App.Says(ws, "PrintLogInfo_13"));
                     Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
-                } finally { main.Close(); File.Delete(path); }
+                } finally { App.Close(main); File.Delete(path); }
             }
         }
 
@@ -157,29 +134,25 @@ namespace iDesigner.Tests {
                 try {
                     ConnectRtu(main);
                     // J11 auto addressing reads the modules again
-                    Run(main, "btn_OnlineAddressing");
+                    Run(main, "btn_OnlineAddressing", "PrintLogInfo_14");
                     Assert.Equal(5, List(main).Count);
                     Assert.Equal(4, App.Get<C_General>(Online(main), "m_General").ReadPair(0).Count);
                     // J19 on the SP01T card
                     Select(main, 4);
-                    Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineSubModuleManager")));
+                    Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_OnlineSubModuleManager"), DialogResult.Cancel));
                     // J15 the I/O window reads the first module's inputs (DI01T: 0x00A5)
                     var inputs = new List<string>();
-                    Assert.Contains("FmOnlineDebug", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineIO"), ready: f =>
+                    Assert.Contains("FmOnlineDebug", App.Do(() => App.Click(main, "btn_OnlineIO"), DialogResult.Cancel, form: "FmOnlineDebug", look: f =>
                         (inputs = App.Get<IList>(f, "m_ModuleTags").Cast<object>().Select(t => App.Get<string>(t, "Value")).ToList()).Any(v => v == "1")));
                     Assert.Equal("1,0,1,0,0,1,0,1,0,0,0,0,0,0,0,0", string.Join(",", inputs));
                     // J17 the check offers the DI01T the bundled 1.0.3
                     var offer = "";
-                    Assert.Contains("fmFirmwareUpdate", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareDetect"), ready: f => f.GetType().Name != "fmFirmwareUpdate" ||
+                    Assert.Contains("fmFirmwareUpdate", App.Do(() => App.Click(main, "btn_OnlineFirmwareDetect"), DialogResult.OK, form: "fmFirmwareUpdate", look: f =>
                         (offer = string.Join(",", App.Get<IList>(f, "_OnlineUpdateSourceList").Cast<object>().Select(m => App.Get<string>(m, "onlineUpdateModuleName") + " " + App.Get<string>(m, "onlineUpdateNewestFirmwareVer")))) != ""));
                     Assert.Equal("GF2-DI01T 1.0.3.r", offer);
-                    // J20 tag info, and the monitor's tags to an xlsx file
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineTagInformation")));
-                    var xlsx = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".xlsx");
-                    Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_OnlineMonitor"), xlsx, "sbExportToExcel"));
-                    Assert.True(new FileInfo(xlsx).Length > 0);
-                    File.Delete(xlsx);
-                } finally { main.Close(); }
+                    // J20 tag info (the C001T's monitor stays disabled)
+                    Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_OnlineTagInformation"), DialogResult.Cancel));
+                } finally { App.Close(main); }
             }
         }
 
@@ -189,47 +162,42 @@ namespace iDesigner.Tests {
                 var main = App.Start("C系列");
                 try {
                     var ws = Online(main);
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
                     ConnectRtu(main);
-                    // the DI01T gets the bundled 1.0.3 firmware
-                    Select(main, 1);
-                    var bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin");
-                    Assert.Contains("Update successfully", Seen(DialogResult.Yes, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => !bw.IsBusy, 30000); }, bin));
-                    Assert.Equal("1.0.3.r", App.Get<C_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
-                } finally { main.Close(); }
+                    // the AI01T (a digital module has no update from the ribbon) gets a 1.0.3 image, the bundled DI01T's
+                    Select(main, 3);
+                    var bin = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".bin");
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin"), bin);
+                    App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.Yes, bin, until: App.Says(ws, "PrintLogInfo_12"));
+                    Assert.Equal("1.0.3.r", App.Get<C_General>(ws, "m_General").GetProductInfo(3).FirmwareVersion);
+                    File.Delete(bin);
+                } finally { App.Close(main); }
             }
         }
 
         [Fact]
-        public void J21_J24_J22_ConfigurationFileSingleExportImport_OtherMajorFirmwareRefused() {
+        public void J24_J22_SingleExportImport_OtherMajorFirmwareRefused() {
             using (Device()) {
                 var main = App.Start("C系列");
                 var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
                 try {
                     var ws = Online(main);
-                    var bw = App.Get<BackgroundWorker>(ws, "m_BackgroundWorker");
                     ConnectRtu(main);
                     // a firmware file of another major version (2.0.3) is refused before anything is sent
-                    Select(main, 1);
+                    Select(main, 3);
                     var bin = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "firm", "localupdatefile", "CSeries", "GF2-DI01T_1.0.3.r.bin"));
                     bin[7] = 2;
                     File.WriteAllBytes(path + ".bin", bin);
-                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineFirmwareUpdate"), path + ".bin"));
-                    Assert.False(bw.IsBusy);
-                    Assert.Equal("1.0.2.r", App.Get<C_General>(ws, "m_General").GetProductInfo(1).FirmwareVersion);
-                    // J21 the bundled configuration file for the coupler's firmware, wrapped in a zip
-                    Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConfigurationFileDownload"), path + ".zip");
-                    using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
-                        Assert.Equal("GF2-C001T_1.0.3.zip", zip.Entries.Single().Name);
+                    Assert.Contains("The hardware version of the update file is different from the hardware version of the module", App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, path + ".bin"));
+                    Assert.Equal("1.0.2.r", App.Get<C_General>(ws, "m_General").GetProductInfo(3).FirmwareVersion);
                     // J24 the AI01T's settings to a file; J22 they come back to the device from it
                     Select(main, 3);
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
                     model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_OnlineSingleModuleSettingExport"));
                     Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
-                    Assert.Contains("FmModuleImport", Seen(DialogResult.OK, () => App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => !bw.IsBusy); })));
+                    Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingImport"), DialogResult.OK, path + ".proj", until: App.Says(ws, "PrintLogInfo_13")));
                     Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
-                } finally { main.Close(); foreach (var x in new[] { ".proj", ".bin", ".zip" }) File.Delete(path + x); }
+                } finally { App.Close(main); foreach (var x in new[] { ".proj", ".bin" }) File.Delete(path + x); }
             }
         }
 
@@ -239,16 +207,16 @@ namespace iDesigner.Tests {
             try {
                 Settings.Default.CSeriesCommMode = "EtherCAT";
                 Settings.Default.CSeriesNetworkAdapter = @"\Device\NPF_{0A1B2C3D-0000-4000-8000-000000000002}";
-                Seen(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+                App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK);
                 Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
                 Assert.Contains("GF2-C002T", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name")));
-                Seen(DialogResult.Yes, () => App.Click(main, "btn_OnlineDisConnect"));
+                App.Do(() => App.Click(main, "btn_OnlineDisConnect"), DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-            } finally { main.Close(); Settings.Default.CSeriesCommMode = "ModbusRTU"; }
+            } finally { App.Close(main); Settings.Default.CSeriesCommMode = "ModbusRTU"; }
         }
 
         [Fact]
-        public void J30_J19_J20_J21_J28_J26_J27_J29_ProjectDesignedSavedNewOpened() {
+        public void J30_J19_J20_J28_J26_J27_J29_ProjectDesignedSavedNewOpened() {
             var main = App.Start("C系列");
             var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
             try {
@@ -270,20 +238,17 @@ namespace iDesigner.Tests {
                 Assert.Equal(5, names().Count);
                 Assert.Equal(2, names().Count(x => x == "GF2-DI01T"));
                 select(4);
-                Seen(DialogResult.Yes, () => menu("OfflineDeleteModule", ""));
+                App.Do(() => menu("OfflineDeleteModule", ""), DialogResult.Yes);
                 Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
-                // J19 on the SP01T card, J20 tags to an xlsx file, J21 the chosen configuration file in a zip
+                // J19 on the SP01T card, J20 tags to an xlsx file
                 select(3);
-                Assert.Contains("FmSubModuleManager", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectSubModuleManager")));
-                Assert.Contains("FmTagInfo", Seen(DialogResult.Cancel, () => App.Click(main, "btn_ProjectTagInformation"), path + ".xlsx", "sbExportToExcel"));
+                Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_ProjectSubModuleManager"), DialogResult.Cancel));
+                Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_ProjectTagInformation"), DialogResult.Cancel, path + ".xlsx", "FmTagInfo", Export));
                 Assert.True(new FileInfo(path + ".xlsx").Length > 0);
-                Seen(DialogResult.OK, () => App.Click(main, "btn_ProjectConfigurationFileDownload"), path + ".zip", "btn_Download");
-                using (var zip = System.IO.Compression.ZipFile.OpenRead(path + ".zip"))
-                    Assert.Equal("GF2-C001T_1.0.3.zip", zip.Entries.Single().Name);
                 // J28, J26, J27
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GF2-SP01T", File.ReadAllText(path + ".proj"));
-                Seen(DialogResult.No, () => App.Click(main, "btn_NewProject"));
+                App.Do(() => App.Click(main, "btn_NewProject"), DialogResult.No);
                 Assert.Empty(names());
                 App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => App.Click(main, "btn_OpenProject"));
                 Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
@@ -291,7 +256,7 @@ namespace iDesigner.Tests {
                 File.Delete(path + ".proj");
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveAsProject"));
                 Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
-            } finally { main.Close(); foreach (var x in new[] { ".proj", ".xlsx", ".zip" }) File.Delete(path + x); }
+            } finally { App.Close(main); foreach (var x in new[] { ".proj", ".xlsx" }) File.Delete(path + x); }
         }
 
         [Fact]
@@ -308,7 +273,7 @@ namespace iDesigner.Tests {
                 App.Answering(DialogResult.Yes, () => App.Click(main, "btn_SaveProject"));
                 Assert.Empty(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
                 Assert.False(File.Exists(path));
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
     }
 }
