@@ -137,6 +137,7 @@ namespace iDesigner.Tests {
                 if (until != null && !WaitFor(() => said().Any(x => x != null && x.Contains(until)), ms))
                     throw new TimeoutException("no \"" + until + "\" after " + ms + " ms; seen and logged: " + string.Join(" | ", said()));
             } finally { s_Scope = scope.Outer; }
+            if (scope.Error != null) throw new Exception("in " + form, scope.Error);
             return scope.Seen;
         }
 
@@ -145,6 +146,7 @@ namespace iDesigner.Tests {
             public DialogResult? Answer;
             public string File, Form;
             public Func<Form, bool> Look;
+            public Exception Error;
             public readonly List<string> Seen = new List<string>();
             public DialogResult Answering() { for (var s = this; s != null; s = s.Outer) if (s.Answer != null) return s.Answer.Value; return DialogResult.OK; }
             public T Find<T>(Func<Scope, T> get) where T : class { for (var s = this; s != null; s = s.Outer) if (get(s) != null) return get(s); return null; }
@@ -187,7 +189,9 @@ namespace iDesigner.Tests {
                     var look = scope.Find(s => s.Form == name ? s.Look : null);
                     s_Doing.Add(f);
                     f.BeginInvoke((Action)(() => {
-                        if (look != null && !look(f)) { s_Doing.Remove(f); return; }
+                        bool done = true;
+                    try { done = look == null || look(f); } catch (Exception x) { scope.Error = scope.Error ?? x; }
+                    if (!done) { s_Doing.Remove(f); return; }
                         Record(scope, name, text);
                         if (!f.IsDisposed && f.Visible) f.DialogResult = scope.Answering();
                     }));

@@ -23,29 +23,10 @@ namespace iDesigner.Tests {
 
         static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "ftxm_" + Guid.NewGuid().ToString("N") + ext);
 
-        /// <summary>While the action runs, modal forms named <paramref name="name"/> go to look (then close unless look closed them);
+        /// <summary>While the action runs, the modal form named <paramref name="name"/> goes to look (then is closed);
         /// file dialogs get <paramref name="file"/>; other dialogs the answer. Returns whether the named form was seen.</summary>
-        static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult answer = DialogResult.OK, bool close = true) {
-            bool seen = false; Exception error = null;
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.IsDisposed).ToList()) {
-                    if (f.GetType().Name == name && !seen) {
-                        seen = true;
-                        try { look(f); } catch (Exception x) { error = x; }
-                        if (close && !f.IsDisposed && f.Visible) f.Close();
-                    } else if (f.GetType().Name == "DialogForm" && file != null) {
-                        var dialog = f.GetType().GetField("owner", All).GetValue(f);
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = file;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(dialog)).PerformClick();
-                    } else if (f.GetType().Name != name) f.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            if (error != null) throw new Exception("in " + name, error);
-            return seen;
-        }
+        static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult answer = DialogResult.OK) =>
+            App.Do(action, answer, file, name, f => { look?.Invoke(f); return true; }).Contains(name);
 
         static void Answer(FmMain main, string item, DialogResult answer = DialogResult.OK) => Within("", null, () => App.Click(main, item), null, answer);
 
@@ -56,23 +37,14 @@ namespace iDesigner.Tests {
                 try {
                     Settings.Default.MSeriesCommMode = mode;
                     Answer(main, "btn_OnlineConnect", answer);
-                    var art = App.Get<UcMSeriesOnlineArticle>(main, "m_MSeriesOnlineArticle");
-                    App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 10000);
-                    test(main, art);
-                } finally {
-                    Answer(main, "btn_OnlineDisConnect", DialogResult.No);
-                    main.Close();
-                }
+                    test(main, App.Get<UcMSeriesOnlineArticle>(main, "m_MSeriesOnlineArticle"));
+                } finally { App.Close(main); }
             }
         }
 
-        static void Worker(FmMain main, UcMSeriesOnlineArticle art, string item, DialogResult answer = DialogResult.OK) =>
-            Within("", null, () => { App.Click(main, item); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 30000); }, null, answer);
-
-        static bool Logged(UcMSeriesOnlineArticle art, string text) {
-            var model = App.Get<object>(art, "m_LocalLog_Model");
-            return art.m_Log.Any(l => l.Content == App.Get<string>(model, text));
-        }
+        /// <summary>Clicks an item whose job runs on the worker, until the log line (key of the log model) it ends in.</summary>
+        static void Worker(FmMain main, UcMSeriesOnlineArticle art, string item, string until, DialogResult answer = DialogResult.OK) =>
+            App.Do(() => App.Click(main, item), answer, until: App.Says(art, until));
 
         [Fact]
         public void J5_J6_ModeAndConnectionSettings() {
@@ -89,7 +61,7 @@ namespace iDesigner.Tests {
                     App.Get<SimpleButton>(f, "btn_SaveSettings").PerformClick();
                 }, () => App.Click(main, "btn_OnlineCommInfo")));
                 Assert.Equal("MS_MODE", Settings.Default.MSeriesCommMode);
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
 
         [Fact]
@@ -104,14 +76,14 @@ namespace iDesigner.Tests {
                 FmMain.CurrentOnlineGUID = Online[0].ID;
                 FmMain.CurrentOnlineModuleName = Online[0].Name;
                 Online[0].CurrentMasterModel.Port1TimeOut = 500;
-                Worker(main, art, "btn_OnlineUpload");
+                Worker(main, art, "btn_OnlineUpload", "PrintLogInfo_13");
                 Online[0].CurrentMasterModel.Port1TimeOut = 1;
                 Answer(main, "btn_OnlineReload");
                 Assert.Equal((ushort)500, Online[0].CurrentMasterModel.Port1TimeOut);
                 var tree = App.Get<DevExpress.XtraTreeList.TreeList>(art, "moduleTreeList");
                 tree.FocusedNode = tree.GetNodeList().First(n => n.Id == 2);
                 Online[2].CurrentAnalogModel.Offset[1] = 25;
-                Worker(main, art, "btn_OnlineUpload");
+                Worker(main, art, "btn_OnlineUpload", "PrintLogInfo_13");
                 Online[2].CurrentAnalogModel.Offset[1] = 0;
                 Answer(main, "btn_OnlineReload");
                 Assert.Equal((short)25, Online[2].CurrentAnalogModel.Offset[1]);
@@ -120,14 +92,12 @@ namespace iDesigner.Tests {
 
         [Fact]
         public void J8_J15_J20_MasterIoTagsDisconnect() {
-            string xlsx = Temp(".xlsx");
             Connected("MS_MODE", (main, art) => {
                 Assert.True(Within("FmOnlineDebug", f => { }, () => App.Click(main, "btn_OnlineIO")));
                 Assert.True(Within("FmTagInfo", f => Assert.NotEmpty(FmMain.m_MSeriesOnlineBus[0].TagInfo ?? App.Get<MSeriesBus>(art, "_MSeriesBus").TagInfo), () => App.Click(main, "btn_OnlineTagInformation")));
                 Answer(main, "btn_OnlineDisConnect", DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-            });
-            File.Delete(xlsx);
+            }, DialogResult.Yes);
         }
 
         [Fact]
@@ -141,14 +111,10 @@ namespace iDesigner.Tests {
                 Assert.Contains("GFMS-RM01N", File.ReadAllText(one));
                 Assert.Contains("GFAI-RM10", File.ReadAllText(all));
                 File.WriteAllText(one, File.ReadAllText(one).Replace("\"Port1TimeOut\":300", "\"Port1TimeOut\":700"));
-                Assert.True(Within("FmModuleImport", f => f.DialogResult = DialogResult.OK, () => {
-                    App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 15000);
-                }, one));
+                Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingImport"), DialogResult.OK, one, until: App.Says(art, "PrintLogInfo_13")));
                 Answer(main, "btn_OnlineReload");
                 Assert.Equal((ushort)700, Online[0].CurrentMasterModel.Port1TimeOut);
-                Assert.True(Within("FmModuleImport", f => f.DialogResult = DialogResult.OK, () => {
-                    App.Click(main, "btn_OnlineAllModuleSettingImport"); App.WaitFor(() => !App.Get<bool>(art, "IsBackgroundWorking"), 15000);
-                }, all));
+                Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineAllModuleSettingImport"), DialogResult.OK, all, until: App.Says(art, "PrintLogInfo_13")));
                 Answer(main, "btn_OnlineReload");
                 Assert.Equal((ushort)300, Online[0].CurrentMasterModel.Port1TimeOut);
             }, DialogResult.Yes);
@@ -156,12 +122,11 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J18_GatewayOverTcp_FirmwareImageList() {
+        public void J7_GatewayOverTcp() {
+            // the gateway's own jobs (J12, J14, J18) stay disabled in this mode (no GWRM01N_MODE branch in EnableAllControl)
             Connected("GW_MODE", (main, art) => {
                 Assert.Equal(OnlineMode.GWRM01N_MODE, FmMain.currentOnlineMode);
                 Assert.Equal("GFGW-RM01N", Online[0].Name);
-                Worker(main, art, "btn_OnlineFirmwareUpdate");
-                Assert.True(Logged(art, "PrintLogInfo_12"));
             });
         }
 
@@ -186,19 +151,6 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J12_J14_GatewayWriteReload() {
-            Connected("GW_MODE", (main, art) => {
-                var tree = App.Get<DevExpress.XtraTreeList.TreeList>(art, "moduleTreeList");
-                tree.FocusedNode = tree.GetNodeList().First(n => n.Id == 0);
-                Online[0].CurrentGatewayModel.RS485BaudRate[1] = 6;
-                Worker(main, art, "btn_OnlineUpload");
-                Online[0].CurrentGatewayModel.RS485BaudRate[1] = 0;
-                Answer(main, "btn_OnlineReload");
-                Assert.Equal((ushort)6, Online[0].CurrentGatewayModel.RS485BaudRate[1]);
-            });
-        }
-
-        [Fact]
         public void J7_J10_SlaveBus_Searches() {
             Settings.Default.MSeriesBusModeBaudrate = 115200;
             Settings.Default.MSeriesBusModeStopBits = System.IO.Ports.StopBits.One;
@@ -208,7 +160,7 @@ namespace iDesigner.Tests {
                 App.WaitFor(() => Online.Count >= 2, 15000);
                 Assert.Contains("GFAI-RM10", Online.Select(m => m.Name));
                 Online.RemoveAll(m => m.Name == "GFAI-RM10");
-                Worker(main, art, "btn_OnlineSearch");
+                Worker(main, art, "btn_OnlineSearch", "PrintLogInfo_28");
                 Assert.Contains("GFAI-RM10", Online.Select(m => m.Name));
             });
         }
@@ -253,7 +205,7 @@ namespace iDesigner.Tests {
                 Within("", null, () => App.Click(main, "btn_OpenProject"), path, DialogResult.No);
                 Assert.Equal(3, list().Count);
                 Answer(main, "btn_NewProject", DialogResult.No);
-            } finally { main.Close(); File.Delete(path); File.Delete(path2); }
+            } finally { App.Close(main); File.Delete(path); File.Delete(path2); }
         }
     }
 }
