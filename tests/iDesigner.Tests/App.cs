@@ -141,6 +141,10 @@ namespace iDesigner.Tests {
             return scope.Seen;
         }
 
+        /// <summary>Runs the action; the modal form named goes to look, then is closed; other dialogs as in Do. Gives whether the form was seen.</summary>
+        public static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult answer = DialogResult.OK) =>
+            Do(action, answer, file, name, f => { look?.Invoke(f); return true; }).Contains(name);
+
         sealed class Scope {
             public Scope Outer;
             public DialogResult? Answer;
@@ -193,7 +197,8 @@ namespace iDesigner.Tests {
                     try { done = look == null || look(f); } catch (Exception x) { scope.Error = scope.Error ?? x; }
                     if (!done) { s_Doing.Remove(f); return; }
                         Record(scope, name, text);
-                        if (!f.IsDisposed && f.Visible) f.DialogResult = scope.Answering();
+                        if (f.IsDisposed || !f.Visible || f.DialogResult != DialogResult.None) return;
+                        if (look != null) f.Close(); else f.DialogResult = scope.Answering();
                     }));
                 }
             }

@@ -17,18 +17,12 @@ using Xunit;
 namespace iDesigner.Tests {
 
     public class MSeriesTests {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         static List<MSeriesBusChild> Online => FmMain.m_MSeriesOnlineBus[0].MSeriesBusChildList;
 
         static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "ftxm_" + Guid.NewGuid().ToString("N") + ext);
 
-        /// <summary>While the action runs, the modal form named <paramref name="name"/> goes to look (then is closed);
-        /// file dialogs get <paramref name="file"/>; other dialogs the answer. Returns whether the named form was seen.</summary>
-        static bool Within(string name, Action<Form> look, Action action, string file = null, DialogResult answer = DialogResult.OK) =>
-            App.Do(action, answer, file, name, f => { look?.Invoke(f); return true; }).Contains(name);
-
-        static void Answer(FmMain main, string item, DialogResult answer = DialogResult.OK) => Within("", null, () => App.Click(main, item), null, answer);
+        static void Answer(FmMain main, string item, DialogResult answer = DialogResult.OK) => App.Within("", null, () => App.Click(main, item), null, answer);
 
         /// <summary>Starts the M device stand-in and the program in custom mode, then connects from the ribbon.</summary>
         static void Connected(string mode, Action<FmMain, UcMSeriesOnlineArticle> test, DialogResult answer = DialogResult.No, string json = null) {
@@ -55,7 +49,7 @@ namespace iDesigner.Tests {
                 App.Click(main, "chx_ConnectCustom");
                 Assert.False(Settings.Default.MSeriesCommAutoMode);
                 Settings.Default.MSeriesCommMode = "GW_MODE";
-                Assert.True(Within("FmMSeriesOnlineCommInfo", f => {
+                Assert.True(App.Within("FmMSeriesOnlineCommInfo", f => {
                     App.Get<ComboBoxEdit>(f, "cbx_CommMode").SelectedIndex = 1;
                     App.Get<ComboBoxEdit>(f, "cbx_DeviceIPAddress").Text = "127.0.0.1";
                     App.Get<SimpleButton>(f, "btn_SaveSettings").PerformClick();
@@ -93,8 +87,8 @@ namespace iDesigner.Tests {
         [Fact]
         public void J8_J15_J20_MasterIoTagsDisconnect() {
             Connected("MS_MODE", (main, art) => {
-                Assert.True(Within("FmOnlineDebug", f => { }, () => App.Click(main, "btn_OnlineIO")));
-                Assert.True(Within("FmTagInfo", f => Assert.NotEmpty(FmMain.m_MSeriesOnlineBus[0].TagInfo ?? App.Get<MSeriesBus>(art, "_MSeriesBus").TagInfo), () => App.Click(main, "btn_OnlineTagInformation")));
+                Assert.True(App.Within("FmOnlineDebug", f => { }, () => App.Click(main, "btn_OnlineIO")));
+                Assert.True(App.Within("FmTagInfo", f => Assert.NotEmpty(FmMain.m_MSeriesOnlineBus[0].TagInfo ?? App.Get<MSeriesBus>(art, "_MSeriesBus").TagInfo), () => App.Click(main, "btn_OnlineTagInformation")));
                 Answer(main, "btn_OnlineDisConnect", DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
             }, DialogResult.Yes);
@@ -106,8 +100,8 @@ namespace iDesigner.Tests {
             Connected("MS_MODE", (main, art) => {
                 FmMain.CurrentOnlineGUID = Online[0].ID;
                 FmMain.CurrentOnlineModuleName = Online[0].Name;
-                Within("", null, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"), one);
-                Within("", null, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), all);
+                App.Within("", null, () => App.Click(main, "btn_OnlineSingleModuleSettingExport"), one);
+                App.Within("", null, () => App.Click(main, "btn_OnlineAllModuleSettingExport"), all);
                 Assert.Contains("GFMS-RM01N", File.ReadAllText(one));
                 Assert.Contains("GFAI-RM10", File.ReadAllText(all));
                 File.WriteAllText(one, File.ReadAllText(one).Replace("\"Port1TimeOut\":300", "\"Port1TimeOut\":700"));
@@ -144,7 +138,7 @@ namespace iDesigner.Tests {
             Connected("SLAVE_IO_MODE", (main, art) => {
                 Assert.Equal(OnlineMode.SLAVES_IO_MODE, FmMain.currentOnlineMode);
                 Assert.Equal("1.2.0.0", Online[0].CurrentFirmVer);
-                Within("", null, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => Online[0].CurrentFirmVer == "1.3.0.0", 60000); }, bin);
+                App.Within("", null, () => { App.Click(main, "btn_OnlineFirmwareUpdate"); App.WaitFor(() => Online[0].CurrentFirmVer == "1.3.0.0", 60000); }, bin);
                 Assert.Equal("1.3.0.0", Online[0].CurrentFirmVer);
             }, DialogResult.No, json);
             File.Delete(json); File.Delete(bin);
@@ -196,13 +190,13 @@ namespace iDesigner.Tests {
                 tree.SelectNode(tree.GetNodeList().First(n => n.Id == 3));
                 Menu(art, "Delete");
                 Assert.Equal(3, list().Count);
-                Within("", null, () => App.Click(main, "btn_SaveProject"), path);
+                App.Within("", null, () => App.Click(main, "btn_SaveProject"), path);
                 Assert.Contains("GFAI-RM10", File.ReadAllText(path));
-                Within("", null, () => App.Click(main, "btn_SaveAsProject"), path2);
+                App.Within("", null, () => App.Click(main, "btn_SaveAsProject"), path2);
                 Assert.True(File.Exists(path2));
                 Answer(main, "btn_NewProject", DialogResult.No);
                 Assert.Empty(list());
-                Within("", null, () => App.Click(main, "btn_OpenProject"), path, DialogResult.No);
+                App.Within("", null, () => App.Click(main, "btn_OpenProject"), path, DialogResult.No);
                 Assert.Equal(3, list().Count);
                 Answer(main, "btn_NewProject", DialogResult.No);
             } finally { App.Close(main); File.Delete(path); File.Delete(path2); }

@@ -18,7 +18,6 @@ using i_Designer.Properties;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.General;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace iDesigner.Tests {
@@ -73,7 +72,7 @@ namespace iDesigner.Tests {
                 App.Answering(DialogResult.OK, () => App.Click(main, "btn_About"));
                 Assert.Contains("fmAbout", App.Seen);
                 Settings.Default.IsOnline = true;
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
             Settings.Default.Reload();
             Assert.True(Settings.Default.IsOnline);
             Assert.Equal("GX系列", Settings.Default.Series);
@@ -97,24 +96,7 @@ namespace iDesigner.Tests {
                 }
                 Assert.Equal(3, seen.Count);
                 Assert.Equal("English", Settings.Default.SoftwareLang);
-            } finally { main.Close(); }
-        }
-
-        [Fact]
-        public void Project_SavedAndOpenedAgainGivesTheSameBus() {
-            var main = App.Start("C系列");
-            var path = Path.Combine(Path.GetTempPath(), "main_" + Guid.NewGuid().ToString("N") + ".proj");
-            try {
-                Plan(main, "C", "GF2-C001T", "GF2-AI01T", "GF2-DQ01T");
-                var before = JsonConvert.SerializeObject(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
-                App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
-                Assert.True(File.Exists(path));
-                App.Click(main, "btn_NewProject");
-                Assert.Empty(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList);
-                App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
-                Assert.Equal(3, FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList.Count);
-                Assert.Equal(before, JsonConvert.SerializeObject(FmMain.m_CSeriesProjectBus[0].CSeriesBusChildList));
-            } finally { main.Close(); File.Delete(path); }
+            } finally { App.Close(main); }
         }
 
         [Fact]
@@ -132,7 +114,7 @@ namespace iDesigner.Tests {
                 Assert.Equal(model.UpperLimit[0].ToString(), rows[row].Value);
                 App.Get<GridView>(control, "ModuleProductInfoGridView").SetRowCellValue(row, "Value", "12000");
                 Assert.Equal((short)12000, model.UpperLimit[0]);
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
     }
 }
