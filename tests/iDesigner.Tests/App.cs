@@ -194,8 +194,8 @@ namespace iDesigner.Tests {
                     s_Doing.Add(f);
                     f.BeginInvoke((Action)(() => {
                         bool done = true;
-                    try { done = look == null || look(f); } catch (Exception x) { scope.Error = scope.Error ?? x; }
-                    if (!done) { s_Doing.Remove(f); return; }
+                        try { done = look == null || look(f); } catch (Exception x) { scope.Error = scope.Error ?? x; }
+                        if (!done) { s_Doing.Remove(f); return; }
                         Record(scope, name, text);
                         if (f.IsDisposed || !f.Visible || f.DialogResult != DialogResult.None) return;
                         if (look != null) f.Close(); else f.DialogResult = scope.Answering();
