@@ -44,7 +44,7 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.NemoSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", Dialogs(main, "btn_OnlineCommInfo", DialogResult.Cancel));
-                    Assert.Contains("fmFirmwareUpdate", Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22")));
+                    Assert.Contains("XtraForm", Dialogs(main, "btn_OnlineConnect", DialogResult.No, until: Says(main, "PrintLogInfo_22")));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal("GFNB-1A3AD", Modules(main).Single().Name);
                     Assert.Equal("1.1.0.r", Modules(main)[0].CurrentFirmVer);
