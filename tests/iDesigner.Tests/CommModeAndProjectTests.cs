@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,29 +13,13 @@ namespace iDesigner.Tests {
     /// <summary>Issue 22 (connection mode per series, adapter from the list) and issue 26 (project Open / Save As paths).</summary>
     public class CommModeAndProjectTests {
 
-        /// <summary>Runs the action with each modal dialog handled once as a person would: a file dialog gets the path
-        /// typed and confirmed, a form handled by <paramref name="form"/>, else answered with <paramref name="answer"/>.</summary>
-        static void Person(DialogResult answer, string path, Action action, Action<Form> form = null) {
-            var done = new HashSet<Form>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                if (f == null || !done.Add(f)) return;
-                if (f.GetType().Name != "DialogForm") f.BeginInvoke((Action)(() => { if (form != null) form(f); else f.DialogResult = answer; }));
-                else if (path != null) {
-                    var d = App.Get<FileDialog>(f, "owner");
-                    App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
-                    App.Get<Button>(d, "openSaveButton").PerformClick();
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-        }
-
         static void Page(FmMain main, string page) {
             App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, page);
             App.Pump();
         }
+
+        /// <summary>The log line a C connect ends in.</summary>
+        static string Connected(FmMain main) => App.Says(App.Get<object>(main, "m_CSeriesOnlineArticle"), "PrintLogInfo_22");
 
         static string Proj() => Path.Combine(Path.GetTempPath(), "i22_" + Guid.NewGuid().ToString("N") + ".proj");
 
@@ -53,14 +36,14 @@ namespace iDesigner.Tests {
                 var main = App.Start("C系列");
                 try {
                     Page(main, "rp_OnlineSetting");
-                    Person(DialogResult.No, null, () => App.Click(main, "chx_MSeries"));
+                    App.Do(() => App.Click(main, "chx_MSeries"), DialogResult.No);
                     App.Click(main, "chx_ConnectAuto");
-                    Person(DialogResult.No, null, () => App.Click(main, "chx_CSeries"));
+                    App.Do(() => App.Click(main, "chx_CSeries"), DialogResult.No);
                     Assert.True(App.Get<BarCheckItem>(main, "chx_ConnectCustom").Checked);
-                    Person(DialogResult.OK, null, () => App.Click(main, "btn_OnlineConnect"));
-                    Assert.True(App.WaitFor(() => FmMain.currentOnlineMode == OnlineMode.COUPLER_RTU_MODE));
-                    Person(DialogResult.Yes, null, () => App.Click(main, "btn_OnlineDisConnect"));
-                } finally { main.Close(); }
+                    App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK, until: Connected(main));
+                    Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
+                    App.Do(() => App.Click(main, "btn_OnlineDisConnect"), DialogResult.Yes);
+                } finally { App.Close(main); }
             }
         }
 
@@ -69,15 +52,15 @@ namespace iDesigner.Tests {
             var main = App.Start("C系列");
             try {
                 Page(main, "rp_OnlineSetting");
-                Person(DialogResult.OK, null, () => App.Click(main, "btn_OnlineCommInfo"), f => {
+                Assert.True(App.Within("FmOnlineCommInfo", f => {
                     App.Get<ComboBox>(f, "cbx_CommMode").SelectedIndex = 1;
                     App.Get<ComboBox>(f, "cbx_NetworkAdapter").SelectedIndex = 0;
                     App.Get<Button>(f, "btn_SaveSettings").PerformClick();
-                });
-                Person(DialogResult.OK, null, () => App.Click(main, "btn_OnlineConnect"));
-                Assert.True(App.WaitFor(() => FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE));
-                Person(DialogResult.Yes, null, () => App.Click(main, "btn_OnlineDisConnect"));
-            } finally { main.Close(); }
+                }, () => App.Click(main, "btn_OnlineCommInfo")));
+                App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK, until: Connected(main));
+                Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
+                App.Do(() => App.Click(main, "btn_OnlineDisConnect"), DialogResult.Yes);
+            } finally { App.Close(main); }
         }
 
         [Fact]
@@ -86,15 +69,15 @@ namespace iDesigner.Tests {
             string m = Proj(), c = Proj();
             try {
                 AddModules(main, "M", "GFMS-RM01N", "GFDI-RM01N");
-                Person(DialogResult.No, m, () => App.Click(main, "btn_SaveProject"));
+                App.Do(() => App.Click(main, "btn_SaveProject"), DialogResult.No, m);
                 var before = File.ReadAllText(m);
-                Person(DialogResult.No, null, () => App.Click(main, "chx_CSeries"));
+                App.Do(() => App.Click(main, "chx_CSeries"), DialogResult.No);
                 AddModules(main, "C", "GF2-C001T", "GF2-DI01T");
-                Person(DialogResult.No, m, () => App.Click(main, "btn_OpenProject"));
-                Person(DialogResult.No, c, () => App.Click(main, "btn_SaveProject"));
+                App.Do(() => App.Click(main, "btn_OpenProject"), DialogResult.No, m);
+                App.Do(() => App.Click(main, "btn_SaveProject"), DialogResult.No, c);
                 Assert.Contains("GF2-C001T", File.ReadAllText(c));
                 Assert.Equal(before, File.ReadAllText(m));
-            } finally { main.Close(); File.Delete(m); File.Delete(c); }
+            } finally { App.Close(main); File.Delete(m); File.Delete(c); }
         }
 
         [Fact]
@@ -103,15 +86,15 @@ namespace iDesigner.Tests {
             string first = Proj(), second = Proj();
             try {
                 AddModules(main, "C", "GF2-C001T", "GF2-DI01T");
-                Person(DialogResult.No, first, () => App.Click(main, "btn_SaveProject"));
+                App.Do(() => App.Click(main, "btn_SaveProject"), DialogResult.No, first);
                 var before = File.ReadAllText(first);
-                Person(DialogResult.No, second, () => App.Click(main, "btn_SaveAsProject"));
+                App.Do(() => App.Click(main, "btn_SaveAsProject"), DialogResult.No, second);
                 Assert.Contains(Path.GetFileNameWithoutExtension(second), main.Text);
                 AddModules(main, "C", "GF2-AI01T");
-                Person(DialogResult.No, null, () => App.Click(main, "btn_SaveProject"));
+                App.Do(() => App.Click(main, "btn_SaveProject"), DialogResult.No);
                 Assert.Contains("GF2-AI01T", File.ReadAllText(second));
                 Assert.Equal(before, File.ReadAllText(first));
-            } finally { main.Close(); File.Delete(first); File.Delete(second); }
+            } finally { App.Close(main); File.Delete(first); File.Delete(second); }
         }
     }
 }

@@ -22,32 +22,15 @@ namespace iDesigner.Tests {
         static string NewFile() => Path.Combine(Path.GetTempPath(), "conf_" + Guid.NewGuid().ToString("N") + ".zip");
         static bool Enabled(FmMain main, string item) => App.Get<BarItem>(main, item).Enabled;
 
-        /// <summary>Runs the action doing in each dialog it opens what a person does: the version list's Download (its versions are
-        /// given back), the path typed into the file dialog and saved, OK elsewhere; gives the forms and message texts seen.</summary>
-        static List<string> Doing(string path, Action action) {
-            var seen = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) => {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList()) {
-                    if (f.GetType().Name == "DialogForm") {
-                        var d = App.Get<FileDialog>(f, "owner");
-                        App.Get<ComboBox>(d, "fileNameComboBox").Text = path;
-                        App.Get<Button>(d, "openSaveButton").PerformClick();
-                        continue;
-                    }
-                    if (f is FmConfigurationFileSelect sel) {
-                        seen.Add(string.Join(",", App.Get<ComboBoxEdit>(sel, "cbx_SelectVersion").Properties.Items.Cast<object>()));
-                        App.Get<IButtonControl>(sel, "btn_Download").PerformClick();
-                        continue;
-                    }
-                    seen.Add(f.GetType().Name == "MessageBoxForm" ? App.Get<string>(f, "msgbox_text") : f.GetType() == typeof(XtraForm) ? f.Controls[0].Controls[0].Text : f.GetType().Name);
-                    f.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
+        /// <summary>Clicks the item doing in each dialog what a person does: the version list's Download (its versions go to
+        /// <paramref name="versions"/>), the path typed into the file dialog and saved, OK elsewhere; with <paramref name="until"/>, until
+        /// the box that ends the job. Gives the forms and message texts seen.</summary>
+        static List<string> Doing(FmMain main, string item, string path = null, string until = null, List<string> versions = null) =>
+            App.Do(() => App.Click(main, item), DialogResult.OK, path, "FmConfigurationFileSelect", f => {
+                versions?.Add(string.Join(",", App.Get<ComboBoxEdit>(f, "cbx_SelectVersion").Properties.Items.Cast<object>()));
+                App.Get<IButtonControl>(f, "btn_Download").PerformClick();
+                return true;
+            }, until);
 
         static void Focus(object workspace, string name) {
             var tree = App.Get<TreeList>(workspace, "moduleTreeList");
@@ -62,16 +45,16 @@ namespace iDesigner.Tests {
                 var main = App.Start("GX系列");
                 var zip = NewFile();
                 try {
-                    Doing(null, () => App.Click(main, "btn_OnlineConnect"));
+                    Doing(main, "btn_OnlineConnect");
                     Assert.Equal("GX-CL130", FmMain.CurrentOnlineCouplerName);
                     // J20: the monitor opens the tag view
                     Assert.True(Enabled(main, "btn_OnlineMonitor"));
-                    Assert.Contains("FmTagInfo", Doing(null, () => App.Click(main, "btn_OnlineMonitor")));
+                    Assert.Contains("FmTagInfo", Doing(main, "btn_OnlineMonitor"));
                     // J21: the newest bundled file not above the coupler's firmware 2.1.0 (2.0.0; 2.2.0 is above)
                     Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
-                    Assert.Contains("Download completed", Doing(zip, () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                    Doing(main, "btn_OnlineConfigurationFileDownload", zip, "Download completed");
                     Assert.Equal(Bundled("GXSeries/GX-CL130_2.0.0.zip"), File.ReadAllBytes(zip));
-                } finally { main.Close(); File.Delete(zip); }
+                } finally { App.Close(main); File.Delete(zip); }
             }
         }
 
@@ -86,10 +69,11 @@ namespace iDesigner.Tests {
                 foreach (var m in new[] { "GX-CL130", "GX-DI40N" }) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
                 App.Pump();
                 Assert.True(Enabled(main, "btn_ProjectConfigurationFileDownload"));
-                var seen = Doing(zip, () => App.Click(main, "btn_ProjectConfigurationFileDownload"));
-                Assert.Equal(new[] { "2.0.0,2.2.0", "Download completed" }, seen);
+                var versions = new List<string>();
+                Doing(main, "btn_ProjectConfigurationFileDownload", zip, "Download completed", versions);
+                Assert.Equal(new[] { "2.0.0,2.2.0" }, versions);
                 Assert.Equal(Bundled("GXSeries/GX-CL130_2.2.0.zip"), File.ReadAllBytes(zip));
-            } finally { main.Close(); File.Delete(zip); }
+            } finally { App.Close(main); File.Delete(zip); }
         }
 
         [Fact]
@@ -99,14 +83,14 @@ namespace iDesigner.Tests {
             try {
                 Settings.Default.NemoSeriesCommMode = "EtherCAT";
                 Settings.Default.NemoSeriesNetworkAdapter = @"\Device\NPF_{5A1C0B2E-0000-4000-8000-000000000001}";
-                App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+                App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.No, until: App.Says(App.Get<object>(main, "m_NemoSeriesOnlineArticle"), "PrintLogInfo_22"));
                 Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
                 Focus(App.Get<object>(main, "m_NemoSeriesOnlineArticle"), "GFNC-1A3AD");
                 // J21: the module's revision 1.1 takes its 1.0.0 file, in the form the online workspace reads
                 Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
-                Assert.Contains("Download completed", Doing(file, () => App.Click(main, "btn_OnlineConfigurationFileDownload")));
+                Doing(main, "btn_OnlineConfigurationFileDownload", file, "Download completed");
                 Assert.Equal(Bundled("NemoSeries/GFNC-1A3AD_1.0.0.xml"), File.ReadAllBytes(file));
-            } finally { main.Close(); File.Delete(file); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
+            } finally { App.Close(main); File.Delete(file); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
         }
     }
 }

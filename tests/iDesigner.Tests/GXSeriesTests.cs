@@ -78,8 +78,6 @@ namespace iDesigner.Tests {
                     Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 700);
                     Run(main, "btn_OnlineUpload", "PrintLogInfo_13");
                     Assert.Equal(700, Dev(main).GetSystemStayTime());
-                    // the upload leaves the system running; the reload is there when it stands
-                    Run(main, "btn_OnlineSystemOFF");
                     Dev(main).SetSystemStayTime(800);
                     Run(main, "btn_OnlineReload");
                     Assert.Equal(800, App.Get<int?>(Coupler(main), "SystemStayTime"));

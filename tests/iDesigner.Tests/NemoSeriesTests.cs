@@ -70,8 +70,6 @@ namespace iDesigner.Tests {
                     stay[0] = 500;
                     Dialogs(main, "btn_OnlineUpload", DialogResult.OK, until: Says(main, "PrintLogInfo_13"));
                     Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0] = 1;
-                    // the upload leaves the system running; the reload is there when it stands
-                    App.Click(main, "btn_OnlineSystemOFF");
                     Dialogs(main, "btn_OnlineReload", DialogResult.OK);
                     Assert.Equal((ushort?)500, Modules(main)[0].CurrentNemoModel.SystemStayTimeList[0]);
                 } finally { App.Close(main); }

@@ -13,12 +13,12 @@ namespace iDesigner.Tests {
             using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("GX系列");
                 try {
-                    App.Answering(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
                     var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
+                    App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK, until: App.Says(ws, "PrintLogInfo_22"));
                     var log = App.Get<IList>(ws, "m_Log");
                     Assert.NotEmpty(log);
                     Assert.Equal(log.Count, App.Get<GridControl>(ws, "uploadLog1").Rows.Count);
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
     }

@@ -24,14 +24,14 @@ namespace iDesigner.Tests {
             File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, series.ToLowerInvariant() + ".json")).Replace("\"63\": \"01\"", "\"63\": \"00\""));
             using (new DeviceProcess("--series " + series + " --serial " + SerialPeer.PeerEnd + " --json " + json)) {
                 var main = App.Start(series + "系列");
-                try { action(main); } finally { main.Close(); File.Delete(json); }
+                try { action(main); } finally { App.Close(main); File.Delete(json); }
             }
         }
 
         [Fact]
         public void Nemo_ConnectedStopped_ShowsTheSettingsGrid_AnEditThereUploadsAndReadsBack() => Stopped("Nemo", main => {
             var ws = App.Get<object>(main, "m_NemoSeriesOnlineArticle");
-            App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
+            App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.No, until: App.Says(ws, "PrintLogInfo_22"));
             var control = App.Get<object>(ws, "ucNemoSeries_Digital");
             Assert.False(App.Get<bool>(App.Get<LayoutControlItem>(ws, "lyDetailNemoDigital"), "IsHidden"));
             var rows = App.Get<List<ModuleGridView_Model<CouplerIndex>>>(control, "m_OnlineGridData");
@@ -39,9 +39,7 @@ namespace iDesigner.Tests {
             Assert.Equal("300", rows[row].Value);
             App.Get<GridView>(control, "ModuleProductInfoGridView").SetRowCellValue(row, "Value", "500");
             Assert.True(App.Get<BarItem>(main, "btn_OnlineUpload").Enabled);
-            var child = App.Get<IList>(ws, "_NemoSeriesBusChildList")[0];
-            var model = App.Get<object>(child, "CurrentNemoModel");
-            App.Answering(DialogResult.OK, () => { App.Click(main, "btn_OnlineUpload"); App.WaitFor(() => App.Get<object>(child, "CurrentNemoModel") != model, 30000); });
+            App.Do(() => App.Click(main, "btn_OnlineUpload"), DialogResult.OK, until: App.Says(ws, "PrintLogInfo_13"));
             rows[row].Value = "1";
             App.Click(main, "btn_OnlineReload");
             Assert.Equal("500", rows[row].Value);
@@ -51,12 +49,11 @@ namespace iDesigner.Tests {
         [Fact]
         public void GX_CouplerUploadOnAStoppedSystem_LeavesItStopped() => Stopped("GX", main => {
             var ws = App.Get<object>(main, "m_GXSeriesOnlineArticle");
-            App.Answering(DialogResult.OK, () => App.Click(main, "btn_OnlineConnect"));
+            App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK);
             Func<object> coupler = () => App.Get<object>(App.Get<IList>(ws, "_GXSeriesBusChildList")[0], "CurrentCouplerModel");
-            var model = coupler();
-            model.GetType().GetProperty("SystemStayTime").SetValue(model, 700);
+            coupler().GetType().GetProperty("SystemStayTime").SetValue(coupler(), 700);
             Assert.True(App.Get<BarItem>(main, "btn_OnlineUpload").Enabled);
-            App.Answering(DialogResult.Yes, () => { App.Click(main, "btn_OnlineUpload"); App.WaitFor(() => coupler() != model, 30000); });
+            App.Do(() => App.Click(main, "btn_OnlineUpload"), DialogResult.Yes, until: App.Says(ws, "PrintLogInfo_13"));
             Assert.Equal(700, App.Get<int?>(coupler(), "SystemStayTime"));
             Assert.Equal(SystemStatus.STOP, App.Get<GX_General>(ws, "m_General").GetSystemStatus(3));
             Assert.True(App.Get<BarItem>(main, "btn_OnlineSystemON").Enabled);
