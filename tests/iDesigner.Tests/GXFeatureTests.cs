@@ -24,7 +24,7 @@ namespace iDesigner.Tests {
                         App.Click(main, "btn_OnlineSystemOFF");
                         Assert.True(App.WaitFor(() => rows.Any(r => App.Get<string>(r, "Item") == "CH 01(ms)" && App.Get<string>(r, "Value") == "5")));
                     });
-                } finally { main.Close(); }
+                } finally { App.Close(main); }
             }
         }
     }

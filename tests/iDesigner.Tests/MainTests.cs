@@ -18,7 +18,6 @@ using i_Designer.Properties;
 using i_Designer.Service.LanguageSwitchService.Models.General;
 using i_Designer.Service.LanguageSwitchService.ViewModels.General;
 using i_Designer.Service.ModuleSettingService.Models.General;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace iDesigner.Tests {
@@ -73,7 +72,7 @@ namespace iDesigner.Tests {
                 App.Answering(DialogResult.OK, () => App.Click(main, "btn_About"));
                 Assert.Contains("fmAbout", App.Seen);
                 Settings.Default.IsOnline = true;
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
             Settings.Default.Reload();
             Assert.True(Settings.Default.IsOnline);
             Assert.Equal("GX系列", Settings.Default.Series);
@@ -97,7 +96,7 @@ namespace iDesigner.Tests {
                 }
                 Assert.Equal(3, seen.Count);
                 Assert.Equal("English", Settings.Default.SoftwareLang);
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
 
         [Fact]
@@ -115,7 +114,7 @@ namespace iDesigner.Tests {
                 Assert.Equal(model.UpperLimit[0].ToString(), rows[row].Value);
                 App.Get<GridView>(control, "ModuleProductInfoGridView").SetRowCellValue(row, "Value", "12000");
                 Assert.Equal((short)12000, model.UpperLimit[0]);
-            } finally { main.Close(); }
+            } finally { App.Close(main); }
         }
     }
 }
