@@ -116,11 +116,33 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_GatewayOverTcp() {
-            // the gateway's own jobs (J12, J14, J18) stay disabled in this mode (no GWRM01N_MODE branch in EnableAllControl)
+        public void J7_J12_J14_GatewayOverTcp_ChannelTimeoutWrittenInTheGridReadsBack() {
             Connected("GW_MODE", (main, art) => {
                 Assert.Equal(OnlineMode.GWRM01N_MODE, FmMain.currentOnlineMode);
                 Assert.Equal("GFGW-RM01N", Online[0].Name);
+                var control = App.Get<object>(art, "ucMSeries_Gateway");
+                var view = App.Get<DevExpress.XtraGrid.Views.Grid.GridView>(control, "ModuleProductInfoGridView");
+                view.FocusedRowHandle = App.Get<List<i_Designer.Service.ModuleSettingService.Models.General.ModuleGridView_Model<i_Designer.ENUMS.Module.GatewayIndex>>>(control, "m_OnlineGridData")
+                    .FindIndex(r => r.Index == i_Designer.ENUMS.Module.GatewayIndex.TimeOut && r.ChannelIndex == 0);
+                view.FocusedColumn = view.Columns["Value"];
+                App.Call(view, "ShowEditor");
+                ((SpinEdit)view.ActiveEditor).EditValue = 310;
+                App.Call(view, "CloseEditor");
+                // the upload ends in its reload of the gateway
+                Worker(main, art, "btn_OnlineUpload", "PrintLogInfo_42");
+                Online[0].CurrentGatewayModel.RS485Timeout[0] = 0;
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal((ushort)310, Online[0].CurrentGatewayModel.RS485Timeout[0]);
+            });
+        }
+
+        [Fact]
+        public void J18_GatewayFirmwareUpdate_TheImageListsVersionReloads() {
+            Connected("GW_MODE", (main, art) => {
+                Assert.Equal("1.0.3.0", Online[0].CurrentGatewayModel.FirmwareVersion);
+                Assert.Contains("Update successfully", App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, until: "Update successfully", ms: 180000));
+                Answer(main, "btn_OnlineReload");
+                Assert.Equal("2.1.2.r", Online[0].CurrentGatewayModel.FirmwareVersion);
             });
         }
 

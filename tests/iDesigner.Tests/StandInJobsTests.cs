@@ -7,8 +7,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>Jobs whose end is a value the device computed from what the program wrote: the C device's connect and reload.
-    /// (The M gateway's firmware update, upload and reload stay disabled after a GWRM01N connect: no test clicks them.)</summary>
+    /// <summary>Jobs whose end is a value the device computed from what the program wrote: the C device's connect and reload.</summary>
     public class StandInJobsTests {
 
         /// <summary>Clicks the item answering its dialogs, until the box or log line whose text holds <paramref name="until"/>.</summary>

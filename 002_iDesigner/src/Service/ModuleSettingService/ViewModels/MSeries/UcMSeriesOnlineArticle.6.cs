@@ -353,9 +353,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
             #region 子模組溝通模式
 
-            // In this mode, System ON/OFF, search, online I/O and tag info are not assigned, so
-            // they keep whatever state they already had.
-            if (FmMain.currentOnlineMode == OnlineMode.SLAVES_IO_MODE)
+            // In this mode, and for the GFGW-RM01N gateway (one module, no search), System ON/OFF,
+            // search, online I/O and tag info are not assigned, so they keep whatever state they
+            // already had.
+            if (FmMain.currentOnlineMode == OnlineMode.SLAVES_IO_MODE || FmMain.currentOnlineMode == OnlineMode.GWRM01N_MODE)
             {
                 m_BtnCommMode.Enabled = false;
                 m_BtnCommInfo.Enabled = false;
