@@ -13,10 +13,7 @@ namespace iDesigner.Tests {
     /// <summary>Issue 22 (connection mode per series, adapter from the list) and issue 26 (project Open / Save As paths).</summary>
     public class CommModeAndProjectTests {
 
-        static void Page(FmMain main, string page) {
-            App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, page);
-            App.Pump();
-        }
+        static void Page(FmMain main, string page) => MainTests.Page(main, page);
 
         /// <summary>The log line a C connect ends in.</summary>
         static string Connected(FmMain main) => App.Says(App.Get<object>(main, "m_CSeriesOnlineArticle"), "PrintLogInfo_22");

@@ -24,7 +24,7 @@ namespace iDesigner.Tests {
 
     public class MainTests {
 
-        static void Page(FmMain main, string page) {
+        internal static void Page(FmMain main, string page) {
             App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, page);
             App.Pump();
         }
