@@ -14,11 +14,13 @@ namespace i_Designer.ENUMS
         START = 1,
         // 0x63 讀回 0: 停止 (只在停止時讀取設定)
         Stop = STOP, STOP_MODE = STOP, IDLE = STOP, SystemIdle = STOP,
-        CONFIG = STOP, CONFIG_MODE = STOP, Config_Mode = STOP,
+        CONFIG = STOP, CONFIG_MODE = STOP,
+        // C 連線: 停止時為 Run_Mode, 運行時為 Config_Mode (詢問是否停止系統)
+        Run_Mode = STOP,
         Preparation = STOP,
         Normal = STOP, MODE_NORMAL = STOP,
         // 0x63 讀回 1: 運行 (讀取設定前程式先寫入 Normal)
-        RUN = START, Run = START, RUNNING = START, Running = START, RUN_MODE = START, Run_Mode = START, OPERATE_MODE = START,
+        RUN = START, Run = START, RUNNING = START, Running = START, RUN_MODE = START, Config_Mode = START, OPERATE_MODE = START,
         Boot = START, Maintain = START, MODE_CONFIG = START, Sleep = START,
         ONLINE = START, Online = START, POLLING = START,
         // GX 授權狀態
