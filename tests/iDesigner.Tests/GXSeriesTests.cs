@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using i_Designer;
@@ -85,9 +86,16 @@ namespace iDesigner.Tests {
                     Assert.Contains("FmOnlineDebug", App.Do(() => App.Click(main, "btn_OnlineIO"), DialogResult.Cancel));
                     Assert.Contains("The firmware version is the latest version, no need to update", App.Do(() => App.Click(main, "btn_OnlineFirmwareDetect"), DialogResult.OK));
                     Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_OnlineTagInformation"), DialogResult.Cancel));
-                    // J9 run
-                    Run(main, "btn_OnlineSystemON");
+                    // J9 run after a click on a lower row of the AQ's settings (CH03 UpperLimit, index 14 of 24 rows): the grid shows its polling rows; the stop gives the settings back
+                    Focus(Ws(main), Modules(main)[2]);
+                    var grid = App.Get<GridControl>(App.Get<object>(Ws(main), "ucAnalog_Plus"), "ModuleProductInfoGrid");
+                    Func<string> rows = () => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue));
+                    grid.CurrentCell = grid.Rows[14].Cells[1];
+                    Run(main, "btn_OnlineSystemON", "PrintLogInfo_6");
                     Assert.Equal(SystemStatus.START, Dev(main).GetSystemStatus(3));
+                    Assert.EndsWith("Polling Status|CH01(0x4000)|CH02(0x4001)|CH03(0x4002)|CH04(0x4003)", rows());
+                    Run(main, "btn_OnlineSystemOFF", "PrintLogInfo_7");
+                    Assert.Contains("|CH03 UpperLimit|", rows());
                     // J8
                     Run(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);

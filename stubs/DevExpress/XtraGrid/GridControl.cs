@@ -37,7 +37,12 @@ namespace DevExpress.XtraGrid
         public void EndInit() { (m_MainView as GridView)?.Bind(); }
         public void RefreshDataSource() => (m_MainView as GridView)?.RefreshData();
         public void ExportToXlsx(string filePath) => (m_MainView as GridView)?.ExportToXlsx(filePath);
-        internal void SetGridSource(object source) => Unscrolled(() => base.DataSource = source);
+        /// <summary>A list that shrank without telling (a List refilled) keeps its old position in the binding context: the position is first brought onto its rows, as a real grid moves its focus.</summary>
+        internal void SetGridSource(object source)
+        {
+            if (source != null && BindingContext?[source] is CurrencyManager m && m.Position >= m.Count) m.Refresh();
+            Unscrolled(() => base.DataSource = source);
+        }
         /// <summary>Mono's grid fails scrolling to its new current row (once the row is current) when its view fits no whole row: that failure is dropped.
         /// A binding broken off there (rows added, only the scroll left) is closed as Mono closes it, else the grid never binds again and shows no rows.</summary>
         internal void Unscrolled(Action change)
