@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
@@ -15,11 +16,16 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>GX module monitor (J20) and configuration-file download (J21) for a coupler other than GX-CL140, Nemo's over EtherCAT.</summary>
+    /// <summary>GX module monitor (J20) and configuration-file download (J21) for a coupler other than GX-CL140, Nemo's over EtherCAT,
+    /// C's for a coupler other than GF2-C001T.</summary>
     public class ConfigurationFileTests {
 
         static byte[] Bundled(string file) => File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xml", "localconfigurationfile", file));
         static string NewFile() => Path.Combine(Path.GetTempPath(), "conf_" + Guid.NewGuid().ToString("N") + ".zip");
+        /// <summary>The one entry of the zip that the C pages write around the bundled file.</summary>
+        static byte[] Entry(string zip) {
+            using (var z = ZipFile.OpenRead(zip)) using (var m = new MemoryStream()) { z.Entries.Single().Open().CopyTo(m); return m.ToArray(); }
+        }
         static bool Enabled(FmMain main, string item) => App.Get<BarItem>(main, item).Enabled;
 
         /// <summary>Clicks the item doing in each dialog what a person does: the version list's Download (its versions go to
@@ -31,6 +37,15 @@ namespace iDesigner.Tests {
                 App.Get<IButtonControl>(f, "btn_Download").PerformClick();
                 return true;
             }, until);
+
+        /// <summary>On the project page, adds the modules as the module menu does.</summary>
+        static void Design(FmMain main, string series, params string[] modules) {
+            App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
+            App.Pump();
+            var article = App.Get<UserControl>(main, "m_" + series + "SeriesProjectArticle");
+            foreach (var m in modules) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
+            App.Pump();
+        }
 
         static void Focus(object workspace, string name) {
             var tree = App.Get<TreeList>(workspace, "moduleTreeList");
@@ -63,11 +78,7 @@ namespace iDesigner.Tests {
             var main = App.Start("GX系列");
             var zip = NewFile();
             try {
-                App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
-                App.Pump();
-                var article = App.Get<UserControl>(main, "m_GXSeriesProjectArticle");
-                foreach (var m in new[] { "GX-CL130", "GX-DI40N" }) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
-                App.Pump();
+                Design(main, "GX", "GX-CL130", "GX-DI40N");
                 Assert.True(Enabled(main, "btn_ProjectConfigurationFileDownload"));
                 var versions = new List<string>();
                 Doing(main, "btn_ProjectConfigurationFileDownload", zip, "Download completed", versions);
@@ -91,6 +102,37 @@ namespace iDesigner.Tests {
                 Doing(main, "btn_OnlineConfigurationFileDownload", file, "Download completed");
                 Assert.Equal(Bundled("NemoSeries/GFNC-1A3AD_1.0.0.xml"), File.ReadAllBytes(file));
             } finally { App.Close(main); File.Delete(file); Settings.Default.NemoSeriesCommMode = "ModbusRTU"; }
+        }
+
+        [Fact]
+        public void C_OnlineConfigurationFile_ForAGF2C003T() {
+            var json = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "c.json")).Replace("\"type\": \"5401\"", "\"type\": \"5403\"").Replace("1.0.2.r", "1.0.3.r"));
+            using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd + " --json " + json)) {
+                var main = App.Start("C系列");
+                var zip = NewFile();
+                try {
+                    // the running coupler is stopped when the connect asks (its modules at the newest firmware: no update offer)
+                    App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.Yes);
+                    Assert.Equal("GF2-C003T", FmMain.CurrentOnlineCouplerName);
+                    // J21: the coupler's firmware 1.0.4 takes its 1.0.0 file, wrapped in the zip written
+                    Doing(main, "btn_OnlineConfigurationFileDownload", zip, "Download completed");
+                    Assert.Equal(Bundled("CSeries/GF2-C003T_1.0.0.zip"), Entry(zip));
+                } finally { App.Close(main); File.Delete(zip); File.Delete(json); }
+            }
+        }
+
+        [Fact]
+        public void C_ProjectConfigurationFile_ForAGF2C004T() {
+            var main = App.Start("C系列");
+            var zip = NewFile();
+            try {
+                Design(main, "C", "GF2-C004T", "GF2-DI01T");
+                var versions = new List<string>();
+                Doing(main, "btn_ProjectConfigurationFileDownload", zip, "Download completed", versions);
+                Assert.Equal(new[] { "1.0.0" }, versions);
+                Assert.Equal(Bundled("CSeries/GF2-C004T_1.0.0.zip"), Entry(zip));
+            } finally { App.Close(main); File.Delete(zip); }
         }
     }
 }
