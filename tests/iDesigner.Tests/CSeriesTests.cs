@@ -19,7 +19,7 @@ namespace iDesigner.Tests {
     /// <summary>C series jobs from the ribbon against the device stand-in (J numbers of jobs.md).</summary>
     public class CSeriesTests {
 
-        static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
+        internal static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
         static DeviceProcess Device() => new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd);
 
@@ -34,12 +34,18 @@ namespace iDesigner.Tests {
 
         static IList List(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList");
 
-        /// <summary>Connects over the serial line; the fmFirmwareUpdate that the connect opens (the DI01T has older firmware) is closed.
-        /// Stops the system when asked (J9), as the jobs on the modules need.</summary>
-        static void ConnectRtu(FmMain main, bool stop = true) {
-            Assert.Contains("fmFirmwareUpdate", App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK));
+        /// <summary>The question the connect asks of a running system: whether to stop it.</summary>
+        internal static string Question(FmMain main) => App.Get<string>(App.Get<object>(Online(main), "m_LocalMessage_Model"), "MessageInfo_36");
+
+        /// <summary>Connects over the serial line answering the question whether to stop a running system Yes, as the jobs on the modules
+        /// need, or No; the fmFirmwareUpdate that the full load opens (the DI01T has older firmware) is closed, No to going on with the update.
+        /// With <paramref name="until"/>, waits for the log line of that key. Gives what was seen.</summary>
+        internal static List<string> ConnectRtu(FmMain main, bool stop = true, string until = null) {
+            var seen = App.Do(() => App.Click(main, "btn_OnlineConnect"), stop ? DialogResult.Yes : DialogResult.No, form: "fmFirmwareUpdate",
+                look: f => { App.Do(f.Close, DialogResult.No); return true; }, until: until == null ? null : App.Says(Online(main), until));
             Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
-            if (stop) Run(main, "btn_OnlineSystemOFF");
+            Assert.Equal(stop, seen.Contains("fmFirmwareUpdate"));
+            return seen;
         }
 
         static void Select(FmMain main, int index) {
@@ -62,9 +68,10 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.CSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", App.Do(() => App.Click(main, "btn_OnlineCommInfo"), DialogResult.Cancel));
-                    // J7
-                    ConnectRtu(main, false);
+                    // J7, the question whether to stop answered No: the system runs on
+                    Assert.Contains(Question(main), ConnectRtu(main, false));
                     Assert.Equal("GF2-C001T,GF2-DI01T,GF2-DQ01T,GF2-AI01T,GF2-SP01T", string.Join(",", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
+                    Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
                     // J9 stop
                     Run(main, "btn_OnlineSystemOFF");
                     Assert.Equal(SystemStatus.STOP, dev().GetSystemStatus(3));

@@ -37,7 +37,7 @@ namespace iDesigner.Tests {
                     App.Click(main, "chx_ConnectAuto");
                     App.Do(() => App.Click(main, "chx_CSeries"), DialogResult.No);
                     Assert.True(App.Get<BarCheckItem>(main, "chx_ConnectCustom").Checked);
-                    App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK, until: Connected(main));
+                    App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.No, until: Connected(main));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     App.Do(() => App.Click(main, "btn_OnlineDisConnect"), DialogResult.Yes);
                 } finally { App.Close(main); }

@@ -15,11 +15,8 @@ namespace iDesigner.Tests {
 
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
 
-        /// <summary>Connects; the transfer and project buttons are enabled while the system stands.</summary>
-        static void ConnectStopped(FmMain main) {
-            App.Answering(DialogResult.No, () => App.Click(main, "btn_OnlineConnect"));
-            App.Answering(DialogResult.Yes, () => App.Click(main, "btn_OnlineSystemOFF"));
-        }
+        /// <summary>Connects, answering Yes to the question whether to stop the system; the transfer and project buttons are enabled while the system stands.</summary>
+        static void ConnectStopped(FmMain main) => CSeriesTests.ConnectRtu(main);
 
         static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "ftx_" + Guid.NewGuid().ToString("N") + ext);
 

@@ -21,9 +21,8 @@ namespace iDesigner.Tests {
                     var ws = App.Get<object>(main, "m_CSeriesOnlineArticle");
                     var log = App.Get<IEnumerable>(ws, "m_Log");
                     Func<string, bool> logged = text => log.Cast<object>().Any(l => App.Get<string>(l, "Content").Contains(text));
-                    Run(main, "btn_OnlineConnect", DialogResult.OK, App.Says(ws, "PrintLogInfo_22"));
-                    // the reload is there when the system stands
-                    Run(main, "btn_OnlineSystemOFF", DialogResult.Yes);
+                    // the question whether to stop the system answered Yes: the reload is there when the system stands
+                    CSeriesTests.ConnectRtu(main);
                     Run(main, "btn_OnlineReload", DialogResult.Yes, "Reloaded module information");
                     Assert.True(logged("Reloaded module information successfully"));
                     Assert.False(logged("incomplete") || logged("not supported"));

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraLayout;
+using Fentavex.idesigner.FENTAVEXLib.CSeries;
 using Fentavex.idesigner.FENTAVEXLib.GXSeries;
 using i_Designer;
 using i_Designer.ENUMS;
@@ -15,7 +16,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>The system status (0x63) as the program writes and reads it, against a device stand-in whose system is stopped.</summary>
+    /// <summary>The system status (0x63) as the program writes and reads it, against a device stand-in whose system is stopped (or running, for the C connect's question).</summary>
     public class SystemStatusTests {
 
         /// <summary>Runs the action on the series' page, the device stand-in started from a copy of its data with the system stopped (0x63 = 00).</summary>
@@ -59,5 +60,24 @@ namespace iDesigner.Tests {
             Assert.True(App.Get<BarItem>(main, "btn_OnlineSystemON").Enabled);
             Assert.False(App.Get<BarItem>(main, "btn_OnlineSystemOFF").Enabled);
         });
+
+        [Fact]
+        public void C_ConnectAsksARunningCouplerToStop_YesStopsItWithItsSettingsShown_AStoppedOneIsNotAsked() {
+            using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
+                var main = App.Start("C系列");
+                try {
+                    var ws = CSeriesTests.Online(main);
+                    Assert.Contains(CSeriesTests.Question(main), CSeriesTests.ConnectRtu(main, until: "PrintLogInfo_7"));
+                    Assert.Equal(SystemStatus.STOP, App.Get<C_General>(ws, "m_General").GetSystemStatus(3));
+                    Assert.True(App.Get<BarItem>(main, "btn_OnlineSystemON").Enabled);
+                    Assert.False(App.Get<bool>(App.Get<LayoutControlItem>(ws, "lyCoupler"), "IsHidden"));
+                    Assert.Contains(App.Get<List<ModuleGridView_Model<CouplerIndex>>>(App.Get<object>(ws, "ucCoupler_Plus"), "m_OnlineGridData"), r => r.Index == CouplerIndex.SystemStayTime && r.Value == "300");
+                } finally { App.Close(main); }
+            }
+            Stopped("C", main => {
+                Assert.DoesNotContain(CSeriesTests.Question(main), CSeriesTests.ConnectRtu(main));
+                Assert.Equal(SystemStatus.STOP, App.Get<C_General>(CSeriesTests.Online(main), "m_General").GetSystemStatus(3));
+            });
+        }
     }
 }
