@@ -235,6 +235,7 @@ class MDevice
     readonly List<Unit> m_Units = new List<Unit>();
     bool m_Iap;
     uint m_IapSum;
+    byte[] m_Flash; // the master's image, by byte address
 
     public MDevice(string json)
     {
@@ -278,13 +279,13 @@ class MDevice
         {
             case "UseUsb": case "UseBus": return Encoding.ASCII.GetBytes(text + "OK");
             case "CheckIAP": return Encoding.ASCII.GetBytes(m_Iap ? "IAPBlock" : "APPBlock");
-            case "UseIAP": m_Iap = true; m_IapSum = 0; ms.R[0xFCCF] = 1; return null; // update mode: the flash is erased
+            case "UseIAP": m_Iap = true; m_IapSum = 0; ms.R[0xFCCF] = 1; m_Flash = Enumerable.Repeat((byte)0xFF, 0x10000).ToArray(); return null; // update mode: the flash is erased
             case "WhoIsIt?":
                 var r = ms.R;
                 var who = Encoding.ASCII.GetBytes("WhoIsIt?OK ").Concat(Program.Ascii((string)ms.J["name"], 10, 0x20))
                     .Concat(new[] { 0x4000, 0x5002, 0x7000, 0x4001, 0x4002, 0x4003, 0x4004, 0x4005, 0x4006, 0x4007, 0x4008, 0x4009, 0x400A, 0x400B }.Select(a => (byte)Reg(ms, a)))
                     .Concat(new[] { 0x4003, 0x400A, 0x400B }.Select(a => (byte)(Reg(ms, a) >> 8))).Concat(new[] { (byte)Reg(ms, 0x4070) })
-                    .Concat(Program.Ascii((string)ms.J["fw"], 3, 0x30));
+                    .Concat(BE(Reg(ms, 0x8005)).Concat(BE(Reg(ms, 0x8006))).Take(3)); // the running firmware version (product info)
                 return who.ToArray(); // 42 bytes, read by position (no CRC)
         }
         if (f[1] == 0x46 && f.Length > 2 && Find(f[0]) is Unit su) return Program.WithCrc(new byte[] { f[0], 0x46, f[2], SlaveUpdate(su, f) });
@@ -369,9 +370,18 @@ class MDevice
     void Store(Unit u, int addr, ushort[] v)
     {
         ushort iap = Reg(u, 0xFA63);
+        if (m_Iap && addr < 0xF000) // master image block: 8 words at a byte address of its flash, not its registers
+        {
+            for (int i = 0; i < v.Length; i++) { m_IapSum += v[i]; m_Flash[addr + 2 * i] = (byte)(v[i] >> 8); m_Flash[addr + 2 * i + 1] = (byte)v[i]; }
+            return;
+        }
         for (int i = 0; i < v.Length; i++) u.R[addr + i] = v[i];
-        if (m_Iap && addr < 0xF000) foreach (var w in v) m_IapSum += w; // master image block
-        if (m_Iap && addr == 0xFAAF) m_Iap = false;                      // 'ZZ': checksum checked, back to the application
+        if (m_Iap && addr == 0xFAAF) // 'ZZ': checksum checked, the new image runs; its first 4 bytes are its firmware version
+        {
+            m_Iap = false;
+            u.R[0x8005] = (ushort)(m_Flash[0] << 8 | m_Flash[1]);
+            u.R[0x8006] = (ushort)(m_Flash[2] << 8 | m_Flash[3]);
+        }
         if (u.Role == "master" && addr == 0x5001 && v[0] == 1)          // data effective: the 0x6000 block becomes the settings WhoIsIt reads
         {
             for (int i = 1; i < 12; i++) u.R[0x4000 + i] = Reg(u, 0x6000 + i);
