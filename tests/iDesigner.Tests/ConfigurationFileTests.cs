@@ -34,6 +34,8 @@ namespace iDesigner.Tests {
         static List<string> Doing(FmMain main, string item, string path = null, string until = null, List<string> versions = null) =>
             App.Do(() => App.Click(main, item), DialogResult.OK, path, "FmConfigurationFileSelect", f => {
                 versions?.Add(string.Join(",", App.Get<ComboBoxEdit>(f, "cbx_SelectVersion").Properties.Items.Cast<object>()));
+                // the caption leaves the chosen version in view
+                Assert.False(App.Get<Control>(f, "lbl_SelectVersion").Bounds.IntersectsWith(App.Get<Control>(f, "cbx_SelectVersion").Bounds));
                 App.Get<IButtonControl>(f, "btn_Download").PerformClick();
                 return true;
             }, until);

@@ -37,14 +37,14 @@ namespace i_Designer.Service.ConfigurationFileService.ViewModels
             // 
             // cbx_SelectVersion
             // 
-            this.cbx_SelectVersion.Location = new System.Drawing.Point(150, 20);
+            this.cbx_SelectVersion.Location = new System.Drawing.Point(240, 20);
             this.cbx_SelectVersion.Name = "cbx_SelectVersion";
             this.cbx_SelectVersion.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             this.cbx_SelectVersion.Size = new System.Drawing.Size(170, 26);
             // 
             // btn_Download
             // 
-            this.btn_Download.Location = new System.Drawing.Point(230, 64);
+            this.btn_Download.Location = new System.Drawing.Point(320, 64);
             this.btn_Download.Name = "btn_Download";
             this.btn_Download.Size = new System.Drawing.Size(90, 30);
             this.btn_Download.Click += new System.EventHandler(this.btn_Download_Click);
@@ -54,7 +54,7 @@ namespace i_Designer.Service.ConfigurationFileService.ViewModels
             this.AcceptButton = this.btn_Download;
             this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 19F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(340, 110);
+            this.ClientSize = new System.Drawing.Size(430, 110);
             this.Controls.Add(this.lbl_SelectVersion);
             this.Controls.Add(this.cbx_SelectVersion);
             this.Controls.Add(this.btn_Download);
