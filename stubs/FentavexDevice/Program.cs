@@ -174,9 +174,9 @@ class FxDevice
                 var j = m.J;
                 return Program.Ascii((string)j["series"], 10, 0x20).Concat(BitConverter.GetBytes(Convert.ToUInt16((string)j["type"], 16))).Concat(m.Fw).Concat(Version((string)j["boot"]))
                     .Concat(new[] { (byte)j["year"], (byte)j["week"] }).Concat(BitConverter.GetBytes((ushort)j["serial"])).Concat(new[] { (byte)((string)j["hw"])[0], Convert.ToByte(((string)j["hw"]).Substring(1), 16) }).ToArray();
-            case 0x93: // status bits (top nibble 8 = boot, 4 = application; bit 0 = running) + the stored error flags (bit 0 = no error)
-                return BitConverter.GetBytes((m.Update ? 0x80000000u : 0x40000000u) | Running).Concat(Get(m.Slot, 0x93, new byte[0])).ToArray();
-            case 0x67: return new[] { Running }.Concat(Get(p.FirstOrDefault(), 0xA6, new byte[0])).ToArray();
+            case 0x93: // status bits (top nibble 8 = boot, 4 = application; low byte the state: 4 = polling while running, 5 = idle) + the stored error flags (bit 0 = no error)
+                return BitConverter.GetBytes((m.Update ? 0x80000000u : 0x40000000u) | (Running != 0 ? 4u : 5u)).Concat(Get(m.Slot, 0x93, new byte[0])).ToArray();
+            case 0x67: return new byte[1].Concat(Get(p.FirstOrDefault(), 0xA6, new byte[0])).ToArray(); // polling status flags (none set) + the slot's I/O data
             case 0x68: return m_Modules.Where(x => x.Slot != 0 || m_Modules.Count == 1).SelectMany(x => Get(x.Slot, 0xA6, new byte[0])).ToArray();
             case 0x6A: return Get(m.Slot, 0xA6, new byte[0]).Take((int?)m.J["inputs"] ?? 0).ToArray(); // Nemo online I/O: the inputs, the first bytes of its I/O data
             case 0x70: return new byte[] { (byte)(m.Update ? 0x81 : 0x00) };

@@ -94,6 +94,10 @@ namespace iDesigner.Tests {
                     Run(main, "btn_OnlineSystemON", "PrintLogInfo_6");
                     Assert.Equal(SystemStatus.START, Dev(main).GetSystemStatus(3));
                     Assert.EndsWith("Polling Status|CH01(0x4000)|CH02(0x4001)|CH03(0x4002)|CH04(0x4003)", rows());
+                    // while it runs, the polling timer shows CH04 as the output word the device holds (gx.json: the AQ's A6, low byte first)
+                    var a6 = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gx.json")))["modules"][2]["store"]["A6"].ToString();
+                    var ch4 = (short)Convert.ToUInt16(a6.Substring(14, 2) + a6.Substring(12, 2), 16);
+                    Assert.True(App.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Last().Cells[2].FormattedValue as string == ch4 + "(0x" + ch4.ToString("X4") + ")", 5000));
                     Run(main, "btn_OnlineSystemOFF", "PrintLogInfo_7");
                     Assert.Contains("|CH03 UpperLimit|", rows());
                     // J8
