@@ -40,6 +40,24 @@ namespace iDesigner.Tests {
         static void Worker(FmMain main, UcMSeriesOnlineArticle art, string item, string until, DialogResult answer = DialogResult.OK) =>
             App.Do(() => App.Click(main, item), answer, until: App.Says(art, until));
 
+        /// <summary>The AI's input words 0xA000.. (m.json, id 3) as the online I/O form shows them.</summary>
+        static List<string> StoredAI(int count) {
+            var words = ((string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "m.json")))["units"][3]["regs"]["A000"]).Split(' ');
+            return words.Take(count).Select(w => (short)Convert.ToUInt16(w, 16)).Select(v => v + "(0x" + v.ToString("X4") + ")").ToList();
+        }
+
+        /// <summary>Opens the online I/O form, chooses a module and gives the values its timer reads.</summary>
+        static List<string> Io(FmMain main, int module) {
+            List<string> values = null;
+            Assert.True(App.Within("FmOnlineDebug", f => {
+                var tags = App.Get<System.Collections.IList>(f, "m_ModuleTags");
+                App.Get<ComboBoxEdit>(f, "cbx_ModuleSelect").SelectedIndex = module;
+                App.WaitFor(() => tags.Cast<object>().All(t => !string.IsNullOrEmpty(App.Get<string>(t, "Value"))), 5000);
+                values = tags.Cast<object>().Select(t => App.Get<string>(t, "Value")).ToList();
+            }, () => App.Click(main, "btn_OnlineIO")));
+            return values;
+        }
+
         [Fact]
         public void J5_J6_ModeAndConnectionSettings() {
             var main = App.Start("M系列");
@@ -67,6 +85,7 @@ namespace iDesigner.Tests {
                 Assert.Equal(SystemStatus.Run, App.Get<SystemStatus>(art, "CurSystemStatus"));
                 Answer(main, "btn_OnlineSystemOFF");
                 Assert.Equal(SystemStatus.Stop, App.Get<SystemStatus>(art, "CurSystemStatus"));
+                Assert.Equal(StoredAI(4), Io(main, 1));
                 FmMain.CurrentOnlineGUID = Online[0].ID;
                 FmMain.CurrentOnlineModuleName = Online[0].Name;
                 Online[0].CurrentMasterModel.Port1TimeOut = 500;
@@ -85,13 +104,19 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J8_J15_J20_MasterIoTagsDisconnect() {
-            Connected("MS_MODE", (main, art) => {
-                Assert.True(App.Within("FmOnlineDebug", f => { }, () => App.Click(main, "btn_OnlineIO")));
+        public void J8_J10_J15_J20_GatewayRM02N_SearchIoTagsDisconnect() {
+            string json = Temp(".json");
+            File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "m.json")).Replace("\"type\": \"0104\"", "\"type\": \"0101\"").Replace("GFGW-RM01N", "GFGW-RM02N"));
+            Connected("GW_MODE", (main, art) => {
+                Assert.Equal(OnlineMode.GWRM02N_MODE, FmMain.currentOnlineMode);
+                Worker(main, art, "btn_OnlineSearch", "PrintLogInfo_28");
+                // the AI's 8 input words: CH1-4 and Max/MinLimit CH1-4
+                Assert.Equal(StoredAI(8), Io(main, 1));
                 Assert.True(App.Within("FmTagInfo", f => Assert.NotEmpty(FmMain.m_MSeriesOnlineBus[0].TagInfo ?? App.Get<MSeriesBus>(art, "_MSeriesBus").TagInfo), () => App.Click(main, "btn_OnlineTagInformation")));
                 Answer(main, "btn_OnlineDisConnect", DialogResult.Yes);
                 Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
-            }, DialogResult.Yes);
+            }, DialogResult.No, json);
+            File.Delete(json);
         }
 
         [Fact]

@@ -227,7 +227,12 @@ namespace i_Designer.ViewModels.OnlineDebugger
                     if (FmMain.currentOnlineMode == OnlineMode.MS_MODE)
                         ai = m_MSGeneral.MASTER_ReadAIOnlineDebug_Plus(modbusID);
                     else if (FmMain.currentOnlineMode == OnlineMode.GWRM01N_MODE || FmMain.currentOnlineMode == OnlineMode.GWRM02N_MODE)
+                    {
                         ai = m_GWSlavesGeneral.GW_TO_SLAVES_ReadAIOnlineDebug_Plus(modbusID);
+                        // 第二組 4 字組 0xA004~0xA007 (GFAI 的 Max/MinLimit CH)
+                        if (wordCount > 4)
+                            ai = ai?.Concat(m_GWSlavesGeneral.GW_TO_SLAVES_ReadAIOnlineDebug2_Plus(modbusID)).ToList();
+                    }
                     else
                         ai = Enumerable.Range(0, wordCount).Select(i => m_SlavesGeneral.ReadAIOnlineDebug(modbusID, (byte)i)).ToList();
                     return ai?.Select(v => v + "(0x" + v.ToString("X4") + ")").ToList();
