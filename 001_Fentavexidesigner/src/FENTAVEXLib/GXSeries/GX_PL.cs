@@ -40,7 +40,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     // The first 5 bytes and the last 2 bytes of the reply are dropped, leaving
                     // only the payload.
@@ -78,7 +78,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     int n = 0;
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
@@ -118,7 +118,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -156,7 +156,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -186,9 +186,9 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                // A reply longer than 8 bytes leaves at least 4 payload bytes for the 32-bit
+                // A reply longer than 10 bytes leaves at least 4 payload bytes for the 32-bit
                 // value.
-                if (result.IsSuccess && result.Content.Length > 8)
+                if (result.IsSuccess && result.Content.Length > 10)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // The payload is decoded little-endian, matching the write order. For example,
@@ -228,7 +228,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -268,7 +268,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -298,9 +298,9 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                // A reply longer than 12 bytes leaves at least 8 payload bytes, 4 for each
+                // A reply longer than 14 bytes leaves at least 8 payload bytes, 4 for each
                 // channel.
-                if (result.IsSuccess && result.Content.Length > 12)
+                if (result.IsSuccess && result.Content.Length > 14)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // Payload bytes 0–3 are channel 1 and bytes 4–7 are channel 2, each
@@ -334,7 +334,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -364,7 +364,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length > 6)
+                if (result.IsSuccess && result.Content.Length > 8)
                 {
                     int n = 0;
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
@@ -406,7 +406,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -446,7 +446,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -476,7 +476,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length > 12)
+                if (result.IsSuccess && result.Content.Length > 14)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // Channel 1 is decoded from bytes 0–3 and channel 2 from bytes 4–7, least
@@ -517,7 +517,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -557,7 +557,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -587,7 +587,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length > 12)
+                if (result.IsSuccess && result.Content.Length > 14)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // Channel 1 is decoded from bytes 0–3 and channel 2 from bytes 4–7, least
@@ -621,7 +621,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -651,7 +651,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length > 6)
+                if (result.IsSuccess && result.Content.Length > 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     plModel.CH1InputLogic = result_iResult[0];
@@ -690,7 +690,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -729,7 +729,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < 3; i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length >= 7)
+                if (result.IsSuccess && result.Content.Length >= 8)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     if (result_iResult[0] == 0x81)
@@ -759,7 +759,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> result = m_Modbus.FentavexDefine2(sendBuffer);
-                if (result.IsSuccess && result.Content.Length > 12)
+                if (result.IsSuccess && result.Content.Length > 14)
                 {
                     byte[] result_iResult = result.Content.RemoveBegin(5).RemoveLast(2);
                     // Channel 1 is decoded from bytes 0–3 and channel 2 from bytes 4–7,
@@ -783,7 +783,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.GXSeries
             byte[] value_bytes = new byte[length];
             // This computes the number of bytes the value needs, log base 256 of value+1 rounded
             // up. For 0 it gives 0 bytes and for 300 it gives 2 bytes.
-            var byte_econded = (int)System.Math.Ceiling(System.Math.Log(value + 1u) / System.Math.Log(0x100));
+            var byte_econded = (int)System.Math.Ceiling(System.Math.Log(value + 1.0) / System.Math.Log(0x100));
             // A value that needs more bytes than length allows throws ArgumentException instead of
             // being truncated.
             if (byte_econded > length)
