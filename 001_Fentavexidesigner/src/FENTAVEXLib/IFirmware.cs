@@ -34,9 +34,9 @@ namespace Fentavex.idesigner.FENTAVEXLib
       for (int i = 0; i < Math.Max(tryTimes, 1); i++)
       {
         OperateResult<Byte[]> result = m_Modbus.FentavexDefine2(SendData);
-        // A reply of at least 7 bytes is needed so that at least one status byte is left after
+        // A reply of at least 8 bytes is needed so that at least one status byte is left after
         // dropping 5 leading and 2 trailing bytes.
-        if (result.IsSuccess && result.Content.Length >= 7)
+        if (result.IsSuccess && result.Content.Length >= 8)
         {
           // The status byte is the first byte after the 5-byte reply header. The last 2 bytes are
           // left out.
@@ -79,7 +79,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
       for (int i = 0; i < 3; i++)
       {
         OperateResult<Byte[]> result = m_Modbus.FentavexDefine2(SendData);
-        if (result.IsSuccess && result.Content.Length >= 7)
+        if (result.IsSuccess && result.Content.Length >= 8)
         {
           byte[] resultdata = result.Content.RemoveBegin(5).RemoveLast(2);
           if (resultdata[0] == 0x81)
@@ -276,8 +276,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
         }
 
         // The leftover bytes sit at the front of the block and the rest stays 0xFF. ReadBinLength
-        // must not exceed the length of ReadBinData.
-        Array.Copy(ReadBinData, ReadBinLength - AddLen, VerData, 0, AddLen);
+        // leaves out the 32-byte header (block 0), so the leftover bytes end ReadBinData.
+        Array.Copy(ReadBinData, ReadBinLength + 32 - AddLen, VerData, 0, AddLen);
 
 
         Byte[] SendData = new byte[39];
@@ -287,9 +287,9 @@ namespace Fentavex.idesigner.FENTAVEXLib
         SendData[nIndex++] = 0x72;
         SendData[nIndex++] = 0x22;
         SendData[nIndex++] = 0x00;
-        // The padded block is numbered one past the full blocks. Example: 1000 bytes give 31 full
-        // blocks (0..30) and 8 leftover bytes, which are sent as block 31 with 24 bytes of 0xFF
-        // after them.
+        // The padded block is numbered one past the full blocks. Example: 1000 bytes after the
+        // header give 31 full blocks (1..31) and 8 leftover bytes, which are sent as block 32 with
+        // 24 bytes of 0xFF after them.
         SendData[nIndex++] = (byte)((ReadBinLength / 32 + 1) & 0xFF);
         SendData[nIndex++] = (byte)((((ReadBinLength / 32 + 1)) & 0xFF00) >> 8);
         SendData[nIndex++] = 0xFF;
@@ -759,7 +759,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
           VerData[i] = 0xFF;
         }
 
-        Array.Copy(ReadBinData, ReadBinLength - AddLen, VerData, 0, AddLen);
+        Array.Copy(ReadBinData, ReadBinLength + 32 - AddLen, VerData, 0, AddLen);
 
 
         Byte[] SendData = new byte[39];
@@ -839,7 +839,7 @@ namespace Fentavex.idesigner.FENTAVEXLib
           VerData[i] = 0xFF;
         }
 
-        Array.Copy(ReadBinData, ReadBinLength - AddLen, VerData, 0, AddLen);
+        Array.Copy(ReadBinData, ReadBinLength + 32 - AddLen, VerData, 0, AddLen);
 
 
         Byte[] SendData = new byte[39];
