@@ -100,9 +100,9 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             for (int i = 0; i < Math.Max(tryTimes, 1); i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
-                    // The length check only ensures the header and CRC exist; a shorter payload
-                    // than six bytes makes the indexing below throw instead of retrying.
-                    if (brResult.Content.Length >= (byte)7) {
+                    // The length check ensures the header, the six payload bytes read below and
+                    // the CRC exist; a shorter reply is retried.
+                    if (brResult.Content.Length >= (byte)13) {
                         int startIndex = 0;
 
                         byte[] resq = brResult.Content.RemoveBegin(5).RemoveLast(2);
@@ -141,7 +141,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             for (int i = 0; i < Math.Max(tryTimes, 1); i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
-                    if (brResult.Content.Length >= (byte)7) {
+                    if (brResult.Content.Length >= (byte)13) {
 
                         int startIndex = 0;
 
