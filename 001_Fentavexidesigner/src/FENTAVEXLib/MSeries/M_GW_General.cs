@@ -2085,7 +2085,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         {
             string[] mac = MACAddress.Split(':');
 
-            byte[] bytes = new byte[4];
+            byte[] bytes = Array.ConvertAll(mac, s => Convert.ToByte(s, 16));
             byte[] sendCommand = new byte[21];
             int tIndex = 0;
 
@@ -2098,7 +2098,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = 0xFA;
             sendCommand[tIndex++] = 0x10;
             sendCommand[tIndex++] = 0x20;
-            sendCommand[tIndex++] = 0x14;
+            sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x00;
             sendCommand[tIndex++] = 0x04;
             sendCommand[tIndex++] = 0x08;
@@ -2106,6 +2106,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             sendCommand[tIndex++] = bytes[0];
             sendCommand[tIndex++] = bytes[3];
             sendCommand[tIndex++] = bytes[2];
+            sendCommand[tIndex++] = bytes[5];
+            sendCommand[tIndex++] = bytes[4];
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
 
@@ -2696,8 +2698,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     break;
             }
 
-            sendCommand[tIndex++] = dataBitsIndex;
             sendCommand[tIndex++] = 0x00;
+            sendCommand[tIndex++] = dataBitsIndex;
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
             for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
@@ -2749,8 +2751,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     break;
             }
 
-            sendCommand[tIndex++] = dataBitsIndex;
             sendCommand[tIndex++] = 0x00;
+            sendCommand[tIndex++] = dataBitsIndex;
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
             for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
@@ -2802,8 +2804,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     break;
             }
 
-            sendCommand[tIndex++] = dataBitsIndex;
             sendCommand[tIndex++] = 0x00;
+            sendCommand[tIndex++] = dataBitsIndex;
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
             for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
@@ -2855,8 +2857,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     break;
             }
 
-            sendCommand[tIndex++] = dataBitsIndex;
             sendCommand[tIndex++] = 0x00;
+            sendCommand[tIndex++] = dataBitsIndex;
 
             OperateResult<byte[]> tempResult = new OperateResult<byte[]>();
             for (int i = 0; i < 3; System.Threading.Thread.Sleep(Timeout), i++)
