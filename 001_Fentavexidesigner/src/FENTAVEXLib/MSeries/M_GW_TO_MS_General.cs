@@ -740,8 +740,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <returns></returns>
         public byte GW_TO_MS_GetErrorMode(byte masterID)
         {
-            // Reads register 0x4070. Note that the matching write goes to 0x6007, not into the
-            // 0x40xx block.
+            // Reads register 0x4007, paired with the write at 0x6007.
             byte[] data = new byte[12];
             int index = 0;
             data[index++] = 0x00;
@@ -753,7 +752,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             data[index++] = masterID;//0
             data[index++] = 0x03; //1 功能碼讀取
             data[index++] = 0x40; //2 暫存器位置
-            data[index++] = 0x70; // 3 暫存器位置
+            data[index++] = 0x07; // 3 暫存器位置
             data[index++] = 0;
             data[index++] = 0x01;// 5 紀錄長度
             OperateResult<byte[]> result = m_Modbus.QuaberelDefineTCP_GW_TO_MS(data);
@@ -813,8 +812,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <returns></returns>
         public byte GW_TO_MS_GetExternal1Mode(byte masterID)
         {
-            // Reads 0x4002. The same address is read by GW_TO_MS_GetInternalMode, while the
-            // internal-mode write goes to 0x6006.
+            // Reads 0x4002, paired with the write at 0x6002.
             byte[] data = new byte[12];
             int index = 0;
             data[index++] = 0x00;
@@ -947,7 +945,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <returns></returns>
         public byte GW_TO_MS_GetInternalMode(byte masterID)
         {
-            // Reads 0x4002, the same register as GW_TO_MS_GetExternal1Mode.
+            // Reads 0x4006, paired with the write at 0x6006.
             byte[] data = new byte[12];
             int index = 0;
             data[index++] = 0x00;
@@ -959,7 +957,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             data[index++] = masterID;//0
             data[index++] = 0x03; //1 功能碼讀取
             data[index++] = 0x40; //2 暫存器位置
-            data[index++] = 0x02; // 3 暫存器位置
+            data[index++] = 0x06; // 3 暫存器位置
             data[index++] = 0;
             data[index++] = 0x01;// 5 紀錄長度
             OperateResult<byte[]> result = m_Modbus.QuaberelDefineTCP_GW_TO_MS(data);
@@ -1244,7 +1242,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <param name="externalMode"></param>
         public void GW_TO_MS_WriteInternalMode(byte masterID, byte externalMode)
         {
-            // Writes 0x6006, although both mode reads use 0x4002.
+            // Writes 0x6006. It is read back through 0x4006.
             byte[] data = new byte[15];
             int index = 0;
             data[index++] = 0x00;
