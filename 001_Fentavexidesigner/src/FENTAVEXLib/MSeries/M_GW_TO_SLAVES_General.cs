@@ -670,8 +670,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             data[offset++] = 0x00;
             data[offset++] = 4;
             data[offset++] = 8;//Byte count
-            // A mode string outside the four listed values writes no low byte. Every later byte
-            // then moves up one place, and the frame ends with an unset zero byte.
+            // A mode string outside the four listed values sends nothing and returns false.
             data[offset++] = 0x00;
             if (mSeriesAnalogPlus_Model.Ch1_AnalogModeType == "-10V…10V")
                 data[offset++] = 0x00;
@@ -681,6 +680,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 data[offset++] = 0x02;
             else if (mSeriesAnalogPlus_Model.Ch1_AnalogModeType == "1V…5V")
                 data[offset++] = 0x03;
+            else
+                return false;
             data[offset++] = 0x00;
             if (mSeriesAnalogPlus_Model.Ch2_AnalogModeType == "-10V…10V")
                 data[offset++] = 0x00;
@@ -690,6 +691,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 data[offset++] = 0x02;
             else if (mSeriesAnalogPlus_Model.Ch2_AnalogModeType == "1V…5V")
                 data[offset++] = 0x03;
+            else
+                return false;
             data[offset++] = 0x00;
             if (mSeriesAnalogPlus_Model.Ch3_AnalogModeType == "-10V…10V")
                 data[offset++] = 0x00;
@@ -699,6 +702,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 data[offset++] = 0x02;
             else if (mSeriesAnalogPlus_Model.Ch3_AnalogModeType == "1V…5V")
                 data[offset++] = 0x03;
+            else
+                return false;
             data[offset++] = 0x00;
             if (mSeriesAnalogPlus_Model.Ch4_AnalogModeType == "-10V…10V")
                 data[offset++] = 0x00;
@@ -708,6 +713,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 data[offset++] = 0x02;
             else if (mSeriesAnalogPlus_Model.Ch4_AnalogModeType == "1V…5V")
                 data[offset++] = 0x03;
+            else
+                return false;
 
             OperateResult<Byte[]> Ret_resualt;
             for (int i = 0; i < 3; Thread.Sleep(Timeout), i++)
@@ -1796,7 +1803,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// </summary>
         public bool GW_TO_SLAVES_WriteRTDOffset(MSeriesRTDPlus_Model rTDPlus_Model)
         {
-            Byte[] data = new byte[29];
+            Byte[] data = new byte[21];
             int offset = 0;
             data[offset++] = 0;
             data[offset++] = 0;
