@@ -1152,7 +1152,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             tempBytes[j++] = 0x08;
             tempBytes[j++] = 0x00;
             // The texts must match exactly, including the single-character ellipsis. Each channel
-            // adds a zero high byte and then one code byte only when a text matches.
+            // adds a zero high byte and then one code byte; a text that matches none returns false
+            // without sending.
             if (analogPlus_Model.Ch1_AnalogModeType == "-10V…10V")
             {
                 tempBytes[j++] = 0x00;
@@ -1168,6 +1169,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             else if (analogPlus_Model.Ch1_AnalogModeType == "1V…5V")
             {
                 tempBytes[j++] = 0x03;
+            }
+            else
+            {
+                return false;
             }
 
             tempBytes[j++] = 0x00;
@@ -1187,6 +1192,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             {
                 tempBytes[j++] = 0x03;
             }
+            else
+            {
+                return false;
+            }
 
             tempBytes[j++] = 0x00;
             if (analogPlus_Model.Ch3_AnalogModeType == "-10V…10V")
@@ -1205,6 +1214,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             {
                 tempBytes[j++] = 0x03;
             }
+            else
+            {
+                return false;
+            }
 
             tempBytes[j++] = 0x00;
             if (analogPlus_Model.Ch4_AnalogModeType == "-10V…10V")
@@ -1222,6 +1235,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             else if (analogPlus_Model.Ch4_AnalogModeType == "1V…5V")
             {
                 tempBytes[j++] = 0x03;
+            }
+            else
+            {
+                return false;
             }
 
             OperateResult<byte[]> read;
@@ -1709,7 +1726,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         {
 
             ushort moduletype = 0;
-            byte[] sendbytes = new byte[(12)];
+            byte[] sendbytes = new byte[(6)];
             int j = 0;
 
             sendbytes[j++] = masterID;
