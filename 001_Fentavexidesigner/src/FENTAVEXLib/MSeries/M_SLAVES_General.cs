@@ -347,6 +347,12 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     return "GFAI-RM20N";
                 if (data.ToString("X4") == "0524")
                     return "GFAI-RM21N";
+                if (data.ToString("X4") == "0411")
+                    return "GFAR-RM11";
+                if (data.ToString("X4") == "0421")
+                    return "GFAR-RM21";
+                if (data.ToString("X4") == "0801")
+                    return "GFRT-RM01";
 
             }
             return "";
@@ -455,8 +461,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     p.Type = (ushort)(Data[cnt++] << 8);
                     p.Type |= (Data[cnt++]);
 
-                    // This table has more codes than SLAVES_ReadSlaveModuleType (0x411, 0x421,
-                    // 0x801); an unlisted code leaves ModuleName unset.
+                    // This table has the same codes as SLAVES_ReadSlaveModuleType; an unlisted
+                    // code leaves ModuleName unset.
                     switch (p.Type)
                     {
                         case 0x100:
