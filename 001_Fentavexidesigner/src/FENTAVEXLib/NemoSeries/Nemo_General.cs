@@ -55,7 +55,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
                 if (tempResult.IsSuccess &&
-                    tempResult.Content.Length >= 7)
+                    tempResult.Content.Length >= 8)
                 {
                     // [05 atter] 切掉HEAD
                     byte[] tempBytes = tempResult.Content.RemoveBegin(5);
@@ -109,11 +109,10 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             for (int j = 0; j < Math.Max(tryTimes, 1); j++)
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
-                // Content must be at least 7 bytes, so after stripping the 5-byte head and the
-                // 2-byte CRC the payload can be empty. The two-byte read below then throws, and
-                // the exception is not caught here.
+                // Content must be at least 9 bytes, so after stripping the 5-byte head and the
+                // 2-byte CRC the payload holds the two bytes read below.
                 if (tempResult.IsSuccess &&
-                    tempResult.Content.Length >= 7)
+                    tempResult.Content.Length >= 9)
                 {
                     // [05 atter] 切掉HEAD
                     byte[] tempBytes = tempResult.Content.RemoveBegin(5);
@@ -163,7 +162,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
                 if (tempResult.IsSuccess &&
-                    tempResult.Content.Length >= 7)
+                    tempResult.Content.Length >= 8)
                 {
                     // [05 atter] 切掉HEAD
                     byte[] tempBytes = tempResult.Content.RemoveBegin(5);
@@ -214,15 +213,14 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
             {
                 tempResult = m_Modbus.FentavexDefine2(btCMD);
                 if (tempResult.IsSuccess &&
-                    tempResult.Content.Length >= 7)
+                    tempResult.Content.Length >= 8)
                 {
                     // [05 atter] 切掉HEAD
                     byte[] tempBytes = tempResult.Content.RemoveBegin(5);
                     // [00 ~後兩個] 切掉 CRC
                     tempBytes = tempBytes.RemoveLast(2);
 
-                    // Only the first payload byte is the slot. A payload of zero length would
-                    // throw here.
+                    // Only the first payload byte is the slot.
                     byte tempValue = tempBytes[0];
 
                     return tempValue.ToString();
@@ -338,7 +336,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
 
                 // Only a transport failure is retried. A reply that is not 0x81 returns false
                 // straight away, unlike SetTimeLock.
-                if (m_Content.IsSuccess && m_Content.Content.Length >= 7)
+                if (m_Content.IsSuccess && m_Content.Content.Length >= 8)
                 {
                     // 刪除 PDU 的 Header
                     byte[] tempBytes = m_Content.Content.RemoveBegin(5);
@@ -396,7 +394,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
                 m_Content = m_Modbus.FentavexDefine2(bin_Read);
 
                 // Only transport failures are retried. A rejection returns false without retrying.
-                if (m_Content.IsSuccess && m_Content.Content.Length >= 7)
+                if (m_Content.IsSuccess && m_Content.Content.Length >= 8)
                 {
                     // 刪除 PDU 的 Header
                     byte[] tempBytes = m_Content.Content.RemoveBegin(5);
