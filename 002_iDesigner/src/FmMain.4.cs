@@ -330,6 +330,8 @@ namespace i_Designer
                         {
                             CurrentFeature = Feature_ENUM.NemoSeriesProjectSetting;
                         }
+                        chx_CSeries.Checked = false;
+                        chx_GXSeries.Checked = false;
                         ChangeFeature();
                         return false;
                     }
@@ -373,6 +375,9 @@ namespace i_Designer
                         {
                             CurrentFeature = Feature_ENUM.MSeriesProjectSetting;
                         }
+                        chx_CSeries.Checked = false;
+                        chx_GXSeries.Checked = false;
+                        chx_NemoSeries.Checked = false;
                         ChangeFeature();
                         return false;
                     }
