@@ -444,7 +444,7 @@ public partial class FmMain : RibbonForm
     /// </summary>
     private void btn_ResetiDesinger_ItemClick(object sender, ItemClickEventArgs e)
     {
-        XtraMessageBox.Show(m_LocalMessage_Model.MessageInfo_36, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        if (XtraMessageBox.Show(m_LocalMessage_Model.MessageInfo_36, m_LocalMessage_Model.MessageInfo_9, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
 
         string strRegPath = @"Software\Fentavex\i-Designer\Messages";
         try
