@@ -56,13 +56,15 @@ namespace i_Designer.Helper
 
                 if (gatewayModel.EthernetGateway != "0.0.0.0")
                 {
-                    // Both strings already matched ipPattern, so each split yields four parts and
-                    // index 2 always exists.
+                    // All three strings already matched their patterns, so each split yields four
+                    // parts and index 3 always exists.
                     string[] ipParts = gatewayModel.EthernetIP.Split('.');
                     string[] gatewayParts = gatewayModel.EthernetGateway.Split('.');
-                    for (int i = 0; i < 3; i++)
+                    string[] maskParts = gatewayModel.EthernetMask.Split('.');
+                    for (int i = 0; i < 4; i++)
                     {
-                        if (ipParts[i] != gatewayParts[i])
+                        int maskOctet = int.Parse(maskParts[i]);
+                        if ((int.Parse(ipParts[i]) & maskOctet) != (int.Parse(gatewayParts[i]) & maskOctet))
                             return ShowWarn(msgModel.MessageInfo_66, msgModel);
                     }
                 }
