@@ -237,7 +237,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                         Monitor = "模组监控",
 
                         // 恢复出厂设置 
-                        FactoryReset = "恢復出厂设定",
+                        FactoryReset = "恢复出厂设定",
 
                         // 下载组态文件 
                         ConfigurationFileDownload = "配置文件下载",
