@@ -111,7 +111,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                         MessageInfo_12 = "Project save failed",
                         MessageInfo_13 = "Project read failed",
                         MessageInfo_14 = "Project opened successfully",
-                        MessageInfo_15 = "Project has been closed",
+                        MessageInfo_15 = "A new project has been opened",
                         MessageInfo_16 = "Please first click the drop-down list on the upper left to select the series",
                         MessageInfo_17 = "Project upload successful",
                         MessageInfo_18 = "Project upload failed",
