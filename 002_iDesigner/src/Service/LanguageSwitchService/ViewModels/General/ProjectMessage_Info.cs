@@ -305,7 +305,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                         MessageInfo_14 = "Project opened successfully",
 
                         //已開啟新專案
-                        MessageInfo_15 = "Project has been closed",
+                        MessageInfo_15 = "New project opened",
 
                         // Please first click the drop-down list on the upper left to select the series
                         MessageInfo_16 = "Please first click the drop-down list on the upper left to select the series",
