@@ -48,8 +48,9 @@ namespace i_Designer.Service.ModuleFeatureManagerService.ViewModels
             LoadFeatures();
         }
         /// <summary>
-        /// A missing file, or any parse error, leaves the tables empty or half filled and is not
-        /// reported. Every lookup then gives back Unknown or an empty list.
+        /// A missing file leaves the tables empty and is not reported; a parse error leaves them
+        /// empty or half filled and is written to the trace log. Every lookup then gives back
+        /// Unknown or an empty list.
         /// </summary>
         private void LoadFeatures()
         {
@@ -118,8 +119,9 @@ namespace i_Designer.Service.ModuleFeatureManagerService.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Failed to load ModuleFeatures.json: " + ex);
             }
         }
 
