@@ -134,6 +134,9 @@ namespace i_Designer.Service.ModuleFeatureManagerService.ViewModels {
             } catch(Exception) {
                 // 讀取/解析失敗時靜默處理，避免影響主流程
                 // 呼叫端會回傳安全預設 (Unknown)
+                CouplerFeatureMinVersions = new Dictionary<string, Dictionary<string, string>>();
+                SlaveFeatures = new Dictionary<string, Dictionary<string, FeatureDefinition_Model>>();
+                GlobalForcedPatterns = new List<GlobalForcedPattern_Model>();
             }
         }
 
@@ -357,9 +360,9 @@ namespace i_Designer.Service.ModuleFeatureManagerService.ViewModels {
                 return result; // Unknown
             }
 
-            // Uses the version string as given, so a default coupler contributes only features
-            // whose minimum reads as zero, and an empty or unknown coupler name contributes none.
-            List<string> couplerCaps = GetCouplerCapabilities(couplerName, couplerVer);
+            // Uses the coupler support result, so a default coupler contributes every feature it
+            // lists, and an empty or unknown coupler name contributes none.
+            List<string> couplerCaps = GetCouplerSupport(couplerName, couplerVer).SupportedFeatures;
 
             bool isCouplerTest = IsTestVersion(couplerVer);
             slaveVer = slaveVer ?? "default";
