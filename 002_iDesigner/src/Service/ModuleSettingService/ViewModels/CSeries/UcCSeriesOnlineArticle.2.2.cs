@@ -223,11 +223,15 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     {
                         EtherCAThandle = SOEM.soem_create(ip);
                         // Both a non-zero handle and a positive configure result are required.
-                        // Otherwise the mode stays NONE, and the handle already stored in
-                        // EtherCAThandle is left as it is.
+                        // Otherwise the mode stays NONE, and a created handle is destroyed.
                         if (EtherCAThandle != IntPtr.Zero && SOEM.soem_configure(EtherCAThandle) > 0)
                         {
                             return OnlineMode.ETHERCAT_MODE;
+                        }
+                        if (EtherCAThandle != IntPtr.Zero)
+                        {
+                            SOEM.soem_destroy(EtherCAThandle);
+                            EtherCAThandle = IntPtr.Zero;
                         }
                     }
                     return OnlineMode.NONE;
@@ -314,14 +318,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                                     () => _hideFirmareUpdateMsg, v => _hideFirmareUpdateMsg = v,
                                     m_LocalMessage_Model.MessageInfo_9, m_LocalMessage_Model.MessageInfo_36) == DialogResult.Yes)
                         {
-                            // If the status write fails, the mode is reset before DeviceDisConnect
-                            // runs. DeviceDisConnect therefore skips closing the RTU context and
-                            // only logs at error level.
+                            // If the status write fails, DeviceDisConnect closes the RTU context
+                            // and logs at error level, then the mode is reset.
                             if (!m_General.SetSystemStatus(SystemStatus.Initialing, 0))
                             {
-                                FmMain.currentOnlineMode = OnlineMode.NONE;
                                 PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                                 DeviceDisConnect(false);
+                                FmMain.currentOnlineMode = OnlineMode.NONE;
                                 CloseSplashScreen();
                                 return;
                             }
@@ -335,6 +338,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                             // Only the coupler is loaded on this path. The tag info is rebuilt
                             // here because this path returns before the shared code below.
                             log = RTU_ModuleSettingsLoad(ENUM_RelodType.Coupler);//Coupler
+                            if (!string.IsNullOrEmpty(log))
+                            {
+                                PrintLog(LogLevel.WARNING, log);
+                            }
                             tatalBytelog = TotalByteCheck();
 
                             if (!string.IsNullOrEmpty(tatalBytelog))
@@ -358,9 +365,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     }
                     else if (CurSystemStatus == SystemStatus.Digital_None)
                     {
-                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                         DeviceDisConnect(false);
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
@@ -437,9 +444,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                 PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_1);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PrintLog(LogLevel.ERROR, ex.Message);
                 // 设备断开连接
+                DeviceDisConnect(false);
                 FmMain.currentOnlineMode = OnlineMode.NONE;
                 CloseSplashScreen();
             }
