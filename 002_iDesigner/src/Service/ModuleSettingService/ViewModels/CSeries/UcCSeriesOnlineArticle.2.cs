@@ -254,6 +254,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         {
                             return ENUMS.OnlineMode.ETHERCAT_MODE;
                         }
+                        SOEM.soem_destroy(EtherCAThandle);
                     }
 
                     return ENUMS.OnlineMode.NONE;
@@ -364,9 +365,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                             // to the full settings load and firmware check below.
                             if (!m_General.SetSystemStatus(SystemStatus.Run_Mode))
                             {
-                                FmMain.currentOnlineMode = ENUMS.OnlineMode.NONE;
                                 PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                                 DeviceDisConnect(false);
+                                FmMain.currentOnlineMode = ENUMS.OnlineMode.NONE;
                                 CloseSplashScreen();
                                 return;
                             }
@@ -384,6 +385,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                             // Load Device settings
                             deviceMsg = RTU_ModuleSettingsLoad(ENUM_RelodType.Coupler);
+                            if (!String.IsNullOrEmpty(deviceMsg))
+                            {
+                                PrintLog(LogLevel.WARNING, deviceMsg);
+                            }
 
                             // Calculate Byte
                             byteMsg = TotalByteCheck();
@@ -403,11 +408,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     }
                     else if ((Byte)CurSystemStatus == 0xFF)    // device can't connect
                     {
-                        // The mode is reset before DeviceDisConnect(false) runs, and passing false
+                        // The mode is reset after DeviceDisConnect(false) runs, and passing false
                         // makes the disconnect message log at ERROR level.
-                        FmMain.currentOnlineMode = ENUMS.OnlineMode.NONE;
                         PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                         DeviceDisConnect(false);
+                        FmMain.currentOnlineMode = ENUMS.OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
@@ -502,11 +507,21 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                 // Reached only when CheckOnlineMode returned NONE.
                 PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_1);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception ends the attempt without a log entry: only the mode is reset and
-                // the splash screen closed.
+                // Any exception ends the attempt: the open link is released, the mode is reset,
+                // the error is logged and the splash screen closed.
+                if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERCAT_MODE)
+                {
+                    SOEM.soem_destroy(EtherCAThandle);
+                }
+                else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.COUPLER_RTU_MODE)
+                {
+                    m_ModbusCtx.GenDisConnCtxByRTU();
+                    m_ModbusCtx.GenDisConnCtxBySerialPort();
+                }
                 FmMain.currentOnlineMode = ENUMS.OnlineMode.NONE;
+                PrintLog(LogLevel.ERROR, ex.Message);
                 CloseSplashScreen();
                 return;
             }
@@ -704,7 +719,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
             // m_SlaveInfoList is not refilled for EtherCAT; the tree is built straight from the
             // library's slave count.
-            m_SlaveInfoList.Clear();
+            m_SlaveInfoList?.Clear();
 
             // Create a collection from module info
             try
