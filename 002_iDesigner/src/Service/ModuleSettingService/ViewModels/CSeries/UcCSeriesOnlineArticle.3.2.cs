@@ -263,9 +263,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             }
             else if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERCAT_MODE)
             {
-                // The refresh stops only when slave settings are read but coupler settings are
-                // not. Otherwise the coupler view is shown, whatever module is selected.
-                if (!IsReadCouplerSettings && IsReadSlaveSettings)
+                // The refresh stops while coupler settings have not been read. Otherwise the
+                // coupler view is shown, whatever module is selected.
+                if (!IsReadCouplerSettings)
                 {
                     return;
                 }
