@@ -66,12 +66,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                         firmwareVersion = couplerProductInfo.FirmwareVersion;
                         string  tempCouplerName= ModuleNameConvert(couplerProductInfo.Type);
                         // An empty name means the coupler type is not recognized; the user is
-                        // warned and the device disconnected, but the code below still runs with
-                        // the empty name and none of the model branches match.
+                        // warned, the device disconnected and the load ends here.
                         if (tempCouplerName== string.Empty)
                         {
                             ShowMessageBox(m_LocalMessage_Model.MessageInfo_72, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             DeviceDisConnect(true);
+                            return m_LocalLog_Model.PrintLogInfo_5;
                         }
                         // Stored globally because the feature lookups for every slave below take
                         // the coupler name and firmware version.
@@ -433,11 +433,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                             }
 
                             #region SP01T子模組設定                        
-                            // A failed sub-module read is not counted as a failure; it just gives
-                            // the gateway no sub-modules.
+                            // A failed sub-module read counts as a failure and gives the gateway
+                            // no sub-modules.
                             List<SubModule_Model> tempSubModuleList = m_SP01T.GetSubModuleNumType(slave.SlaveID);
                             if (tempSubModuleList == null)
                             {
+                                isReadSettingsSuccess = false;
                                 tempSubModuleList = new List<SubModule_Model>();
                             }
                             //清除子模組
