@@ -518,11 +518,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                             // 讀取子模塊類型表
                             List<SubModule_Model> subModuleList = m_SP01T.GetSubModuleNumType(slave.SlaveID, 0);
-                            // A failed type-table read becomes an empty list without clearing
+                            // A failed type-table read becomes an empty list and clears
                             // _CheakError. The existing children are then removed and none are
                             // added, which leaves the gateway without children.
                             if (subModuleList == null)
                             {
+                                _CheakError = false;
                                 subModuleList = new List<SubModule_Model>();
                             }
 
@@ -1021,7 +1022,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     // stay in the backup.
                     foreach (string Cm111Id in _ListParentID.Where(guid => _CSeriesBusChildList.FirstOrDefault(k => k.ID == guid)?.Name == "GF2-SP01T").ToList())
                     {
-                        _CSeriesBusChildList_Backup.RemoveAll(x => x.ParentID == Cm111Id);
+                        _CSeriesBusChildList_Backup?.RemoveAll(x => x.ParentID == Cm111Id);
                     }
 
                     // Distinct avoids copying the same node twice. A backup entry with the same ID
