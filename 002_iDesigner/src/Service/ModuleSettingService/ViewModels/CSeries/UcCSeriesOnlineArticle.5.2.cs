@@ -648,9 +648,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
         {
             CSeriesBusChild CB = _CSeriesBusChildList.Find(m => m.ID == FmMain.CurrentOnlineGUID);
 
-            // Exact comparison with "GF2-C", so the GF2-C002T check inside can never be true in
-            // this branch and Ethernet settings are always validated here.
-            if (CB.Name == "GF2-C") //EniviroCouplerModuleSetting
+            // Any coupler whose model name contains "GF2-C" takes this branch; Ethernet settings
+            // are validated for every coupler except the GF2-C002T.
+            if (CB.Name.Contains("GF2-C")) //EniviroCouplerModuleSetting
             {
                 if (CB.CurrentCouplerModel == null)
                     return false;
