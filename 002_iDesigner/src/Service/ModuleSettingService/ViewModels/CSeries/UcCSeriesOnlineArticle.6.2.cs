@@ -29,11 +29,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 			{
 				return false;
 			}
-			// Every station's coupler model is dereferenced here, not just the current one's.
+			// Stations without a coupler model are skipped when collecting aliases.
 			// Alias 0 and unset aliases are ignored, so several stations may share them. Example:
 			// aliases 5, 5, 0, 7 give the list [5].
 			List<ushort> list = (from g in (from c in _CSeriesBusChildList
-											where c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress != 0
+											where c.CurrentCouplerModel != null && c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress != 0
 											select c).GroupBy((CSeriesBusChild c) => c.CurrentCouplerModel.AliasAddress.Value)
 						 where g.Count() > 1
 						 select g.Key).ToList();
