@@ -99,12 +99,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     // Half-second pause after both EEPROM writes before the reload is requested.
                     Thread.Sleep(500);
 
-                    // Writes 0x0004 to register 0x0502 (labelled Reload), then polls that register
+                    // Writes 0x0400 to register 0x0502 (labelled Reload), then polls that register
                     // every 10 ms for at most 200 reads, about 2 s. A cleared 0x8000 bit means
                     // done, and a set 0x2000 bit is logged as a reload error. A failed read, the
                     // error bit or running out of reads all just end the wait; none of them sets
                     // iErrorCode, so the module still counts as written.
-                    SOEM.soem_fpwr_write(EtherCAThandle, station, 0x0502, 2, new byte[] { (byte)0x04, (byte)0x00 }); //Reload
+                    SOEM.soem_fpwr_write(EtherCAThandle, station, 0x0502, 2, new byte[] { (byte)0x00, (byte)0x04 }); //Reload
                     for (int i = 0, loop = 2000; i < loop; i += 10)
                     {
                         var busyBuf = new byte[2];
@@ -352,6 +352,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             if (frmFirmwareUpdate.ModuleFirmwareDetect(_CSeriesBusChildList)) //判斷線上韌體，是否與本機新版本檔案有差異
             {
                 frmFirmwareUpdate.ShowDialog();
+                frmFirmwareUpdate.Dispose();
             }
             else
             {
