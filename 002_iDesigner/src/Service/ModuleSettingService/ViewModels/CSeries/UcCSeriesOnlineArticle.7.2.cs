@@ -89,7 +89,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
 
                     // Writes the reload command only after both EEPROM words are written and the
                     // 500 ms settle delay, so that the ESC reloads the new alias.
-                    SOEM.soem_fpwr_write(EtherCAThandle, stationAddress, 0x0502, 2, new byte[] { 0x04, 0x00 });
+                    SOEM.soem_fpwr_write(EtherCAThandle, stationAddress, 0x0502, 2, new byte[] { 0x00, 0x04 });
 
 
                     // 等 reload 完成：輪詢 0x0502 的 reload busy
@@ -319,6 +319,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             if (FmFirmwareUpdate.ModuleFirmwareDetect(_CSeriesBusChildList))
             {
                 FmFirmwareUpdate.ShowDialog();
+                FmFirmwareUpdate.Dispose();
             }
             else
             {
