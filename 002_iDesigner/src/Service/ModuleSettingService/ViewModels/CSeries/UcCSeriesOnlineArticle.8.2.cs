@@ -338,12 +338,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                 {
                     // Only this error code gets the detailed exception dialog. All other pair
                     // failures are only logged before the reboot.
-                    if (tryCatchResult_Model.ErrorCode == 245)//該錯誤要彈出彈窗
+                    if (tryCatchResult_Model?.ErrorCode == 245)//該錯誤要彈出彈窗
                     {
                         ShowExceptionErrorMessgeBox(m_LocalLog_Model.PrintLogInfo_32, tryCatchResult_Model.Feature, tryCatchResult_Model.ErrorCode, tryCatchResult_Model.ErrorReason);
                     }
 
-                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_32 + m_LocalMessage_Model.MessageInfo_110 + "0x" + tryCatchResult_Model.ErrorCode.ToString("X2"));
+                    PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_32 + m_LocalMessage_Model.MessageInfo_110 + "0x" + (tryCatchResult_Model?.ErrorCode ?? 0).ToString("X2"));
 
                     m_CurrentProcessTag = "Reset";
                     PrintLog(PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_33);
