@@ -641,13 +641,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             {
                 string[] ipSegments = ip.Split('.');
                 string[] gwSegments = gateway.Split('.');
+                string[] maskSegments = mask.Split('.');
 
-                // The first three octets of IP and gateway must match as text whatever the mask
-                // is. For example, A.B.C.X with gateway A.B.C.Y passes, while gateway A.B.D.Y
-                // fails on the third octet.
-                for (int i = 0; i < 3; i++)
+                // Each octet of IP and gateway, masked by the matching mask octet, must be equal,
+                // so both addresses must lie in the same subnet.
+                for (int i = 0; i < 4; i++)
                 {
-                    if (ipSegments[i] != gwSegments[i])
+                    int maskOctet = int.Parse(maskSegments[i]);
+                    if ((int.Parse(ipSegments[i]) & maskOctet) != (int.Parse(gwSegments[i]) & maskOctet))
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_66, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
