@@ -824,6 +824,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
         /// </summary>
         private void CreatePopMenu(System.Drawing.Point point)
         {
+            OfflineModulePopupMenu?.Dispose();
+            OfflineModuleBarManager?.Dispose();
             OfflineModuleBarManager = new BarManager { Form = this };
             OfflineModulePopupMenu = new PopupMenu(OfflineModuleBarManager);
 
@@ -924,7 +926,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             #endregion
 
             OfflineModulePopupMenu.AddItems(new BarItem[] { barbtnModuleFunc, barbtnAddCoupler, barbtnAddDI, barbtnAddDQ, barbtnAddAI, barbtnAddAQ, barbtnAddTempeature, barbtnAddSerial, barbtnAddHighSpeedCount });
-            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, PointToScreen(point));
+            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, moduleTreeList.PointToScreen(point));
         }
 
         /// <summary>
@@ -2160,9 +2162,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     OfflineClearModule();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                PrintLog(LogLevel.ERROR, ex.Message);
+                moduleTreeList.RefreshDataSource();
             }
             // The project is marked as changed even if the delete was refused or threw.
             FmMain.IsChangeValue = true;
