@@ -824,7 +824,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 // "1", even though they are the same number.
                 for (int i = 0; i < 3; i++)
                 {
-                    if (check1[i] != check2[i])
+                    if (i >= check1.Length || i >= check2.Length || check1[i] != check2[i])
                     {
                         status = false;
                         break;
