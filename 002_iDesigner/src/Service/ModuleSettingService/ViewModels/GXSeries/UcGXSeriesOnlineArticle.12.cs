@@ -91,10 +91,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 e.RestoreFromRegistry();
                 //傳入引數，記錄後續的動作
                 setFlag.Invoke(!e.Visible);
-                if (!e.Visible)
+                if (!e.Visible && e.DialogResult != DialogResult.Yes)
                 {
-                    // A suppressed box never appears, so the caller gets No instead of the answer
-                    // given the last time.
+                    // A suppressed box never appears, so the caller gets the answer given the last
+                    // time, or No when no Yes answer was saved.
                     e.DialogResult = DialogResult.No;
                 }
             };
