@@ -869,9 +869,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         {
             // A new dialog is created on each call and shown modally, so the screen waits until it
             // is closed. It is given the current language because it does not read it itself.
-            fmOnlineCommInfo fmOnlineCommInfo = new fmOnlineCommInfo();
-            fmOnlineCommInfo.IniLanguage(this.m_CurrentLanguage);
-            fmOnlineCommInfo.ShowDialog();
+            using (fmOnlineCommInfo fmOnlineCommInfo = new fmOnlineCommInfo())
+            {
+                fmOnlineCommInfo.IniLanguage(this.m_CurrentLanguage);
+                fmOnlineCommInfo.ShowDialog();
+            }
         }
 
         #endregion
