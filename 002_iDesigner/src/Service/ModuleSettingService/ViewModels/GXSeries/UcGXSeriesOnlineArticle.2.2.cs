@@ -184,6 +184,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     {
                         PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_25);
                         m_ModbusCtx.GenDisConnCtxByRTU();
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
@@ -259,9 +260,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     }
                     else if (CurSystemStatus == SystemStatus.CommunicationError)
                     {
-                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                         DeviceDisConnect(false);
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
