@@ -855,6 +855,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             FmOnlineCommInfo fmOnlineCom = new FmOnlineCommInfo();
             fmOnlineCom.IniLanguage(m_CurrentLanguage);
             fmOnlineCom.ShowDialog();
+            fmOnlineCom.Dispose();
         }
     }
 }
