@@ -230,10 +230,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
             else if (FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE)
             {
-                // EtherCAT returns early only when the coupler settings are unread while the slave
-                // settings are read. Any other combination, including both unread, goes on to show
-                // the coupler group.
-                if (!IsReadCouplerSettings && IsReadSlaveSettings)
+                // EtherCAT returns early whenever the coupler settings are unread, whatever the
+                // state of the slave settings. Otherwise it goes on to show the coupler group.
+                if (!IsReadCouplerSettings)
                 {
                     return;
                 }
