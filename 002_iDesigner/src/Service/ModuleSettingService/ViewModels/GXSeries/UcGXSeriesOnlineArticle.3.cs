@@ -102,6 +102,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                             // or a negative value leaves the mode as `NONE`.
                             if (SOEM.soem_configure(EtherCAThandle) > 0)
                                 return OnlineMode.ETHERCAT_MODE;
+                            SOEM.soem_destroy(EtherCAThandle);
                         }
                     }
                 }
@@ -165,6 +166,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     {
                         PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_25);
                         m_ModbusCtx.GenDisConnCtxByRTU();
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
@@ -194,9 +196,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                 // makes `DeviceDisConnect` log its message at error level.
                                 if (!flag)
                                 {
-                                    FmMain.currentOnlineMode = OnlineMode.NONE;
                                     PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                                     DeviceDisConnect(false);
+                                    FmMain.currentOnlineMode = OnlineMode.NONE;
                                     CloseSplashScreen();
                                     return;
                                 }
@@ -238,9 +240,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         {
                             // A NoConnect status after a successful pair read is treated as a lost
                             // device, and the control is reset to offline.
-                            FmMain.currentOnlineMode = OnlineMode.NONE;
                             PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                             DeviceDisConnect(false);
+                            FmMain.currentOnlineMode = OnlineMode.NONE;
                             CloseSplashScreen();
                             return;
                         }
@@ -317,8 +319,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             {
                 // Any exception marks the control offline so other code stops treating the device
                 // as connected.
-                FmMain.currentOnlineMode = OnlineMode.NONE;
                 PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23);
+                DeviceDisConnect(false);
+                FmMain.currentOnlineMode = OnlineMode.NONE;
+                CloseSplashScreen();
             }
         }
 
@@ -505,7 +509,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         {
             _GXSeriesBusChildList.Clear();
             _GXSeriesBusChildList_Backup.Clear();
-            m_SlaveInfoList.Clear();
+            m_SlaveInfoList = new List<Fentavex.idesigner.Models.SlaveModuleInfo_Model>();
             try
             {
                 int count = SOEM.soem_slave_count(EtherCAThandle);
@@ -784,6 +788,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             fmTagInfo.IniLanguage(m_CurrentLanguage);
             fmTagInfo.IniArticlePlus(this);
             fmTagInfo.ShowDialog();
+            fmTagInfo.Dispose();
         }
 
         /// <summary>
