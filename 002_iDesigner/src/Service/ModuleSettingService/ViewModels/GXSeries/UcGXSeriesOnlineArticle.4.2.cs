@@ -85,12 +85,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         _MCModeInfo_FirmwareVersion = _ProductModel.FirmwareVersion;
                         string _Name = ModuleNameConvert(_ProductModel.Type);
                         // ModuleNameConvert returns an empty string for a type code it does not
-                        // know. The user is told, the device is disconnected, and the name is
-                        // still stored as empty.
+                        // know. The user is told, the device is disconnected, and reading stops.
                         if (_Name == string.Empty)
                         {
                             ShowMessageBox(m_LocalMessage_Model.MessageInfo_72, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             DeviceDisConnect(true);
+                            return m_LocalLog_Model.PrintLogInfo_5;
                         }
                         // The coupler name and firmware are stored globally before the feature
                         // lookup and before the GX-CL branch checks, because both of them read
@@ -316,7 +316,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         // An unknown slave type gives an empty name. Such a slave is skipped
                         // completely and is never reported as failed.
                         string _Name = ModuleNameConvert(slave.Type);
-                        if (_Name != string.Empty)
+                        if (_Name != string.Empty && _TempSlaveModel != null)
                         {
                             // A failed product read nulls all three shared fields before the
                             // feature lookup. The lookup then receives a null firmware version for
@@ -1151,8 +1151,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                                 }
                                 #endregion
                             }
-                            // The SlaveID is appended even when no tree node matched, as long as
-                            // some read failed.
+                            // The SlaveID is appended when some read failed.
                             if (_IsSuccess == false)
                             {
                                 _RelodFailedModuleGUID += slave.SlaveID.ToString() + ", ";
