@@ -103,12 +103,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
                         // Maps the numeric product type to a module name. An empty result means
                         // the type was not recognised. The user then sees an error message box,
-                        // and the device is disconnected through DeviceDisConnect(true).
+                        // the device is disconnected through DeviceDisConnect(true), and reading stops.
                         string strModuleName = ModuleNameConvert(CouplerProdouctInfo.Type);
                         if (strModuleName == string.Empty)
                         {
                             this.ShowMessageBox(m_LocalMessage_Model.MessageInfo_72, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             DeviceDisConnect(true);
+                            return m_LocalLog_Model.PrintLogInfo_5;
                         }
 
                         // These static values are written here and read by GetCouplerSupport below
@@ -370,6 +371,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         // An unrecognised type skips the slave completely: no reads, no failure
                         // entry and no snapshot update for it.
                         if (moduleName == string.Empty) { continue; }
+                        if (busSlaveTreeChild == null) { continue; }
 
                         #region 讀取模塊版本
                         /*讀取ProductInfo*/
@@ -702,13 +704,18 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
                                     //讀取Slave CM111的子模塊
                                     var cm111SubModuleConfigs = m_CM111.GetSubModuleNumType(slave.SlaveID);
+                                    bool isSubModuleListRead = cm111SubModuleConfigs != null;
                                     if (cm111SubModuleConfigs == null)
                                     {
+                                        IsGetSuccess = false;
                                         cm111SubModuleConfigs = new List<SubModule_Model>();
                                     }
 
                                     //移除舊Sub Module
-                                    _GXSeriesBusChildList.RemoveAll(x => x.ParentID == tempSubModuleParentID);
+                                    if (isSubModuleListRead)
+                                    {
+                                        _GXSeriesBusChildList.RemoveAll(x => x.ParentID == tempSubModuleParentID);
+                                    }
 
                                     #region ADD Sub Module
                                     for (int s = 0; s < cm111SubModuleConfigs.Count; s++)
