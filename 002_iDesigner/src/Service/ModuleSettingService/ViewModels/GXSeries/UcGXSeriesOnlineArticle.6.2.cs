@@ -42,7 +42,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             // share them. Only nonzero values that appear on two or more children are reported.
             // For example, aliases 5, 5, 0, 0, 7 report just "5".
             List<ushort> duplicateAddresses = _GXSeriesBusChildList
-                .Where(c => c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress.Value != 0)
+                .Where(c => c.CurrentCouplerModel != null && c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress.Value != 0)
                 .GroupBy(c => c.CurrentCouplerModel.AliasAddress.Value)
                 .Where(g => g.Count() > 1)
                 .Select(g => g.Key)
