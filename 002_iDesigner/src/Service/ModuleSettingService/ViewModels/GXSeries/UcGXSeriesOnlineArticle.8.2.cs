@@ -139,7 +139,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     // Pause after the EEPROM writes before asking the slave to reload.
                     Thread.Sleep(500);
                     // 5. === 下 Reload EEPROM 指令 (寫入 reload 命令) ===
-                    SOEM.soem_fpwr_write(EtherCAThandle, stationAddr, 0x0502, 0x02, new byte[] { 0x04, 0x00 }); // 0x04: Reload命令
+                    SOEM.soem_fpwr_write(EtherCAThandle, stationAddr, 0x0502, 0x02, new byte[] { 0x00, 0x04 }); // 0x04: Reload命令
 
                     // 6. === 等待 Reload 完成 ===
                     for (int retry = 0, maxRetries = 2000; retry < maxRetries; retry += 10)
@@ -347,6 +347,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 else if (device.Name.Contains("GX-CM111"))
                 {
                     // The module must carry exactly 3 RTU port configurations.
+                    if (device.CurrentModbusRTUModel == null)
+                        return false;
                     if (UpdateGXSeriesBusChildList[0].CurrentModbusRTUModel.ModbusRTUPortConfigList.Count != 3)
                         return false;
 
@@ -423,6 +425,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (fm.ModuleFirmwareDetect(_GXSeriesBusChildList))
             {
                 fm.ShowDialog();
+                fm.Dispose();
             }
             else
             {
@@ -671,6 +674,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     }
 
                 }
+                returnCode = 3;
             }
             catch (Exception ex)
             {
@@ -795,6 +799,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     else if (i != 2)
                     {
                         Thread.Sleep(100);
+                    }
+                    else
+                    {
+                        returnCode = 8;
+                        goto FuncExit;
                     }
 
                 }
