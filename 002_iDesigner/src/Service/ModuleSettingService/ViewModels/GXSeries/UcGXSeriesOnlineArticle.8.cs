@@ -123,9 +123,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
                     //  6. 發送 EEPROM reload 指令（0x0502）
                     System.Threading.Thread.Sleep(500);
-                    // After a 500 ms pause, the value 0x0004 is written to register 0x0502, low
+                    // After a 500 ms pause, the value 0x0400 is written to register 0x0502, low
                     // byte first.
-                    SOEM.soem_fpwr_write(EtherCAThandle, slaveStationAddress, 0x0502, 2, new byte[] { 0x04, 0x00 });
+                    SOEM.soem_fpwr_write(EtherCAThandle, slaveStationAddress, 0x0502, 2, new byte[] { 0x00, 0x04 });
 
                     //  7. 輪詢等待 EEPROM reload 完成（讀取 0x0502 bit15）
                     int timeoutMs = 2000;
@@ -322,6 +322,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 else if (item.Name.Contains("GX-CM111") == true)
                 {
                     // The Modbus RTU model must hold exactly three port configurations.
+                    if (item.CurrentModbusRTUModel == null)
+                        return false;
                     if (UpdateGXSeriesBusChildList[0].CurrentModbusRTUModel.ModbusRTUPortConfigList.Count != 3)
                         return false;
 
@@ -398,6 +400,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (fmFirmwareUpdate.ModuleFirmwareDetect(_GXSeriesBusChildList))
             {
                 fmFirmwareUpdate.ShowDialog();
+                fmFirmwareUpdate.Dispose();
                 return;
             }
 
@@ -667,7 +670,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 {
                     // The reply stays in CurrentCMD14State after this method. 0x81, 0x83 and 0x84
                     // end with no error code. On the third attempt, 0x80 sets 3 and 0x00 sets 19.
-                    // Any other value after three attempts ends with code 0.
+                    // Any other value after three attempts also sets 3.
                     CurrentCMD14State = m_Firmware.SetUpdateStep3_SerialPort(CurrentUpdatingID, readBinData);
                     if (CurrentCMD14State == 0x81)
                     {
@@ -694,6 +697,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
                     System.Threading.Thread.Sleep(100);
                 }
+                ErrorCode = 3;
             }
             catch (Exception ex)
             {
