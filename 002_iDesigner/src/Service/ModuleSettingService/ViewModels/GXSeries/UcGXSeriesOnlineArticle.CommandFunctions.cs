@@ -24,14 +24,15 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         private Boolean EtherCAT_Mode_Save()
         {
             // Only the current online station's coupler model is tested here; if it is missing,
-            // the method returns false without a message.
+            // the method returns false without a message. Stations without one are left out of
+            // the alias check.
             if (_GXSeriesBusChildList.Find(m => m.ID == FmMain.CurrentOnlineGUID).CurrentCouplerModel == null)
             {
                 return false;
             }
             // 找出同一 Alias Address 的 Coupler 站號不同的站號（僅當 Alias Address 不是 0 時）
             var invalidAliasGroups = _GXSeriesBusChildList
-                .Where(c => c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress.Value != 0)
+                .Where(c => c.CurrentCouplerModel != null && c.CurrentCouplerModel.AliasAddress.HasValue && c.CurrentCouplerModel.AliasAddress.Value != 0)
                 .GroupBy(c => c.CurrentCouplerModel.AliasAddress.Value)
                 .Where(g => g.Count() > 1)
                 .Select(g => g.Key)
