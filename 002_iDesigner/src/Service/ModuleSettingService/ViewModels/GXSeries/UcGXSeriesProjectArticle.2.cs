@@ -78,9 +78,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     }
                 }
                 _GXSeriesBusChildList = childList;
-                // The first entry is treated as the coupler. The list must be non-empty here,
-                // because index 0 on an empty list throws.
-                FmMain.CurrentProjectCouplerName = _GXSeriesBusChildList[0].Name;
+                // The first entry is treated as the coupler. An empty list leaves no coupler name.
+                FmMain.CurrentProjectCouplerName = _GXSeriesBusChildList.Count > 0 ? _GXSeriesBusChildList[0].Name : string.Empty;
                 PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_14);
 
                 // A non-empty result means the byte check failed. The result is used both to raise
@@ -234,8 +233,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         }
         private void CreatePopMenu(Point point)
         {
-            // A new BarManager and PopupMenu are created on every right-click and replace the
-            // previous ones in the fields.
+            // A new BarManager and PopupMenu are created on every right-click; the previous ones
+            // are disposed and replaced in the fields.
+            OfflineModulePopupMenu?.Dispose();
+            OfflineModuleBarManager?.Dispose();
             OfflineModuleBarManager = new BarManager { Form = this };
             OfflineModulePopupMenu = new PopupMenu(OfflineModuleBarManager);
 
@@ -473,7 +474,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             bbtOfflieDelete.Enabled = selectModuleList.Count > 0;
 
             OfflineModulePopupMenu.AddItems(new BarItem[] { bbiModuleFunction, bbiAddCoupler, bbiAddDI, bbiAddDQ, bbiAddAI, bbiAddAQ, bbiAddTemp, bbiAddSerial, bbiAddHSC, bbiAddPulse, bbiAddPower });
-            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, PointToScreen(point));
+            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, moduleTreeList.PointToScreen(point));
         }
 
         /// <summary>
