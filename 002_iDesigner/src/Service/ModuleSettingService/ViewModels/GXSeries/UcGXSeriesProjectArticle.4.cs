@@ -485,8 +485,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             if (toRemove.Count == 0)
                 return;
 
-            // Any exception from here on is caught and ignored. The project is still marked as
-            // changed after the catch.
+            // Any exception from here on is logged, the list, its addresses and the byte-limit flag
+            // are put back as they were, and the project is not marked as changed.
+            var backupList = _GXSeriesBusChildList.ToList();
+            var backupModbusIDs = backupList.Select(m => m.ModbusID).ToList();
+            bool backupOverByteLimit = FmMain.IsOverByteLimit;
             try
             {
                 List<GXSeriesBusChild> listAssociatedToModuleCoupler = new List<GXSeriesBusChild>();
@@ -611,11 +614,19 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     }
                 }   
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.WARNING, ex.Message);
+                _GXSeriesBusChildList.Clear();
+                _GXSeriesBusChildList.AddRange(backupList);
+                for (int i = 0; i < backupList.Count; i++)
+                    backupList[i].ModbusID = backupModbusIDs[i];
+                FmMain.IsOverByteLimit = backupOverByteLimit;
+                PowerInfoGet();
+                ModuleListRefresh();
+                return;
             }
-            // This line is also reached after a swallowed exception, so the project counts as
-            // changed even if the delete stopped halfway.
+            // This line is reached only when the delete finished without an exception.
             FmMain.IsChangeValue = true;
         }
         #endregion
