@@ -462,6 +462,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             // Rebinding the same m_Log list makes the grid show its current contents again under
             // the new column captions.
             uploadLog1.DataSource = m_Log;
+            LogLangSwitch();
             m_CurrentLanguage_Original = language_ENUM;
 
             //电源信息
