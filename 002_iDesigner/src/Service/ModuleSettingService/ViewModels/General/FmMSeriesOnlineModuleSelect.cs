@@ -1292,7 +1292,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.General
                 }
                 else
                 {
-                    updateModel = UpdateBusChildList.Find(x => x.ModbusID == curSelectModuleStationNo_Original && x.Name == curSelectModule_Original).CurrentRelayModel;
+                    updateModel = UpdateBusChildList.Find(x => x.ModbusID == curSelectModuleStationNo_Update && x.Name == curSelectModule_Update).CurrentRelayModel;
                 }
                 // The Index cast follows the same rule as the other kinds: the cell must hold a
                 // RelayIndex value.
