@@ -799,7 +799,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
             // Each Send waits up to 1000 ms, so the worst case is about (times + 2) seconds plus
             // short sleeps.
-            Ping pingSnder = new Ping();
+            using Ping pingSnder = new Ping();
             bool Status = false;
             int i = 0;
             i = 0;
