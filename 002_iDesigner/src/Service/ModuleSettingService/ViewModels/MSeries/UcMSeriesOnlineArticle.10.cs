@@ -542,11 +542,6 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
             IsModuleNull = true;
 
-            // Controls are disabled and the splash screen is shown before validation, so a
-            // rejected import returns with both still in place.
-            DisableAllControl();
-            ShowSplashScreen(tempLangModel.Uploading);
-
             if (isSingle)
             {
                 #region Top Layer Validate
@@ -580,6 +575,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 // starts.
                 m_CurrentProcessTag = "AllModuleImport";
             }
+
+            // Controls are disabled and the splash screen is shown only after validation passes.
+            DisableAllControl();
+            ShowSplashScreen(tempLangModel.Uploading);
 
             // Thread 開始
             m_BackgroundWorker.RunWorkerAsync();
@@ -650,7 +649,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         /// </summary>
         public bool PingDetect(int times)
         {
-            System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping();
+            using (System.Net.NetworkInformation.Ping pingSender = new System.Net.NetworkInformation.Ping())
+            {
             bool onLine = false;
             int failCount = 0;
 
@@ -681,6 +681,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
             // True means at least one reply came back with IPStatus.Success.
             return onLine;
+            }
         }
     }
 }
