@@ -82,6 +82,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     }
                     catch (Exception ex)
                     {
+                        ShowMessageBox(ex.Message, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
                     try
@@ -94,6 +95,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     }
                     catch (Exception ex)
                     {
+                        ShowMessageBox(ex.Message, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
                     try
@@ -106,6 +108,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     }
                     catch (Exception ex)
                     {
+                        ShowMessageBox(ex.Message, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
 
@@ -404,8 +407,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 }
                 System.Threading.Thread.Sleep(1000);
 
-                // The write phase runs only when Check_Erase returns 1. With any other value the
-                // method finishes with ErrorCode 0 and nothing is written.
+                // The write phase runs only when Check_Erase returns 1. With any other value
+                // nothing is written and the method finishes with ErrorCode 254.
                 byte eraseResult = (m_MSeriesMSGeneral.Check_Erase(1, 0));
 
                 if (eraseResult == 1)
@@ -428,6 +431,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     }
                     System.Threading.Thread.Sleep(1000);
 
+                }
+                else
+                {
+                    throw new Exception("Check_Erase returned " + eraseResult);
                 }
             }
             catch (Exception ex)
@@ -454,9 +461,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             int ErrorCode = 0;
             string ErrorReason = string.Empty;
             int retryCount = 0;
+            bool completed = false;
 
             // Every early return inside the try still passes through finally, so e.Result is
-            // always set. Its Success value depends only on ErrorCode.
+            // always set. Its Success value needs ErrorCode 0 and the try to reach its end.
             try
             {
                 // 1. 檢查網路
@@ -746,6 +754,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     m_BackgroundWorker.ReportProgress(ProgressPercentage);
                     System.Threading.Thread.Sleep(50);
                 }
+                completed = true;
             }
             catch (Exception ex)
             {
@@ -758,7 +767,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 e.Result = new TryCatchResult_Model()
                 {
                     Feature = "Process_FirmwareUpdate_1",
-                    Success = ErrorCode == 0,
+                    Success = ErrorCode == 0 && completed,
                     ErrorCode = ErrorCode,
                     ErrorReason = ErrorReason ?? "",
                     ModuleName = FmMain.CurrentOnlineModuleName
