@@ -715,7 +715,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         {
                             CloseSplashScreen();
                             ModuleSettingsRefresh();
-                            PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
+                            PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35);
                             PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_43);
                             ShowMessageBox(errReason, m_LocalMessage_Model.MessageInfo_6, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                             // The early return ends the handler; nothing follows this branch in
