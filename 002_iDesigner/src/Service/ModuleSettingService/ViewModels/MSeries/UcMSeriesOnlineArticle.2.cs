@@ -207,6 +207,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             FmMain.CurrentOnlineCouplerName = "GFGW-RM02N";
                             return OnlineMode.GWRM02N_MODE;
                         }
+                        m_ModbusCtx.GenDisConnCtxByTCP();
                     }
                 }
 
@@ -285,6 +286,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     FmMain.CurrentOnlineCouplerName = "GFGW-RM02N";
                                     return OnlineMode.GWRM02N_MODE;
                                 }
+                                m_ModbusCtx.GenDisConnCtxByTCP();
                             }
                             // In GW_MODE a gateway that is reachable but reports neither accepted
                             // type gives NONE. An unreachable one breaks out of the switch to the
@@ -593,8 +595,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             catch (Exception)
             {
                 // Any exception during connecting resets the mode to NONE and closes the splash
-                // screen. No log entry is written, and the context stays as it was.
+                // screen. An error entry is written, and the context is closed.
                 FmMain.currentOnlineMode = OnlineMode.NONE;
+                PrintLog(LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_16);
+                m_ModbusCtx.GenDisConnCtxByRTU();
+                m_ModbusCtx.GenDisConnCtxByTCP();
                 CloseSplashScreen();
             }
         }
