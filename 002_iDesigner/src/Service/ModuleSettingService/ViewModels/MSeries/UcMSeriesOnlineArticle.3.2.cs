@@ -90,8 +90,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 //Temp 파일 삭제
                 this.DeleteModuleList();
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                ShowMessageBox(ex.Message, this.m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
         #endregion
 
@@ -103,11 +105,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // After a disconnect that list is empty.
             this._MSeriesBus.TagInfo = Service.TagInfoService.ViewModels.Tag_Info.TagInfoGet(this._MSeriesBusChildList, this.m_CurrentLanguage);
 
-            i_Designer.Service.TagInfoService.ViewModels.FmTagInfo fmTagInfo = new Service.TagInfoService.ViewModels.FmTagInfo();
-            fmTagInfo.IniLanguage(this.m_CurrentLanguage);
-            fmTagInfo.IniArticlePlus(this);
-            // Modal call: this method returns only when the tag dialog closes.
-            fmTagInfo.ShowDialog();
+            using (i_Designer.Service.TagInfoService.ViewModels.FmTagInfo fmTagInfo = new Service.TagInfoService.ViewModels.FmTagInfo())
+            {
+                fmTagInfo.IniLanguage(this.m_CurrentLanguage);
+                fmTagInfo.IniArticlePlus(this);
+                // Modal call: this method returns only when the tag dialog closes.
+                fmTagInfo.ShowDialog();
+            }
         }
         #endregion
 
