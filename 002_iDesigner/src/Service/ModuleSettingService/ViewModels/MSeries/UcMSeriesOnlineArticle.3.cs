@@ -137,7 +137,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             }
             catch (Exception ex)
             {
-
+                ShowMessageBox(ex.Message, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                EnableAllControl();
             }
 
         }
@@ -151,10 +152,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
             _MSeriesBus.TagInfo = Tag_Info.TagInfoGet(_MSeriesBusChildList, m_CurrentLanguage);
 
-            FmTagInfo frm = new FmTagInfo();
-            frm.IniLanguage(m_CurrentLanguage);
-            frm.IniArticlePlus(this);
-            frm.ShowDialog();
+            using (FmTagInfo frm = new FmTagInfo())
+            {
+                frm.IniLanguage(m_CurrentLanguage);
+                frm.IniArticlePlus(this);
+                frm.ShowDialog();
+            }
         }
 
         private void moduleTreeList_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
