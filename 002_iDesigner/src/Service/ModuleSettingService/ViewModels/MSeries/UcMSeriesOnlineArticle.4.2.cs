@@ -59,23 +59,22 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             flag = false;
                         }
                         ushort? num = moduleType;
-                        // Value throws when the type read failed, so a missing module type ends
-                        // the whole load through the catch block rather than only clearing the
-                        // flag.
-                        ushort num2 = num.Value;
+                        // A missing module type only clears the flag; the serial text then uses
+                        // zero as the type.
+                        ushort num2 = num.GetValueOrDefault();
                         // Serial text is series + module type padded to four digits + serial
                         // number, e.g. series "AB", type 12, serial "345" gives "AB0012345". The
                         // padding uses the decimal form of the type, unlike the coupler path,
                         // which uses hex.
                         text5 = series + num2.ToString().PadLeft(4, '0') + serialNumber;
                     }
-                    // This read runs even when GetSlaveIDAlive returned false; the fields below
-                    // are taken from the result without a null check, so a null here also ends in
-                    // the catch block.
+                    // This read runs even when GetSlaveIDAlive returned false; a null result
+                    // clears the flag and an empty model stands in for it.
                     SimpleSlave_Model simpleSlaveInfo = m_MSeriesMSGeneral.GetSimpleSlaveInfo(1, 0);
                     if (simpleSlaveInfo == null)
                     {
                         flag = false;
+                        simpleSlaveInfo = new SimpleSlave_Model();
                     }
                     SimpleSlave_Model simpleSlave_Model = new SimpleSlave_Model
                     {
@@ -121,9 +120,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         if (master_Model == null)
                         {
                             flag2 = false;
+                            master_Model = new Master_Model();
                         }
-                        // master_Model is used here even when WhoIsIt returned null, so a null
-                        // result leaves through the catch block and the flag is never reported.
+                        // When WhoIsIt returned null, an empty model stands in so that the flag
+                        // is still reported.
                         FmMain.CurrentOnlineCouplerName = master_Model.ModuleName;
                         ProductInfo_Model productInfo = m_MSeriesMSGeneral.GetProductInfo(0, 0);
                         if (productInfo == null)
@@ -145,14 +145,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             text5 = productInfo.Series + productInfo.Type.ToString("X4") + text8 + text9 + text10;
                         }
 
-                        // FirmwareVersion and HardwareVersion come from productInfo, which may be
-                        // null after the check above; in that case this initializer throws.
+                        // FirmwareVersion and HardwareVersion come from productInfo; when it is
+                        // null, the values from master_Model are kept.
                         var masterInfo = new Master_Model
                         {
                             ModbusID = master_Model.ModbusID,
                             ModuleName = master_Model.ModuleName,
-                            FirmwareVersion = productInfo.FirmwareVersion,
-                            HardwareVersion = productInfo.HardwareVersion,
+                            FirmwareVersion = productInfo != null ? productInfo.FirmwareVersion : master_Model.FirmwareVersion,
+                            HardwareVersion = productInfo != null ? productInfo.HardwareVersion : master_Model.HardwareVersion,
                             SerialNumber = text5,
                             Port1BaudRate = master_Model.Port1BaudRate,
                             Port1CommunicationMode = master_Model.Port1CommunicationMode,
@@ -198,11 +198,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // In MS mode the bus must be switched to before any slave is read; if that
-                        // fails the method returns empty, and the splash screen is not closed and
-                        // no backup is taken.
+                        // fails the splash screen is closed and an error text is returned, and no
+                        // backup is taken.
                         if (FmMain.currentOnlineMode == OnlineMode.MS_MODE && !m_MSeriesMSGeneral.UseBus(0))
                         {
-                            return string.Empty;
+                            CloseSplashScreen();
+                            return tempLangModel.ResponseError;
                         }
                         foreach (SlaveModuleInfo_Model slave in list)
                         {
@@ -212,6 +213,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             bool flag3 = false;
                             bool flag4 = true;
                             bool flag5 = true;
+                            text4 = string.Empty;
+                            text5 = string.Empty;
                             // Coupler entries are skipped by name so that a slave with the same ID
                             // does not bind to the coupler. If no node matches, arg is null and
                             // the assignments below throw.
@@ -227,9 +230,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             if (flag3)
                             {
                                 flag3 = true;
-                                // text4 and text5 are shared across iterations and are not reset,
-                                // so a slave that does not answer carries the firmware and serial
-                                // of the previous one.
+                                // text4 and text5 are cleared at the start of each iteration, so
+                                // a slave that does not answer stores no firmware or serial.
                                 text4 = m_MSeriesMSGeneral.GetFirmwareVer(slave.SlaveID, 0);
                                 if (text4 == null)
                                 {
@@ -261,8 +263,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     flag4 = false;
                                 }
                                 ushort? num3 = moduleType2;
-                                // As in slave mode, .Value throws when the type read failed.
-                                ushort num4 = num3.Value;
+                                // As in slave mode, a failed type read gives zero as the type.
+                                ushort num4 = num3.GetValueOrDefault();
                                 text5 = series2 + num4.ToString().PadLeft(4, '0') + serialNumber2;
                             }
                             if (moduleNameConvert == "GFDI-RM01N" || moduleNameConvert == "GFDO-RM01N" || moduleNameConvert == "GFDO-RM02N")
@@ -345,8 +347,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     {
                                         flag4 = false;
                                     }
-                                    // If GetLimit returns null, the limit.LowerLimit access below
-                                    // throws, so the flag alone does not report this case.
+                                    // If GetLimit returns null, the flag reports it and the limits
+                                    // below are left null.
                                     limit = m_MSeriesMSGeneral.GetLimit(slave.SlaveID, 0);
                                     if (limit == null)
                                     {
@@ -362,8 +364,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     ModuleName = moduleNameConvert,
                                     AnalogVoltageMode = analogVoltageMode,
                                     Offset = list3,
-                                    LowerLimit = limit.LowerLimit,
-                                    UpperLimit = limit.UpperLimit,
+                                    LowerLimit = limit?.LowerLimit,
+                                    UpperLimit = limit?.UpperLimit,
                                     FirmwareVersion = text4,
                                     SerialNumber = text5
                                 };
@@ -403,8 +405,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     IsModuleTypeCorrect = flag5,
                                     ModuleName = moduleNameConvert,
                                     Offset = list4,
-                                    LowerLimit = limit2.LowerLimit,
-                                    UpperLimit = limit2.UpperLimit,
+                                    LowerLimit = limit2?.LowerLimit,
+                                    UpperLimit = limit2?.UpperLimit,
                                     FirmwareVersion = text4,
                                     SerialNumber = text5
                                 };
@@ -428,8 +430,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     {
                                         flag4 = false;
                                     }
-                                    // A null result makes the rT_Model.* reads below throw before
-                                    // flag4 can be reported.
+                                    // A null result is reported through flag4 and leaves the RTD
+                                    // settings below null.
                                     rT_Model = m_MSeriesMSGeneral.GetRTDParam(slave.SlaveID, 0);
                                     if (rT_Model == null)
                                     {
@@ -443,9 +445,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                     isModuleAlive = flag3,
                                     IsModuleTypeCorrect = flag5,
                                     ModuleName = moduleNameConvert,
-                                    ResistanceMode = rT_Model.ResistanceMode,
-                                    WiringMode = rT_Model.WiringMode,
-                                    TemperatureUnit = rT_Model.TemperatureUnit,
+                                    ResistanceMode = rT_Model?.ResistanceMode,
+                                    WiringMode = rT_Model?.WiringMode,
+                                    TemperatureUnit = rT_Model?.TemperatureUnit,
                                     Offset = list5,
                                     FirmwareVersion = text4,
                                     SerialNumber = text5
