@@ -604,7 +604,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     // list. A trailing ", " is then appended again so the Remove below cuts the
                     // same two characters. For example, offline "3, " and response "3, 7, " leave
                     // the response as "7, ", shown as "7".
-                    error_Response = string.Join(", ", error_Response.Split(',').Select(x => x.Trim()).Where(x => !string.IsNullOrWhiteSpace(x) && !defSlaveOfflineSet.Contains(x))) + ", ";
+                    error_Response = string.Concat(error_Response.Split(',').Select(x => x.Trim()).Where(x => !string.IsNullOrWhiteSpace(x) && !defSlaveOfflineSet.Contains(x)).Select(x => x + ", "));
 
                     string message = string.Empty;
                     // The offline and invalid-type IDs share one section, which opens with
@@ -738,6 +738,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 if (m_MSeriesMSGeneral.GetSlaveIDAlive(Convert.ToByte(i), 0))
                 {
                     ushort? moduleType = m_MSeriesMSGeneral.GetModuleType(Convert.ToByte(i), 0);
+                    if (!moduleType.HasValue)
+                    {
+                        continue;
+                    }
                     SlaveModuleInfo_Model slave = new SlaveModuleInfo_Model
                     {
                         SlaveID = Convert.ToByte(i),
