@@ -129,7 +129,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // Reconnects on port 2502 to write the saved channel 1 timeout back. This step comes
             // after the scan, so the gateway is returned to its RS485 setting once the scan is
             // done.
-            InitModbus_TCP(Settings.Default.MSeriesDeviceIPAddress, 2502, 300, 1000);
+            if (!InitModbus_TCP(Settings.Default.MSeriesDeviceIPAddress, 2502, 300, 1000))
+            {
+                e.Cancel = true;
+                return;
+            }
             m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, GWRM02N_Ch1Timeout, 0);
             // 回復modbus default value
             m_MSeriesGWGeneral.SetFlash(0);
