@@ -115,16 +115,21 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     Thread.Sleep(100);
                     continue;
                 }
-                // The type must come back with a value, because .Value below would throw for a
-                // null reply and end the worker.
+                // An ID whose type read gives no value is left out of the list, like one that
+                // does not answer.
                 ushort? _ModuleType = m_MSeriesGWGeneral.GetModuleType((byte)i, 0);
+                if (!_ModuleType.HasValue) continue;
                 // Each live slave is stored as a byte ID with its module type, in ascending ID
                 // order.
                 m_SlaveInfoList.Add(new SlaveModuleInfo_Model() { SlaveID = (byte)i, Type = _ModuleType.Value });
             }
 
             //切換Modbus tcp連線port 2502
-            InitModbus_TCP(Settings.Default.MSeriesDeviceIPAddress, 2502, 300, 1000);
+            if (!InitModbus_TCP(Settings.Default.MSeriesDeviceIPAddress, 2502, 300, 1000))
+            {
+                e.Cancel = true;
+                return;
+            }
             //此代碼用意是為了避免搜尋子模組讀取時會影響子模組溝通連線，所以先將RS485等待時間設定為1秒，待搜尋完才還原原本的等待時間
             m_MSeriesGWGeneral.SetRS485ModeAndTimeout(0, 49152, GWRM02N_Ch1Timeout);
             //重新寫入韌體，讓子模組重新與GW建立溝通
@@ -162,9 +167,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 // and i = 10 gives 1000 / 247 = 4.
                 m_BackgroundWorker.ReportProgress(i * 100 / 247);
                 if (!m_MSeriesMSGeneral.GetSlaveIDAlive((byte)i, 0)) continue;
-                // This call passes 3 as its last argument where the gateway search passes 0, and
-                // the result must have a value for .Value on the next line.
+                // This call passes 3 as its last argument where the gateway search passes 0; an
+                // ID whose type read gives no value is left out of the list.
                 ushort? _ModuleType = m_MSeriesMSGeneral.GetModuleType((byte)i, 3);
+                if (!_ModuleType.HasValue) continue;
                 m_SlaveInfoList.Add(new SlaveModuleInfo_Model() { SlaveID = (byte)i, Type = _ModuleType.Value });
             }
         }
@@ -457,8 +463,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 if (ShowMessageBox(_IsChanged + m_LocalMessage_Model.MessageInfo_126, m_LocalMessage_Model.MessageInfo_1, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
                     ShowSplashScreen(tempLangModel.Reloading);
-                    RTU_ModuleSettingsLoad(ENUM_RelodType.All);
+                    string _ReloadErrorLog = RTU_ModuleSettingsLoad(ENUM_RelodType.All);
                     CloseSplashScreen();
+                    if (!string.IsNullOrEmpty(_ReloadErrorLog))
+                    {
+                        PrintLog(ENUMS.PrintLog.LogLevel.WARNING, _ReloadErrorLog);
+                    }
                 }
                 else
                 {
