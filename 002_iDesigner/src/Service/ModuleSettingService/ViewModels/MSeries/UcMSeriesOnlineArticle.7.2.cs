@@ -39,7 +39,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             return false;
         }
         string pattern = "^([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-        string input = "^(((255\\.){3}(255|254|252|248|240|224|192|128+))|((255\\.){2}(255|254|252|248|240|224|192|128|0+)\\.0)|((255\\.)(255|254|252|248|240|224|192|128|0+)(\\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\\.0+){3}))$";
+        string input = "^(((255\\.){3}(255|254|252|248|240|224|192|128))|((255\\.){2}(255|254|252|248|240|224|192|128|0+)\\.0)|((255\\.)(255|254|252|248|240|224|192|128|0+)(\\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\\.0+){3}))$";
         if (!System.Text.RegularExpressions.Regex.IsMatch(currentGatewayModel.EthernetIP, pattern))
         {
           ShowMessageBox(m_LocalMessage_Model.MessageInfo_27, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -59,10 +59,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
           string[] strArray1 = currentGatewayModel.EthernetIP.Split('.');
           string[] strArray2 = currentGatewayModel.EthernetGateway.Split('.');
+          string[] strArray3 = currentGatewayModel.EthernetMask.Split('.');
           bool flag1 = true;
-          for (int index = 0; index < 3; ++index)
+          for (int index = 0; index < 4; ++index)
           {
-            if (strArray1[index] != strArray2[index])
+            int maskOctet = int.Parse(strArray3[index]);
+            if ((int.Parse(strArray1[index]) & maskOctet) != (int.Parse(strArray2[index]) & maskOctet))
             {
               flag1 = false;
               break;
