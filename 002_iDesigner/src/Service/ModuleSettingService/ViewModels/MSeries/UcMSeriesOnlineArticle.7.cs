@@ -92,7 +92,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     string ipPattern = @"^([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
 
                     // IP Subnet (IPv4)
-                    string ipmaskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128+))|((255\.){2}(255|254|252|248|240|224|192|128|0+)\.0)|((255\.)(255|254|252|248|240|224|192|128|0+)(\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\.0+){3}))$";
+                    string ipmaskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128))|((255\.){2}(255|254|252|248|240|224|192|128|0+)\.0)|((255\.)(255|254|252|248|240|224|192|128|0+)(\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\.0+){3}))$";
 
                     // EthernetIp check
                     if (!Regex.IsMatch(currentData.EthernetIP, ipPattern))
@@ -124,11 +124,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         // IP and Gateway most same range
                         string[] ethernetIP = currentData.EthernetIP.Split('.');
                         string[] ethernetGateway = currentData.EthernetGateway.Split('.');
+                        string[] ethernetMask = currentData.EthernetMask.Split('.');
 
                         bool isSame = true;
-                        for (int i = 0; i < 3; i++)
+                        for (int i = 0; i < 4; i++)
                         {
-                            if (ethernetIP[i] != ethernetGateway[i])
+                            int maskOctet = int.Parse(ethernetMask[i]);
+                            if ((int.Parse(ethernetIP[i]) & maskOctet) != (int.Parse(ethernetGateway[i]) & maskOctet))
                             {
                                 isSame = false;
                                 break;
