@@ -182,6 +182,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                                 bool isDataProtect = true;
                                 for (int j = 0; j < m_SlaveInfoList.Count; j++)
                                 {
+                                    isDataProtect = true;
                                     // Convert.ToByte throws for IDs outside 0 to 255, and that
                                     // ends the whole save through the catch below.
                                     byte currentSlaveID = Convert.ToByte(m_SlaveInfoList[j].SlaveID);
