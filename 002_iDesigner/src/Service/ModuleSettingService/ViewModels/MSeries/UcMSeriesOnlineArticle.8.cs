@@ -146,8 +146,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     // The device name and MessageInfo_17 are joined with no separator, for example
                     // Name "X" plus text "Y" gives "XY".
                     errorMessage = errorMessage + mSeriesBusChildList[0].Name + m_LocalMessage_Model.MessageInfo_17;
+                    return errorMessage;
                 }
-                // The new address is saved even when some writes failed. Every later
+                // The new address is saved only when every write succeeded. Every later
                 // InitModbus_TCP call connects to this value, so a wrong IP here points later
                 // saves at that wrong address.
                 Settings.Default.MSeriesDeviceIPAddress = mSeriesBusChildList[0].CurrentGatewayModel.EthernetIP;
