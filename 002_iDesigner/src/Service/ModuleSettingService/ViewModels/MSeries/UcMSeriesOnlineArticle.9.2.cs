@@ -65,8 +65,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
                         // The master's port settings are first pushed to every slave over the bus,
                         // and only then to the master over USB. This runs only when
-                        // m_SlaveInfoList has more than one entry.
-                        if (m_SlaveInfoList.Count > 1)
+                        // m_SlaveInfoList has at least one entry.
+                        if (m_SlaveInfoList.Count > 0)
                         {
                             // The bus is opened again here because a previous iteration, or the
                             // master write below, may have switched the connection to USB.
