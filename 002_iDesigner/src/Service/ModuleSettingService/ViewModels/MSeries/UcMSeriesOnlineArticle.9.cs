@@ -87,10 +87,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         msgf.LocalPortErrorFeedback = busChildList[i].CurrentMasterModel.LocalPortErrorFeedback;
                         msgf.FirmVerUpto140r = busChildList[i].CurrentMasterModel.FirmVerUpto140r;
 
-                        // The slave loop runs only when more than one slave is known. With zero or
-                        // one entry, the master is updated without pushing port settings to the
+                        // The slave loop runs only when at least one slave is known. With no
+                        // entry, the master is updated without pushing port settings to the
                         // slaves.
-                        if (m_SlaveInfoList.Count > 1)
+                        if (m_SlaveInfoList.Count > 0)
                         {
                             //UPDATE Bus Slave部份:
                             bool DataIsCorrect = true;
@@ -103,6 +103,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                             // notNormalModules.
                             for (int k = 0; k < m_SlaveInfoList.Count; k++)
                             {
+                                DataIsCorrect = true;
                                 if (!m_MSeriesMSGeneral.GetSlaveIDAlive(m_SlaveInfoList[k].SlaveID, 3))
                                 {
                                     DataIsCorrect = false;
