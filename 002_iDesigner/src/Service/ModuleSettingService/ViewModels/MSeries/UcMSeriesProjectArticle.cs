@@ -306,6 +306,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             this.colLogLevel1.Caption = tempLangModel.LogInfoDescription;
             // Rebinds the log grid to m_Log so it shows the same list PrintLog appends to.
             this.uploadLog1.DataSource = m_Log;
+            LogLangSwitch();
 
             // After this, the original language and the current language hold the same value.
             m_CurrentLanguage_Original = language_ENUM;
@@ -484,12 +485,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // Empties the global project bus list first; the one bus rebuilt below is the only
             // entry it holds afterwards.
             FmMain.m_MSeriesProjectBus.Clear();
-            // An empty string keeps the current static list. The JSON must hold at least one
-            // child, because index 0 is read without a check to set the coupler name.
+            // An empty string keeps the current static list. The first child is the coupler; an
+            // empty list leaves no coupler name.
             if (readData != string.Empty)
             {
                 _MSeriesBusChildList = JsonConvert.DeserializeObject<List<MSeriesBusChild>>(readData);
-                FmMain.CurrentProjectCouplerName = _MSeriesBusChildList[0].Name;
+                FmMain.CurrentProjectCouplerName = _MSeriesBusChildList.Count > 0 ? _MSeriesBusChildList[0].Name : string.Empty;
                 PrintLog(LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_14);
             }
 
@@ -584,6 +585,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         {
             // A new bar manager and menu are built on every open, so captions follow the current
             // language and enabled states reflect the list at the moment of the click.
+            OfflineModulePopupMenu?.Dispose();
+            OfflineModuleBarManager?.Dispose();
             OfflineModuleBarManager = new BarManager();
             OfflineModuleBarManager.Form = this;
             OfflineModulePopupMenu = new PopupMenu(OfflineModuleBarManager);
@@ -709,7 +712,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // The function submenu comes first, followed by the add submenus in the order they
             // were built.
             OfflineModulePopupMenu.AddItems(new BarItem[] { item, MasterItem, GatewayItem, DIItem, DOItem, AIItem, AOItem, AXItem, TempItem, RelayItem });
-            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, this.PointToScreen(point));
+            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, moduleTreeList.PointToScreen(point));
         }
 
         public void OfflineModuleStation()
