@@ -507,6 +507,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                                 Value = FilterStayTimeModeConvert(m_Digital_Model.DI_FilterStayTimeMode)
                             });
                             //FilterStayTime
+                            IsValueValid_1 = m_Digital_Model.DI_FilterStayTime?.Take(rowCount).Any(v => v.HasValue) == true;
                             for (int i = 0; i < rowCount; i++)
                             {
                                 // A missing or short list gives null for that channel, which then
