@@ -410,7 +410,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
         /// <returns></returns>
         private string IPConvert(string tempIPAddress)
         {
-            if (tempIPAddress == string.Empty)
+            if (string.IsNullOrEmpty(tempIPAddress))
             {
                 return m_LanguageModel.ResponseError;
             }
@@ -680,6 +680,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                     e.RepositoryItem = repoModeTypeCombo;
                     break;
                 case GatewayIndex.TimeOut:
+                    repoCommonSpin.MinValue = 0;
                     repoCommonSpin.MaxValue = 999;
                     e.RepositoryItem = repoCommonSpin;
                     break;
@@ -782,7 +783,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 }
             }
 
-            if (ModuleImportMode)
+            if (FmMain.CurrentFeature == Feature_ENUM.MSeriesProjectSetting)
             {
                 FmMain.IsChangeValue = true;
             }
