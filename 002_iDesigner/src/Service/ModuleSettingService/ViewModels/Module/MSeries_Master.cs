@@ -813,6 +813,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
             // The grid is rebuilt from the model so the companion field changed above shows at
             // once; the rebuild hides the active editor, so focus is saved first and restored
             // afterwards.
+            if (FmMain.CurrentFeature == i_Designer.ENUMS.Feature_ENUM.MSeriesProjectSetting)
+            {
+                FmMain.IsChangeValue = true;
+            }
             LoadModelDataToGridView();
 
             //恢復之前選中的儲存格
