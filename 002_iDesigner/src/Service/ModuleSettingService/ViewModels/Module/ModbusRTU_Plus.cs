@@ -71,12 +71,22 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
         /// </summary> 
         private void ModbusRTU_Plus_Load(object sender, EventArgs e)
         {
-            // In import mode no custom editors or error styling are attached. Value cells then use
-            // the default text editor, and only Port can be opened, as ShowingEditor allows.
+            // In import mode no error styling is attached, and only the Port row gets its combo
+            // editor. Only Port can be opened, as ShowingEditor allows.
             if (ModuleImportMode == false)
             {
                 ModuleProductInfoGridView.CustomRowCellEditForEditing += ModuleProductInfoGridView_CustomRowCellEditForEditing;//單元格客制化選項
-            }          
+            }
+            else
+            {
+                ModuleProductInfoGridView.CustomRowCellEditForEditing += (s, ev) =>
+                {
+                    if ((s as GridView).GetRowCellValue(ev.RowHandle, "Index") as ModbusRTUIndex? == ModbusRTUIndex.Port)
+                    {
+                        ev.RepositoryItem = repoPortCombo;
+                    }
+                };
+            }
             ModuleProductInfoGridView.CellValueChanged += ModuleProductInfoGridView_CellValueChanged;//單元格值改變事件
             ModuleProductInfoGridView.ShowingEditor += ModuleProductInfoGridView_ShowingEditor;//顯示編輯器前事件
             if (ModuleImportMode == false)
