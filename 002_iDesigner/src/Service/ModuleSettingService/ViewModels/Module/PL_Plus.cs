@@ -344,7 +344,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
         /// </summary>
         private void AddPLBitItem(int groupIndex, string baseText, int tagIndex, bool isModbusTCP, bool isInput, int bitIndex)
         {
-            string itemDisplayText = baseText + AppendAddress(baseText, tagIndex, isModbusTCP, isInput) + "/Bit" + bitIndex + ")";
+            string address = AppendAddress(baseText, tagIndex, isModbusTCP, isInput);
+            string itemDisplayText = baseText + (string.IsNullOrEmpty(address) ? string.Empty : address + "/Bit" + bitIndex + ")");
             m_OnlineGridData.Add(new ModuleGridView_Model<ENUMS.Module.PLIndex>()
             {
                 Group = groupIndex + "-" + m_LanguageModel.GroupModuleInfo,
@@ -355,7 +356,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
 
         private void AddPLItem(int groupIndex, string baseText, int tagIndex, bool isModbusTCP, bool isInput)
         {
-            string itemDisplayText = baseText + AppendAddress(baseText, tagIndex, isModbusTCP, isInput) + ")";
+            string address = AppendAddress(baseText, tagIndex, isModbusTCP, isInput);
+            string itemDisplayText = baseText + (string.IsNullOrEmpty(address) ? string.Empty : address + ")");
             m_OnlineGridData.Add(new ModuleGridView_Model<ENUMS.Module.PLIndex>()
             {
                 Group = groupIndex + "-" + m_LanguageModel.GroupModuleInfo,
