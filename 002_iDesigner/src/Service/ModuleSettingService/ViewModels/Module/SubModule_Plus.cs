@@ -1785,6 +1785,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                 currentPort = 3;
             }
 
+            byte previousPort = m_SubModule_Model.SubModulePort ?? 0;
             m_SubModule_Model.SubModulePort = currentPort;
 
             bool isCSeries = IsCSeries();
@@ -1819,6 +1820,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
             }
 
             bool isSettingCorrect = true;
+            bool isPreviousPortCorrect = true;
             foreach (var m in busChildList)
             {
                 byte portNo, modeNo;
@@ -1845,10 +1847,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.Module
                     var t = m_ModbusRTU_Model.ModbusRTUPortConfigList[portNo - 1].Mode;
                     if (modeNo != t)
                     {
-                        isSettingCorrect = false;
-                        break;
+                        if (portNo == currentPort) isSettingCorrect = false;
+                        if (portNo == previousPort) isPreviousPortCorrect = false;
                     }
                 }
+            }
+            if (previousPort != 0 && previousPort != currentPort)
+            {
+                m_ModbusRTU_Model.IsPortSettingsCorrect[previousPort - 1] = isPreviousPortCorrect;
             }
             m_ModbusRTU_Model.IsPortSettingsCorrect[currentPort - 1] = isSettingCorrect;
         }
