@@ -1322,8 +1322,8 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
 
 
             // Base 0x5782 also appears with function code 15 further down; only the functionCode
-            // test tells the two apart, and they return different ByteCount, range and Size
-            // values, so the function code passed in decides which set of numbers the caller gets.
+            // test tells the two apart, and they return different range and Size values, so the
+            // function code passed in decides which set of numbers the caller gets.
             if (subModuleType == MapType((ushort)0x5782, currentFeature) && functionCode == 5)
             {
                 return new SubModuleRules_Model()
@@ -1331,10 +1331,10 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
                     FunctionCode = 5,
                     Type = subModuleType.Value,
                     SubModuleName = "SubM_Write_016Bits_05",
-                    ByteCount = 1,
+                    ByteCount = 2,
                     SizeRangeMax = 2,
                     SizeRangeMin = 2,
-                    Size = 8,
+                    Size = 2,
                 };
             }
             // Base 0x5701 is matched twice, here for function code 6 and below for function code
