@@ -144,7 +144,7 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
 
             // 0x5782 also appears under 0x0F further down, with different counts. Which entry
             // applies depends only on the function code passed in.
-            if ((int?)subModuleType == (ushort?)MapType(0x5782, currentFeature) && (int?)functionCode == 0x05) return new SubModuleRules_Model { FunctionCode = 0x05, Type = subModuleType.Value, SubModuleName = "SubM_Write_016Bits_05", ByteCount = 1, SizeRangeMax = 2, SizeRangeMin = 2, Size = 8 };
+            if ((int?)subModuleType == (ushort?)MapType(0x5782, currentFeature) && (int?)functionCode == 0x05) return new SubModuleRules_Model { FunctionCode = 0x05, Type = subModuleType.Value, SubModuleName = "SubM_Write_016Bits_05", ByteCount = 2, SizeRangeMax = 2, SizeRangeMin = 2, Size = 2 };
 
             // 0x5701 is shared by this 0x06 entry and the first 0x10 entry below. Both are a
             // single word of 2 bytes.
