@@ -40,6 +40,7 @@ namespace i_Designer.Service.TagInfoService.ViewModels
         private List<NemoSeriesBusChild> m_NemoSeriesBusChildList = new List<NemoSeriesBusChild>();
         private List<GXSeriesBusChild> m_GXSeriesBusChildList = new List<GXSeriesBusChild>();
         private FormTagInfo_Model tempLangModel;
+        private bool m_IsPolling;
         #endregion
 
         #region Methods
@@ -204,15 +205,27 @@ namespace i_Designer.Service.TagInfoService.ViewModels
         /// </summary>
         private async void timer1_Tick(object sender, EventArgs e)
         {
-            var status = await Task.Run(() => RunTestItem());
-            if (status)
+            if (m_IsPolling)
             {
-                // m_TagInfo is changed in place by the worker, so the grid must be told to re-read
-                // it.
-                gridRegistersView.DataSource = m_TagInfo;
-                gridRegistersView.Refresh();
-                gridRegistersView.RefreshDataSource();
-                RegistersView.RefreshData();
+                return;
+            }
+            m_IsPolling = true;
+            try
+            {
+                var status = await Task.Run(() => RunTestItem());
+                if (status)
+                {
+                    // m_TagInfo is changed in place by the worker, so the grid must be told to re-read
+                    // it.
+                    gridRegistersView.DataSource = m_TagInfo;
+                    gridRegistersView.Refresh();
+                    gridRegistersView.RefreshDataSource();
+                    RegistersView.RefreshData();
+                }
+            }
+            finally
+            {
+                m_IsPolling = false;
             }
         }
 
@@ -1251,17 +1264,21 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                 // Group 2 is the element count and group 3 is its unit. For example,
                 // "SubS_Read_004Words" gives 4 words. Names that do not match decode nothing and
                 // leave dataIndex unchanged.
-                var match = System.Text.RegularExpressions.Regex.Match(moduleName, @"_(Read|Write|Status|Control_Output|ErrorInfo)_(\d{1,3})(Words|Bits|Bytes|Dev)");
+                var match = System.Text.RegularExpressions.Regex.Match(moduleName, @"_(Read|Write|Status|Control_Output|ErrorInfo)_(\d{1,3})(Words|Bit|Bytes|Dev|Port)");
 
                 if (match.Success)
                 {
                     int count = int.Parse(match.Groups[2].Value);
                     string unit = match.Groups[3].Value;
-                    // Status and device counts are packed one bit per device, so they are decoded
-                    // like bits.
+                    // Status and control device counts are packed one bit per device, so they are
+                    // decoded like bits. Error info takes one word per device, and one byte per port.
                     if (unit == "Dev")
                     {
-                        unit = "Bits";
+                        unit = moduleName.Contains("_ErrorInfo_") ? "Words" : "Bit";
+                    }
+                    else if (unit == "Port")
+                    {
+                        unit = "Bytes";
                     }
 
                     if (unit == "Words")
@@ -1286,7 +1303,7 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                             }
                         }
                     }
-                    else if (unit == "Bits")
+                    else if (unit == "Bit")
                     {
                         bool isReadWrite = moduleName.Contains("_Read_") || moduleName.Contains("_Write_");
                         // Read/write bit blocks are shown as groups of 9 rows per byte: the whole
