@@ -1256,11 +1256,15 @@ namespace i_Designer.Service.TagInfoService.ViewModels
 
                     for (int j = 0; j < tempDIO; j++)
                     {
-                        // In the mixed modules only the DI word advances before each point. Output
-                        // points take the current DQ word while dqBitSubIndex keeps counting.
-                        if (diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
+                        // In the mixed modules the DI word advances before input points and the DQ
+                        // word advances before output points.
+                        if (j < 16 && diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
                         {
                             diStartWordIndex += 1;
+                        }
+                        else if (j >= 16 && dqBitSubIndex % 16 == 0 && dqBitSubIndex != 0)
+                        {
+                            dqStartWordIndex += 1;
                         }
 
                         string tempTagName_ChannelString = tempLanguageFormTagInfo.Channel + (j + 1).ToString().PadLeft(2, '0');
@@ -1299,9 +1303,13 @@ namespace i_Designer.Service.TagInfoService.ViewModels
 
                     for (int j = 0; j < tempDIO; j++)
                     {
-                        if (diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
+                        if (((j >= 20 && j <= 23) || (j >= 28 && j <= 31)) && diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
                         {
                             diStartWordIndex += 1;
+                        }
+                        else if (!((j >= 20 && j <= 23) || (j >= 28 && j <= 31)) && dqBitSubIndex % 16 == 0 && dqBitSubIndex != 0)
+                        {
+                            dqStartWordIndex += 1;
                         }
 
                         string tempTagName_ChannelString = tempLanguageFormTagInfo.Channel + (j + 1).ToString().PadLeft(2, '0');
@@ -1341,9 +1349,13 @@ namespace i_Designer.Service.TagInfoService.ViewModels
 
                     for (int j = 0; j < tempDIO; j++)
                     {
-                        if (diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
+                        if (((j >= 0 && j <= 19) || (j >= 24 && j <= 27)) && diBitSubIndex % 16 == 0 && diBitSubIndex != 0)
                         {
                             diStartWordIndex += 1;
+                        }
+                        else if (!((j >= 0 && j <= 19) || (j >= 24 && j <= 27)) && dqBitSubIndex % 16 == 0 && dqBitSubIndex != 0)
+                        {
+                            dqStartWordIndex += 1;
                         }
 
                         string tempTagName_ChannelString = tempLanguageFormTagInfo.Channel + (j + 1).ToString().PadLeft(2, '0');
@@ -1376,6 +1388,8 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                         tagInfoList.Add(tempTag);
                     }
                 }
+
+                tempReadIndex++;
             }
 
             return tagInfoList;
