@@ -1056,7 +1056,7 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                     // point number 0–31.
                     for (int i = 0; i < 32; i++)
                     {
-                        if (((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
+                        if (i < 16 && ((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
                             AI_InputIndex_Word++;
                         string name = formTagInfo_Model.Channel + (i + 1).ToString().PadLeft(2, '0');
                         TagInfo_Model tagInfo = new TagInfo_Model { Name = name + " (Bit" + i + ")", ModuleGroupIndex = index, ModuleName = mSlave[j].Name, ModbusID = modbusID };
@@ -1068,6 +1068,8 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                         }
                         else//16~31
                         {
+                            if (((DQIndex_Bit % 16) == 0) && DQIndex_Bit != 0)
+                                AQ_OutputIndex_Word++;
                             tagInfo.OutputBit = "0x" + DQIndex_Bit.ToString("X4");
                             tagInfo.OutputWord = "0x" + AQ_OutputIndex_Word.ToString("X4");
                             tagInfo.IsOutput = true;
@@ -1085,19 +1087,21 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                     // still says Bit20.
                     for (int i = 0; i < 32; i++)
                     {
-                        if (((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
-                            AI_InputIndex_Word++;
                         string name = formTagInfo_Model.Channel + (i + 1).ToString().PadLeft(2, '0');
                         TagInfo_Model tagInfo = new TagInfo_Model { Name = name + " (Bit" + i + ")", ModuleGroupIndex = index, ModuleName = mSlave[j].Name, ModbusID = modbusID };
                         //20~23,28~31
                         if ((i >= 20 && i <= 23) || (i >= 28 && i <= 31))//input
                         {
+                            if (((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
+                                AI_InputIndex_Word++;
                             tagInfo.InputBit = "0x" + DIIndex_Bit.ToString("X4");
                             tagInfo.InputWord = "0x" + AI_InputIndex_Word.ToString("X4");
                             DIIndex_Bit++;
                         }
                         else
                         {
+                            if (((DQIndex_Bit % 16) == 0) && DQIndex_Bit != 0)
+                                AQ_OutputIndex_Word++;
                             tagInfo.OutputBit = "0x" + DQIndex_Bit.ToString("X4");
                             tagInfo.OutputWord = "0x" + AQ_OutputIndex_Word.ToString("X4");
                             tagInfo.IsOutput = true;
@@ -1114,18 +1118,20 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                     // 20–23 and 28–31 (8 outputs) are written.
                     for (int i = 0; i < 32; i++)
                     {
-                        if (((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
-                            AI_InputIndex_Word++;
                         string name = formTagInfo_Model.Channel + (i + 1).ToString().PadLeft(2, '0');
                         TagInfo_Model tagInfo = new TagInfo_Model { Name = name + " (Bit" + i + ")", ModuleGroupIndex = index, ModuleName = mSlave[j].Name, ModbusID = modbusID };
                         if ((i >= 0 && i <= 19) || (i >= 24 && i <= 27))//input
                         {
+                            if (((DIIndex_Bit % 16) == 0) && DIIndex_Bit != 0)
+                                AI_InputIndex_Word++;
                             tagInfo.InputBit = "0x" + DIIndex_Bit.ToString("X4");
                             tagInfo.InputWord = "0x" + AI_InputIndex_Word.ToString("X4");
                             DIIndex_Bit++;
                         }
                         else
                         {
+                            if (((DQIndex_Bit % 16) == 0) && DQIndex_Bit != 0)
+                                AQ_OutputIndex_Word++;
                             tagInfo.OutputBit = "0x" + DQIndex_Bit.ToString("X4");
                             tagInfo.OutputWord = "0x" + AQ_OutputIndex_Word.ToString("X4");
                             tagInfo.IsOutput = true;
