@@ -251,6 +251,7 @@ namespace i_Designer.ViewModels.FirmwareUpdate
                 {
                     this.DialogResult = DialogResult.No;
                     this.Close();
+                    return false;
                 }
 
                 // Entries whose name contains "Sub" are never offered for update. On the GX
@@ -304,6 +305,7 @@ namespace i_Designer.ViewModels.FirmwareUpdate
                 {
                     this.DialogResult = DialogResult.No;
                     this.Close();
+                    return false;
                 }
 
                 if (LocalFirmwareUpdateDetect(nemoSeriesBusChildList[i].Name, nemoSeriesBusChildList[i].CurrentFirmVer, out string tempNewestFirmwareVersion) == FirmVerUpdate_ENUM.HaveNewerFirmVer)
@@ -346,6 +348,7 @@ namespace i_Designer.ViewModels.FirmwareUpdate
                 {
                     this.DialogResult = DialogResult.No;
                     this.Close();
+                    return false;
                 }
 
                 if (gxSeriesBusChildList[i].Name.Contains("Sub"))
@@ -1352,8 +1355,11 @@ namespace i_Designer.ViewModels.FirmwareUpdate
             // Drives the sequence on the UI thread. A cancelled run is either a user cancel
             // (isUpdateCanceled) or a failed stage; otherwise it moves to the next stage or
             // module. The worker is no longer busy when this handler runs, so it can call
-            // RunWorkerAsync again for the next stage.
-            if (e.Cancelled)
+            // RunWorkerAsync again for the next stage. A stop seen after stage two's last block
+            // still lets stage three finish the module before the run stops.
+            if (backgroundWorker1.CancellationPending)
+                isUpdateCanceled = true;
+            if (e.Cancelled || e.Error != null || (isUpdateCanceled && m_CurrentProcessTag != "FirmwareUpdate_2"))
             {
                 if (isUpdateCanceled)
                 {
@@ -1482,6 +1488,8 @@ namespace i_Designer.ViewModels.FirmwareUpdate
                                 _NemoSeriesOnlineArticle.DeviceDisConnect(true);
                             else if (FmMain.CurrentFeature == Feature_ENUM.GXSeriesOnlineSetting)
                                 _GXSeriesOnlineArticle.DeviceDisConnect(true);
+
+                            IsResetFail = true;
 
                             this.Close();
                             return;
@@ -1751,10 +1759,9 @@ namespace i_Designer.ViewModels.FirmwareUpdate
                         return false;
                     }
 
-                    // Every ticked GX-CM111 row that still carries the factory-reset flag is
-                    // factory reset here. The filter looks only at the tick, so rows already
-                    // completed are included.
-                    List<OnlineFirmwareUpdate_Model> tempSelectedList = _OnlineUpdateSourceList.FindAll(m => m.onlineUpdateSelected == true && m.onlineUpdateModuleName.Contains("GX-CM111") && m.onlineUpdateNeedFactoryReset);
+                    // The ticked GX-CM111 being updated is factory reset here when it still carries
+                    // the factory-reset flag and its update did not complete.
+                    List<OnlineFirmwareUpdate_Model> tempSelectedList = _OnlineUpdateSourceList.FindAll(m => m.onlineUpdateSelected == true && m.onlineUpdateModuleName.Contains("GX-CM111") && m.onlineUpdateNeedFactoryReset && m.onlineUpdateID == CurrentUpdateID.ToString() && !m.onlineUpdateModuleUpdateCompleted);
                     if (tempSelectedList.Count > 0)
                     {
                         for (int i = 0; i < tempSelectedList.Count; i++)
