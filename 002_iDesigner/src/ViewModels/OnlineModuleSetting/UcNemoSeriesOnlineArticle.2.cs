@@ -112,8 +112,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         /// <param name="busTreeChildList"></param>
         void RTU_SaveProcess(List<NemoSeriesBusChild> busTreeChildList, DoWorkEventArgs e)
         {
-            // The progress counter starts from zero for the whole run and is not reset between
-            // children.
+            // The progress counter starts from zero and is reset again for each child.
             ProgressPercentage = 0;
 
             // errorCode stays 0 unless a step fails. Each failing step stores its own code and
@@ -130,6 +129,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 // have not.
                 foreach (NemoSeriesBusChild busTreeChild in busTreeChildList)
                 {
+                    ProgressPercentage = 0;
+
                     // 1-1、Device Name (GFND only)
                     if (busTreeChild.Name.Contains("GFND"))
                     {
@@ -412,9 +413,9 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
 
                     // 5.6 EEPROM reload
                     System.Threading.Thread.Sleep(500);
-                    // After a 500 ms pause, writing 0x0004 to 0x0502 starts the EEPROM reload,
+                    // After a 500 ms pause, writing 0x0400 to 0x0502 starts the EEPROM reload,
                     // which the loop below waits on.
-                    SOEM.soem_fpwr_write(EtherCAThandle, phys_adr, 0x0502, 2, new byte[] { 0x04, 0x00 });
+                    SOEM.soem_fpwr_write(EtherCAThandle, phys_adr, 0x0502, 2, new byte[] { 0x00, 0x04 });
 
                     // 5.7 wait for reload done
                     const int RELOAD_TIMEOUT_MS = 2000;
@@ -621,6 +622,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             if (fmFirmwareUpdate.ModuleFirmwareDetect(_NemoSeriesBusChildList))
             {
                 fmFirmwareUpdate.ShowDialog();
+                fmFirmwareUpdate.Dispose();
             }
             else
             {
@@ -818,6 +820,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     if (statusCode == 128 && i == 2)
                     {
                         FirmwareUpdateErrorCode = 2;
+                        errorCode = 2;
                         goto Error;
                     }
 
@@ -825,6 +828,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     {
                         // (0) 沒有接收到值
                         FirmwareUpdateErrorCode = 18;
+                        errorCode = 18;
                         goto Error;
                     }
 
@@ -846,6 +850,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     if (CurrentCMD14State == 128 && i == 2)
                     {
                         FirmwareUpdateErrorCode = 3;
+                        errorCode = 3;
                         goto Error;
                     }
                     else if (CurrentCMD14State == 131)
