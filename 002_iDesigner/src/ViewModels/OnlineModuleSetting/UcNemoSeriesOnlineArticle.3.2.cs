@@ -469,7 +469,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting {
             // 0; only non-zero aliases that appear on two or more slaves are reported. For
             // example, aliases 0, 0, 5, 5, 7 give the list [5].
             List<ushort> duplicateAliasAddresses = _NemoSeriesBusChildList
-                .Where(c => (c .CurrentNemoModel.AliasAddress.HasValue) && c.CurrentNemoModel.AliasAddress.Value != 0)
+                .Where(c => c != null && c.CurrentNemoModel != null && (c .CurrentNemoModel.AliasAddress.HasValue) && c.CurrentNemoModel.AliasAddress.Value != 0)
                 .GroupBy(c => c.CurrentNemoModel.AliasAddress.Value)
                 .Where(g => g.Count() > 1)
                 .Select(g => g.Key)
