@@ -419,7 +419,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             // Code 247 also gets the detailed exception box. Every failure then
                             // reloads all settings from the device, so the UI shows what the
                             // device really holds.
-                            if (result.ErrorCode == 247)
+                            if (result?.ErrorCode == 247)
                             {
                                 ShowExceptionErrorMessgeBox(m_LocalLog_Model.PrintLogInfo_30, result.Feature, result.ErrorCode, result.ErrorReason);
                             }
@@ -428,7 +428,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             if (!string.IsNullOrEmpty(FirstMessage)) { PrintLog(ENUMS.PrintLog.LogLevel.WARNING, FirstMessage); }
                             else { PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42); }
                             CloseSplashScreen();
-                            PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                            PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + (result?.ErrorCode ?? 0).ToString("X2"));
                             ModuleSettingsRefresh();
                             return;
                         }
@@ -469,7 +469,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         }
                         else
                         {
-                            ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
                         // A failed reset always ends the online session.
