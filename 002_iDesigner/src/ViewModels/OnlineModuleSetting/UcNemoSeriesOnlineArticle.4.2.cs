@@ -37,6 +37,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 this.ProgressPercentage = 0;                                                     // Set progress percentage
                 foreach (var item in busTreeChildList)                                               // Set new values for modules.
                 {
+                    this.ProgressPercentage = 0;                                                 // Set progress percentage per child
                     // Only names containing "GFND" get a device-name write. A name check does not
                     // exclude the others, so a name may also match a stay-time branch below.
                     if (item.Name.Contains("GFND"))
@@ -177,8 +178,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     // example, from 80 the loop runs 16 times.
                     if (this.ProgressPercentage < 95)                                                // Final ProgressBar 100% 
                     {
-                        // Progress is not reset between children, so with more than one child the
-                        // total can pass 100.
+                        // Progress is reset at the start of each child, so the total stays
+                        // within 100.
                         int fillLength = 96 - this.ProgressPercentage;
                         for (int t = 0; t < fillLength; t++)
                         {
@@ -264,7 +265,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     System.Threading.Thread.Sleep(500);
 
                     // Reload the EEPROM and wait until it is no longer busy.
-                    i_Designer.Service.SOEM.soem_fpwr_write(EtherCAThandle, stationAddress, 0x0502, 2, new byte[] { 4, 0 });
+                    i_Designer.Service.SOEM.soem_fpwr_write(EtherCAThandle, stationAddress, 0x0502, 2, new byte[] { 0, 4 });
                     // Polls every 10 ms for up to 2000 ms, about 200 reads. The loop ends early
                     // when the read fails, when bit 0x8000 clears, or when bit 0x2000 is set.
                     // Running out of time is not reported as an error.
@@ -422,6 +423,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             if (_fmFirmwareUpdate.ModuleFirmwareDetect(_NemoSeriesBusChildList))
             {
                 _fmFirmwareUpdate.ShowDialog();
+                _fmFirmwareUpdate.Dispose();
             }
             else
             {
@@ -591,13 +593,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else if (response == (byte)recvStatus.MODE_FIRMUPDATE_CHK && t == 2)
                     {
-                        // This sets FirmwareUpdateErrorCode, not errorCode, so the result still
-                        // reports Success.
-                        this.FirmwareUpdateErrorCode = 2; goto Label;
+                        this.FirmwareUpdateErrorCode = 2; errorCode = 2; goto Label;
                     }
                     else if (response == (byte)recvStatus.CHKRESPONSE && t == 2)
                     {
-                        this.FirmwareUpdateErrorCode = 18; goto Label;
+                        this.FirmwareUpdateErrorCode = 18; errorCode = 18; goto Label;
                     }
                     System.Threading.Thread.Sleep(100);
                 }
@@ -613,7 +613,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else if (this.CurrentCMD14State == (byte)recvStatus.MODE_FIRMUPDATE_CHK && t == 2)
                     {
-                        this.FirmwareUpdateErrorCode = 3; goto Label;          // 업데이트 포트가 펌웨어 다운로드 모드 상태가 아닐 때
+                        this.FirmwareUpdateErrorCode = 3; errorCode = 3; goto Label;          // 업데이트 포트가 펌웨어 다운로드 모드 상태가 아닐 때
                     }
                     else if (this.CurrentCMD14State == (byte)recvStatus.MODE_FIRMUPDATE_ERR)
                     {
