@@ -112,6 +112,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         // DeviceConnect destroys it.
                         return OnlineMode.ETHERCAT_MODE;
                     }
+                    if (EtherCAThandle != IntPtr.Zero)
+                        soem_destroy(EtherCAThandle);
                 }
             }
 
@@ -239,19 +241,17 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             bool isJumpSuccessful = ((IGeneral)this.m_General).SetSystemStatus(SystemStatus.APPLICATION_RUNNING, tryTimes);
 
                             // DeviceDisConnect chooses what to close from
-                            // FmMain.currentOnlineMode, and the mode is set to NONE just before it
-                            // is called here, so its mode-specific close step is decided by that
-                            // value.
+                            // FmMain.currentOnlineMode, and the mode is set to NONE just after it
+                            // is called here, so its mode-specific close step still runs.
                             if (!isJumpSuccessful)
                             {
-                                // 重設模式
-                                FmMain.currentOnlineMode = OnlineMode.NONE;
-
                                 // ↪ Log打印失敗
                                 PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
 
                                 // ☑ 關閉連線
                                 this.DeviceDisConnect(false);
+                                // 重設模式
+                                FmMain.currentOnlineMode = OnlineMode.NONE;
                                 // DeviceDisConnect does not close the splash itself, so it is
                                 // closed here before returning.
                                 CloseSplashScreen();
@@ -294,14 +294,13 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else if (this.CurSystemStatus == SystemStatus.COM_MB_ERROR)
                     {
-                        // ↪ 重設模式
-                        FmMain.currentOnlineMode = OnlineMode.NONE;
-
                         // ↪ 打印log => 錯誤：無法透過COM協議進行網路連線。
                         PrintLog(PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
 
                         // ☑ 關閉連線
                         this.DeviceDisConnect(false);
+                        // ↪ 重設模式
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         // A Modbus communication error from the status read counts as a failed
                         // connection, handled the same way as a failed jump.
                         CloseSplashScreen();
@@ -408,7 +407,16 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             catch (Exception ex)
             {
                 // Any exception during detection or loading leaves the application offline. The
-                // Modbus context and the EtherCAT handle are not closed here.
+                // link named by the current mode is closed before the mode is reset.
+                if (FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE)
+                {
+                    soem_destroy(EtherCAThandle);
+                }
+                else if (FmMain.currentOnlineMode == OnlineMode.COUPLER_RTU_MODE)
+                {
+                    this.m_ModbusCtx.GenDisConnCtxByRTU();
+                    this.m_ModbusCtx.GenDisConnCtxBySerialPort();
+                }
                 FmMain.currentOnlineMode = OnlineMode.NONE;
                 this.CloseSplashScreen();
 
