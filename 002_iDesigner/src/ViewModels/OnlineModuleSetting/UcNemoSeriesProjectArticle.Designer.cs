@@ -273,6 +273,8 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
 
         private void CreatePopMenu(System.Drawing.Point point)
         {
+            OfflineModulePopupMenu?.Dispose();
+            OfflineModuleBarManager?.Dispose();
             OfflineModuleBarManager = new BarManager { Form = this };
             OfflineModulePopupMenu = new PopupMenu(OfflineModuleBarManager);
 
@@ -328,7 +330,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             btnPaste.Enabled = _NemoSeriesBusChildList_Copy.Count > 0 && _NemoSeriesBusChildList.Count == 0;
 
             OfflineModulePopupMenu.AddItems(new BarItem[] { subFunction, subModbusTcp, subEtherCat, subEtherNet, subProfinet, subCcLink });
-            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, PointToScreen(point));
+            OfflineModulePopupMenu.ShowPopup(OfflineModuleBarManager, moduleTreeList.PointToScreen(point));
         }
 
         private void OfflineAddModule(object sender, ItemClickEventArgs e)
@@ -519,10 +521,12 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         public void TagInfomation()
         {
             _NemoSeriesBus.TagInfo = Tag_Info.TagInfoGet(_NemoSeriesBusChildList, m_CurrentLanguage);
-            FmTagInfo fmTagInfo = new FmTagInfo();
-            fmTagInfo.IniLanguage(m_CurrentLanguage);
-            fmTagInfo.IniArticlePlus(this);
-            fmTagInfo.ShowDialog();
+            using (FmTagInfo fmTagInfo = new FmTagInfo())
+            {
+                fmTagInfo.IniLanguage(m_CurrentLanguage);
+                fmTagInfo.IniArticlePlus(this);
+                fmTagInfo.ShowDialog();
+            }
         }
 
         private void ModuleListRefresh()
@@ -713,16 +717,18 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             string configurationFilePath = Application.StartupPath + @"\xml\localconfigurationfile\NewestConfigurationFileInfo.json";
             List<LocalConfigurationFileInfo_Model> models = System.Text.Json.JsonSerializer.Deserialize<List<LocalConfigurationFileInfo_Model>>(File.ReadAllText(configurationFilePath));
             NemoSeriesBusChild busTreeChild = _NemoSeriesBusChildList[0];
-            FmConfigurationFileSelect fmConfigurationFileDownload = new FmConfigurationFileSelect();
-            fmConfigurationFileDownload.IniConfigurationFileInfoList(models.FindAll(m => m.ProductName == busTreeChild.Name));
-            fmConfigurationFileDownload.IniLanguage(m_CurrentLanguage);
-            if(fmConfigurationFileDownload.ShowDialog() == DialogResult.OK)
+            using (FmConfigurationFileSelect fmConfigurationFileDownload = new FmConfigurationFileSelect())
             {
-                Version = fmConfigurationFileDownload.SelectedVersion;
-            }
-            else
-            {
-                return;
+                fmConfigurationFileDownload.IniConfigurationFileInfoList(models.FindAll(m => m.ProductName == busTreeChild.Name));
+                fmConfigurationFileDownload.IniLanguage(m_CurrentLanguage);
+                if(fmConfigurationFileDownload.ShowDialog() == DialogResult.OK)
+                {
+                    Version = fmConfigurationFileDownload.SelectedVersion;
+                }
+                else
+                {
+                    return;
+                }
             }
 
             var targetTuple = ToVersionTuple(Version);
@@ -785,7 +791,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             if (readData != string.Empty)
             {
                 _NemoSeriesBusChildList = JsonConvert.DeserializeObject<List<NemoSeriesBusChild>>(readData);
-                FmMain.CurrentProjectCouplerName = _NemoSeriesBusChildList[0].Name;
+                FmMain.CurrentProjectCouplerName = _NemoSeriesBusChildList.Count > 0 ? _NemoSeriesBusChildList[0].Name : string.Empty;
                 PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.INFO, m_ProjectMessage_Model.MessageInfo_14);
             }
             moduleTreeList.DataSource = _NemoSeriesBusChildList;
