@@ -69,7 +69,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
                     // Retry rule used by every handshake below: only 0x81 leaves early. An error
                     // code is set only on the third try, and only for the listed replies. Any
-                    // other reply on the third try just ends the loop, and the flow continues.
+                    // other reply on the third try just ends the loop, and the flow continues,
+                    // except for CMD14 and CMD20, where it fails as the checksum error.
                     // Tries are 100 ms apart, with no pause after the last one.
                     for (int i = 0; i < 3; i++) //若接收到錯誤碼則再重新發 DLC 總共 3 次
                     {
@@ -98,8 +99,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 
 
                     #region 該步驟為解鎖韌體更新
-                    // Same retry rule; on the third try 0x80, 0x83 and 0x84 all map to the
-                    // checksum error and 0x00 maps to the communication error.
+                    // Same retry rule; on the third try 0x00 maps to the communication error
+                    // and any other reply but 0x81 to the checksum error.
                     for (int i = 0; i < 3; i++) //若接收到錯誤碼則再重新發 CMD_14 總共 3 次
                     {
                         // The reply goes into the field CurrentCMD14State rather than a local, so
@@ -117,6 +118,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         else if (i == 2 && CurrentCMD14State == 0x00)
                         {
                             errorCode = (int)ErrorCode.ERROR_CMD14_COMMUNICATION;
+                            goto Finish;
+                        }
+                        else if (i == 2)
+                        {
+                            errorCode = (int)ErrorCode.ERROR_CMD14_CHECKSUM;
                             goto Finish;
                         }
                         if (i < 2)
@@ -184,6 +190,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     else if (i == 2 && RestoreToSafeMode == 0x00)
                     {
                         errorCode = (int)ErrorCode.ERROR_CMD20_COMMUNICATION;
+                        goto Finish;
+                    }
+                    else if (i == 2)
+                    {
+                        errorCode = (int)ErrorCode.ERROR_CMD20_CHECKSUM;
                         goto Finish;
                     }
                     if (i < 2)
