@@ -33,10 +33,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
 				// earlier it is not visible and the flag is set before anything shows.
 				e.RestoreFromRegistry();
 				setFlag(!e.Visible);
-				if (!e.Visible)
+				if (!e.Visible && e.DialogResult != System.Windows.Forms.DialogResult.Yes)
 				{
-					// A suppressed prompt answers No, so remembering the choice always means
-					// declining, never silently accepting.
+					// A suppressed prompt gives the answer saved with it, or No when no Yes
+					// answer was saved.
 					e.DialogResult = System.Windows.Forms.DialogResult.No;
 				}
 			};
