@@ -79,9 +79,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             {
                 e.RestoreFromRegistry();
                 setFlag(!e.Visible);
-                // A suppressed box returns No, so a caller treats "don't show again" as declining
-                // rather than as consent.
-                if (!e.Visible)
+                // A suppressed box returns the answer saved with it, or No when no Yes was saved.
+                if (!e.Visible && e.DialogResult != DialogResult.Yes)
                 {
                     e.DialogResult = DialogResult.No;
                 }
