@@ -64,9 +64,9 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 e.RestoreFromRegistry();
                 setFlag(!e.Visible);
 
-                if (e.Visible == false)
+                if (e.Visible == false && e.DialogResult != DialogResult.Yes)
                 {
-                    // Without this a hidden box would return its default result instead of No.
+                    // A hidden box returns the Yes saved with it, else No.
                     e.DialogResult = DialogResult.No;
                 }
             };
