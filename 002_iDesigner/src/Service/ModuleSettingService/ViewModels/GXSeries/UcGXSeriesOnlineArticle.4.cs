@@ -35,10 +35,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                     return;
                 }
             }
-            // In EtherCAT mode the panel is hidden only when slave settings are read but coupler
-            // settings are not. With neither read, the coupler panel is still shown and filled
-            // below.
-            if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERCAT_MODE && !IsReadCouplerSettings && IsReadSlaveSettings)
+            // In EtherCAT mode the panel is hidden whenever the coupler settings are unread,
+            // whatever the state of the slave settings.
+            if (FmMain.currentOnlineMode == ENUMS.OnlineMode.ETHERCAT_MODE && !IsReadCouplerSettings)
             {
                 SwitchSettingLayout(null);
                 return;
