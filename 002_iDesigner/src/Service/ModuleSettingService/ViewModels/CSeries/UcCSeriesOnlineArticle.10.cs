@@ -122,7 +122,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
         private List<CSeriesBusChild> cSeriesProjectBus;
         private const string DiscordWebhookUrl = "https://discord.com/api/webhooks/WEBHOOK_ID/WEBHOOK_TOKEN";
         private const string IPPattern = "^([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-        private const string MaskPattern = "^(((255\\.){3}(255|254|252|248|240|224|192|128+))|((255\\.){2}(255|254|252|248|240|224|192|128|0+)\\.0)|((255\\.)(255|254|252|248|240|224|192|128|0+)(\\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\\.0+){3}))$";
+        private const string MaskPattern = "^(((255\\.){3}(255|254|252|248|240|224|192|128))|((255\\.){2}(255|254|252|248|240|224|192|128|0+)\\.0)|((255\\.)(255|254|252|248|240|224|192|128|0+)(\\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\\.0+){3}))$";
         private bool _hideTrialMsg;
         private bool _hideFirmareUpdateMsg;
         private IContainer components;
