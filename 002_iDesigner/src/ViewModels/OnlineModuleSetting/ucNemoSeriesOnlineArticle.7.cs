@@ -126,7 +126,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
         const string DiscordWebhookUrl = "https://discord.com/api/webhooks/YOUR_WEBHOOK_ID/YOUR_WEBHOOK_TOKEN";
         const string IPPattern = @"^([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])" +
                           @"(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-        const string MaskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128+))|" +
+        const string MaskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128))|" +
                              @"((255\.){2}(255|254|252|248|240|224|192|128|0+)\.0)|" +
                               @"((255\.)(255|254|252|248|240|224|192|128|0+)(\.0+){2})|" +
                               @"((255|254|252|248|240|224|192|128|0+)(\.0+){3}))$";
