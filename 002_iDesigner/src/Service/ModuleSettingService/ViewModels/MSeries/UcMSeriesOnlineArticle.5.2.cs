@@ -729,6 +729,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 if (m_MSeriesMSGeneral.GetSlaveIDAlive((byte)i, 0))
                 {
                     var resultGetModuleType = m_MSeriesMSGeneral.GetModuleType((byte)i, 0);//判斷模組類型
+                    if (!resultGetModuleType.HasValue) continue;
                     SlaveModuleInfo_Model slave = new SlaveModuleInfo_Model
                     {
                         SlaveID = (byte)i,
