@@ -23,9 +23,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
   internal partial class UcMSeriesOnlineArticle : XtraUserControl
   {
     /// <summary>
-    /// Returns an empty string when every module was read correctly, and also when switching to the
-    /// bus fails. Otherwise it returns a localized message listing the problem IDs, or the text of
-    /// any exception thrown along the way.
+    /// Returns an empty string when every module was read correctly. Otherwise it returns a
+    /// localized message listing the problem IDs, the response-error text when switching to the
+    /// bus fails, or the text of any exception thrown along the way.
     /// </summary>
     public string RTU_ModuleSettingsLoad(ENUM_RelodType _RelodType)
     {
@@ -33,8 +33,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
       // Each of the three ID lists grows as "id, " entries, so it ends with a trailing separator
       // that is trimmed when the message is built; an empty list means no problem of that kind.
       string readErrorIds = string.Empty;
-      // The firmware and serial strings are declared once for the whole method and are not reset
-      // for each slave, so each module entry receives whatever value was last assigned to them.
+      // The firmware and serial strings are declared once for the whole method and are cleared at
+      // the start of each slave, so a slave that does not answer stores neither.
       string firmVer = string.Empty;
       string serialNumberText = string.Empty;
       string typeErrorIds = string.Empty;
@@ -65,7 +65,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             string serialNumber = this.m_MSeriesMSGeneral.GetSerialNumber((byte)1, 3);
             if (serialNumber == null)
               readOk = false;
-            ushort num = moduleType.Value;
+            // A missing module type only clears the flag; the serial text then uses zero as the type.
+            ushort num = moduleType.GetValueOrDefault();
             // The serial text joins the series, the type zero-padded to four decimal digits and
             // the serial number; for example, type 42 becomes "0042" between the two strings.
             serialNumberText = series + num.ToString().PadLeft(4, '0') + serialNumber;
@@ -73,7 +74,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
           // The communication settings are requested whether or not the alive check succeeded.
           Fentavex.idesigner.Models.Modules.SimpleSlave_Model simpleSlaveInfo = this.m_MSeriesMSGeneral.GetSimpleSlaveInfo((byte)1, 3);
           if (simpleSlaveInfo == null)
+          {
             readOk = false;
+            simpleSlaveInfo = new Fentavex.idesigner.Models.Modules.SimpleSlave_Model();
+          }
           // The model is created fresh and then assigned to the tree entry, so the entry holds
           // this object rather than an edited copy of its old one.
           Fentavex.idesigner.Models.Modules.SimpleSlave_Model simpleSlaveModel = new Fentavex.idesigner.Models.Modules.SimpleSlave_Model()
@@ -121,7 +125,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             // copied into the master model below.
             Fentavex.idesigner.Models.Modules.Master_Model modbusCoupler = this.m_MSeriesMSGeneral.WhoIsIt(3);
             if ((object)modbusCoupler == null)
+            {
               readOk = false;
+              modbusCoupler = new Fentavex.idesigner.Models.Modules.Master_Model();
+            }
             // The coupler name reported by the device is published globally as the current online
             // coupler.
             FmMain.CurrentOnlineCouplerName = modbusCoupler.ModuleName;
@@ -149,8 +156,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             {
               ModbusID = modbusCoupler.ModbusID,
               ModuleName = modbusCoupler.ModuleName,
-              FirmwareVersion = productInfo.FirmwareVersion,
-              HardwareVersion = productInfo.HardwareVersion,
+              FirmwareVersion = productInfo != null ? productInfo.FirmwareVersion : modbusCoupler.FirmwareVersion,
+              HardwareVersion = productInfo != null ? productInfo.HardwareVersion : modbusCoupler.HardwareVersion,
               SerialNumber = serialNumberText,
               Port1BaudRate = modbusCoupler.Port1BaudRate,
               Port1CommunicationMode = modbusCoupler.Port1CommunicationMode,
@@ -192,10 +199,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             }
             else
               targetSlaves = this.m_SlaveInfoList;
-            // If switching to the bus fails in MS_MODE, the method returns an empty string at
-            // once, skipping the backup copy and the message.
+            // If switching to the bus fails in MS_MODE, the method closes the splash screen and
+            // returns the response-error text at once, skipping the backup copy.
             if (FmMain.currentOnlineMode == OnlineMode.MS_MODE && !this.m_MSeriesMSGeneral.UseBus(3))
-              return string.Empty;
+            {
+              this.CloseSplashScreen();
+              return this.tempLangModel.ResponseError;
+            }
             using (List<SlaveModuleInfo_Model>.Enumerator enumerator = targetSlaves.GetEnumerator())
             {
               while (enumerator.MoveNext())
@@ -206,6 +216,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 bool slaveIdAlive = false;
                 bool readOk = true;
                 bool typeCorrect = true;
+                firmVer = string.Empty;
+                serialNumberText = string.Empty;
                 // The tree entry is matched by its textual Modbus ID. Names containing "GFMS" are
                 // excluded so a coupler entry with the same ID is never chosen.
                 MSeriesBusChild moduleSearch = this._MSeriesBusChildList.Find((Predicate<MSeriesBusChild>)(m => m.ModbusID == slave.SlaveID.ToString() && !m.Name.Contains("GFMS")));
@@ -237,7 +249,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                   string serialNumber = this.m_MSeriesMSGeneral.GetSerialNumber(slave.SlaveID, 3);
                   if (serialNumber == null)
                     readOk = false;
-                  ushort num = moduleType.Value;
+                  ushort num = moduleType.GetValueOrDefault();
                   serialNumberText = series + num.ToString().PadLeft(4, '0') + serialNumber;
                 }
                 // Modules in this group carry only identity data, so nothing beyond the common
