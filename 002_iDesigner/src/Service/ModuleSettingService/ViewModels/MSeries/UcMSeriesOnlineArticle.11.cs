@@ -132,10 +132,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 						this.m_FS1.Read(this.binFileDate1, 0, (int)this.m_FS1.Length);
 						this.m_FS1.Close();
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
 						// A missing or unreadable image, or a list with fewer than three entries,
-						// returns here before any control is disabled, so no update starts.
+						// is shown and returns here before any control is disabled, so no update
+						// starts.
+						this.ShowMessageBox(ex.Message, this.m_LocalMessage_Model.MessageInfo_8, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 						return;
 					}
 					try
@@ -146,8 +148,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 						this.m_FS2.Read(this.binFileDate2, 0, (int)this.m_FS2.Length);
 						this.m_FS2.Close();
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
+						this.ShowMessageBox(ex.Message, this.m_LocalMessage_Model.MessageInfo_8, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 						return;
 					}
 					try
@@ -158,8 +161,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 						this.m_FS3.Read(this.binFileDate3, 0, (int)this.m_FS3.Length);
 						this.m_FS3.Close();
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
+						this.ShowMessageBox(ex.Message, this.m_LocalMessage_Model.MessageInfo_8, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
 						return;
 					}
 					this.DisableAllControl();
