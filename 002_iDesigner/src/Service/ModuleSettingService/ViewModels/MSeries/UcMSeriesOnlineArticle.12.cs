@@ -792,13 +792,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     if (e.Cancelled)
                     {
                         var tempErrMsg1 = TCP_ModuleSettingsLoad(ENUM_RelodType.Coupler);
-                        // A non-empty reload message takes priority over the cancel: the same two
-                        // INFO logs and the reload text are shown as on the uncancelled path.
+                        // A non-empty reload message is shown after the update is logged as
+                        // failed.
                         if (tempErrMsg1 != string.Empty)
                         {
                             CloseSplashScreen();
                             ModuleSettingsRefresh(); // 順便更新STL檔
-                            PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_12);
+                            PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_35);
                             PrintLog(i_Designer.ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_43);
                             // These returns end the method without updating canvas labels or the
                             // tree.
