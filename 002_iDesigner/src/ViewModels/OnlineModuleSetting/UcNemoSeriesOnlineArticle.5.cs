@@ -232,7 +232,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     {
                         // Only error code 0xF7 gets the detailed exception dialog; other codes are
                         // only logged below.
-                        if (result.ErrorCode == 0xF7)
+                        if (result?.ErrorCode == 0xF7)
                         {
                             ShowExceptionErrorMessgeBox(m_LocalLog_Model.PrintLogInfo_30, result.Feature, result.ErrorCode, result.ErrorReason);
                         }
@@ -250,7 +250,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
-                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + (result?.ErrorCode ?? 0).ToString("X2"));
                         ModuleSettingsRefresh();
                     }
                 }
@@ -288,7 +288,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else
                     {
-                        ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
                     // A failed reset always ends the connection.
