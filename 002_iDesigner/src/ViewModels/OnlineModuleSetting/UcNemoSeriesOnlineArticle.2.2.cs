@@ -84,6 +84,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                         {
                             return OnlineMode.ETHERCAT_MODE;
                         }
+                        SOEM.soem_destroy(EtherCAThandle);
                     }
                 }
             }
@@ -156,9 +157,9 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             // the settings cannot be read from a unit left in Boot.
                             if (!m_General.SetSystemStatus(SystemStatus.Normal, tryTimes))
                             {
-                                FmMain.currentOnlineMode = OnlineMode.NONE;
                                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_11);
                                 DeviceDisConnect(false);
+                                FmMain.currentOnlineMode = OnlineMode.NONE;
                                 CloseSplashScreen();
                                 return;
                             }
@@ -180,9 +181,9 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else if (CurSystemStatus == (SystemStatus)255)        //Exception Mode
                     {
-                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_27);
                         DeviceDisConnect(false);
+                        FmMain.currentOnlineMode = OnlineMode.NONE;
                         CloseSplashScreen();
                         return;
                     }
@@ -252,7 +253,11 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             catch (Exception ex)
             {
                 // Any exception leaves the control offline, so later actions do not treat it as
-                // connected.
+                // connected; the link of the current mode is closed first.
+                if (FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE)
+                    SOEM.soem_destroy(EtherCAThandle);
+                else if (FmMain.currentOnlineMode == OnlineMode.COUPLER_RTU_MODE)
+                    m_ModbusCtx.GenDisConnCtxByRTU();
                 FmMain.currentOnlineMode = OnlineMode.NONE;
                 CloseSplashScreen();
                 PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_23 + " ,Exception: " + ex.ToString());
