@@ -77,7 +77,7 @@ uint32_t soem_get_slave_serial(void *h, int i) { slave_t *s = by_pos(h, i); retu
 uint16_t soem_get_slave_alias_address(void *h, int i) { slave_t *s = by_pos(h, i); return s ? rd16(s->reg + 0x12) : 0; }
 uint16_t soem_get_slave_station_address(void *h, int i) { slave_t *s = by_pos(h, i); return s ? rd16(s->reg + 0x10) : 0; }
 
-/* Configured-address write. The EEPROM reload command (4 in the low byte of 0x0502, as the program sends it)
+/* Configured-address write. The EEPROM reload command (4 in bits 8-10 of 0x0502: 0x0400, low byte first)
    runs at once: the alias comes from SII word 4 when the CRC in word 7 holds. */
 int soem_fpwr_write(void *h, uint16_t station, uint16_t reg, int len, const uint8_t *data) {
     slave_t *s = by_station(h, station);
@@ -85,7 +85,7 @@ int soem_fpwr_write(void *h, uint16_t station, uint16_t reg, int len, const uint
     memcpy(s->reg + reg, data, (size_t)len);
     if (reg == 0x502) {
         uint16_t st = 0;
-        if ((rd16(s->reg + 0x502) & 7) == 4) { if ((s->eep[7] & 0xFF) == eep_crc(s)) wr16(s->reg + 0x12, s->eep[4]); else st = 0x0800; }
+        if (((rd16(s->reg + 0x502) >> 8) & 7) == 4) { if ((s->eep[7] & 0xFF) == eep_crc(s)) wr16(s->reg + 0x12, s->eep[4]); else st = 0x0800; }
         wr16(s->reg + 0x502, st); /* done: busy (bit 15) clear, checksum error in bit 11 */
     }
     return 1;
