@@ -25,10 +25,10 @@ namespace iDesigner.Tests {
 
         /// <summary>A firmware image as a person's own .bin: "FTVX", the version tag 'r' and numbers at bytes 4-7 (as the program reads them),
         /// the CRC-32 of the body after byte 64 at bytes 8-11 (as the device checks it).</summary>
-        static byte[] Image(byte major, byte minor, byte rev) {
-            var d = new byte[96];
+        static byte[] Image(byte major, byte minor, byte rev, int length = 96) {
+            var d = new byte[length];
             new byte[] { 0x46, 0x54, 0x56, 0x58, 0x72, rev, minor, major }.CopyTo(d, 0);
-            for (int k = 64; k < 96; k++) d[k] = (byte)k;
+            for (int k = 64; k < length; k++) d[k] = (byte)k;
             uint c = 0xFFFFFFFF;
             foreach (var x in d.Skip(64)) { c ^= x; for (int b = 0; b < 8; b++) c = (c & 1) != 0 ? c >> 1 ^ 0xEDB88320 : c >> 1; }
             BitConverter.GetBytes(~c).CopyTo(d, 8);
@@ -181,6 +181,10 @@ namespace iDesigner.Tests {
                     App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, bin, until: App.Says(Ws(main), "PrintLogInfo_12"));
                     Assert.Equal("2.0.3.r", App.Get<string>(Modules(main)[1], "CurrentFirmVer"));
                     Assert.Equal("2.0.3.r", Dev(main).GetProductInfo(1).FirmwareVersion);
+                    // an image whose length is no multiple of 32: its last bytes go in a padded block after the full ones
+                    File.WriteAllBytes(bin, Image(2, 0, 4, 100));
+                    App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, bin, until: App.Says(Ws(main), "PrintLogInfo_12"));
+                    Assert.Equal("2.0.4.r", Dev(main).GetProductInfo(1).FirmwareVersion);
                 } finally { App.Close(main); Directory.Delete(dir, true); }
             }
         }
