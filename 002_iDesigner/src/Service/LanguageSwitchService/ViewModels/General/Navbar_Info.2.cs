@@ -87,7 +87,7 @@ namespace i_Designer.Service.LanguageSwitchService.ViewModels.General
                         TagInfo = "点位资讯总览",
                         SubModuleManager = "虚拟模组管理",
                         Monitor = "模组监控",
-                        FactoryReset = "恢復出厂设定",
+                        FactoryReset = "恢复出厂设定",
                         ConfigurationFileDownload = "配置文件下载",
                         Reload = "重新载入",
                         NewProject = "新专案",
