@@ -155,9 +155,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                 }
             }
 
-            // In EtherCAT mode the panel is hidden only in the exact case where slave settings
-            // were read but coupler settings were not.
-            if (FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE && !IsReadCouplerSettings && IsReadSlaveSettings)
+            // In EtherCAT mode the panel is hidden while coupler settings have not been read.
+            if (FmMain.currentOnlineMode == OnlineMode.ETHERCAT_MODE && !IsReadCouplerSettings)
             {
                 SwitchSettingLayout(null);
                 return;
