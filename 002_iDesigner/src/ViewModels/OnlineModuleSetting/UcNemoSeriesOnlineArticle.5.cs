@@ -770,12 +770,12 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             {
                 string[] ipParts = ip.Split('.');
                 string[] gwParts = gateway.Split('.');
-                // Checks only the first three octets, as for a /24 network, whatever the mask
-                // value is.
-                for (int i = 0; i < 3; i++)  // 前3碼需相同
+                string[] maskParts = mask.Split('.');
+                // Each octet of IP and gateway, masked by the matching mask octet, must be equal.
+                for (int i = 0; i < 4; i++)
                 {
-                    // Octets are compared as text, so "010" and "10" count as different.
-                    if (ipParts[i] != gwParts[i])
+                    int maskOctet = int.Parse(maskParts[i]);
+                    if ((int.Parse(ipParts[i]) & maskOctet) != (int.Parse(gwParts[i]) & maskOctet))
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_66, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
