@@ -77,6 +77,22 @@ namespace iDesigner.Tests {
             } finally { App.Close(main); File.Delete(m); File.Delete(c); }
         }
 
+        /// <summary>Another series clicked with modules in the M project, Yes to keeping them: the M project page stays shown.</summary>
+        [Fact]
+        public void SeriesSwitch_YesKeepsTheProjectPageShown() {
+            var main = App.Start("M系列");
+            try {
+                AddModules(main, "M", "GFMS-RM01N", "GFDI-RM01N");
+                // a check item's own click (the ribbon's), which checks it before ItemClick runs
+                App.Do(() => App.Call(App.Get<BarCheckItem>(main, "chx_CSeries"), "OnClick"), DialogResult.Yes);
+                Assert.Equal(Feature_ENUM.MSeriesProjectSetting, FmMain.CurrentFeature);
+                Assert.True(App.Get<UserControl>(main, "m_MSeriesProjectArticle").Visible);
+                Assert.True(App.Get<BarCheckItem>(main, "chx_MSeries").Checked);
+                Assert.False(App.Get<BarCheckItem>(main, "chx_CSeries").Checked);
+                App.Do(() => App.Click(main, "chx_CSeries"), DialogResult.No);
+            } finally { App.Close(main); }
+        }
+
         [Fact]
         public void SaveAsToANewPath_TitleAndLaterSaveFollowIt() {
             var main = App.Start("C系列");
