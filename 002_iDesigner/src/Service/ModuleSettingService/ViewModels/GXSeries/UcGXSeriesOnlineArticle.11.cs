@@ -812,19 +812,20 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                 msgList.Add(m_LocalMessage_Model.MessageInfo_29);
             }
 
-            if (coupler_Model.EthernetGateway != "0.0.0.0")
+            if (coupler_Model.EthernetGateway != "0.0.0.0" && msgList.Count == 0)
             {
                 var check1 = coupler_Model.EthernetIP.Split('.');
                 var check2 = coupler_Model.EthernetGateway.Split('.');
+                var check3 = coupler_Model.EthernetMask.Split('.');
 
                 bool status = true;
 
-                // Only the first three dotted parts are compared, as text. An IP whose third part
-                // is "1" with a gateway whose third part is "2" fails, and so does "01" against
-                // "1", even though they are the same number.
-                for (int i = 0; i < 3; i++)
+                // With IP, mask and gateway well formed, each octet of IP and gateway, masked by
+                // the matching mask octet, must be equal: both lie in the same subnet.
+                for (int i = 0; i < 4; i++)
                 {
-                    if (i >= check1.Length || i >= check2.Length || check1[i] != check2[i])
+                    int maskOctet = int.Parse(check3[i]);
+                    if ((int.Parse(check1[i]) & maskOctet) != (int.Parse(check2[i]) & maskOctet))
                     {
                         status = false;
                         break;
