@@ -193,15 +193,16 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 return false;
             }
 
-            // 驗證 IP 地址與 Gateway 的前三個數字是否匹配
             if (gateway != "0.0.0.0")
             {
                 // Runs only after ip and gateway have both matched IPPattern.
                 string[] ipParts = ip.Split('.');
                 string[] gatewayParts = gateway.Split('.');
-                for (int i = 0; i < 3; i++)
+                string[] maskParts = mask.Split('.');
+                for (int i = 0; i < 4; i++)
                 {
-                    if (ipParts[i] != gatewayParts[i])
+                    int maskOctet = int.Parse(maskParts[i]);
+                    if ((int.Parse(ipParts[i]) & maskOctet) != (int.Parse(gatewayParts[i]) & maskOctet))
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_66, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
