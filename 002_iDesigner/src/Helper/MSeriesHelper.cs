@@ -43,7 +43,7 @@ namespace i_Designer.Helper
                 Gateway_Model gatewayModel = targetModule.CurrentGatewayModel;
 
                 string ipPattern = @"^([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])(\.([0-9]|[1-9][0-9]|1[0-9][0-9]|2[0-4][0-9]|25[0-5])){3}$";
-                string maskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128+))|((255\.){2}(255|254|252|248|240|224|192|128|0+)\.0)|((255\.)(255|254|252|248|240|224|192|128|0+)(\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\.0+){3}))$";
+                string maskPattern = @"^(((255\.){3}(255|254|252|248|240|224|192|128))|((255\.){2}(255|254|252|248|240|224|192|128|0+)\.0)|((255\.)(255|254|252|248|240|224|192|128|0+)(\.0+){2})|((255|254|252|248|240|224|192|128|0+)(\.0+){3}))$";
 
                 if (!Regex.IsMatch(gatewayModel.EthernetIP, ipPattern))
                     return ShowWarn(msgModel.MessageInfo_27, msgModel);
@@ -56,13 +56,15 @@ namespace i_Designer.Helper
 
                 if (gatewayModel.EthernetGateway != "0.0.0.0")
                 {
-                    // Both strings already matched ipPattern, so each split yields four parts and
-                    // index 2 always exists.
+                    // All three strings already matched their patterns, so each split yields four
+                    // parts and index 3 always exists.
                     string[] ipParts = gatewayModel.EthernetIP.Split('.');
                     string[] gatewayParts = gatewayModel.EthernetGateway.Split('.');
-                    for (int i = 0; i < 3; i++)
+                    string[] maskParts = gatewayModel.EthernetMask.Split('.');
+                    for (int i = 0; i < 4; i++)
                     {
-                        if (ipParts[i] != gatewayParts[i])
+                        int maskOctet = int.Parse(maskParts[i]);
+                        if ((int.Parse(ipParts[i]) & maskOctet) != (int.Parse(gatewayParts[i]) & maskOctet))
                             return ShowWarn(msgModel.MessageInfo_66, msgModel);
                     }
                 }

@@ -232,7 +232,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     {
                         // Only error code 0xF7 gets the detailed exception dialog; other codes are
                         // only logged below.
-                        if (result.ErrorCode == 0xF7)
+                        if (result?.ErrorCode == 0xF7)
                         {
                             ShowExceptionErrorMessgeBox(m_LocalLog_Model.PrintLogInfo_30, result.Feature, result.ErrorCode, result.ErrorReason);
                         }
@@ -250,7 +250,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                             PrintLog(ENUMS.PrintLog.LogLevel.INFO, m_LocalLog_Model.PrintLogInfo_42);
                         }
                         CloseSplashScreen();
-                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2"));
+                        PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_30 + m_LocalMessage_Model.MessageInfo_110 + "0x" + (result?.ErrorCode ?? 0).ToString("X2"));
                         ModuleSettingsRefresh();
                     }
                 }
@@ -288,7 +288,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                     }
                     else
                     {
-                        ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + FirmwareUpdateErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        ShowMessageBox(m_LocalMessage_Model.MessageInfo_109 + m_LocalMessage_Model.MessageInfo_110 + "0x" + result.ErrorCode.ToString("X2") + "\r\n" + m_LocalMessage_Model.MessageInfo_107, m_LocalMessage_Model.MessageInfo_8, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     PrintLog(ENUMS.PrintLog.LogLevel.ERROR, m_LocalLog_Model.PrintLogInfo_38);
                     // A failed reset always ends the connection.
@@ -770,12 +770,12 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             {
                 string[] ipParts = ip.Split('.');
                 string[] gwParts = gateway.Split('.');
-                // Checks only the first three octets, as for a /24 network, whatever the mask
-                // value is.
-                for (int i = 0; i < 3; i++)  // 前3碼需相同
+                string[] maskParts = mask.Split('.');
+                // Each octet of IP and gateway, masked by the matching mask octet, must be equal.
+                for (int i = 0; i < 4; i++)
                 {
-                    // Octets are compared as text, so "010" and "10" count as different.
-                    if (ipParts[i] != gwParts[i])
+                    int maskOctet = int.Parse(maskParts[i]);
+                    if ((int.Parse(ipParts[i]) & maskOctet) != (int.Parse(gwParts[i]) & maskOctet))
                     {
                         ShowMessageBox(m_LocalMessage_Model.MessageInfo_66, m_LocalMessage_Model.MessageInfo_6, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
