@@ -1,6 +1,6 @@
 /*
  * Codes that RTU_SaveProcess puts in TryCatchResult_Model.ErrorCode, one per failing write. The
- * values are the ones the older copy of the save (UcCSeriesOnlineArticle.5.cs) writes as numbers
+ * values are the ones the older copy of the save (UcCSeriesOnlineArticle.SaveProcess.Older.cs) writes as numbers
  * for the same calls; Initial is success and Unknow (246) the exception that RunWorkerCompleted
  * answers with the detailed dialog.
  */
