@@ -1,6 +1,6 @@
 /*
  * Codes that Process_FirmwareUpdate_2 and Process_Reset put in TryCatchResult_Model.ErrorCode.
- * The values are the ones the older copy of these steps (UcGXSeriesOnlineArticle.8.2.cs) and
+ * The values are the ones the older copy of these steps (UcGXSeriesOnlineArticle.ImportFirmware.Other.cs) and
  * fmFirmwareUpdate write as numbers for the same calls; UNKNOW_ERROR (255) and
  * ERROR_RESET_EXCEPTION (252) are the exceptions RunWorkerCompleted answers with the detailed dialog.
  */
