@@ -16,7 +16,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>C series jobs from the ribbon against the device stand-in (J numbers of jobs.md).</summary>
+    /// <summary>C series jobs from the ribbon against the device stand-in.</summary>
     public class CSeriesTests {
 
         internal static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
@@ -55,27 +55,27 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J6_J7_J9_J12_J14_J16_J8_ConnectWriteReloadResetDisconnect() {
+        public void ConnectWriteReloadResetDisconnect() {
             using (Device()) {
                 var main = App.Start("C系列");
                 try {
                     var ws = Online(main);
                     Func<C_General> dev = () => App.Get<C_General>(ws, "m_General");
                     Func<C_Analog> ai = () => App.Get<C_Analog>(ws, "m_Analog");
-                    // J5, J6
+                    // auto / custom connection mode, connection settings
                     App.Click(main, "chx_ConnectAuto");
                     Assert.True(Settings.Default.CSeriesCommAutoMode);
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.CSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", App.Do(() => App.Click(main, "btn_OnlineCommInfo"), DialogResult.Cancel));
-                    // J7, the question whether to stop answered No: the system runs on
+                    // connect, the question whether to stop answered No: the system runs on
                     Assert.Contains(Question(main), ConnectRtu(main, false));
                     Assert.Equal("GF2-C001T,GF2-DI01T,GF2-DQ01T,GF2-AI01T,GF2-SP01T", string.Join(",", List(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
                     Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
-                    // J9 stop
+                    // stop the system
                     Run(main, "btn_OnlineSystemOFF");
                     Assert.Equal(SystemStatus.STOP, dev().GetSystemStatus(3));
-                    // J12 the AI01T's offsets written by the upload are what J14 reads back
+                    // the AI01T's offsets written by the upload are what the reload reads back
                     Select(main, 3);
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
                     model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
@@ -84,13 +84,13 @@ namespace iDesigner.Tests {
                     ai().SetOffset(3, new List<short?> { 1, 2, 3, 4 });
                     Run(main, "btn_OnlineReload");
                     Assert.Equal(new short?[] { 1, 2, 3, 4 }, App.Get<List<short?>>(App.Get<object>(List(main)[3], "CurrentAnalogModel"), "Offset"));
-                    // J16 factory reset: the device is back to its data (no offsets)
+                    // factory reset: the device is back to its data (no offsets)
                     Run(main, "btn_OnlineFactoryReset");
                     Assert.Equal(new short?[] { 0, 0, 0, 0 }, ai().GetOffset(3));
-                    // J9 run
+                    // run the system
                     Run(main, "btn_OnlineSystemON");
                     Assert.Equal(SystemStatus.START, dev().GetSystemStatus(3));
-                    // J8
+                    // disconnect
                     Run(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
                 } finally { App.Close(main); }
@@ -98,14 +98,14 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J13_UploadAll() {
+        public void UploadAll() {
             using (Device()) {
                 var main = App.Start("C系列");
                 try {
                     var ws = Online(main);
                     Func<C_General> dev = () => App.Get<C_General>(ws, "m_General");
                     ConnectRtu(main);
-                    // J13 writes every module, the coupler's stay time included
+                    // the upload of all writes every module, the coupler's stay time included
                     var coupler = App.Get<object>(List(main)[0], "CurrentCouplerModel");
                     coupler.GetType().GetProperty("SystemStayTime").SetValue(coupler, 800);
                     Run(main, "btn_OnlineUploadAll", "PrintLogInfo_13");
@@ -115,19 +115,19 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J25_J23_ExportAllThenImportAll() {
+        public void ExportAllThenImportAll() {
             using (Device()) {
                 var main = App.Start("C系列");
                 var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N") + ".proj");
                 try {
                     var ws = Online(main);
                     ConnectRtu(main);
-                    // J25 all modules' settings to a .proj file
+                    // the export of all: every module's settings to a .proj file
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
                     model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
                     App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_OnlineAllModuleSettingExport"));
                     Assert.Contains("GF2-SP01T", File.ReadAllText(path));
-                    // J23 the file's settings go to every module of the device
+                    // the import of all: the file's settings go to every module of the device
                     App.Do(() => App.Click(main, "btn_OnlineAllModuleSettingImport"), DialogResult.OK, path, until: App.Says(ws, "PrintLogInfo_13"));
                     Assert.Equal(new short?[] { 5, -5, 0, 7 }, App.Get<C_Analog>(ws, "m_Analog").GetOffset(3));
                 } finally { App.Close(main); File.Delete(path); }
@@ -135,36 +135,36 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J11_J19_J15_J17_J20_AddressingSubModulesIoFirmwareTags() {
+        public void AddressingSubModulesIoFirmwareTags() {
             using (Device()) {
                 var main = App.Start("C系列");
                 try {
                     ConnectRtu(main);
-                    // J11 auto addressing reads the modules again
+                    // auto addressing reads the modules again
                     Run(main, "btn_OnlineAddressing", "PrintLogInfo_14");
                     Assert.Equal(5, List(main).Count);
                     Assert.Equal(4, App.Get<C_General>(Online(main), "m_General").ReadPair(0).Count);
-                    // J19 on the SP01T card
+                    // the sub-module manager on the SP01T card
                     Select(main, 4);
                     Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_OnlineSubModuleManager"), DialogResult.Cancel));
-                    // J15 the I/O window reads the first module's inputs (DI01T: 0x00A5)
+                    // the I/O window reads the first module's inputs (DI01T: 0x00A5)
                     var inputs = new List<string>();
                     Assert.Contains("FmOnlineDebug", App.Do(() => App.Click(main, "btn_OnlineIO"), DialogResult.Cancel, form: "FmOnlineDebug", look: f =>
                         (inputs = App.Get<IList>(f, "m_ModuleTags").Cast<object>().Select(t => App.Get<string>(t, "Value")).ToList()).Any(v => v == "1")));
                     Assert.Equal("1,0,1,0,0,1,0,1,0,0,0,0,0,0,0,0", string.Join(",", inputs));
-                    // J17 the check offers the DI01T the bundled 1.0.3
+                    // the firmware check offers the DI01T the bundled 1.0.3
                     var offer = "";
                     Assert.Contains("fmFirmwareUpdate", App.Do(() => App.Click(main, "btn_OnlineFirmwareDetect"), DialogResult.OK, form: "fmFirmwareUpdate", look: f =>
                         (offer = string.Join(",", App.Get<IList>(f, "_OnlineUpdateSourceList").Cast<object>().Select(m => App.Get<string>(m, "onlineUpdateModuleName") + " " + App.Get<string>(m, "onlineUpdateNewestFirmwareVer")))) != ""));
                     Assert.Equal("GF2-DI01T 1.0.3.r", offer);
-                    // J20 tag info (the C001T's monitor stays disabled)
+                    // tag info (the C001T's monitor stays disabled)
                     Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_OnlineTagInformation"), DialogResult.Cancel));
                 } finally { App.Close(main); }
             }
         }
 
         [Fact]
-        public void J18_FirmwareUpdateFromTheRibbon() {
+        public void FirmwareUpdateFromTheRibbon() {
             using (Device()) {
                 var main = App.Start("C系列");
                 try {
@@ -182,7 +182,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J24_J22_SingleExportImport_OtherMajorFirmwareRefused() {
+        public void SingleExportImport_OtherMajorFirmwareRefused() {
             using (Device()) {
                 var main = App.Start("C系列");
                 var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
@@ -196,7 +196,7 @@ namespace iDesigner.Tests {
                     File.WriteAllBytes(path + ".bin", bin);
                     Assert.Contains("The hardware version of the update file is different from the hardware version of the module", App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, path + ".bin"));
                     Assert.Equal("1.0.2.r", App.Get<C_General>(ws, "m_General").GetProductInfo(3).FirmwareVersion);
-                    // J24 the AI01T's settings to a file; J22 they come back to the device from it
+                    // the AI01T's settings exported to a file, then imported back to the device from it
                     Select(main, 3);
                     var model = App.Get<object>(List(main)[3], "CurrentAnalogModel");
                     model.GetType().GetProperty("Offset").SetValue(model, new List<short?> { 5, -5, 0, 7 });
@@ -209,7 +209,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_ConnectsOverEtherCAT() {
+        public void ConnectsOverEtherCAT() {
             var main = App.Start("C系列");
             try {
                 Settings.Default.CSeriesCommMode = "EtherCAT";
@@ -223,13 +223,13 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J30_J19_J20_J28_J26_J27_J29_ProjectDesignedSavedNewOpened() {
+        public void ProjectDesignedSavedNewOpened() {
             var main = App.Start("C系列");
             var path = Path.Combine(Path.GetTempPath(), "c_" + Guid.NewGuid().ToString("N"));
             try {
                 App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
                 App.Pump();
-                // J30 add modules as the module menu does, copy and paste one, delete it again; power info per module
+                // add modules as the module menu does, copy and paste one, delete it again; power info per module
                 var article = App.Get<UserControl>(main, "m_CSeriesProjectArticle");
                 Action<string, string> menu = (handler, caption) => App.Call(article, handler, null, new ItemClickEventArgs(new BarButtonItem { Caption = caption }, null));
                 foreach (var m in new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }) menu("OfflineAddModule", m);
@@ -247,19 +247,19 @@ namespace iDesigner.Tests {
                 select(4);
                 App.Do(() => menu("OfflineDeleteModule", ""), DialogResult.Yes);
                 Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
-                // J19 on the SP01T card, J20 tags to an xlsx file
+                // the sub-module manager on the SP01T card, tags to an xlsx file
                 select(3);
                 Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_ProjectSubModuleManager"), DialogResult.Cancel));
                 Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_ProjectTagInformation"), DialogResult.Cancel, path + ".xlsx", "FmTagInfo", Export));
                 Assert.True(new FileInfo(path + ".xlsx").Length > 0);
-                // J28, J26, J27
+                // save, new, open
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GF2-SP01T", File.ReadAllText(path + ".proj"));
                 App.Do(() => App.Click(main, "btn_NewProject"), DialogResult.No);
                 Assert.Empty(names());
                 App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path + ".proj", () => App.Click(main, "btn_OpenProject"));
                 Assert.Equal(new[] { "GF2-C001T", "GF2-DI01T", "GF2-AI01T", "GF2-SP01T" }, names());
-                // J29 save as another file
+                // save as another file
                 File.Delete(path + ".proj");
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path + ".proj", () => App.Click(main, "btn_SaveAsProject"));
                 Assert.Contains("GF2-AI01T", File.ReadAllText(path + ".proj"));
@@ -267,14 +267,14 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J26_J28_NewProjectIsEmptyAndNotSaved() {
+        public void NewProjectIsEmptyAndNotSaved() {
             var main = App.Start("C系列");
             try {
                 var ribbon = App.Get<DevExpress.XtraBars.Ribbon.RibbonControl>(main, "ribbonControl");
                 ribbon.SelectedPage = App.Get<DevExpress.XtraBars.Ribbon.RibbonPage>(main, "rp_OfflineProject");
                 App.Pump();
                 App.Answering(DialogResult.No, () => App.Click(main, "btn_NewProject"));
-                string path = Path.Combine(Path.GetTempPath(), "jobsC_J28.proj");
+                string path = Path.Combine(Path.GetTempPath(), "jobsC_NewNotSaved.proj");
                 File.Delete(path);
                 typeof(FmMain).GetField("CurrentProjectFilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).SetValue(main, path);
                 App.Answering(DialogResult.Yes, () => App.Click(main, "btn_SaveProject"));

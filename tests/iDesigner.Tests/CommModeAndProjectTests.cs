@@ -10,7 +10,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>Issue 22 (connection mode per series, adapter from the list) and issue 26 (project Open / Save As paths).</summary>
+    /// <summary>The connection mode each series keeps, the network adapter picked from the list, and the paths of the project's Open / Save As.</summary>
     public class CommModeAndProjectTests {
 
         static void Page(FmMain main, string page) => MainTests.Page(main, page);
@@ -18,7 +18,7 @@ namespace iDesigner.Tests {
         /// <summary>The log line a C connect ends in.</summary>
         static string Connected(FmMain main) => App.Says(App.Get<object>(main, "m_CSeriesOnlineArticle"), "PrintLogInfo_22");
 
-        static string Proj() => Path.Combine(Path.GetTempPath(), "i22_" + Guid.NewGuid().ToString("N") + ".proj");
+        static string Proj() => Path.Combine(Path.GetTempPath(), "commproj_" + Guid.NewGuid().ToString("N") + ".proj");
 
         static void AddModules(FmMain main, string series, params string[] modules) {
             Page(main, "rp_OfflineProject");

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>GX module monitor (J20) and configuration-file download (J21) for a coupler other than GX-CL140, Nemo's over EtherCAT,
+    /// <summary>GX module monitor and configuration-file download for a coupler other than GX-CL140, Nemo's over EtherCAT,
     /// C's for a coupler other than GF2-C001T.</summary>
     public class ConfigurationFileTests {
 
@@ -64,10 +64,10 @@ namespace iDesigner.Tests {
                 try {
                     Doing(main, "btn_OnlineConnect");
                     Assert.Equal("GX-CL130", FmMain.CurrentOnlineCouplerName);
-                    // J20: the monitor opens the tag view
+                    // the monitor opens the tag view
                     Assert.True(Enabled(main, "btn_OnlineMonitor"));
                     Assert.Contains("FmTagInfo", Doing(main, "btn_OnlineMonitor"));
-                    // J21: the newest bundled file not above the coupler's firmware 2.1.0 (2.0.0; 2.2.0 is above)
+                    // the configuration-file download: the newest bundled file not above the coupler's firmware 2.1.0 (2.0.0; 2.2.0 is above)
                     Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
                     Doing(main, "btn_OnlineConfigurationFileDownload", zip, "Download completed");
                     Assert.Equal(Bundled("GXSeries/GX-CL130_2.0.0.zip"), File.ReadAllBytes(zip));
@@ -99,7 +99,7 @@ namespace iDesigner.Tests {
                 App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.No, until: App.Says(App.Get<object>(main, "m_NemoSeriesOnlineArticle"), "PrintLogInfo_22"));
                 Assert.Equal(OnlineMode.ETHERCAT_MODE, FmMain.currentOnlineMode);
                 Focus(App.Get<object>(main, "m_NemoSeriesOnlineArticle"), "GFNC-1A3AD");
-                // J21: the module's revision 1.1 takes its 1.0.0 file, in the form the online workspace reads
+                // the configuration-file download: the module's revision 1.1 takes its 1.0.0 file, in the form the online workspace reads
                 Assert.True(Enabled(main, "btn_OnlineConfigurationFileDownload"));
                 Doing(main, "btn_OnlineConfigurationFileDownload", file, "Download completed");
                 Assert.Equal(Bundled("NemoSeries/GFNC-1A3AD_1.0.0.xml"), File.ReadAllBytes(file));
@@ -117,7 +117,7 @@ namespace iDesigner.Tests {
                     // the running coupler is stopped when the connect asks (its modules at the newest firmware: no update offer)
                     App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.Yes);
                     Assert.Equal("GF2-C003T", FmMain.CurrentOnlineCouplerName);
-                    // J21: the coupler's firmware 1.0.4 takes its 1.0.0 file, wrapped in the zip written
+                    // the configuration-file download: the coupler's firmware 1.0.4 takes its 1.0.0 file, wrapped in the zip written
                     Doing(main, "btn_OnlineConfigurationFileDownload", zip, "Download completed");
                     Assert.Equal(Bundled("CSeries/GF2-C003T_1.0.0.zip"), Entry(zip));
                 } finally { App.Close(main); File.Delete(zip); File.Delete(json); }

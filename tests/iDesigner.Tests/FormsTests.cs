@@ -10,7 +10,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>The forms the series share, opened from their jobs (J numbers of jobs.md), C and GX series on the device stand-in.</summary>
+    /// <summary>The forms the series share, opened from their jobs, C and GX series on the device stand-in.</summary>
     public class FormsTests {
 
         static object Online(FmMain main) => App.Get<object>(main, "m_CSeriesOnlineArticle");
@@ -21,7 +21,7 @@ namespace iDesigner.Tests {
         static string Temp(string ext) => Path.Combine(Path.GetTempPath(), "ftx_" + Guid.NewGuid().ToString("N") + ext);
 
         [Fact]
-        public void J4_About_OpensFromTheCaptionBar() {
+        public void About_OpensFromTheCaptionBar() {
             var main = App.Start("C系列");
             try {
                 string title = null;
@@ -31,7 +31,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J15_OnlineDebug_ReadsInputsAndWritesAnOutput() {
+        public void OnlineDebug_ReadsInputsAndWritesAnOutput() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
@@ -56,7 +56,7 @@ namespace iDesigner.Tests {
             }
         }
         [Fact]
-        public void J17_J18_FirmwareCheckOffersTheBundledVersionAndUpdatesTheModule() {
+        public void FirmwareCheckOffersTheBundledVersionAndUpdatesTheModule() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
@@ -84,7 +84,7 @@ namespace iDesigner.Tests {
         static object AI(FmMain main) => App.Get<IList>(Online(main), "_CSeriesBusChildList").Cast<object>().First(m => App.Get<string>(m, "Name") == "GF2-AI01T");
 
         [Fact]
-        public void J20_J22_J23_TagsToExcel_ImportComparesTheChosenModules() {
+        public void TagsToExcel_ImportComparesTheChosenModules() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
@@ -106,7 +106,7 @@ namespace iDesigner.Tests {
                     const string limits = "\"UpperLimit\":[30000,30000,30000,30000]";
                     File.WriteAllText(one, File.ReadAllText(one).Replace(limits, "\"UpperLimit\":[30000,10000,30000,30000]"));
                     File.WriteAllText(all, File.ReadAllText(all).Replace(limits, "\"UpperLimit\":[20000,10000,30000,30000]"));
-                    // J22: the form shows the current module against the file's and confirms; the change reaches the module
+                    // the single-module import: the form shows the current module against the file's and confirms; the change reaches the module
                     string single = null, chosen = null;
                     Assert.True(App.Within("FmModuleImport", f => {
                         single = string.Join(",", Diff(f, 0, 0));
@@ -114,7 +114,7 @@ namespace iDesigner.Tests {
                     }, () => { App.Click(main, "btn_OnlineSingleModuleSettingImport"); App.WaitFor(() => Limits(main)[1] == 10000, 10000); }, one));
                     Assert.Equal("CurrentAnalogModel.UpperLimit[1] 30000>10000", single);
                     Assert.Equal(new short?[] { 30000, 10000, 30000, 30000 }, Limits(main));
-                    // J23: the modules chosen on both sides are compared (the import of all is a test of the C series)
+                    // the all-modules import form: the modules chosen on both sides are compared (the import of all is a test of the C series)
                     Assert.True(App.Within("FmModuleImport", f => chosen = string.Join(",", Diff(f, 3, 3)) + "/" + Diff(f, 2, 2).Count(),
                         () => App.Click(main, "btn_OnlineAllModuleSettingImport"), all));
                     Assert.Equal("CurrentAnalogModel.UpperLimit[0] 30000>20000/0", chosen);
@@ -123,7 +123,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J19_ProjectPage_SubModulesOfTheSP01T() {
+        public void ProjectPage_SubModulesOfTheSP01T() {
             string proj = Temp(".proj");
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
@@ -153,7 +153,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J19_Online_SubModuleAddedToTheGXCM111() {
+        public void Online_SubModuleAddedToTheGXCM111() {
             using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("GX系列");
                 try {

@@ -45,7 +45,7 @@ namespace iDesigner.Tests {
         /// <summary>Clicks the item answering Yes to its questions; a job on the worker is waited for until the log line it ends in.</summary>
         static List<string> Run(FmMain main, string item, string until = null) => App.Do(() => App.Click(main, item), DialogResult.Yes, until: until == null ? null : App.Says(Ws(main), until));
 
-        /// <summary>Connects (J7) and gives the dialogs seen; stops the system when asked (J9), as the jobs on the modules need.</summary>
+        /// <summary>Connects and gives the dialogs seen; stops the system when asked, as the jobs on the modules need.</summary>
         static List<string> Connect(FmMain main, bool stop = true) {
             var seen = App.Do(() => App.Click(main, "btn_OnlineConnect"), DialogResult.OK);
             if (stop) Run(main, "btn_OnlineSystemOFF");
@@ -63,17 +63,17 @@ namespace iDesigner.Tests {
             using (Device()) {
                 var main = Start();
                 try {
-                    // J5, J6
+                    // auto / custom connection mode, connection settings
                     App.Click(main, "chx_ConnectAuto");
                     Assert.True(Settings.Default.GXSeriesCommAutoMode);
                     App.Click(main, "chx_ConnectCustom");
                     Assert.False(Settings.Default.GXSeriesCommAutoMode);
                     Assert.Contains("FmOnlineCommInfo", App.Do(() => App.Click(main, "btn_OnlineCommInfo"), DialogResult.Cancel));
-                    // J7 (the firmware check at the end of the connect says the firmware is the latest)
+                    // connect (the firmware check at the end of the connect says the firmware is the latest)
                     Assert.Contains("The firmware version is the latest version, no need to update", Connect(main, false));
                     Assert.Equal(OnlineMode.COUPLER_RTU_MODE, FmMain.currentOnlineMode);
                     Assert.Equal("GX-CL140,GX-DI40N,GX-AQ21V,GX-RT200,GX-CM111", string.Join(",", Modules(main).Cast<object>().Select(x => App.Get<string>(x, "Name"))));
-                    // J9 stop; J12 a value written by the upload is what J14 reads back
+                    // stop; a value written by the upload is what the reload reads back
                     Run(main, "btn_OnlineSystemOFF");
                     Assert.Equal(SystemStatus.STOP, Dev(main).GetSystemStatus(3));
                     Coupler(main).GetType().GetProperty("SystemStayTime").SetValue(Coupler(main), 700);
@@ -82,11 +82,11 @@ namespace iDesigner.Tests {
                     Dev(main).SetSystemStayTime(800);
                     Run(main, "btn_OnlineReload");
                     Assert.Equal(800, App.Get<int?>(Coupler(main), "SystemStayTime"));
-                    // J15, J17, J20
+                    // I/O window, firmware check, tag info
                     Assert.Contains("FmOnlineDebug", App.Do(() => App.Click(main, "btn_OnlineIO"), DialogResult.Cancel));
                     Assert.Contains("The firmware version is the latest version, no need to update", App.Do(() => App.Click(main, "btn_OnlineFirmwareDetect"), DialogResult.OK));
                     Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_OnlineTagInformation"), DialogResult.Cancel));
-                    // J9 run after a click on a lower row of the AQ's settings (CH03 UpperLimit, index 14 of 24 rows): the grid shows its polling rows; the stop gives the settings back
+                    // run after a click on a lower row of the AQ's settings (CH03 UpperLimit, index 14 of 24 rows): the grid shows its polling rows; the stop gives the settings back
                     Focus(Ws(main), Modules(main)[2]);
                     var grid = App.Get<GridControl>(App.Get<object>(Ws(main), "ucAnalog_Plus"), "ModuleProductInfoGrid");
                     Func<string> rows = () => string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].FormattedValue));
@@ -100,7 +100,7 @@ namespace iDesigner.Tests {
                     Assert.True(App.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Last().Cells[2].FormattedValue as string == ch4 + "(0x" + ch4.ToString("X4") + ")", 5000));
                     Run(main, "btn_OnlineSystemOFF", "PrintLogInfo_7");
                     Assert.Contains("|CH03 UpperLimit|", rows());
-                    // J8
+                    // disconnect
                     Run(main, "btn_OnlineDisConnect");
                     Assert.Equal(OnlineMode.NONE, FmMain.currentOnlineMode);
                 } finally { App.Close(main); }
@@ -108,7 +108,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J13_UploadsEveryModule() {
+        public void GX_UploadsEveryModule() {
             using (Device()) {
                 var main = Start();
                 try {
@@ -121,20 +121,20 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J16_J11_J19_FactoryResetAddressingSubModules() {
+        public void GX_FactoryResetAddressingSubModules() {
             using (Device()) {
                 var main = Start();
                 try {
                     Connect(main);
-                    // J16 factory reset of the coupler, then its auto addressing: the device is back to its data (stay time 300)
+                    // factory reset of the coupler, then its auto addressing: the device is back to its data (stay time 300)
                     Dev(main).SetSystemStayTime(100);
                     Run(main, "btn_OnlineFactoryReset", "PrintLogInfo_3");
                     Assert.Equal(300, Dev(main).GetSystemStayTime());
-                    // J11 auto addressing reads the modules again
+                    // auto addressing reads the modules again
                     Run(main, "btn_OnlineAddressing", "PrintLogInfo_3");
                     Assert.Equal(5, Modules(main).Count);
                     Assert.Equal(4, Dev(main).ReadPair(0).Count);
-                    // J19 on the CM111 card
+                    // the sub-module manager on the CM111 card
                     Focus(Ws(main), Modules(main)[4]);
                     Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_OnlineSubModuleManager"), DialogResult.Cancel));
                 } finally { App.Close(main); }
@@ -142,13 +142,13 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J24_J22_OneModuleOutAndIn() {
+        public void GX_OneModuleOutAndIn() {
             using (Device()) {
                 var main = Start();
                 var dir = NewDir();
                 try {
                     Connect(main);
-                    // J24 the AQ's settings alone, the second time over the first file
+                    // the export of the AQ's settings alone, the second time over the first file
                     Focus(Ws(main), Modules(main)[2]);
                     var one = Path.Combine(dir, "aq.proj");
                     var sfd = App.Get<FileDialog>(main, "saveFileDialog");
@@ -156,7 +156,7 @@ namespace iDesigner.Tests {
                     Assert.Contains("already exists", string.Join("|", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingExport"), DialogResult.Yes, one)));
                     var json = File.ReadAllText(one);
                     Assert.True(json.Contains("GX-AQ21V") && !json.Contains("GX-CL140"));
-                    // J22 the file back after the device's channel enable changed
+                    // the file imported back after the device's channel enable changed
                     Dev(main).SetSlaveChannelEnable(2, 3);
                     Assert.Contains("FmModuleImport", App.Do(() => App.Click(main, "btn_OnlineSingleModuleSettingImport"), DialogResult.OK, one, until: App.Says(Ws(main), "PrintLogInfo_13")));
                     Assert.All(Dev(main).GetSlaveChannelEnable(2), x => Assert.Equal((byte)0, x));
@@ -165,7 +165,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J18_FirmwareUpdateFromAChosenFile() {
+        public void GX_FirmwareUpdateFromAChosenFile() {
             using (Device()) {
                 var main = Start();
                 var dir = NewDir();
@@ -190,7 +190,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J25_J23_AllModulesOutAndIn() {
+        public void GX_AllModulesOutAndIn() {
             using (Device()) {
                 var main = Start();
                 var path = Path.Combine(Path.GetTempPath(), "gx_" + Guid.NewGuid().ToString("N") + ".proj");
@@ -225,7 +225,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void GX_J7_ConnectsOverEtherCAT() {
+        public void GX_ConnectsOverEtherCAT() {
             var main = Start();
             try {
                 Settings.Default.GXSeriesCommMode = "EtherCAT";
@@ -246,25 +246,25 @@ namespace iDesigner.Tests {
             try {
                 App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");
                 App.Pump();
-                // J30 add modules as the module menu does
+                // add modules as the module menu does
                 var article = App.Get<UserControl>(main, "m_GXSeriesProjectArticle");
                 foreach (var m in new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }) App.Call(article, "OfflineAddModule", null, new ItemClickEventArgs(new BarButtonItem { Caption = m }, null));
                 App.Pump();
                 Func<List<string>> names = () => FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList.Select(x => x.Name).ToList();
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
-                // J20 on the project page
+                // tag info on the project page
                 Assert.Contains("FmTagInfo", App.Do(() => App.Click(main, "btn_ProjectTagInformation"), DialogResult.Cancel));
-                // J19 on the CM111
+                // the sub-module manager on the CM111
                 Focus(article, FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList[2]);
                 Assert.Contains("FmSubModuleManager", App.Do(() => App.Click(main, "btn_ProjectSubModuleManager"), DialogResult.Cancel));
-                // J28, J26, J27
+                // save, new, open
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveProject"));
                 Assert.Contains("GX-CM111", File.ReadAllText(path));
                 App.Do(() => App.Click(main, "btn_NewProject"), DialogResult.No);
                 Assert.Empty(names());
                 App.Choosing(App.Get<FileDialog>(main, "openFileDialog"), path, () => App.Click(main, "btn_OpenProject"));
                 Assert.Equal(new[] { "GX-CL140", "GX-DI40N", "GX-CM111" }, names());
-                // J29 save as another file
+                // save as another file
                 File.Delete(path);
                 App.Choosing(App.Get<FileDialog>(main, "saveFileDialog"), path, () => App.Click(main, "btn_SaveAsProject"));
                 Assert.Contains("GX-DI40N", File.ReadAllText(path));

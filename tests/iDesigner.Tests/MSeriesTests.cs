@@ -59,7 +59,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J6_ModeAndConnectionSettings() {
+        public void ModeAndConnectionSettings() {
             var main = App.Start("M系列");
             try {
                 App.Click(main, "chx_ConnectAuto");
@@ -77,7 +77,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J9_J12_J14_MasterRunStopWriteReload() {
+        public void MasterRunStopWriteReload() {
             Connected("MS_MODE", (main, art) => {
                 Assert.Equal(OnlineMode.MS_MODE, FmMain.currentOnlineMode);
                 Assert.Equal(new[] { "GFMS-RM01N", "GFDI-RM01N", "GFAI-RM10" }, Online.Select(m => m.Name));
@@ -104,7 +104,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J8_J10_J15_J20_GatewayRM02N_SearchIoTagsDisconnect() {
+        public void GatewayRM02N_SearchIoTagsDisconnect() {
             string json = Temp(".json");
             File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "m.json")).Replace("\"type\": \"0104\"", "\"type\": \"0101\"").Replace("GFGW-RM01N", "GFGW-RM02N"));
             Connected("GW_MODE", (main, art) => {
@@ -120,7 +120,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J22_J25_ExportAndImportSettings() {
+        public void ExportAndImportSettings() {
             string one = Temp(".proj"), all = Temp(".proj");
             Connected("MS_MODE", (main, art) => {
                 FmMain.CurrentOnlineGUID = Online[0].ID;
@@ -141,7 +141,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J12_J14_GatewayOverTcp_ChannelTimeoutWrittenInTheGridReadsBack() {
+        public void GatewayOverTcp_ChannelTimeoutWrittenInTheGridReadsBack() {
             Connected("GW_MODE", (main, art) => {
                 Assert.Equal(OnlineMode.GWRM01N_MODE, FmMain.currentOnlineMode);
                 Assert.Equal("GFGW-RM01N", Online[0].Name);
@@ -162,7 +162,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J18_GatewayFirmwareUpdate_TheImageListsVersionReloads() {
+        public void GatewayFirmwareUpdate_TheImageListsVersionReloads() {
             Connected("GW_MODE", (main, art) => {
                 Assert.Equal("1.0.3.0", Online[0].CurrentGatewayModel.FirmwareVersion);
                 Assert.Contains("Update successfully", App.Do(() => App.Click(main, "btn_OnlineFirmwareUpdate"), DialogResult.OK, until: "Update successfully", ms: 180000));
@@ -172,7 +172,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J18_SlaveIo_FirmwareFromBin() {
+        public void SlaveIo_FirmwareFromBin() {
             string json = Temp(".json"), bin = Temp(".bin");
             File.WriteAllText(json, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "m.json")).Replace("\"id\": 1,", "\"id\": 9,").Replace("\"id\": 2,", "\"id\": 1,"));
             // the image the program checks: 'h' 'x' 0A, [5] 'I' (major 1), [6..9] slot size 23552 XOR 0x78, [10..17] slot CRCs, two slots
@@ -192,7 +192,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J10_SlaveBus_Searches() {
+        public void SlaveBus_Searches() {
             Settings.Default.MSeriesBusModeBaudrate = 115200;
             Settings.Default.MSeriesBusModeStopBits = System.IO.Ports.StopBits.One;
             Settings.Default.MSeriesBusModeParity = System.IO.Ports.Parity.None;
@@ -213,7 +213,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J26_J30_ProjectEditSaveOpen() {
+        public void ProjectEditSaveOpen() {
             string path = Temp(".proj"), path2 = Temp(".proj");
             var main = App.Start("M系列");
             try {

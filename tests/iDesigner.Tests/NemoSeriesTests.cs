@@ -15,7 +15,7 @@ using Xunit;
 
 namespace iDesigner.Tests {
 
-    /// <summary>Nemo series jobs from the ribbon against the device stand-in (J numbers of jobs.md).</summary>
+    /// <summary>Nemo series jobs from the ribbon against the device stand-in.</summary>
     public class NemoSeriesTests {
 
         static UcNemoSeriesOnlineArticle Online(FmMain main) => App.Get<UcNemoSeriesOnlineArticle>(main, "m_NemoSeriesOnlineArticle");
@@ -35,7 +35,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J5_J6_J7_J8_J9_J17_ConnectOverRtuRunStopAndDisconnect() {
+        public void ConnectOverRtuRunStopAndDisconnect() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("Nemo系列");
                 try {
@@ -61,7 +61,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J12_J14_UploadThenReloadAgree() {
+        public void UploadThenReloadAgree() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -77,7 +77,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J22_J24_ExportThenImportWritesTheFileBack() {
+        public void ExportThenImportWritesTheFileBack() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -93,7 +93,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J18_FirmwareUpdateFromFile() {
+        public void FirmwareUpdateFromFile() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -105,7 +105,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J15_J16_OnlineIOAndFactoryReset() {
+        public void OnlineIOAndFactoryReset() {
             using (new DeviceProcess("--series Nemo --serial " + SerialPeer.PeerEnd)) {
                 var main = Connect();
                 try {
@@ -118,7 +118,7 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
-        public void J7_J13_ConnectOverEtherCATAndUploadAll() {
+        public void ConnectOverEtherCATAndUploadAll() {
             var main = App.Start("Nemo系列");
             try {
                 Settings.Default.NemoSeriesCommMode = "EtherCAT";
@@ -137,7 +137,7 @@ namespace iDesigner.Tests {
         }
     
         [Fact]
-        public void J21_J26_J27_J28_J29_J30_ProjectNewAddSaveSaveAsOpenAndConfigurationFile() {
+        public void ProjectNewAddSaveSaveAsOpenAndConfigurationFile() {
             var main = App.Start("Nemo系列");
             try {
                 App.Get<RibbonControl>(main, "ribbonControl").SelectedPage = App.Get<RibbonPage>(main, "rp_OfflineProject");

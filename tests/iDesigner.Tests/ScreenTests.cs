@@ -7,7 +7,7 @@ namespace iDesigner.Tests {
 
     public class ScreenTests {
 
-        /// <summary>After a connect (J7) the online log grid shows the rows of the workspace's log, at the window's own size.</summary>
+        /// <summary>After a connect the online log grid shows the rows of the workspace's log, at the window's own size.</summary>
         [Fact]
         public void GX_Connect_LogGridShowsTheLogRows() {
             using (new DeviceProcess("--series GX --serial " + SerialPeer.PeerEnd)) {

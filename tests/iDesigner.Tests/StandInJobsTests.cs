@@ -14,7 +14,7 @@ namespace iDesigner.Tests {
         static void Run(FmMain main, string item, DialogResult answer, string until = null) => App.Do(() => App.Click(main, item), answer, until: until);
 
         [Fact]
-        public void J7_J14_CConnectAndReload_LogNoIncompleteModule() {
+        public void CConnectAndReload_LogNoIncompleteModule() {
             using (new DeviceProcess("--series C --serial " + SerialPeer.PeerEnd)) {
                 var main = App.Start("C系列");
                 try {
