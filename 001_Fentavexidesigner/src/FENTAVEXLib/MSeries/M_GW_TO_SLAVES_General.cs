@@ -285,12 +285,12 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     // byte count. What is left is register data, high byte first.
                     Byte[] Data = Ret_resualt.Content.RemoveBegin(9);
                     ASCIIEncoding asciiEncoding = new ASCIIEncoding();
-                    byte[] dsf = new byte[4];
+                    byte[] seriesBytes = new byte[4];
                     for (UInt32 i1 = 0; i1 < 4; i1++)
                     {
-                        dsf[i1] = Data[counte++];
+                        seriesBytes[i1] = Data[counte++];
                     }
-                    return asciiEncoding.GetString(dsf);
+                    return asciiEncoding.GetString(seriesBytes);
                 }
             }
             return string.Empty;

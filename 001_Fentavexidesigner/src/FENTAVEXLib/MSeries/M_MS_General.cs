@@ -1385,9 +1385,9 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                     {
                         byte[] series = new byte[4];
                         byte[] version = new byte[7];
-                        byte[] type = new byte[2];
+                        byte[] hardwareVersion = new byte[2];
                         byte[] companyName = new byte[6];
-                        byte[] moulgName = new byte[10];
+                        byte[] moduleName = new byte[10];
 
                         System.Text.ASCIIEncoding ArrLetter = new System.Text.ASCIIEncoding();
 
@@ -1414,13 +1414,13 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                         version[5] = (byte)'.';
                         version[6] = response[index++];
                         productInfo_Model.FirmwareVersion = ArrLetter.GetString(version);
-                        for (int k = 0; k < type.Length; k++)
+                        for (int k = 0; k < hardwareVersion.Length; k++)
                         {
-                            type[k] = response[index++];
+                            hardwareVersion[k] = response[index++];
                         }
                         // The second byte is shown as a number and the first as a character. For
                         // example, 2 and 'A' give "2.A".
-                        productInfo_Model.HardwareVersion = type[1] + "." + ((char)type[0]);
+                        productInfo_Model.HardwareVersion = hardwareVersion[1] + "." + ((char)hardwareVersion[0]);
 
                         for (int k = 0; k < companyName.Length; k++)
                         {
@@ -1432,20 +1432,20 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                         // Bytes 22 to 35 are skipped and not parsed.
                         index += 14;
 
-                        for (int k = 0; k < moulgName.Length; k++)
+                        for (int k = 0; k < moduleName.Length; k++)
                         {
-                            moulgName[k] = response[index++];
+                            moduleName[k] = response[index++];
                         }
 
                         // ASCII decoding turns 0xFF into '?', so a trailing 0xFF byte is cut off
                         // the name instead.
-                        if (moulgName[9] == 0xff)
+                        if (moduleName[9] == 0xff)
                         {
-                            productInfo_Model.ModuleName = ArrLetter.GetString(moulgName).Substring(0, moulgName.Length - 1);
+                            productInfo_Model.ModuleName = ArrLetter.GetString(moduleName).Substring(0, moduleName.Length - 1);
                         }
                         else
                         {
-                            productInfo_Model.ModuleName = ArrLetter.GetString(moulgName);
+                            productInfo_Model.ModuleName = ArrLetter.GetString(moduleName);
                         }
 
 
