@@ -289,7 +289,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting {
             var nemoSeriesBus_Coupler_BackupData = _NemoSeriesBusChildList_Backup[0];
 
             var message = string.Empty;
-            var soberIsChange = false;
+            var isCouplerChanged = false;
 
 
             if (nemoSeriesBus_Coupler_OnlineData != null && nemoSeriesBus_Coupler_BackupData != null) {
@@ -298,10 +298,10 @@ namespace i_Designer.ViewModels.OnlineModuleSetting {
 
                 //=== 2. 轉換格式以得知差異內容之結果呈現
                 if (differences.Count > 0) {
-                    soberIsChange = true;
+                    isCouplerChanged = true;
                 }
 
-                if (soberIsChange) {
+                if (isCouplerChanged) {
                     message = message + nemoSeriesBus_Coupler_OnlineData.ModbusID + ", ";
                 }
             }

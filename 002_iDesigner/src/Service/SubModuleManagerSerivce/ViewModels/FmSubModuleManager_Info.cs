@@ -143,7 +143,7 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
             // position: the designer groups the left view by the OrderID column sorted ascending,
             // so the numeric prefixes set the group order. Every ProductID must also be a
             // SubModuleCombineName name, because btn_Save_Click passes it to Enum.Parse.
-            List<SubModuleLeftPlus_Model> benalSubModuleInfo = new List<SubModuleLeftPlus_Model>();
+            List<SubModuleLeftPlus_Model> leftSubModuleList = new List<SubModuleLeftPlus_Model>();
             // Each port mode gets its own catalogue. All three share the diagnostic and
             // error-information groups, while the I/O groups differ by mode and function code.
             if (CurrentSelectPortMode == PortMode.Master)
@@ -154,163 +154,163 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
                 // each allowed once in the right list.
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
                 }
                 // Polling time and the four control-output sizes use the same names for every
                 // feature, so they sit outside the feature test.
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
 
                 // Error-information entries follow the same feature split as the diagnostic
                 // entries above, again in 8, 16, 24 and 32 device sizes.
                 string groud2name = "02-Sub Module Error Information";
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
                 };
                 
                 // Master bit reads step in 8-bit sizes from 8 to 128; the suffix after the size is
                 // the function code named in the group heading, 01 here and 02 in the next group.
                 string groud3name = "03-Sub Module I/O Read(FC 01) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_008Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_016Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_024Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_032Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_040Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_048Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_056Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_064Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_072Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_080Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_088Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_096Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_104Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_112Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_120Bits_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_128Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_008Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_016Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_024Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_032Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_040Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_048Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_056Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_064Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_072Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_080Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_088Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_096Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_104Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_112Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_120Bits_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubM_Read_128Bits_01" });
 
                 string groud4name = "04-Sub Module I/O Read(FC 02) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_008Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_016Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_024Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_032Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_040Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_048Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_056Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_064Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_072Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_080Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_088Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_096Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_104Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_112Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_120Bits_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_128Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_008Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_016Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_024Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_032Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_040Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_048Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_056Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_064Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_072Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_080Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_088Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_096Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_104Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_112Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_120Bits_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubM_Read_128Bits_02" });
 
                 // Master register reads come in 1 to 16 words, with suffix 03 here and 04 in the
                 // next group.
                 string groud5name = "05-Sub Module I/O Read(FC 03) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_01Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_02Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_03Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_04Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_05Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_06Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_07Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_08Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_09Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_10Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_11Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_12Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_13Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_14Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_15Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_16Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_01Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_02Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_03Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_04Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_05Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_06Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_07Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_08Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_09Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_10Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_11Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_12Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_13Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_14Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_15Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubM_Read_16Words_03" });
 
                 string group6name = "06-Sub Module I/O Read(FC 04) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_01Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_02Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_03Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_04Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_05Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_06Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_07Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_08Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_09Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_10Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_11Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_12Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_13Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_14Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_15Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_16Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_01Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_02Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_03Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_04Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_05Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_06Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_07Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_08Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_09Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_10Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_11Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_12Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_13Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_14Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_15Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = group6name, ProductID = "SubM_Read_16Words_04" });
 
                 // Single-write function codes offer one size each, while the FC 10 and FC 0F
                 // groups below repeat the word and bit ranges of the reads.
                 string groud7name = "07-Sub Module I/O Write(FC 05) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud7name, ProductID = "SubM_Write_016Bits_05" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud7name, ProductID = "SubM_Write_016Bits_05" });
 
                 string groud8name = "08-Sub Module I/O Write(FC 06) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud8name, ProductID = "SubM_Write_01Words_06" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud8name, ProductID = "SubM_Write_01Words_06" });
 
                 string groud9name = "09-Sub Module I/O Write(FC 10) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_01Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_02Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_03Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_04Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_05Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_06Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_07Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_08Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_09Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_10Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_11Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_12Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_13Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_14Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_15Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_16Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_01Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_02Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_03Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_04Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_05Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_06Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_07Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_08Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_09Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_10Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_11Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_12Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_13Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_14Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_15Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubM_Write_16Words_10" });
 
                 string groud10name = "10-Sub Module I/O Write(FC 0F) - Master";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_008Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_016Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_024Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_032Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_040Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_048Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_056Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_064Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_072Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_080Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_088Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_096Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_104Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_112Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_120Bits_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_128Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_008Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_016Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_024Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_032Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_040Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_048Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_056Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_064Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_072Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_080Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_088Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_096Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_104Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_112Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_120Bits_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubM_Write_128Bits_0F" });
 
             }
             else if (CurrentSelectPortMode == PortMode.Slave)
@@ -318,107 +318,107 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
                 string groud1name = "01-Sub Module Diagnostic";
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
                 }
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
 
                 string groud2name = "02-Sub Module Error Information";
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
                 };
 
                 // In slave mode the headings pair each function code with the opposite direction
                 // to master: FC 01 to FC 04 appear as writes and FC 05, 06, 10 and 0F as reads.
                 // Sizes double from 1 instead of stepping evenly, up to 128 bytes or 64 words.
                 string groud3name = "03-Sub Module I/O Write(FC 01) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_001Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_002Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_004Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_008Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_016Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_032Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_064Bytes_01" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_128Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_001Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_002Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_004Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_008Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_016Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_032Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_064Bytes_01" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubS_Write_128Bytes_01" });
 
                 string groud4name = "04-Sub Module I/O Write(FC 02) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_001Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_002Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_004Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_008Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_016Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_032Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_064Bytes_02" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_128Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_001Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_002Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_004Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_008Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_016Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_032Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_064Bytes_02" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubS_Write_128Bytes_02" });
 
                 string groud5name = "05-Sub Module I/O Write(FC 03) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_001Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_002Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_004Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_008Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_016Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_032Words_03" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_064Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_001Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_002Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_004Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_008Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_016Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_032Words_03" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud5name, ProductID = "SubS_Write_064Words_03" });
 
                 string groud6name = "06-Sub Module I/O Write(FC 04) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_001Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_002Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_004Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_008Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_016Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_032Words_04" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_064Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_001Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_002Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_004Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_008Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_016Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_032Words_04" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud6name, ProductID = "SubS_Write_064Words_04" });
 
                 // FC 05 and FC 06 again offer one size each, and the FC 10 word sizes stop at 64
                 // like the FC 03 and FC 04 groups.
                 string groud7name = "07-Sub Module I/O Read(FC 05) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud7name, ProductID = "SubS_Read_002Bytes_05" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud7name, ProductID = "SubS_Read_002Bytes_05" });
 
                 string groud8name = "08-Sub Module I/O Read(FC 06) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud8name, ProductID = "SubS_Read_001Words_06" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud8name, ProductID = "SubS_Read_001Words_06" });
 
                 string groud9name = "09-Sub Module I/O Read(FC 10) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_001Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_002Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_004Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_008Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_016Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_032Words_10" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_064Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_001Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_002Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_004Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_008Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_016Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_032Words_10" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud9name, ProductID = "SubS_Read_064Words_10" });
 
                 string groud10name = "10-Sub Module I/O Read(FC 0F) - Slave";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_001Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_002Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_004Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_008Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_016Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_032Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_064Bytes_0F" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_128Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_001Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_002Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_004Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_008Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_016Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_032Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_064Bytes_0F" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud10name, ProductID = "SubS_Read_128Bytes_0F" });
 
             }
             else if (CurrentSelectPortMode == PortMode.FreePort)
@@ -426,69 +426,69 @@ namespace i_Designer.Service.SubModuleManagerSerivce.ViewModels
                 string groud1name = "01-Sub Module Diagnostic";
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Status_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubMS_Status_32Dev" });
                 }
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Polling_Time" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_08Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_16Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_24Dev" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubM_Control_Output_32Dev" });
                 // Free-port mode adds SubF_Control_Status to the diagnostic group.
                 // btn_AddModule_Click allows it once per port, and btn_Save_Click counts it as a
                 // fixed 12 input and 4 output bytes.
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubF_Control_Status" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud1name, ProductID = "SubF_Control_Status" });
 
                 string groud2name = "02-Sub Module Error Information";
                 if (FmMain.CurrentFeature == Feature_ENUM.CSeriesOnlineSetting || FmMain.CurrentFeature == Feature_ENUM.CSeriesProjectSetting)
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubM_ErrorInfo_32Dev" });
                 }
                 else
                 {
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
-                    benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_08Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_16Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_24Dev" });
+                    leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud2name, ProductID = "SubMS_ErrorInfo_32Dev" });
                 };
 
                 // Free-port I/O names carry no function code; reads and writes both come in word
                 // sizes doubling from 1 to 64.
                 string groud3name = "03-Sub Module I/O Read - Free Port";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_001Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_002Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_004Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_008Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_016Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_032Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_064Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_001Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_002Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_004Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_008Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_016Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_032Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud3name, ProductID = "SubF_Read_064Words" });
 
                 string groud4name = "2-Sub Module I/O Write - Free Port";
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_001Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_002Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_004Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_008Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_016Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_032Words" });
-                benalSubModuleInfo.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_064Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_001Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_002Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_004Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_008Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_016Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_032Words" });
+                leftSubModuleList.Add(new SubModuleLeftPlus_Model { OrderID = groud4name, ProductID = "SubF_Write_064Words" });
 
             }
 
             // Binding a new list on every call replaces the previous mode's catalogue, and
             // ExpandAllGroups opens every heading so all entries show without clicking.
-            ModuleProductInfoGrid.DataSource = benalSubModuleInfo;
+            ModuleProductInfoGrid.DataSource = leftSubModuleList;
             ModuleProductInfoGrid.Refresh();
             ModuleProductInfoGrid.RefreshDataSource();
             ModuleProductInfoGridView.RefreshData();

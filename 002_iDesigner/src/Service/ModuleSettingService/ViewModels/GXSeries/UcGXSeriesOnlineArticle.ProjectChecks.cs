@@ -291,18 +291,18 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
         private string CheckSettingsIsChanged()
         {
             // Filter out all submodules
-            var oAList = _GXSeriesBusChildList.FindAll(m => !m.Name.Contains("Sub"));
+            var locList = _GXSeriesBusChildList.FindAll(m => !m.Name.Contains("Sub"));
             // Any entry whose Name contains "Sub" is dropped from both lists. Only top-level
             // modules are paired here; CM111 submodules are checked later by ParentID against the
             // full lists.
-            var oBList = _GXSeriesBusChildList_Backup.FindAll(m => !m.Name.Contains("Sub"));
+            var backList = _GXSeriesBusChildList_Backup.FindAll(m => !m.Name.Contains("Sub"));
 
             // This is the message prefix. It is returned only when at least one module differs.
             string messages = m_LocalMessage_Model.MessageInfo_22;
             string res = string.Empty;
 
             // Reload from module while count or name didnt match
-            if (oAList.Count != oBList.Count)
+            if (locList.Count != backList.Count)
             {
                 // A different module count means index pairing is not possible. All settings are
                 // reloaded from the modules while a splash screen shows, and no change report is
@@ -316,9 +316,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             // Names are compared in order, so the same modules in a different slot order also
             // count as a layout change and trigger the reload below.
             bool status = true;
-            for (int i = 0; i < oAList.Count; i++)
+            for (int i = 0; i < locList.Count; i++)
             {
-                if (oAList[i].Name != oBList[i].Name)
+                if (locList[i].Name != backList[i].Name)
                 {
                     status = false;
                     break;
@@ -349,13 +349,13 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             };
 
             // From here on both lists have the same length and the same names at each index, so
-            // oAList[i] and oBList[i] are the same module.
-            for (int i = 0; i < oAList.Count; i++)
+            // locList[i] and backList[i] are the same module.
+            for (int i = 0; i < locList.Count; i++)
             {
                 bool vaildBit = false;
                 string detail = string.Empty;
-                GXSeriesBusChild current = oAList[i];
-                GXSeriesBusChild backup = oBList[i];
+                GXSeriesBusChild current = locList[i];
+                GXSeriesBusChild backup = backList[i];
 
                 string moduleName = current.Name;
 
