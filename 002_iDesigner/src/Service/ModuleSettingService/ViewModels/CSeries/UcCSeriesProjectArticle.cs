@@ -2111,7 +2111,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             if (_BusChildList_Select.Count == 0) return;
             try
             {
-                List<CSeriesBusChild> ctopDelete = new List<CSeriesBusChild>();
+                List<CSeriesBusChild> childrenToRemove = new List<CSeriesBusChild>();
                 // Sub-modules of each selected serial module are added to the delete set even when
                 // they were not selected themselves.
                 foreach (var sp01t in _BusChildList_Select.Where(m => !m.Name.Contains("Sub") && m.Name.Contains("GF2-SP01T")).ToList())
@@ -2119,9 +2119,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
                     List<CSeriesBusChild> subToRemove = _CSeriesBusChildList
                         .Where(m => m.Name.Contains("Sub") && m.ParentID == sp01t.ID)
                         .ToList();
-                    ctopDelete.AddRange(subToRemove);
+                    childrenToRemove.AddRange(subToRemove);
                 }
-                List<CSeriesBusChild> finalToRemove = _BusChildList_Select.Union(ctopDelete).Distinct().ToList();
+                List<CSeriesBusChild> finalToRemove = _BusChildList_Select.Union(childrenToRemove).Distinct().ToList();
 
                 // Refuses a mix of main modules and sub-modules whose parent is staying. For
                 // example, deleting an I/O module together with one sub-module of a serial module
@@ -2629,56 +2629,54 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.CSeries
             // return means no limit was exceeded.
             string message = string.Empty;
             //子模組數量是否超過64個判定
-            (int map_size_byte_total, int map_size_bit_total) = SubModuleRules_Info.CalByteTotal(_CSeriesBusChildList);
+            (int inputByteTotal, int outputByteTotal) = SubModuleRules_Info.CalByteTotal(_CSeriesBusChildList);
             // The count check passes with up to 65 records and warns from 66 upward. The warning
             // shows the full record count.
             if (_CSeriesBusChildList.Count - 1 > 64)
             {
                 message += string.Format("{0}{1}\n", m_LocalMessage_Model.MessageInfo_83, _CSeriesBusChildList.Count);
             }
-            int losstotal = map_size_byte_total;
-            int losttotal = map_size_bit_total;
             if (FmMain.CurrentProjectCouplerName == "GF2-C003T" || FmMain.CurrentProjectCouplerName.Contains("GX-CL130"))
             {
-                string ss = losstotal > 496 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                string tt = losttotal > 496 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                string inputState = inputByteTotal > 496 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                string outputState = outputByteTotal > 496 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
                 // Example: with a 512-byte coupler and totals of 600 and 100, both lines are
                 // added, the first marked with the over text and the second with the within text.
-                if (losstotal > 496 || losttotal > 496)
+                if (inputByteTotal > 496 || outputByteTotal > 496)
                     message +=
-                       string.Format("{0}{1}/496 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, losstotal, ss) +
-                    string.Format("{0}{1}/496 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, losttotal, tt) +
+                       string.Format("{0}{1}/496 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, inputByteTotal, inputState) +
+                    string.Format("{0}{1}/496 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, outputByteTotal, outputState) +
                     m_LocalMessage_Model.MessageInfo_88;
             }
             else if (FmMain.CurrentProjectCouplerName == "GF2-C002T" || FmMain.CurrentProjectCouplerName.Contains("GX-CL120"))
             {
-                string ss = losstotal > 512 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                string tt = losttotal > 512 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                if (losstotal > 512 || losttotal > 512)
+                string inputState = inputByteTotal > 512 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                string outputState = outputByteTotal > 512 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                if (inputByteTotal > 512 || outputByteTotal > 512)
                     message +=
-                        string.Format("{0}{1}/512 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, losstotal, ss) +
-                        string.Format("{0}{1}/512 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, losttotal, tt) +
+                        string.Format("{0}{1}/512 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, inputByteTotal, inputState) +
+                        string.Format("{0}{1}/512 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, outputByteTotal, outputState) +
                         m_LocalMessage_Model.MessageInfo_88;
             }
             else if (FmMain.CurrentProjectCouplerName == "GF2-C001T" || FmMain.CurrentProjectCouplerName.Contains("GX-CL140") || FmMain.CurrentProjectCouplerName == "GF2-C004T" || FmMain.CurrentProjectCouplerName.Contains("GX-CL110"))
             {
-                string ss = losstotal > 1024 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                string tt = losttotal > 1024 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                if (losstotal > 1024 || losttotal > 1024)
+                string inputState = inputByteTotal > 1024 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                string outputState = outputByteTotal > 1024 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                if (inputByteTotal > 1024 || outputByteTotal > 1024)
                     message +=
-                        string.Format("{0}{1}/1024 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, losstotal, ss) +
-                        string.Format("{0}{1}/1024 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, losttotal, tt) +
+                        string.Format("{0}{1}/1024 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, inputByteTotal, inputState) +
+                        string.Format("{0}{1}/1024 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, outputByteTotal, outputState) +
                         m_LocalMessage_Model.MessageInfo_88;
             }
             else if (FmMain.CurrentProjectCouplerName.Contains("GX-CL150"))
             {
 
-                string ss = losstotal > 72 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                string tt = losttotal > 72 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
-                if (losstotal > 72 || losttotal > 72)
+                string inputState = inputByteTotal > 72 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                string outputState = outputByteTotal > 72 ? m_LocalMessage_Model.MessageInfo_87 : m_LocalMessage_Model.MessageInfo_86;
+                if (inputByteTotal > 72 || outputByteTotal > 72)
                     message +=
-                       string.Format("{0}{1}/72 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, losstotal, ss) +
-                       string.Format("{0}{1}/72 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, losttotal, tt) +
+                       string.Format("{0}{1}/72 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_84, inputByteTotal, inputState) +
+                       string.Format("{0}{1}/72 Bytes {2}\n", m_LocalMessage_Model.MessageInfo_85, outputByteTotal, outputState) +
                        m_LocalMessage_Model.MessageInfo_88;
             }
             // A coupler name matching none of the branches is checked only for the record count.
