@@ -20,7 +20,6 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         /// </summary>
         private string MS_SaveProcess(List<MSeriesBusChild> mSeriesBusChildList, bool isImportMode = false)
         {
-            List<MSeriesBusChild> mst = mSeriesBusChildList;
             string dontFindModuleMessage = string.Empty;
             string errorModbusID = string.Empty;
             // This single flag covers both the master's settings written in the loop and the slave
@@ -33,34 +32,34 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     return m_LocalMessage_Model.MessageInfo_11; // “無法開啟Port”
                 }
 
-                // The loop runs from the last entry down to mst[0], so every later entry is
-                // written before mst[0]. The failure message at the end names mst[0] for master
+                // The loop runs from the last entry down to mSeriesBusChildList[0], so every later entry is
+                // written before mSeriesBusChildList[0]. The failure message at the end names mSeriesBusChildList[0] for master
                 // errors. Keep this order: slave IDs are changed over the bus before the master's
                 // own settings and slave list are written over USB.
-                for (int i = mst.Count - 1; i >= 0; i--)
+                for (int i = mSeriesBusChildList.Count - 1; i >= 0; i--)
                 {
                     Boolean isParamSuccess = true;
-                    if (mst[i].Name == "GFMS-RM01N" || mst[i].Name == "GFMS-RM01S")
+                    if (mSeriesBusChildList[i].Name == "GFMS-RM01N" || mSeriesBusChildList[i].Name == "GFMS-RM01S")
                     {
                         Master_Model curMaster = new Master_Model
                         {
-                            ModbusID = mst[i].CurrentMasterModel.ModbusID,
+                            ModbusID = mSeriesBusChildList[i].CurrentMasterModel.ModbusID,
 
-                            Port1BaudRate = mst[i].CurrentMasterModel.Port1BaudRate,
-                            Port1CommunicationMode = mst[i].CurrentMasterModel.Port1CommunicationMode,
-                            Port1TimeOut = mst[i].CurrentMasterModel.Port1TimeOut,
+                            Port1BaudRate = mSeriesBusChildList[i].CurrentMasterModel.Port1BaudRate,
+                            Port1CommunicationMode = mSeriesBusChildList[i].CurrentMasterModel.Port1CommunicationMode,
+                            Port1TimeOut = mSeriesBusChildList[i].CurrentMasterModel.Port1TimeOut,
 
-                            Port2BaudRate = mst[i].CurrentMasterModel.Port2BaudRate,
-                            Port2CommunicationMode = mst[i].CurrentMasterModel.Port2CommunicationMode,
-                            Port2TimeOut = mst[i].CurrentMasterModel.Port2TimeOut,
+                            Port2BaudRate = mSeriesBusChildList[i].CurrentMasterModel.Port2BaudRate,
+                            Port2CommunicationMode = mSeriesBusChildList[i].CurrentMasterModel.Port2CommunicationMode,
+                            Port2TimeOut = mSeriesBusChildList[i].CurrentMasterModel.Port2TimeOut,
 
-                            LocalPortTimeOut = mst[i].CurrentMasterModel.LocalPortTimeOut,
-                            LocalPortReSendCount = mst[i].CurrentMasterModel.LocalPortReSendCount,
-                            LocalPortBaudRate = mst[i].CurrentMasterModel.LocalPortBaudRate,
-                            LocalPortCommunicationMode = mst[i].CurrentMasterModel.LocalPortCommunicationMode,
-                            LocalPortErrorProcess = mst[i].CurrentMasterModel.LocalPortErrorProcess,
-                            LocalPortErrorFeedback = mst[i].CurrentMasterModel.LocalPortErrorFeedback,
-                            FirmVerUpto140r = mst[i].CurrentMasterModel.FirmVerUpto140r
+                            LocalPortTimeOut = mSeriesBusChildList[i].CurrentMasterModel.LocalPortTimeOut,
+                            LocalPortReSendCount = mSeriesBusChildList[i].CurrentMasterModel.LocalPortReSendCount,
+                            LocalPortBaudRate = mSeriesBusChildList[i].CurrentMasterModel.LocalPortBaudRate,
+                            LocalPortCommunicationMode = mSeriesBusChildList[i].CurrentMasterModel.LocalPortCommunicationMode,
+                            LocalPortErrorProcess = mSeriesBusChildList[i].CurrentMasterModel.LocalPortErrorProcess,
+                            LocalPortErrorFeedback = mSeriesBusChildList[i].CurrentMasterModel.LocalPortErrorFeedback,
+                            FirmVerUpto140r = mSeriesBusChildList[i].CurrentMasterModel.FirmVerUpto140r
                         };
 
                         // The master's port settings are first pushed to every slave over the bus,
@@ -138,12 +137,12 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
                     }
 
-                    else if (mst[i].Name == "GFDI-RM01N" || mst[i].Name == "GFDO-RM01N" || mst[i].Name == "GFDO-RM02N")
+                    else if (mSeriesBusChildList[i].Name == "GFDI-RM01N" || mSeriesBusChildList[i].Name == "GFDO-RM01N" || mSeriesBusChildList[i].Name == "GFDO-RM02N")
                     {
                         // Convert.ToByte throws on text that is not a number from 0 to 255, for
                         // example "256". The catch then ends the whole save with the exception
                         // text, and modules already written keep their new settings.
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -152,7 +151,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -175,7 +174,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
                         // In the default unchecked context a value above 255 wraps rather than
                         // throws. For example, 256 becomes 0 and 300 becomes 44.
-                        byte TargetModbusID = (byte)mst[i].CurrentDigitalModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentDigitalModel.ModbusID;
 
                         // GM500_SlaveModbusIDModify
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
@@ -215,9 +214,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
                     }
 
-                    else if (mst[i].Name == "GFDI-RM02N")
+                    else if (mSeriesBusChildList[i].Name == "GFDI-RM02N")
                     {
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -226,7 +225,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -245,18 +244,18 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // GM500_D_InputFilterEnable
-                        if (!m_MSeriesMSGeneral.SetFilterEnable(CurrentModbusID, mst[i].CurrentDigitalModel.FilterEnable))
+                        if (!m_MSeriesMSGeneral.SetFilterEnable(CurrentModbusID, mSeriesBusChildList[i].CurrentDigitalModel.FilterEnable))
                         {
                             isParamSuccess = false;
                         }
 
                         // GM500_D_InputFilterTime
-                        if (!m_MSeriesMSGeneral.SetFilterTime(CurrentModbusID, mst[i].CurrentDigitalModel.FilterTime))
+                        if (!m_MSeriesMSGeneral.SetFilterTime(CurrentModbusID, mSeriesBusChildList[i].CurrentDigitalModel.FilterTime))
                         {
                             isParamSuccess = false;
                         }
 
-                        byte TargetModbusID = (byte)mst[i].CurrentDigitalModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentDigitalModel.ModbusID;
 
                         // GM500_SlaveModbusIDModify
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
@@ -284,9 +283,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
                     }
 
-                    else if (mst[i].Name == "GFAI-RM10" || mst[i].Name == "GFAO-RM10" || mst[i].Name == "GFAX-RM10" || mst[i].Name == "GFAI-RM10N")
+                    else if (mSeriesBusChildList[i].Name == "GFAI-RM10" || mSeriesBusChildList[i].Name == "GFAO-RM10" || mSeriesBusChildList[i].Name == "GFAX-RM10" || mSeriesBusChildList[i].Name == "GFAI-RM10N")
                     {
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -295,7 +294,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -316,7 +315,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
                         // The per-channel values are nullable and are passed as they stand to
                         // SetAnalogVoltageMode.
-                        List<byte?> TargetAnalogVoltageMode = mst[i].CurrentAnalogModel.AnalogVoltageMode;
+                        List<byte?> TargetAnalogVoltageMode = mSeriesBusChildList[i].CurrentAnalogModel.AnalogVoltageMode;
                         // GM500_AnalogVoltageMode
                         if (!m_MSeriesMSGeneral.SetAnalogVoltageMode(CurrentModbusID, TargetAnalogVoltageMode))
                         {
@@ -324,7 +323,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
 
-                        List<short?> TargetOffset = mst[i].CurrentAnalogModel.Offset;
+                        List<short?> TargetOffset = mSeriesBusChildList[i].CurrentAnalogModel.Offset;
                         // GM500_AnalogOffset
                         if (!m_MSeriesMSGeneral.SetOffset(CurrentModbusID, TargetOffset))
                         {
@@ -332,7 +331,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // GM500_AnalogAlarmValue
-                        Analog_Model model = mst[i].CurrentAnalogModel;
+                        Analog_Model model = mSeriesBusChildList[i].CurrentAnalogModel;
 
                         if (!m_MSeriesMSGeneral.SetLimit(CurrentModbusID, model))
                         {
@@ -341,7 +340,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
 
 
-                        byte TargetModbusID = (byte)mst[i].CurrentAnalogModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentAnalogModel.ModbusID;
 
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
                         {
@@ -372,11 +371,11 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                     }
-                    else if (mst[i].Name == "GFAI-RM11" || mst[i].Name == "GFAO-RM11" || mst[i].Name == "GFAX-RM11" || mst[i].Name == "GFAI-RM11N" ||
-                             mst[i].Name == "GFAI-RM20" || mst[i].Name == "GFAO-RM20" || mst[i].Name == "GFAX-RM20" || mst[i].Name == "GFAI-RM20N" ||
-                             mst[i].Name == "GFAI-RM21" || mst[i].Name == "GFAO-RM21" || mst[i].Name == "GFAX-RM21" || mst[i].Name == "GFAI-RM21N")
+                    else if (mSeriesBusChildList[i].Name == "GFAI-RM11" || mSeriesBusChildList[i].Name == "GFAO-RM11" || mSeriesBusChildList[i].Name == "GFAX-RM11" || mSeriesBusChildList[i].Name == "GFAI-RM11N" ||
+                             mSeriesBusChildList[i].Name == "GFAI-RM20" || mSeriesBusChildList[i].Name == "GFAO-RM20" || mSeriesBusChildList[i].Name == "GFAX-RM20" || mSeriesBusChildList[i].Name == "GFAI-RM20N" ||
+                             mSeriesBusChildList[i].Name == "GFAI-RM21" || mSeriesBusChildList[i].Name == "GFAO-RM21" || mSeriesBusChildList[i].Name == "GFAX-RM21" || mSeriesBusChildList[i].Name == "GFAI-RM21N")
                     {
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -385,7 +384,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -405,7 +404,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
 
                         // This group differs from the RM10 group only in sending no voltage mode.
-                        List<short?> TargetOffset = mst[i].CurrentAnalogModel.Offset;
+                        List<short?> TargetOffset = mSeriesBusChildList[i].CurrentAnalogModel.Offset;
                         // GM500_AnalogOffset
                         if (!m_MSeriesMSGeneral.SetOffset(CurrentModbusID, TargetOffset))
                         {
@@ -413,7 +412,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // GM500_AnalogAlarmValue
-                        Analog_Model model = mst[i].CurrentAnalogModel;
+                        Analog_Model model = mSeriesBusChildList[i].CurrentAnalogModel;
 
                         if (!m_MSeriesMSGeneral.SetLimit(CurrentModbusID, model))
                         {
@@ -422,7 +421,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
 
 
-                        byte TargetModbusID = (byte)mst[i].CurrentAnalogModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentAnalogModel.ModbusID;
 
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
                         {
@@ -453,9 +452,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                     }
-                    else if (mst[i].Name == "GFRT-RM01")
+                    else if (mSeriesBusChildList[i].Name == "GFRT-RM01")
                     {
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -464,7 +463,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -486,9 +485,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         // GM500_RTDParameter
                         RT_Model rt_Model = new RT_Model()
                         {
-                            ResistanceMode = mst[i].CurrentRTModel.ResistanceMode,
-                            WiringMode = mst[i].CurrentRTModel.WiringMode,
-                            TemperatureUnit = mst[i].CurrentRTModel.TemperatureUnit
+                            ResistanceMode = mSeriesBusChildList[i].CurrentRTModel.ResistanceMode,
+                            WiringMode = mSeriesBusChildList[i].CurrentRTModel.WiringMode,
+                            TemperatureUnit = mSeriesBusChildList[i].CurrentRTModel.TemperatureUnit
                         };
 
                         if (!m_MSeriesMSGeneral.SetRTDParam(CurrentModbusID, rt_Model))
@@ -498,14 +497,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
 
                         // GM500_RTDOffset
-                        if (!m_MSeriesMSGeneral.SetOffset(CurrentModbusID, mst[i].CurrentRTModel.Offset))
+                        if (!m_MSeriesMSGeneral.SetOffset(CurrentModbusID, mSeriesBusChildList[i].CurrentRTModel.Offset))
                         {
                             isParamSuccess = false;
                         }
 
 
 
-                        byte TargetModbusID = (byte)mst[i].CurrentRTModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentRTModel.ModbusID;
 
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
                         {
@@ -535,9 +534,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                     }
-                    else if (mst[i].Name == "GFAR-RM10" || mst[i].Name == "GFAR-RM11" || mst[i].Name == "GFAR-RM20" || mst[i].Name == "GFAR-RM21")
+                    else if (mSeriesBusChildList[i].Name == "GFAR-RM10" || mSeriesBusChildList[i].Name == "GFAR-RM11" || mSeriesBusChildList[i].Name == "GFAR-RM20" || mSeriesBusChildList[i].Name == "GFAR-RM21")
                     {
-                        byte CurrentModbusID = Convert.ToByte(mst[i].ModbusID);
+                        byte CurrentModbusID = Convert.ToByte(mSeriesBusChildList[i].ModbusID);
 
                         // GM500_GetModularModbusID
                         if (!m_MSeriesMSGeneral.GetSlaveIDAlive(CurrentModbusID))
@@ -546,7 +545,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                         }
 
                         // 查回來的型號target與 此項mst型號不吻合
-                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mst[i].Name)
+                        if (ModuleNameConvert(m_MSeriesMSGeneral.GetModuleType(CurrentModbusID)) != mSeriesBusChildList[i].Name)
                         {
                             isParamSuccess = false;
 
@@ -567,7 +566,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
                         // Relay modules get only an ID change, with protect and effective around
                         // it.
-                        byte TargetModbusID = (byte)mst[i].CurrentRelayModel.ModbusID;
+                        byte TargetModbusID = (byte)mSeriesBusChildList[i].CurrentRelayModel.ModbusID;
 
                         if (!isImportMode && !m_MSeriesMSGeneral.SetModbusID(CurrentModbusID, TargetModbusID))
                         {
@@ -640,7 +639,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     // Each part of the message ends with "/". Master errors come first, then
                     // slaves that failed the master's port settings, then modules that were not
                     // found or failed.
-                    message = message + mst[0].Name + m_LocalMessage_Model.MessageInfo_17 + "/";
+                    message = message + mSeriesBusChildList[0].Name + m_LocalMessage_Model.MessageInfo_17 + "/";
                 }
 
                 if (errorModbusID != string.Empty)
@@ -681,11 +680,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         #region 單機Slave_IO 存檔程序
         /// <summary>
         /// Writes the standalone slave's ID, baud rate and mode. It returns an empty string on
-        /// success, otherwise a failure message or the exception text. Only mst[0] is read.
+        /// success, otherwise a failure message or the exception text. Only mSeriesBusChildList[0] is read.
         /// </summary>
         private string SLAVE_IO_SaveProcess(List<MSeriesBusChild> busChildList)
         {
-            List<MSeriesBusChild> mst = busChildList;
             Boolean isParamSuccess = true;
 
             try
@@ -704,10 +702,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 
                 SimpleSlave_Model simpleSlave_Model = new SimpleSlave_Model
                 {
-                    ModbusID = Convert.ToByte(mst[0].CurrentSimpleSlaveModel.ModbusID),
+                    ModbusID = Convert.ToByte(busChildList[0].CurrentSimpleSlaveModel.ModbusID),
 
-                    BaudRate = Convert.ToByte(mst[0].CurrentSimpleSlaveModel.BaudRate),
-                    CommunicationMode = mst[0].CurrentSimpleSlaveModel.CommunicationMode
+                    BaudRate = Convert.ToByte(busChildList[0].CurrentSimpleSlaveModel.BaudRate),
+                    CommunicationMode = busChildList[0].CurrentSimpleSlaveModel.CommunicationMode
                 };
 
                 // M500_SetSimpleSlaveInfo
