@@ -897,9 +897,9 @@ namespace Fentavex.idesigner.FENTAVEXLib
             // four little-endian 32-bit values: 2 + 2 + 16 = 20. Only the low byte of
             // OutputValue[0] and OutputValue[1] is sent.
             fentavexBuf[index++] = (byte)OutputValue[0];
-            fentavexBuf[index++] = (byte)0;
+            fentavexBuf[index++] = 0;
             fentavexBuf[index++] = (byte)OutputValue[1];
-            fentavexBuf[index++] = (byte)0;
+            fentavexBuf[index++] = 0;
             fentavexBuf[index++] = (byte)(OutputValue[2] & 0xFF);
             fentavexBuf[index++] = (byte)((OutputValue[2] >> 8) & 0xFF);
             fentavexBuf[index++] = (byte)((OutputValue[2] >> 16) & 0xFF);
@@ -1013,9 +1013,9 @@ namespace Fentavex.idesigner.FENTAVEXLib
             // Same 20-byte layout as SetHC01TOutput: two padded single bytes and four 32-bit
             // values.
             fentavexBuf[index++] = (byte)OutputValue[0];
-            fentavexBuf[index++] = (byte)0;
+            fentavexBuf[index++] = 0;
             fentavexBuf[index++] = (byte)OutputValue[1];
-            fentavexBuf[index++] = (byte)0;
+            fentavexBuf[index++] = 0;
             fentavexBuf[index++] = (byte)(OutputValue[2] & 0xFF);
             fentavexBuf[index++] = (byte)((OutputValue[2] >> 8) & 0xFF);
             fentavexBuf[index++] = (byte)((OutputValue[2] >> 16) & 0xFF);

@@ -56,8 +56,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleDelayTime & 0xFF);
             configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleDelayTime >> 8) & 0xFF);
             // The two trailing bytes are zero padding that keeps the payload at exactly 16 bytes.
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
 
             // Up to three attempts with a 100 ms pause after each failed one. The whole call can
             // block the calling thread for roughly 300 ms plus the transport time.
@@ -120,8 +120,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
             configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleDelayTime & 0xFF);
             configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleDelayTime >> 8) & 0xFF);
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
 
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
@@ -176,10 +176,10 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModulePort;
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleMode;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
 
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
@@ -225,21 +225,21 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleIndex;
             configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleType & 0xFF);
             configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleType >> 8) & 0xFF);
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
             // The byte-swap flag keeps the same position as in the other writers, at payload
             // offset 10.
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
 
 
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
@@ -528,9 +528,9 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)tempModbusRTUPortConfig.BaudRate;
             // Three zero bytes are reserved after the baud rate. The reader skips the same three
             // positions.
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
-            configCmd[index++] = (byte)0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
+            configCmd[index++] = 0x00;
             configCmd[index++] = (byte)tempModbusRTUPortConfig.DataInputHandleMode;
             configCmd[index++] = (byte)tempModbusRTUPortConfig.DataOutputMode;
             configCmd[index++] = (byte)tempModbusRTUPortConfig.CharPitch;

@@ -37,7 +37,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
                 if (brResult.IsSuccess) {
                     // A frame under seven bytes cannot hold the five header bytes and the two CRC
                     // bytes stripped below.
-                    if (brResult.Content.Length >= (byte)7) {
+                    if (brResult.Content.Length >= 7) {
                         byte[] resq = brResult.Content.RemoveBegin(5).RemoveLast(2);
                         if (resq.Length > 0) {
                             // Only an acknowledge byte of 0x81 counts as accepted; any other reply
@@ -71,7 +71,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             for (int i = 0; i < 3; i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
-                    if (brResult.Content.Length >= (byte)7) {
+                    if (brResult.Content.Length >= 7) {
                         byte[] resq = brResult.Content.RemoveBegin(5).RemoveLast(2);
                         if (resq.Length > 0) {
                             if (resq[0] == 0x81) {
@@ -102,7 +102,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
                 if (brResult.IsSuccess) {
                     // The length check ensures the header, the six payload bytes read below and
                     // the CRC exist; a shorter reply is retried.
-                    if (brResult.Content.Length >= (byte)13) {
+                    if (brResult.Content.Length >= 13) {
                         int startIndex = 0;
 
                         byte[] resq = brResult.Content.RemoveBegin(5).RemoveLast(2);
@@ -141,7 +141,7 @@ namespace Fentavex.idesigner.FENTAVEXLib {
             for (int i = 0; i < Math.Max(tryTimes, 1); i++) {
                 OperateResult<byte[]> brResult = m_Modbus.FentavexDefine2(DefineCommand);
                 if (brResult.IsSuccess) {
-                    if (brResult.Content.Length >= (byte)13) {
+                    if (brResult.Content.Length >= 13) {
 
                         int startIndex = 0;
 
