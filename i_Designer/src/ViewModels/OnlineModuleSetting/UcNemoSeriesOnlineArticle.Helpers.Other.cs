@@ -288,13 +288,13 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
                 RegistryKey = registryKey
             };
 
-            // Behaves like the OK version, but when the dialog is suppressed the result is forced
-            // to No, so callers get No without any prompt.
+            // Behaves like the OK version, but when the dialog is suppressed the caller gets the
+            // answer saved with it, or No when no Yes answer was saved, without any prompt.
             xmb.Load += (s, e) =>
             {
                 e.RestoreFromRegistry();
                 setFlag(!e.Visible);
-                if (!e.Visible)
+                if (!e.Visible && e.DialogResult != DialogResult.Yes)
                 {
                     e.DialogResult = DialogResult.No;
                 }
