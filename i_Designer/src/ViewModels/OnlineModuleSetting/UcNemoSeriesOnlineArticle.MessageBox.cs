@@ -44,7 +44,7 @@ namespace i_Designer.ViewModels.OnlineModuleSetting
             XtraMessageBox.Show(msgBoxArgs);
         }
         /// <summary>
-        /// Yes/No variant; a suppressed box returns No, so a remembered choice always means No.
+        /// Yes/No variant; a suppressed box returns the Yes saved with it, else No.
         /// </summary>
         private DialogResult ShowYesNoMsgWithDontShowAgain(string registryKey, Func<bool> getFlag, Action<bool> setFlag, string caption, string message)
         {
