@@ -687,8 +687,9 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 for (int i = 0; i < moduleInfo.SlaveCount; i++)
                 {
                     // Slaves are read by zero-based index, with the total count passed on each
-                    // call. Every result is added to the list, including a null one.
+                    // call. A slave that cannot be read fails the connect.
                     var slaveInfo = m_MSeriesMSGeneral.GetSlaveInfo(i, moduleInfo.SlaveCount);
+                    if (slaveInfo == null) { return false; }
                     m_SlaveInfoList.Add(slaveInfo);
                 }
                 if(m_SlaveInfoList!= null)

@@ -653,8 +653,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
         /// Builds the module list for the main unit. The coupler node is added first under
         /// EditBusGuid with a fresh GUID, which is also published as FmMain.CurrentOnlineGUID. One
         /// node per reported slave is then added under the coupler's GUID. It returns false if
-        /// UseUsb, WhoIsIt or GetProductInfo fails. In that case the list is left empty or holds
-        /// only what was added before the failure.
+        /// UseUsb, WhoIsIt, GetProductInfo or a slave's GetSlaveInfo fails. In that case the list
+        /// is left empty or holds only what was added before the failure.
         /// </summary>
         private bool MS_Mode()
         {
@@ -733,6 +733,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 // Slave info is read by position from 0 to SlaveCount minus 1, so the list order
                 // follows the order the unit reports its slaves.
                 var slaveModuleInfo = m_MSeriesMSGeneral.GetSlaveInfo(i, master.SlaveCount, 3);
+                if (slaveModuleInfo == null) { return false; }
                 m_SlaveInfoList.Add(slaveModuleInfo);
             }
 
