@@ -371,9 +371,8 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 					Thread.Sleep(10);
 				}
 				Thread.Sleep(1000);
-				// The write loop runs only when Check_Erase returns 1. Otherwise the method goes
-				// straight to building the result, and the error code stays 0 unless an exception
-				// was thrown.
+				// The write loop runs only when Check_Erase returns 1. Otherwise nothing is
+				// written and the result carries error code 254.
 				if (this.m_MSeriesMSGeneral.Check_Erase(1, 3) == 1)
 				{
 					Thread.Sleep(1000);
@@ -392,6 +391,10 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 						Thread.Sleep(10);
 					}
 					Thread.Sleep(1000);
+				}
+				else
+				{
+					num = 254;
 				}
 			}
 			catch (Exception ex)
