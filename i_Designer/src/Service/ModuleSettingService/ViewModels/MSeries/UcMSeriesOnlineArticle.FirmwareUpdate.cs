@@ -747,7 +747,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 		/// <summary>
 		/// SlaveFirmwareUpdate returns a value b that every later feedback query takes as its
 		/// argument, and 255 from the first two steps sets e.Cancel. Status2 must then be 3.
-		/// Status3 is polled until it returns 4, and values 1 and 5 to 9 cancel. Progress is
+		/// Status3 is polled until it returns 4, and values 1, 5 to 9 and 255 cancel. Progress is
 		/// polls/4, so 200 polls show 50.
 		/// </summary>
 		private void SLAVE_IO_FirmwareUpdateProcess(DoWorkEventArgs e)
@@ -776,7 +776,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
 			while (b2 != 4)
 			{
 				b2 = this.m_MSeriesMSGeneral.GetUpdateStatus3FeedBack(b);
-				if (b2 == 1 || b2 == 5 || b2 == 6 || b2 == 7 || b2 == 8 || b2 == 9)
+				if (b2 == 1 || b2 == 5 || b2 == 6 || b2 == 7 || b2 == 8 || b2 == 9 || b2 == byte.MaxValue)
 				{
 					e.Cancel = true;
 					return;
