@@ -116,5 +116,20 @@ namespace iDesigner.Tests {
                 Assert.Equal((short)12000, model.UpperLimit[0]);
             } finally { App.Close(main); }
         }
+
+        [Fact]
+        public void GXProject_NewDigitalModule_ChannelEditReachesTheModel() {
+            var main = App.Start("GX系列");
+            try {
+                var article = Plan(main, "GX", "GX-CL140", "GX-DI40N");
+                var control = App.Get<UserControl>(article, "ucDigital_Plus");
+                var rows = App.Get<List<ModuleGridView_Model<DigitalIndex>>>(control, "m_OnlineGridData");
+                int row = rows.FindIndex(r => r.Index == DigitalIndex.DI_FilterStayTime && r.ChannelIndex == 0);
+                FmMain.IsChangeValue = false;
+                App.Get<GridView>(control, "ModuleProductInfoGridView").SetRowCellValue(row, "Value", "10");
+                Assert.Equal((byte?)1, FmMain.m_GXSeriesProjectBus[0].GXSeriesBusChildList[1].CurrentDigitalModel.DI_FilterStayTime?[0]);
+                Assert.True(FmMain.IsChangeValue);
+            } finally { App.Close(main); }
+        }
     }
 }

@@ -446,7 +446,19 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
             initBusChild.featureSupportResult_Model = ModuleFeatureManager.Instance.GetFeatureSupport(moduleName, "default", _GXSeriesBusChildList[0].Name, "default");
 
             if (moduleName.Contains("GX-D"))
-                initBusChild.CurrentDigitalModel = new Digital_Model { SlotID = slotID, ModuleName = moduleName };
+            {
+                // One empty entry a channel, as the online read starts: names with "4" have 16
+                // channels, the others 32
+                int channelCount = moduleName.Contains("4") ? 16 : 32;
+                initBusChild.CurrentDigitalModel = new Digital_Model
+                {
+                    SlotID = slotID,
+                    ModuleName = moduleName,
+                    DI_FilterStayTime = moduleName.Contains("GX-DI") ? Enumerable.Repeat<byte?>(null, channelCount).ToList() : null,
+                    DO_StayMode = moduleName.Contains("GX-DQ") ? Enumerable.Repeat<byte?>(null, channelCount).ToList() : null,
+                    DO_StayTime = moduleName.Contains("GX-DQ") ? Enumerable.Repeat<ushort?>(null, channelCount).ToList() : null
+                };
+            }
             else if (moduleName.Contains("GX-A"))
             {
                 // Names with "21" or "22" have 4 channels, the others 8
