@@ -103,12 +103,14 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.GXSeries
                         // 创建ethercat一拖一
                         EtherCAThandle = SOEM.soem_create(result);
                         // The master counts as online only if the handle was created and configure
-                        // reported more than zero. Otherwise the handle stays assigned and the
+                        // reported more than zero. Otherwise a created handle is destroyed and the
                         // method returns NONE.
                         if (EtherCAThandle != IntPtr.Zero && SOEM.soem_configure(EtherCAThandle) > 0)
                         {
                             return OnlineMode.ETHERCAT_MODE;
                         }
+                        if (EtherCAThandle != IntPtr.Zero)
+                            SOEM.soem_destroy(EtherCAThandle);
                     }
                 }
             }
