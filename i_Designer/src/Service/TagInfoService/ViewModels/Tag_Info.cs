@@ -986,8 +986,7 @@ namespace i_Designer.Service.TagInfoService.ViewModels
         /// <summary>
         /// Builds tags for the third family. Each module has 32 digital points, split between input
         /// and output by a fixed pattern chosen from a substring of its name. Nothing is filtered
-        /// and there is no empty-list guard. index is never advanced, so every tag carries
-        /// ModuleGroupIndex 0.
+        /// and there is no empty-list guard.
         /// </summary>
         public static List<TagInfo_Model> TagInfoGet(List<ModuleSettingService.Models.NemoSeries.NemoSeriesBusChild> _busChildList, ENUMS.LanguageSwitch.Language_ENUM language_ENUM)
         {
@@ -1141,6 +1140,7 @@ namespace i_Designer.Service.TagInfoService.ViewModels
                         list.Add(tagInfo);
                     }
                 }
+                index++;
             }
             // Tags come out in module order and point order; no address counter is reset between
             // modules.
