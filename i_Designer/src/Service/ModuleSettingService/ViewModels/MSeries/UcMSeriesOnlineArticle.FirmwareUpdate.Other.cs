@@ -799,7 +799,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                 return;
             }
 
-            // Status must be 3 before polling. Polling ends on 4 and cancels on 1 or 5 to 9.
+            // Status must be 3 before polling. Polling ends on 4 and cancels on 1, 5 to 9 or 255.
             blockState = m_MSeriesMSGeneral.GetUpdateStatus2FeedBack(updateState);
             if (blockState != 3)
             {
@@ -808,7 +808,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
             }
 
             int count = 0;
-            // This has no timeout. Other status values keep polling.
+            // Other status values keep polling.
             while (blockState != 4)
             {
                 blockState = m_MSeriesMSGeneral.GetUpdateStatus3FeedBack(updateState);
@@ -821,6 +821,7 @@ namespace i_Designer.Service.ModuleSettingService.ViewModels.MSeries
                     case 7: e.Cancel = true; return;
                     case 8: e.Cancel = true; return;
                     case 9: e.Cancel = true; return;
+                    case 255: e.Cancel = true; return;
                 }
                 count++;
                 // One percent for every four polls, so 400 polls would reach 100.
