@@ -42,6 +42,21 @@ namespace iDesigner.Tests {
         }
 
         [Fact]
+        public void C_GetIPMaskGatewayMAC_RetryAfterAShortReply() {
+            // The first reply to each read holds no value bytes; the second holds them.
+            var seen = new System.Collections.Generic.HashSet<byte>();
+            using (new SerialPeer(q => q[1] != 0x03 ? null : seen.Add(q[2]) ? q.Take(5).ToArray() : q.Take(5).Concat(new byte[] { 10, 1, 2, 3, 4, 5 }).ToArray())) {
+                var ctx = OpenLine();
+                var g = new C_General(ctx);
+                Assert.Equal("10.1.2.3", g.GetIP());
+                Assert.Equal("10.1.2.3", g.GetMask());
+                Assert.Equal("10.1.2.3", g.GetGateway());
+                Assert.Equal("0A:01:02:03:04:05", g.GetMAC());
+                ctx.GenDisConnCtxByRTU();
+            }
+        }
+
+        [Fact]
         public void M_GW_GetIPAddress_OverModbusTcp() {
             var regs = new ushort[0x2010];
             regs[0x2004] = 0xA8C0; regs[0x2005] = 0x0A01;

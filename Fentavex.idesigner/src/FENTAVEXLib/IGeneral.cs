@@ -3517,8 +3517,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
-                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
-                if (content.IsSuccess && content.Content.Length >= 7)
+                // 2) 回應長度至少 11 bytes：5 bytes 表頭 + 4 bytes 值 + 2 bytes CRC
+                if (content.IsSuccess && content.Content.Length >= 11)
                 {
                     int offset = 0;
                     /* 回應格式：
@@ -3591,8 +3591,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
-                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
-                if (content.IsSuccess && content.Content.Length >= 7)
+                // 2) 回應長度至少 11 bytes：5 bytes 表頭 + 4 bytes 值 + 2 bytes CRC
+                if (content.IsSuccess && content.Content.Length >= 11)
                 {
                     int offset = 0;
                     /* 回應格式：
@@ -3665,8 +3665,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
-                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
-                if (content.IsSuccess && content.Content.Length >= 7)
+                // 2) 回應長度至少 11 bytes：5 bytes 表頭 + 4 bytes 值 + 2 bytes CRC
+                if (content.IsSuccess && content.Content.Length >= 11)
                 {
                     int offset = 0;
                     /* 回應格式：
@@ -3741,8 +3741,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             for (int i = 0; i < Math.Max(tryTimes, 1); i++)
             {
                 OperateResult<byte[]> content = m_Modbus.FentavexDefine2(writeData);
-                // 2) 回應長度至少 7 bytes：站號/功能/長度/暫存器Hi/Lo/值碼
-                if (content.IsSuccess && content.Content.Length >= 7)
+                // 2) 回應長度至少 13 bytes：5 bytes 表頭 + 6 bytes 值 + 2 bytes CRC
+                if (content.IsSuccess && content.Content.Length >= 13)
                 {
                     int offset = 0;
                     /* 回應格式：
