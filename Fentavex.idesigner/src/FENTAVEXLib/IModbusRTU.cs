@@ -116,8 +116,8 @@ namespace Fentavex.idesigner.FENTAVEXLib
             configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleSize & 0xFF);
             configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleSize >> 8) & 0xFF);
             configCmd[index++] = (byte)subM_Status_ModuleModel.SubModulePort;
-            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
-            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleModbusID;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleByteSwap;
+            configCmd[index++] = (byte)subM_Status_ModuleModel.SubModuleMode;
             configCmd[index++] = (byte)(subM_Status_ModuleModel.SubModuleDelayTime & 0xFF);
             configCmd[index++] = (byte)((subM_Status_ModuleModel.SubModuleDelayTime >> 8) & 0xFF);
             configCmd[index++] = 0x00;
