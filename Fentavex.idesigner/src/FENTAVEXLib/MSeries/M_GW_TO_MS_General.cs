@@ -312,12 +312,11 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             data[index++] = 0;
             data[index++] = 0x01;// 5 紀錄長度
             OperateResult<byte[]> result = m_Modbus.QuaberelDefineTCP_GW_TO_MS(data);
-            if (result.IsSuccess)
+            if (result.IsSuccess && result.Content.Length > 10)
             {
-                // Dropping 5 bytes and taking index 0 returns reply byte 5, not byte 10 as in the
-                // sibling reads.
-                byte[] Content = result.Content.RemoveBegin(5);
-                return Content[0];
+                // Reply byte 10: the low byte of the register, as in the sibling reads.
+                byte[] Content = result.Content.RemoveBegin(6);
+                return Content[4];
             }
             else
             {
@@ -630,8 +629,8 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
         /// <returns></returns>
         public List<byte> GW_TO_MS_ReadSlaveIDAlive(byte slaveID)
         {
-            // The list holds at most one byte. It is empty when the read fails, so an empty list
-            // means no answer.
+            // The list holds at most one byte. It is empty when the read fails or the reply holds
+            // no register (an exception reply), so an empty list means no answer.
             List<byte> IDAlive = new List<byte>();
             byte[] data = new byte[12];
             int index = 0;
@@ -650,13 +649,12 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
             OperateResult<byte[]> result = m_Modbus.QuaberelDefineTCP_GW_TO_MS(data);
             if (result.IsSuccess)
             {
-                int pointContent = 0; //通道1
-                // Dropping 6 bytes means Content[0] is the high byte of the MBAP length field, not
-                // register data.
+                int pointContent = 4; //通道1
+                // Index 4 after dropping 6 bytes is reply byte 10, the register's low byte.
                 byte[] Content = result.Content.RemoveBegin(6);
-                if (Content.Length > 0)
+                if (Content.Length > 4)
                 {
-                    IDAlive.Add(Content[pointContent++]);//byte 0
+                    IDAlive.Add(Content[pointContent++]);//byte 4
                 }
                              
             }
