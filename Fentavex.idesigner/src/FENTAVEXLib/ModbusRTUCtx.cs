@@ -137,7 +137,8 @@ namespace Fentavex.idesigner.FENTAVEXLib {
         public void BinRespdata_0() {
             byte[] bRecv = new byte[600];
             bool bReadCS = true;
-            while (bReadCS) {
+            int iStart = Environment.TickCount;
+            while (bReadCS && Environment.TickCount - iStart < 1100) {
                 int iRecvlen = m_SerialPort.BytesToRead;
                 if (iRecvlen > 0) {
                     m_SerialPort.Read(bRecv, 0, bRecv.Length);
@@ -181,13 +182,14 @@ namespace Fentavex.idesigner.FENTAVEXLib {
         }
 
         /// <summary>
-        /// Has no timeout and spins until a byte arrives, so a silent device blocks the caller
-        /// indefinitely.
+        /// Polls every 10 ms and, like CommRespdata_3, gives up after about 1.1 s without a byte,
+        /// returning an empty array.
         /// </summary>
         private byte[] CommRespdata_4() {
             byte[] bRecv = new byte[600];
             bool bReadCS = true;
-            while (bReadCS) {
+            int iErrorCount = 0;
+            while (bReadCS && iErrorCount++ < 110) {
                 System.Threading.Thread.Sleep(10);
                 int iRecvlen = m_SerialPort.BytesToRead;
                 if (iRecvlen > 0) {
