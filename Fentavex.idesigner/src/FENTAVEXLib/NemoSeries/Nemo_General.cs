@@ -237,15 +237,12 @@ namespace Fentavex.idesigner.FENTAVEXLib.NemoSeries
 
 
 
-        /// <summary>
-        /// The CouplerID parameter is not placed in the frame. Byte [00] is always 0.
-        /// </summary>
         public NemoSeriesPollingInfo_Model GetNemoSeriesDigitalPollingInfo(byte CouplerID)
         {
             byte[] bin_Read = new byte[5];
             uint TempCount_1 = 0;
             // [00]ID
-            bin_Read[TempCount_1++] = 0;
+            bin_Read[TempCount_1++] = CouplerID;
             // [01]功能碼
             bin_Read[TempCount_1++] = 0x03;
             // [02]FC4 預設為 0x68
