@@ -1749,7 +1749,7 @@ namespace Fentavex.idesigner.FENTAVEXLib.MSeries
                 // unmatched code or a failed read returns an empty string.
                 if (moduletype.ToString("X4") == "0100")
                     return ("GFMS-RM01N");
-                else if (moduletype.ToString("X4") == "0101")
+                else if (moduletype.ToString("X4") == "0200")
                     return ("GFMS-RM01S");
                 else if (moduletype.ToString("X4") == "0104")
                     return ("GFGW-RM01N");
