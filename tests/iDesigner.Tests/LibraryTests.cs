@@ -1,9 +1,12 @@
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Fentavex.idesigner.FENTAVEXLib;
 using Fentavex.idesigner.FENTAVEXLib.CSeries;
 using Fentavex.idesigner.FENTAVEXLib.MSeries;
+using Fentavex.idesigner.FENTAVEXLib.NemoSeries;
+using Fentavex.idesigner.Models.Modules;
 using Xunit;
 
 namespace iDesigner.Tests {
@@ -77,6 +80,86 @@ namespace iDesigner.Tests {
             free.Stop();
             Assert.False(ctx.GenConnCtxByTCP("127.0.0.1", port, 0xFA));
             Assert.Equal("", new M_GW_General(ctx).GetIPAddress());
+        }
+
+        [Fact]
+        public void SetSubS_ModuleConfig_SendsByteSwapAndMode() {
+            byte[] sent = null;
+            using (new SerialPeer(q => { sent = q; return q.Take(3).Concat(new byte[] { 1, 0, 0x81 }).ToArray(); })) {
+                var ctx = OpenLine();
+                var sub = new SubModule_Model { SubModuleIndex = 1, SubModuleType = 0x0203, SubModuleModbusID = 9, SubModuleFunctionCode = 3, SubModuleAddress = 0, SubModuleSize = 2, SubModulePort = 1, SubModuleByteSwap = 1, SubModuleMode = 2, SubModuleDelayTime = 100 };
+                Assert.True(new C_SP01(ctx).SetSubS_ModuleConfig(1, sub));
+                ctx.GenDisConnCtxByRTU();
+            }
+            Assert.Equal(new byte[] { 1, 2 }, sent.Skip(15).Take(2).ToArray());
+        }
+
+        [Fact]
+        public void GW_TO_MS_AliveReads_GiveTheRegister() {
+            var regs = new ushort[0x7001];
+            regs[0x4000] = 3; regs[0x7000] = 1;
+            using (var peer = new TcpPeer(regs)) {
+                var ctx = new ModbusRTUCtx();
+                Assert.True(ctx.GenConnCtxByTCP("127.0.0.1", peer.Port, 0xFA));
+                var ms = new M_GW_TO_MS_General(ctx);
+                Assert.Equal(1, ms.GW_TO_MS_ReadMasterIDAlive(1));
+                Assert.Equal(new byte[] { 3 }, ms.GW_TO_MS_ReadSlaveIDAlive(2));
+                ctx.GenDisConnCtxByTCP();
+            }
+        }
+
+        [Fact]
+        public void GW_TO_MS_AliveReads_ExceptionReply_GiveNothing() {
+            using (var peer = new TcpPeer(new ushort[0x10])) {
+                var ctx = new ModbusRTUCtx();
+                Assert.True(ctx.GenConnCtxByTCP("127.0.0.1", peer.Port, 0xFA));
+                var ms = new M_GW_TO_MS_General(ctx);
+                Assert.Equal(0, ms.GW_TO_MS_ReadMasterIDAlive(1));
+                Assert.Empty(ms.GW_TO_MS_ReadSlaveIDAlive(2));
+                ctx.GenDisConnCtxByTCP();
+            }
+        }
+
+        [Fact]
+        public void M_MS_SlaveFirmwareUpdate_NoReply_GivesUp() {
+            var ctx = new ModbusRTUCtx();
+            Assert.True(ctx.GenConnCtxBySerialPort(SerialPeer.Line, 115200));
+            var run = Task.Run(() => new M_MS_General(ctx).SlaveFirmwareUpdate(new byte[32]));
+            bool done = run.Wait(5000);
+            ctx.GenDisConnCtxBySerialPort();
+            Assert.True(done);
+            Assert.Equal(0xFF, run.Result);
+        }
+
+        [Fact]
+        public void BinRespdata_0_NoReply_GivesUp() {
+            var ctx = new ModbusRTUCtx();
+            Assert.True(ctx.GenConnCtxBySerialPort(SerialPeer.Line, 115200));
+            bool done = Task.Run(() => ctx.BinRespdata_0()).Wait(5000);
+            ctx.GenDisConnCtxBySerialPort();
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void Nemo_DigitalPolling_AddressesTheCoupler() {
+            using (new SerialPeer(q => q[0] == 3 && q[2] == 0x68 ? q.Take(3).Concat(new byte[] { 4, 0, 0x05, 0, 0, 0x80 }).ToArray() : null)) {
+                var ctx = OpenLine();
+                var p = new Nemo_General(ctx).GetNemoSeriesDigitalPollingInfo(3);
+                ctx.GenDisConnCtxByRTU();
+                Assert.NotNull(p);
+                Assert.Equal("1", p.DigitalBitData[0]);
+                Assert.Equal("1", p.DigitalBitData[31]);
+            }
+        }
+
+        [Fact]
+        public void M_MS_GetModuleTypeName_NamesTheGateway() {
+            using (new SerialPeer(q => q[1] == 3 && q[2] == 0x80 && q[3] == 0x02 ? new byte[] { q[0], 3, 2, 1, 1 } : null)) {
+                var ctx = OpenLine();
+                string name = new M_MS_General(ctx).GetModuleTypeName(1);
+                ctx.GenDisConnCtxByRTU();
+                Assert.Equal("GFGW-RM02N", name);
+            }
         }
     }
 }
